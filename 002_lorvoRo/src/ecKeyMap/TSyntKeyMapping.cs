@@ -1,0 +1,1067 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using Borland.Delphi;
+namespace ecKeyMap
+{
+	using System.ComponentModel;
+	using System.Runtime.Versioning;
+	using Borland.Vcl;
+	using Borland.Vcl.Design.DesignIntf;
+	using Borland.Vcl.Units;
+	using ecKeyMapDlg.Units;
+	using System.Runtime.InteropServices;
+
+	
+	[Borland.Delphi.TUnitNameAttribute("ecKeyMap")]
+	public partial class TSyntKeyMapping : Component, System.IDisposable, IComponentHost, IPersistentHost
+	{
+		/// <summary>
+		/// Reads the "KeyInfo" list written by WriteData as a flat run of integers, three per
+		/// override: command, first key, second key. A new override is built on field 0 and added
+		/// to FKeys only after its third value, so a list that ends after one or two values of a
+		/// triple leaves a partial override that is never added.
+		/// </summary>
+		internal void ReadData(TReader Reader)
+		{
+			Reader.ReadListBegin();
+			int fieldIndex = 0;
+			TecOverKey tecOverKey = null;
+			while (!Reader.EndOfList())
+			{
+				// fieldIndex cycles 0, 1, 2, 0, ... For example, six values yield two overrides
+				// and seven values leave one pending.
+				switch (fieldIndex)
+				{
+				case 0:
+					tecOverKey = new TecOverKey();
+					tecOverKey.Command = Reader.ReadInteger();
+					break;
+				case 1:
+					// Keys are stored as signed integers and cast back to uint, so values above
+					// int.MaxValue round-trip through their bit pattern.
+					tecOverKey.Key[0] = (uint)Reader.ReadInteger();
+					break;
+				case 2:
+					tecOverKey.Key[1] = (uint)Reader.ReadInteger();
+					this.FKeys.Add(tecOverKey);
+					tecOverKey = null;
+					break;
+				}
+				fieldIndex++;
+				if (fieldIndex == 3)
+				{
+					fieldIndex = 0;
+				}
+			}
+			Reader.ReadListEnd();
+			// Releases a partially read override, which exists only when the list length is not a
+			// multiple of three. After a complete triple tecOverKey is null and nothing is freed.
+			tecOverKey?.Free();
+		}
+		/// <summary>
+		/// Writes each override as three consecutive integers in the order ReadData expects.
+		/// Changing the order or the count per entry breaks loading of previously saved data.
+		/// </summary>
+		internal void WriteData(TWriter Writer)
+		{
+			Writer.WriteListBegin();
+			for (int i = 0; i < this.FKeys.Count; i++)
+			{
+				TecOverKey tecOverKey = (this.FKeys.get_Items(i) as TecOverKey);
+				Writer.WriteInteger(tecOverKey.Command);
+				Writer.WriteInteger((int)tecOverKey.Key[0]);
+				Writer.WriteInteger((int)tecOverKey.Key[1]);
+			}
+			Writer.WriteListEnd();
+		}
+		
+		internal int GetCount()
+		{
+			int result = this.FKeys.Count;
+			return result;
+		}
+		
+		internal TecOverKey GetItem(int Index)
+		{
+			TecOverKey result = (this.FKeys.get_Items(Index) as TecOverKey);
+			return result;
+		}
+		
+		/// <summary>
+		/// Builds one "(...)" group per override from each item's AsString, with no separator. For
+		/// example, two overrides give "(a)(b)". An empty mapping gives "".
+		/// </summary>
+		internal string GetAsString()
+		{
+			string text = "";
+			for (int i = 0; i < this.Count; i++)
+			{
+				text = string.Concat(text, "(", this[i].AsString, ")");
+			}
+			return text;
+		}
+		
+		/// <summary>
+		/// Replaces all overrides with the groups parsed from Value. The loop scans for "(" and
+		/// then ")", and it stops when no further bracket is found.
+		/// </summary>
+		internal void SetAsString(string Value)
+		{
+			this.Clear();
+			int position;
+			
+			do
+			{
+				position = Borland.Delphi.Units.System.Pos("(", Value);
+				if (position > 0)
+				{
+					Borland.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref Value, 1, position);
+					position = Borland.Delphi.Units.System.Pos(")", Value);
+					if (position > 0)
+					{
+						TecOverKey tecOverKey = new TecOverKey();
+						try
+						{
+							// The text between the brackets goes to the override's own AsString
+							// parser.
+							tecOverKey.AsString = Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Value, 1, position - 1);
+							this.Add(tecOverKey);
+						}
+						catch (Exception ex)
+						{
+							// Non-CLS exceptions are unwrapped so the stored exception object is
+							// the thrown value itself.
+							object exceptObject = (ex is RuntimeWrappedException) ? ((RuntimeWrappedException)ex).WrappedException : ex;
+							Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+							tecOverKey.Free();
+							Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+						}
+						Borland.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref Value, 1, position);
+					}
+				}
+				
+			}
+			while (position != 0);
+		}
+		
+		/// <summary>
+		/// Registers "KeyInfo" as a custom streamed property. The last argument makes it written
+		/// only when at least one override exists, so an empty mapping stores nothing.
+		/// </summary>
+		protected internal virtual void DefineProperties(TFiler Filer)
+		{
+			TComponentHelper.DefineProperties(this, Filer);
+			Filer.DefineProperty("KeyInfo", new TReaderProc(this.ReadData), new TWriterProc(this.WriteData), this.FKeys.Count > 0);
+		}
+		void IPersistentHost.DefineProperties(TFiler Filer)
+		{
+			this.DefineProperties(Filer);
+		}
+		
+		/// <summary>
+		/// The list starts empty, which means every command uses its default keys until overrides
+		/// are added.
+		/// </summary>
+		public TSyntKeyMapping(Component AOwner)
+		{
+			TComponentHelper.Create(this, AOwner);
+			this.FKeys = new TObjectList();
+		}
+		/// <summary>
+		/// The Disposed_ flag makes repeated Dispose calls do nothing after the first.
+		/// </summary>
+		public virtual void Dispose()
+		{
+			if (!this.Disposed_)
+			{
+				this.FKeys.Free();
+				base.Dispose();
+				this.Disposed_ = true;
+			}
+		}
+		
+		/// <summary>
+		/// Deep copies the source overrides into new TecOverKey objects, so the two mappings share
+		/// no items. Sources of any other type are ignored, and the current list is left untouched
+		/// in that case.
+		/// </summary>
+		public virtual void Assign(System.MarshalByRefObject Source)
+		{
+			if (Source is TSyntKeyMapping)
+			{
+				TSyntKeyMapping tSyntKeyMapping = (TSyntKeyMapping)(Source);
+				this.FKeys.Clear();
+				for (int i = 0; i < tSyntKeyMapping.FKeys.Count; i++)
+				{
+					TecOverKey tecOverKey = new TecOverKey();
+					tecOverKey.Command = (tSyntKeyMapping.FKeys.get_Items(i) as TecOverKey).Command;
+					tecOverKey.Key[0] = (tSyntKeyMapping.FKeys.get_Items(i) as TecOverKey).Key[0];
+					tecOverKey.Key[1] = (tSyntKeyMapping.FKeys.get_Items(i) as TecOverKey).Key[1];
+					this.FKeys.Add(tecOverKey);
+				}
+			}
+		}
+		
+		public void Clear()
+		{
+			this.FKeys.Clear();
+		}
+		
+		/// <summary>
+		/// Does not check for an existing override of the same command. KeyInfo and CommandForKey
+		/// use the first match in list order.
+		/// </summary>
+		public void Add(TecOverKey KeyInfo)
+		{
+			this.FKeys.Add(KeyInfo);
+		}
+		
+		public bool Customize()
+		{
+			bool result = ecKeyMapDlg.EditKeyMapping(this);
+			return result;
+		}
+		
+		/// <summary>
+		/// Returns the first override for Command, or null when the command keeps its default keys.
+		/// </summary>
+		public TecOverKey KeyInfo(int Command)
+		{
+			for (int i = 0; i < this.FKeys.Count; i++)
+			{
+				if ((this.FKeys.get_Items(i) as TecOverKey).Command == Command)
+				{
+					return (this.FKeys.get_Items(i) as TecOverKey);
+				}
+			}
+			return null;
+		}
+		
+		/// <summary>
+		/// Removing the override restores the command's default keys. When there is no override,
+		/// Remove receives null.
+		/// </summary>
+		public void SetDefault(int Command)
+		{
+			this.FKeys.Remove(this.KeyInfo(Command));
+		}
+		
+		/// <summary>
+		/// Clears key slot KeyIdx (0 or 1) for Command. An override that ends up equal to the
+		/// defaults is dropped, so the list holds only real differences. When there is no override
+		/// and the default slot is already 0, nothing is added. Unknown commands are ignored.
+		/// </summary>
+		public void SetEmpty(int Command, int KeyIdx)
+		{
+			TecOverKey tecOverKey;
+			
+			TecCommand tecCommand = Units.ecKeyMap.ecCommands.FindCommand(Command);
+			if (tecCommand != null)
+			{
+				tecOverKey = this.KeyInfo(Command);
+				if (tecOverKey != null)
+				{
+					tecOverKey.Key[KeyIdx] = 0u;
+					if (tecOverKey.Key[0] == tecCommand.Key[0] && tecOverKey.Key[1] == tecCommand.Key[1])
+					{
+						this.FKeys.Remove(tecOverKey);
+					}
+				}
+				else if (tecCommand.Key[KeyIdx] != 0u)
+				{
+					tecOverKey = new TecOverKey();
+					tecOverKey.Command = Command;
+					tecOverKey.Key[KeyIdx] = 0u;
+					// The other slot copies the default, so only slot KeyIdx differs from the
+					// command's defaults.
+					tecOverKey.Key[1 - KeyIdx] = tecCommand.Key[1 - KeyIdx];
+					this.FKeys.Add(tecOverKey);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Sets key slot Index for Command. Any nonzero Index is treated as slot 1. As in SetEmpty,
+		/// an override matching the defaults is removed, and no override is created when Key
+		/// already equals the default. Unknown commands are ignored.
+		/// </summary>
+		public void SetKey(int Command, uint Key, int Index)
+		{
+			TecOverKey tecOverKey;
+			
+			TecCommand tecCommand = Units.ecKeyMap.ecCommands.FindCommand(Command);
+			if (tecCommand != null)
+			{
+				tecOverKey = this.KeyInfo(Command);
+				if (Index != 0)
+				{
+					Index = 1;
+				}
+				if (tecOverKey != null)
+				{
+					tecOverKey.Key[Index] = Key;
+					if (tecOverKey.Key[0] == tecCommand.Key[0] && tecOverKey.Key[1] == tecCommand.Key[1])
+					{
+						this.FKeys.Remove(tecOverKey);
+					}
+				}
+				else if (tecCommand.Key[Index] != Key)
+				{
+					tecOverKey = new TecOverKey();
+					tecOverKey.Command = Command;
+					tecOverKey.Key[1 - Index] = tecCommand.Key[1 - Index];
+					tecOverKey.Key[Index] = Key;
+					this.FKeys.Add(tecOverKey);
+				}
+			}
+		}
+		
+		/// <summary>
+		/// Finds the command for aKey. It searches overrides first, then default keys of commands
+		/// without an override. Keys are compared on their low 16 bits. Equal high 16 bits give the
+		/// command. When the low bits match and aKey has zero high bits but the stored key has
+		/// nonzero ones, the result is -1. For example, aKey 0x41 against a stored 0x10041 gives
+		/// -1, while aKey 0x20041 against 0x10041 is skipped. The result is 0 when nothing matches.
+		/// </summary>
+		public int CommandForKey(uint aKey)
+		{
+			int command = 0;
+			
+			for (int i = 0; i < this.FKeys.Count; i++)
+			{
+				TecOverKey tecOverKey = (this.FKeys.get_Items(i) as TecOverKey);
+				for (int keyIdx = 0; keyIdx < 2; keyIdx++)
+				{
+					if ((tecOverKey.Key[keyIdx] & 65535u) == (aKey & 65535u))
+					{
+						if (aKey >> 16 == tecOverKey.Key[keyIdx] >> 16)
+						{
+							command = tecOverKey.Command;
+						}
+						else if (aKey >> 16 == 0u)
+						{
+							command = -1;
+						}
+						if (command != 0)
+						{
+							return command;
+						}
+					}
+				}
+			}
+			
+			for (int i = 0; i < Units.ecKeyMap.ecCommands.Count; i++)
+			{
+				TecCommand tecCommand = Units.ecKeyMap.ecCommands[i];
+				for (int keyIdx = 0; keyIdx < 2; keyIdx++)
+				{
+					// Commands with an override are skipped here, since their default keys no
+					// longer apply.
+					if ((tecCommand.Key[keyIdx] & 65535u) == (aKey & 65535u) && this.KeyInfo(tecCommand.Command) == null)
+					{
+						if (aKey >> 16 == tecCommand.Key[keyIdx] >> 16)
+						{
+							command = tecCommand.Command;
+						}
+						else if (aKey >> 16 == 0u)
+						{
+							command = -1;
+						}
+						if (command != 0)
+						{
+							return command;
+						}
+					}
+				}
+			}
+			return command;
+		}
+		
+		/// <summary>
+		/// Looks for another command already using exactly aKey, checking overrides first and then
+		/// unoverridden defaults, and skipping SkipCmd. It asks about the first conflict only and
+		/// then returns, whether or not the slot is reset.
+		/// </summary>
+		public void CheckDuplicate(uint aKey, int SkipCmd)
+		{
+			for (int i = 0; i < this.FKeys.Count; i++)
+			{
+				TecOverKey tecOverKey = (this.FKeys.get_Items(i) as TecOverKey);
+				if (tecOverKey.Command != SkipCmd)
+				{
+					for (int keyIdx = 0; keyIdx < 2; keyIdx++)
+					{
+						if (tecOverKey.Key[keyIdx] == aKey)
+						{
+							if (Borland.Vcl.Units.Dialogs.MessageDlg(string.Concat(new string[]
+							{
+								"Key combination ",
+								Units.ecKeyMap.ecKeyToString(aKey),
+								" is also used for command \"",
+								Units.ecKeyMap.ecCommands.FindCommand(tecOverKey.Command).Description,
+								"\". Do you want to reset it?"
+							}), Borland.Vcl.TMsgDlgType.mtWarning, (Borland.Vcl.TMsgDlgButtons)3, 0) == 6)
+							{
+								// Resetting goes through SetEmpty, which may add a new override
+								// for a default key or remove one that reverts to the defaults.
+								this.SetEmpty(tecOverKey.Command, keyIdx);
+							}
+							return;
+						}
+					}
+				}
+			}
+
+			for (int i = 0; i < Units.ecKeyMap.ecCommands.Count; i++)
+			{
+				TecCommand tecCommand = Units.ecKeyMap.ecCommands[i];
+				if (tecCommand.Command != SkipCmd && this.KeyInfo(tecCommand.Command) == null)
+				{
+					for (int keyIdx = 0; keyIdx < 2; keyIdx++)
+					{
+						if (tecCommand.Key[keyIdx] == aKey)
+						{
+							if (Borland.Vcl.Units.Dialogs.MessageDlg(string.Concat(new string[]
+							{
+								"Key combination ",
+								Units.ecKeyMap.ecKeyToString(aKey),
+								" is also used for command \"",
+								tecCommand.Description,
+								"\". Do you want to reset it?"
+							}), Borland.Vcl.TMsgDlgType.mtWarning, (Borland.Vcl.TMsgDlgButtons)3, 0) == 6)
+							{
+								this.SetEmpty(tecCommand.Command, keyIdx);
+							}
+							return;
+						}
+					}
+				}
+			}
+		}
+
+		#region Items
+		[System.Runtime.CompilerServices.IndexerName("Items")]
+		[System.ComponentModel.BrowsableAttribute(false)]
+		public TecOverKey this[int Index]
+		{
+			get
+			{
+				TecOverKey result = this.GetItem(Index);
+				return result;
+			}
+		}
+        #endregion Items
+
+        #region Properties
+        [System.ComponentModel.BrowsableAttribute(false)]
+        public int Count
+        {
+            get
+            {
+                int result = this.GetCount();
+                return result;
+            }
+        }
+        
+        [System.Runtime.CompilerServices.SpecialName]
+        public string get_AsString()
+        {
+            string result = this.GetAsString();
+            return result;
+        }
+        
+        [System.Runtime.CompilerServices.SpecialName]
+        public void set_AsString(string Value)
+        {
+            this.SetAsString(Value);
+        }
+        
+        /// <summary>
+        /// Always false, so AsString is never streamed. Persistence goes only through the "KeyInfo"
+        /// property.
+        /// </summary>
+        public bool stored_AsString()
+        {
+            bool result = false;
+            return result;
+        }
+        
+        [return: TComponentName]
+        protected internal string GetName()
+        {
+            return TComponentHelper.GetName(this);
+        }
+        #endregion Properties
+
+        #region Name
+        #region get_Name
+        [System.Runtime.CompilerServices.SpecialName]
+        [return: TComponentName]
+        public string get_Name()
+        {
+            string result = this.GetName();
+            return result;
+        }
+        #endregion get_Name
+
+        #region SetName
+        protected internal virtual void SetName([In][TComponentName] string NewName)
+        {
+            TComponentHelper.SetName(this, NewName);
+        }
+        void IComponentHost.SetName(string NewName)
+        {
+            this.SetName(NewName);
+        }
+        #endregion SetName
+
+        #region set_Name
+        [System.Runtime.CompilerServices.SpecialName]
+        public void set_Name([In][TComponentName] string NewName)
+        {
+            this.SetName(NewName);
+        }
+        #endregion set_Name
+
+        #region stored_Name
+        public bool stored_Name()
+        {
+            return TComponentHelper.stored_Name(this);
+        }
+        #endregion stored_Name
+        #endregion Name
+
+        #region Tag
+        #region GetTag
+        [return: Variant]
+		protected internal object GetTag()
+		{
+			return TComponentHelper.GetTag(this);
+		}
+        #endregion GetTag
+        
+        #region Tag
+        [Variant]
+		[System.ComponentModel.BrowsableAttribute(true)]
+		public object Tag
+		{
+			[return: Variant]
+		    get
+		    {
+		        object result = this.GetTag();
+		        return result;
+		    }
+			[param: Variant]
+		    set
+		    {
+		        this.SetTag(value);
+		    }
+		}
+		#endregion Tag
+		
+		#region SetTag
+        protected internal void SetTag([Variant]object Value) 
+        {
+            TComponentHelper.SetTag(this, Value);
+        }
+        #endregion SetTag
+        #endregion Tag
+
+        #region ChangeName
+        protected internal void ChangeName([In][TComponentName] string NewName)
+        {
+            TComponentHelper.ChangeName(this, NewName);
+        }
+        #endregion ChangeName
+
+        #region GetChildren
+        protected internal virtual void GetChildren(TGetChildProc Proc, Component Root) 
+        {
+            TComponentHelper.GetChildren(this, Proc, Root);
+        }
+        void IComponentHost.GetChildren(TGetChildProc Proc, Component Root)
+        {
+            this.GetChildren(Proc, Root);
+        }
+        #endregion GetChildren
+
+        #region GetChildOwner
+        protected internal virtual Component GetChildOwner()
+        {
+            return TComponentHelper.GetChildOwner(this);
+        }
+        Component IComponentHost.GetChildOwner()
+        {
+            return this.GetChildOwner();
+        }
+        #endregion GetChildOwner
+
+        #region GetChildParent
+        protected internal virtual Component GetChildParent()
+        {
+            return TComponentHelper.GetChildParent(this);
+        }
+        Component IComponentHost.GetChildParent()
+        {
+            return this.GetChildParent();
+        }
+        #endregion GetChildParent
+
+        #region GetOwner
+        protected internal virtual System.MarshalByRefObject GetOwner()
+        {
+            return TComponentHelper.GetOwner(this);
+        }
+        System.MarshalByRefObject IPersistentHost.GetOwner()
+        {
+            return this.GetOwner();
+        }
+        #endregion GetOwner
+
+        #region GetSiteObject
+        protected internal TComponentSite GetSiteObject()
+        {
+            return TComponentHelper.GetSiteObject(this);
+        }
+        #endregion GetSiteObject
+        
+        #region HandleDisposed
+        protected internal void HandleDisposed(object Sender, System.EventArgs Args)
+        {
+            TComponentHelper.HandleDisposed(this, Sender, Args);
+        }
+        #endregion HandleDisposed
+
+        #region VMT
+        #region Loaded
+        protected internal virtual void Loaded()
+        {
+            TComponentHelper.Loaded(this);
+        }
+        void IComponentHost.Loaded()
+        {
+            this.Loaded();
+        }
+        #endregion Loaded
+
+        #region Notification
+        protected internal virtual void Notification(Component AComponent, TOperation Operation)
+        {
+            TComponentHelper.Notification(this, AComponent, Operation);
+        }
+        void IComponentHost.Notification(Component AComponent, TOperation Operation)
+        {
+            this.Notification(AComponent, Operation);
+        }
+        #endregion Notification
+
+        #region PaletteCreated
+        protected internal virtual void PaletteCreated()
+        {
+            TComponentHelper.PaletteCreated(this);
+        }
+        void IComponentHost.PaletteCreated()
+        {
+            this.PaletteCreated();
+        }
+        #endregion PaletteCreated
+
+        #region ReadState
+        protected internal virtual void ReadState(TReader Reader)
+        {
+            TComponentHelper.ReadState(this, Reader);
+        }
+        void IComponentHost.ReadState(TReader Reader)
+        {
+            this.ReadState(Reader);
+        }
+        #endregion ReadState
+
+        #region SetAncestor
+        protected internal void SetAncestor(bool Value)
+        {
+            TComponentHelper.SetAncestor(this, Value);
+        }
+        #endregion SetAncestor
+
+        #region SetDesigning
+        protected internal void SetDesigning(bool Value, [DefaultParameterValue(true)]bool SetChildren)
+        {
+            TComponentHelper.SetDesigning(this, Value, SetChildren);
+        }
+        #endregion SetDesigning
+
+        #region SetInline
+        protected internal void SetInline(bool Value)
+        {
+            TComponentHelper.SetInline(this, Value);
+        }
+        #endregion SetInline
+
+        #region SetDesignInstance
+        protected internal void SetDesignInstance(bool Value)
+        {
+            TComponentHelper.SetDesignInstance(this, Value);
+        }
+        #endregion SetDesignInstance
+
+        #region SetChildOrder
+        protected internal virtual void SetChildOrder(Component Child, int Order)
+        {
+            TComponentHelper.SetChildOrder(this, Child, Order);
+        }
+        void IComponentHost.SetChildOrder(Component Child, int Order)
+        {
+            this.SetChildOrder(Child, Order);
+        }
+        #endregion SetChildOrder
+
+        #region Updating
+        protected internal virtual void Updating()
+        {
+            TComponentHelper.Updating(this);
+        }
+        void IComponentHost.Updating()
+        {
+            this.Updating();
+        }
+        #endregion Updating
+
+        #region Updated
+        protected internal virtual void Updated()
+        {
+            TComponentHelper.Updated(this);
+        }
+        void IComponentHost.Updated()
+        {
+            this.Updated();
+        }
+        #endregion Updated
+
+        #region ValidateRename
+        protected internal virtual void ValidateRename(Component AComponent, [In]string CurName, [In]string NewName)
+        {
+            TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
+        }
+        void IComponentHost.ValidateRename(Component AComponent, string CurName, string NewName)
+        {
+            this.ValidateRename(AComponent, CurName, NewName);
+        }
+        #endregion
+
+        #region ValidateContainer
+        protected internal virtual void ValidateContainer(Component AComponent)
+        {
+            TComponentHelper.ValidateContainer(this, AComponent);
+        }
+        void IComponentHost.ValidateContainer(Component AComponent)
+        {
+            this.ValidateContainer(AComponent);
+        }
+        #endregion ValidateContainer
+
+        #region ValidateInsert
+        protected internal virtual void ValidateInsert(Component AComponent)
+        {
+            TComponentHelper.ValidateInsert(this, AComponent);
+        }
+        void IComponentHost.ValidateInsert(Component AComponent)
+        {
+            this.ValidateInsert(AComponent);
+        }
+        #endregion ValidateInsert
+
+        #region WriteState
+        protected internal virtual void WriteState(TWriter Writer)
+        {
+            TComponentHelper.WriteState(this, Writer);
+        }
+        void IComponentHost.WriteState(TWriter Writer)
+        {
+            this.WriteState(Writer);
+        }
+        #endregion WriteState
+        #endregion VMT
+
+        #region DestroyComponents
+        public void DestroyComponents()
+        {
+            TComponentHelper.DestroyComponents(this);
+        }
+        #endregion DestroyComponents
+
+        #region Destroying
+        public void Destroying()
+        {
+            TComponentHelper.Destroying(this);
+        }
+        #endregion Destroying
+
+        #region ExecuteAction
+        public virtual bool ExecuteAction(TBasicAction Action)
+        {
+            return TComponentHelper.ExecuteAction(this, Action);
+        }
+        #endregion
+
+        #region FindComponent
+        public Component FindComponent([In]string AName)
+        {
+            return TComponentHelper.FindComponent(this, AName);
+        }
+        #endregion FindComponent
+
+        #region FreeNotification
+        public void FreeNotification(Component AComponent)
+        {
+            TComponentHelper.FreeNotification(this, AComponent);
+        }
+        #endregion FreeNotification
+
+        #region RemoveFreeNotification
+        public void RemoveFreeNotification(Component AComponent)
+        {
+            TComponentHelper.RemoveFreeNotification(this, AComponent);
+        }
+        #endregion RemoveFreeNotification
+
+        #region GetEnumerator
+        public TComponentEnumerator GetEnumerator()
+        {
+            return TComponentHelper.GetEnumerator(this);
+        }
+        #endregion GetEnumerator
+
+        #region GetParentComponent
+        public virtual Component GetParentComponent()
+        {
+            return TComponentHelper.GetParentComponent(this);
+        }
+        #endregion GetParentComponent
+
+        #region GetNamePath
+        public virtual string GetNamePath()
+        {
+            return TComponentHelper.GetNamePath(this);
+        }
+        #endregion GetNamePath
+
+        #region HasParent
+        public virtual bool HasParent()
+        {
+            return TComponentHelper.HasParent(this);
+        }
+        #endregion HasParent
+
+        #region InsertComponent
+        public void InsertComponent(Component AComponent)
+        {
+            TComponentHelper.InsertComponent(this, AComponent);
+        }
+        #endregion InsertComponent
+
+        #region RemoveComponent
+        public void RemoveComponent(Component AComponent)
+        {
+            TComponentHelper.RemoveComponent(this, AComponent);
+        }
+        #endregion RemoveComponent
+
+        #region SetParentComponent
+        public virtual void SetParentComponent(Component Value)
+        {
+            TComponentHelper.SetParentComponent(this, Value);
+        }
+        #endregion SetParentComponent
+
+        #region SetSubComponent
+        public void SetSubComponent(bool IsSubComponent)
+        {
+            TComponentHelper.SetSubComponent(this, IsSubComponent);
+        }
+        #endregion SetSubComponent
+
+        #region UpdateAction
+        public virtual bool UpdateAction(TBasicAction Action)
+        {
+            return TComponentHelper.UpdateAction(this, Action);
+        }
+        #endregion UpdateAction
+
+        #region IsImplementorOf
+        public bool IsImplementorOf([In][IInterface]object I)
+        {
+            return TComponentHelper.IsImplementorOf(this, I);
+        }
+        #endregion IsImplementorOf
+
+        #region ReferenceInterface
+        public bool ReferenceInterface([In][IInterface]object I, TOperation Operation)
+        {
+            return TComponentHelper.ReferenceInterface(this, I, Operation);
+        }
+        #endregion ReferenceInterface
+
+        #region ChangeComponentName
+        public static void ChangeComponentName(Component Instance, [In]string NewName)
+        {
+            TComponentHelper.ChangeComponentName(Instance, NewName);
+        }
+        #endregion ChangeComponentName
+
+        #region SetComponentParent
+        public static void SetComponentParent(Component Instance, Component Parent)
+        {
+            TComponentHelper.SetComponentParent(Instance, Parent);
+        }
+        #endregion SetComponentParent
+
+        #region VMT
+        #region AssignTo
+        protected internal virtual void AssignTo(System.MarshalByRefObject Dest)
+        {
+            TPersistentHelper.AssignTo(this, Dest);
+        }
+        void IPersistentHost.AssignTo(System.MarshalByRefObject Dest)
+        {
+            this.AssignTo(Dest);
+        }
+        #endregion AssignTo
+
+        #region GetRootDesigner
+        public virtual IDesignerNotify GetRootDesigner()
+        {
+            return TPersistentHelper.GetRootDesigner(this);
+        }
+        #endregion GetRootDesigner
+        #endregion VMT
+
+        #region Free
+        public void Free() 
+        {
+            TObjectHelper.Free(this);
+        }
+        #endregion Free
+
+        #region ClassType
+        [return: TAliasType(typeof(ObjectClass))]
+        public ObjectClass ClassType()
+        {
+            return TObjectHelper.ClassType(this);
+        }
+        #endregion ClassType
+ 
+        #region ClassName
+        [TMethod(4u)]
+        public static string ClassName(KeyMappingMetaclass Self)
+        {
+            return TObjectHelper.ClassName(Self);
+        }
+        #endregion ClassName
+ 
+        #region ClassNameIs
+        [TMethod(4u)]
+        public static bool ClassNameIs(KeyMappingMetaclass Self, [In]string Name)
+        {
+            return TObjectHelper.ClassNameIs(Self, Name);
+        }
+        #endregion ClassNameIs
+ 
+        #region ClassParent
+        [TMethod(4u)]
+        [return: TAliasType(typeof(ObjectClass))]
+        public static ObjectClass ClassParent(KeyMappingMetaclass Self)
+        {
+            return TObjectHelper.ClassParent(Self);
+        }
+        #endregion ClassParent
+ 
+        #region ClassInfo
+        [TMethod(4u)]
+        public static System.Type ClassInfo(KeyMappingMetaclass Self)
+        {
+            return TObjectHelper.ClassInfo(Self);
+        }
+        #endregion ClassInfo
+ 
+        #region InheritsFrom
+        [TMethod(4u)]
+        public static bool InheritsFrom(KeyMappingMetaclass Self, ObjectClass AClass)
+        {
+            return TObjectHelper.InheritsFrom(Self, AClass);
+        }
+        #endregion InheritsFrom
+ 
+        #region MethodAddress
+        [TMethod(4u)]
+        public static System.Reflection.MemberInfo MethodAddress(KeyMappingMetaclass Self, [In]string AName)
+        {
+            return TObjectHelper.MethodAddress(Self, AName);
+        }
+        #endregion MethodAddress
+ 
+        #region MethodName
+        [TMethod(4u)]
+        public static string MethodName(KeyMappingMetaclass Self, System.Reflection.MemberInfo ACode)
+        {
+            return TObjectHelper.MethodName(Self, ACode);
+        }
+        #endregion MethodName
+
+        #region FieldAddress
+        public object FieldAddress([In]string AName)
+        {
+            return TObjectHelper.FieldAddress(this, AName);
+        }
+        #endregion FieldAddress
+ 
+        #region Dispatch
+        public void Dispatch(ref object Message)
+        {
+            TObjectHelper.Dispatch(this, ref Message);
+        }
+        #endregion Dispatch
+
+        /// <summary>
+        /// Forces the unit's class constructor to run first, so unit-level state such as ecCommands
+        /// is initialized before any instance uses it.
+        /// </summary>
+        static TSyntKeyMapping() 
+		{
+			RuntimeHelpers.RunClassConstructor(typeof(Units.ecKeyMap).TypeHandle);
+		}
+
+        #region Nested Types
+        [CLSCompliant(false), ComVisible(false)]
+		public partial class KeyMappingMetaclass : ObjectClass
+		{
+			public KeyMappingMetaclass()
+			{
+				this.FInstanceTypeHandle = typeof(TSyntKeyMapping).TypeHandle;
+			}
+			
+			/// <summary>
+			/// Creates the singleton metaclass instance before running the outer class constructor.
+			/// </summary>
+			static KeyMappingMetaclass()
+			{
+				TSyntKeyMapping.KeyMappingMetaclass.rx = new TSyntKeyMapping.KeyMappingMetaclass();
+				RuntimeHelpers.RunClassConstructor(typeof(TSyntKeyMapping).TypeHandle);
+			}
+			
+			public virtual object CreateOwned(Component AOwner)
+			{
+				object result = new TSyntKeyMapping(AOwner);
+				return result;
+			}
+		
+			protected internal virtual void UpdateRegistry(bool Register, [In]string ClassID, [In]string ProgID)
+            {
+                TComponentHelper.UpdateRegistry(this, Register, ClassID, ProgID);
+            }
+		}
+        #endregion Nested Types
+    }
+}

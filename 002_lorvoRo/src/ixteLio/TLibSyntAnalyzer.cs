@@ -1,0 +1,127 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
+using Borland.Delphi;
+namespace ixteLio
+{
+	using System.ComponentModel;
+	using System.IO;
+	using System.Runtime.Versioning;
+	using Borland.Vcl;
+	using Borland.Vcl.Design;
+	using Borland.Vcl.Design.DesignIntf;
+	using Borland.Vcl.Design.DesignEditors;
+	using Borland.Vcl.Units;
+	using System.Runtime.InteropServices;
+	
+	[Borland.Delphi.TUnitName("ixteLio")]
+	public partial class TLibSyntAnalyzer : TSyntAnalyzer
+	{
+		/// <summary>
+		/// Keeps FParent and the manager's FList consistent. The component is removed from the old
+		/// manager's list, and it is added only when the new parent is a TSyntaxManager. Any other
+		/// value leaves it with no parent. Setting the same parent again does nothing.
+		/// </summary>
+		public override void SetParentComponent(Component Value) 
+        {
+            if (!object.Equals(this.FParent, Value))
+            {
+                if (this.FParent != null)
+                    this.FParent.FList.Remove(this);
+                if ((Value != null) && (Value is TSyntaxManager))
+                {
+                    this.FParent = (Value as TSyntaxManager);
+                    this.FParent.FList.Add(this);
+                }
+                else
+                    this.FParent = null;
+            }
+        }
+
+        /// <summary>
+        /// Unregisters from the manager before base disposal, so FList never keeps a disposed
+        /// analyzer.
+        /// </summary>
+        public override void Dispose()
+        {
+            if (!this.Disposed_)
+            {
+                if (this.FParent != null)
+                {
+                    this.FParent.FList.Remove(this);
+                    this.FParent = null;
+                }
+                base.Dispose();
+                this.Disposed_ = true;
+            }
+        }
+		
+		/// <summary>
+		/// Loading errors are not rethrown. The user sees a message box with the lexer name and
+		/// error text, and the caller continues with whatever state base loading left.
+		/// </summary>
+		public override void LoadFromStream([In]TStream Stream)
+		{
+			try
+			{
+				base.LoadFromStream(Stream);
+			}
+			catch (System.Exception ex)
+			{
+				Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = ex;
+				Borland.Vcl.Units.Windows.MessageBox(0u, "Error occurs during loading lexer \"" + this.LexerName + "\". Error:\r\n" + ex.Message, "Lexer loading error", 16u);
+				Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+			}
+		}
+		public override Component GetParentComponent() 
+        {
+            Component result = this.FParent;
+			return result;
+        }
+		
+		/// <summary>
+		/// Always true, so streaming treats the analyzer as a child of its parent component.
+		/// </summary>
+		public override bool HasParent()
+		{
+			bool result = true;
+			return result;
+		}
+		
+		static TLibSyntAnalyzer()
+		{
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ixteLio.Units.ixteLio).TypeHandle);
+		}
+		
+		public TLibSyntAnalyzer()
+		{
+		}
+		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
+		public partial class LibSyntAnalyzerMetaclass : TSyntAnalyzer.SyntAnalyzerMetaclass
+		{
+			public LibSyntAnalyzerMetaclass()
+			{
+				this.FInstanceTypeHandle = typeof(TLibSyntAnalyzer).TypeHandle;
+				this.FClassParent = TSyntAnalyzer.SyntAnalyzerMetaclass.sb;
+			}
+			
+			static LibSyntAnalyzerMetaclass()
+			{
+				TLibSyntAnalyzer.LibSyntAnalyzerMetaclass.sa = new TLibSyntAnalyzer.LibSyntAnalyzerMetaclass();
+				RuntimeHelpers.RunClassConstructor(typeof(TLibSyntAnalyzer).TypeHandle);
+			}
+			
+			public override object CreateOwned(Component AOwner)
+			{
+				object result = new TLibSyntAnalyzer(AOwner);
+				return result;
+			}
+			
+			public virtual object CreateDefault()
+			{
+				object result = new TLibSyntAnalyzer();
+				return result;
+			}
+		}
+	}
+}

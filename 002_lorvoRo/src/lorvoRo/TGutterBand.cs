@@ -1,0 +1,159 @@
+namespace lorvoRo
+{
+using System;
+using System.Runtime.InteropServices;
+using System.Runtime.CompilerServices;
+using Borland.Delphi;
+using Borland.Vcl;
+using ecKeyMap;
+using ixteLio;
+using evriLin;
+using lorvoRo;
+using System.ComponentModel;
+/// <summary>
+///  represents band in a gutter that can contain different graphical objects
+///  (image, symbol, etc.)
+/// </summary>
+[Borland.Delphi.TUnitNameAttribute("lorvoRo")]
+public class TGutterBand : Borland.Vcl.TCollectionItem
+{
+    /// <summary>
+    /// width of the band (in pixel)
+    /// </summary>
+    [BrowsableAttribute(true)]
+    public int Width
+    {
+        get
+        {
+            int Result = this.FWidth;
+            return Result;
+        }
+        
+        [param: In]
+        set
+        {
+            SetWidth(value);
+        }
+        
+    }
+    
+    /// <summary>
+    /// background color of the band
+    /// </summary>
+    [BrowsableAttribute(true), DefaultValue(536870911)]
+    public Borland.Vcl.TColor Color
+    {
+        get
+        {
+            Borland.Vcl.TColor Result = this.FColor;
+            return Result;
+        }
+        
+        [param: In]
+        set
+        {
+            SetColor(value);
+        }
+        
+    }
+    
+    /// <summary>
+    /// line's color for left edge of the band
+    /// </summary>
+    [BrowsableAttribute(true), DefaultValue(536870911)]
+    public Borland.Vcl.TColor LeftBound
+    {
+        get
+        {
+            Borland.Vcl.TColor Result = this.FLeftBound;
+            return Result;
+        }
+        
+        [param: In]
+        set
+        {
+            SetLeftBound(value);
+        }
+        
+    }
+    
+    /// <summary>
+    /// line's color for right edge of the band
+    /// </summary>
+    [BrowsableAttribute(true), DefaultValue(536870911)]
+    public Borland.Vcl.TColor RightBound
+    {
+        get
+        {
+            Borland.Vcl.TColor Result = this.FRightBound;
+            return Result;
+        }
+        
+        [param: In]
+        set
+        {
+            SetRightBound(value);
+        }
+        
+    }
+    
+    /// <summary>
+    /// The colours start at 536870911, the value named in their DefaultValue attributes. Width
+    /// starts at 0 and has no DefaultValue attribute.
+    /// </summary>
+    internal Borland.Vcl.TColor FRightBound = (Borland.Vcl.TColor) 536870911;
+    internal Borland.Vcl.TColor FColor = (Borland.Vcl.TColor) 536870911;
+    internal Borland.Vcl.TColor FLeftBound = (Borland.Vcl.TColor) 536870911;
+    internal int FWidth;
+    internal void SetColor([In] Borland.Vcl.TColor Value)
+    {
+        this.FColor = Value;
+        // Each setter stores the value, then calls Changed(false) so only this band is reported as
+        // changed.
+        Changed(false);
+    }
+    
+    internal void SetLeftBound([In] Borland.Vcl.TColor Value)
+    {
+        this.FLeftBound = Value;
+        Changed(false);
+    }
+    
+    internal void SetRightBound([In] Borland.Vcl.TColor Value)
+    {
+        this.FRightBound = Value;
+        Changed(false);
+    }
+    
+    internal void SetWidth([In] int Value)
+    {
+        this.FWidth = Value;
+        Changed(false);
+    }
+    
+    static TGutterBand()
+    {
+        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(lorvoRo.Units.lorvoRo).TypeHandle);
+    }
+    
+    public TGutterBand(Borland.Vcl.TCollection Collection) : 
+            base(Collection)
+    {
+    }
+    
+    public override void Assign(System.MarshalByRefObject Source)
+    {
+        // Only a TGutterBand source is copied, covering colour, both bound colours and width.
+        // Other sources are ignored, and Changed is not raised.
+        if (Source is TGutterBand)
+        {
+            TGutterBand swrzd = (TGutterBand) Source;
+            this.FColor = swrzd.FColor;
+            this.FLeftBound = swrzd.FLeftBound;
+            this.FRightBound = swrzd.FRightBound;
+            this.FWidth = swrzd.FWidth;
+        }
+        
+    }
+}
+}

@@ -1,0 +1,8 @@
+using System.Runtime.CompilerServices;
+using Borland.Delphi;
+namespace ecAutoReplace
+{
+//Events
+public delegate void TOnAutoReplaceEvent(string AWord, string AReplace, bool Accept);
+
+}

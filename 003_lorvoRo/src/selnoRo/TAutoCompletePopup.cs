@@ -1,0 +1,761 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Borland.Delphi;
+using Borland.Vcl.Classes;
+using Borland.Vcl.Controls;
+using Borland.Vcl.ExtCtrls;
+using Borland.Vcl.Graphics;
+using Borland.Vcl.ImgList;
+using Borland.Vcl.StdCtrls;
+using Borland.Vcl.Types;
+using Borland.Vcl.Windows;
+using selnoRo;
+using evriLin;
+using ixteLio;
+using lorvoRo;
+
+namespace selnoRo
+{
+  public partial class TAutoCompletePopup : TSyntMemoPopupList, IecTextClient, IlorvoRoClient
+  {
+    internal void SetItems([In] TStrings Value)
+    {
+      CloseUp(false);
+      FItems.Assign(Value);
+    }
+
+    internal bool ShowAutoComplete()
+    {
+      ListBox.Items.Clear();
+      FIntItems.Assign(FItems);
+      FIntDispItems.Assign(FDisplayItems);
+      if (FOnGetAutoCompleteList != null)
+        FOnGetAutoCompleteList((object) this, FStart, FIntItems, FIntDispItems);
+      if (this.FSortType != TAutoCompleteSort.asNoSort)
+      {
+        TStringList tstringList = new TStringList();
+        try
+        {
+          switch (this.FSortType)
+          {
+            case TAutoCompleteSort.asItems:
+              tstringList.Assign(this.FIntItems);
+              break;
+            case TAutoCompleteSort.asDisplayItems:
+              tstringList.Assign(this.FIntDispItems);
+              break;
+          }
+          int num1 = 0;
+          for (int last = tstringList.Count - 1; num1 <= last; ++num1)
+            tstringList.set_Objects(num1, (object) num1);
+          tstringList.Sort();
+          TStringList o1 = new TStringList();
+          TStringList o2 = new TStringList();
+          int num2 = 0;
+          for (int last = tstringList.Count - 1; num2 <= last; ++num2)
+          {
+            int index3 = (int) tstringList.get_Objects(num2);
+            if (this.FIntItems.Count > index3)
+              o1.Add(this.FIntItems.get_Strings(index3));
+            else
+              o1.Add("");
+            if (this.FIntDispItems.Count > index3)
+              o2.Add(this.FIntDispItems.get_Strings(index3));
+            else
+              o2.Add("");
+          }
+          TStringList tstringList2 = this.FIntItems;
+          this.FIntItems = o1;
+          tstringList2.Free();
+          tstringList2 = this.FIntDispItems;
+          this.FIntDispItems = o2;
+          tstringList2.Free();
+        }
+        finally
+        {
+          tstringList.Free();
+        }
+      }
+      bool flag = this.FIntItems.Count > 0;
+      if (flag)
+        this.ShowPopup(this.FStart, true);
+      return flag;
+    }
+
+    internal bool GetFilter(ref string S)
+    {
+      TPoint caretPos = this.SyntMemo.CaretPos;
+      bool result = caretPos.Y == this.FStart.Y && caretPos.X >= this.FStart.X;
+      if (result)
+      {
+        if (this.SyntMemo.Lines.Count == 0)
+        {
+          S = "";
+        }
+        else
+        {
+          S = this.SyntMemo.Lines.get_Strings(caretPos.Y);
+          if (this.FStart.X < (S?.Length ?? 0))
+            S = CopyStr(S, this.FStart.X + 1, caretPos.X - this.FStart.X);
+          else
+            S = "";
+          result = (S?.Length ?? 0) == caretPos.X - this.FStart.X;
+        }
+      }
+      return result;
+    }
+
+    internal TPoint GetStartPosition([In] TPoint RefPos)
+    {
+      TPoint tpoint;
+      if (this.SyntMemo.Lines.Count == 0)
+      {
+        tpoint = Borland.Vcl.Types.Unit.Point(0, 0);
+      }
+      else
+      {
+        tpoint = RefPos;
+        string s = this.SyntMemo.Lines.get_Strings(tpoint.Y);
+        if (tpoint.X <= (s?.Length ?? 0))
+        {
+          while (tpoint.X > 0 && evriLin.Unit.IsLetter(s[tpoint.X - 1]))
+            tpoint.X = tpoint.X - 1;
+        }
+        if (this.FOnDefineStartPos != null)
+          this.FOnDefineStartPos((object) this, ref tpoint);
+      }
+      return tpoint;
+    }
+
+    internal bool FillListBox()
+    {
+      this.ListBox.Items.BeginUpdate();
+      bool result;
+      string text = null;
+      try
+      {
+        this.ListBox.Items.Clear();
+        result = this.GetFilter(ref text);
+        if (result)
+        {
+          int num1 = 0;
+          for (int count = this.FIntItems.Count - 1; num1 <= count; ++num1)
+          {
+            string strings = this.FIntItems.get_Strings(num1);
+            if ((strings?.Length ?? 0) >= (text?.Length ?? 0) && evriLin.Unit.CompStr(text, CopyStr(strings, 1, text?.Length ?? 0), true))
+            {
+              if (num1 < this.FIntDispItems.Count)
+                this.ListBox.Items.AddObject("", (object) num1);
+              else
+                this.ListBox.Items.AddObject("", (object) num1);
+            }
+          }
+        }
+        if (this.ListBox.Items.Count > 0)
+          this.ListBox.ItemIndex = 0;
+        if (this.ListBox.Items.Count == 1 && evriLin.Unit.CompStr(this.GetLBItem(0), text, true))
+          this.CloseUp(true);
+        this.FColumns = new int[0];
+        int num6 = 0;
+        for (int count1 = this.ListBox.Items.Count - 1; num6 <= count1; ++num6)
+          this.ParseItem(this.GetLBItem(num6), Borland.Vcl.Types.Unit.Rect(0, 0, 0, this.ListBox.ItemHeight), false, false);
+      }
+      finally
+      {
+        this.ListBox.Items.EndUpdate();
+      }
+      return result;
+    }
+
+    internal void DoTimer(object Sender)
+    {
+      string text = null;
+      if (!this.FVisible && this.GetFilter(ref text))
+        this.ShowAutoComplete();
+      this.FTimer.Enabled = false;
+    }
+
+    internal void SetDisplayItems([In] TStrings Value)
+    {
+      this.CloseUp(false);
+      this.FDisplayItems.Assign(Value);
+    }
+
+    internal void SetImages([In] TImageList Value)
+    {
+      if (object.Equals((object) this.FImages, (object) Value))
+        return;
+      this.CloseUp(false);
+      this.FImages = Value;
+      if (this.FImages != null)
+        this.FImages.FreeNotification(this);
+    }
+
+    internal int GetDelay() => (int) this.FTimer.Interval;
+
+    internal void SetDelay([In] int Value) => this.FTimer.Interval = (uint) Value;
+
+    internal void SetStyles([In] TSyntStyles Value)
+    {
+      if (object.Equals((object) this.FStyles, (object) Value))
+        return;
+      this.CloseUp(false);
+      this.FStyles = Value;
+      if (this.FStyles != null)
+        this.FStyles.FreeNotification(this);
+    }
+
+    internal bool CaretPosChanged()
+    {
+      bool result = false;
+      if (this.FVisible && !this.FillListBox())
+        this.CloseUp(false);
+      return result;
+    }
+
+    bool IlorvoRoClient.CaretPosChanged() => this.CaretPosChanged();
+
+    internal void TextChanged(object Sender, int Pos, int Count, int LineChange)
+    {
+      int count = this.FStartString?.Length ?? 0;
+      if (!string.IsNullOrEmpty(this.FStartString) && Count > 0 && Pos + Count >= count && string.CompareOrdinal(this.SyntMemo.Lines.SubString(Pos + Count - count + 1, count), this.FStartString) == 0)
+      {
+        this.FStart = this.GetStartPosition(this.SyntMemo.StrPosToCaretPos(Pos + Count));
+        this.FTimer.Enabled = false;
+        this.FTimer.Enabled = true;
+      }
+    }
+
+    void IecTextClient.TextChanged(object Sender, int Pos, int Count, int LineChange)
+    {
+      this.TextChanged(Sender, Pos, Count, LineChange);
+    }
+
+    internal void DrawItem(
+      TWinControl Control,
+      int Index,
+      TRect Rect,
+      TOwnerDrawState State)
+    {
+      ((TCustomListBox) (Control as TListBox)).Canvas.FillRect(Rect);
+      this.ParseItem(this.GetLBItem(Index), Rect, true, (State & TOwnerDrawState.odSelected) != 0);
+    }
+
+    internal void MeasureItem(
+      TWinControl Control,
+      int Index,
+      ref int Height)
+    {
+      Height = this.GetItemSize(Index).cy;
+    }
+
+    internal void SetFont([In] TFont Value) => this.FFont.Assign(Value);
+
+    internal int GetHeight() => this.FSize.cy;
+
+    internal int GetWidth() => this.FSize.cx;
+
+    internal void SetHeight([In] int Value) => this.FSize.cy = Value;
+
+    internal void SetWidth([In] int Value) => this.FSize.cx = Value;
+
+    internal void SetStartString([In] string Value) => this.FStartString = Value;
+
+    internal TStrings GetDisplayItems() => this.FDisplayItems;
+
+    internal TStrings GetItems() => this.FItems;
+
+    internal string GetItem(int Index)
+    {
+      string str = "";
+      if (Index >= 0)
+      {
+        if (Index < this.FIntDispItems.Count)
+          str = this.FIntDispItems.get_Strings(Index);
+        else if (Index < this.FIntItems.Count)
+          str = this.FIntItems.get_Strings(Index);
+      }
+      return str;
+    }
+
+    internal string GetLBItem(int Index) => Index >= 0 && Index < this.ListBox.Items.Count?this.GetItem((int) this.ListBox.Items.get_Objects(Index)):"";
+
+    internal bool GetFixedH() => this.ListStyle == TListBoxStyle.lbOwnerDrawFixed;
+
+    internal void SetFixedH([In] bool Value) => this.ListStyle = Value ? TListBoxStyle.lbOwnerDrawFixed : TListBoxStyle.lbOwnerDrawVariable;
+
+    protected internal override bool PreparePopup()
+    {
+      this.ListBox.Font = this.FFont;
+      bool flag = this.FillListBox();
+      if (flag)
+      {
+        if (this.ListBox.ClientHeight < this.ListBox.ItemHeight)
+          this.ListBox.ClientHeight = this.ListBox.ItemHeight;
+        if (this.ListBox.ClientWidth < 30)
+          this.ListBox.ClientWidth = 30;
+      }
+      return flag;
+    }
+
+    protected internal override void AcceptValue()
+    {
+      if (this.ListBox.ItemIndex < 0)
+        return;
+      TCustomSyntaxMemo syntMemo = this.SyntMemo;
+      syntMemo.SelectMode = TSyntSelectionMode.msNormal;
+      if (syntMemo.Lines.Count > 0)
+      {
+        string s = syntMemo.Lines.get_Strings(this.FStart.Y);
+        int len = 0;
+        if (this.FStart.X < (s?.Length ?? 0))
+        {
+          while (this.FStart.X + len < (s?.Length ?? 0) && (evriLin.Unit.IsLetter(s[this.FStart.X + len]) || this.FStart.X + len < syntMemo.CaretPos.X))
+            ++len;
+        }
+        syntMemo.SetSelection(syntMemo.CaretPosToStrPos(this.FStart), len);
+      }
+      string Text = this.FIntItems.get_Strings((int) this.ListBox.Items.get_Objects(this.ListBox.ItemIndex));
+      if (this.FOnBeforeComplete != null)
+        this.FOnBeforeComplete((object) this, ref Text);
+      syntMemo.InsertText(Text);
+      if (this.FOnAfterComplete == null)
+        return;
+      this.FOnAfterComplete((object) this, Text);
+    }
+
+    protected internal override void ParentWndProc(ref Borland.Vcl.Messages.TMessage Message)
+    {
+      if (Message.Msg == 258 && !evriLin.Unit.IsLetterA((char) Message.WParam))
+      {
+        int num = this.FillListBox() && this.ListBox.Items.Count > 0 ? 1 : 0;
+        this.CloseUp(num != 0);
+      }
+      base.ParentWndProc(ref Message);
+    }
+
+    protected internal override void Notification(Component AComponent, TOperation Operation)
+    {
+      base.Notification(AComponent, Operation);
+      if (Operation != TOperation.opRemove)
+        return;
+      if (object.Equals((object) AComponent, (object) this.FStyles))
+      {
+        this.CloseUp(false);
+        this.FStyles = (TSyntStyles) null;
+      }
+      if (!object.Equals((object) AComponent, (object) this.FImages))
+        return;
+      this.CloseUp(false);
+      this.FImages = (TImageList) null;
+    }
+
+    protected internal TSize GetItemSize(int Index)
+    {
+      TSize popupSize = this.ParseItem(this.GetLBItem(Index), Borland.Vcl.Types.Unit.Rect(0, 0, 0, this.ListBox.ItemHeight), false, false);
+      popupSize.cy = popupSize.cy + 2;
+      return popupSize;
+    }
+
+    protected internal TSize ParseItem(
+      [In] string S,
+      TRect Rect,
+      bool DoDraw,
+      bool IsSel)
+    {
+      ColumnDrawState state = default (ColumnDrawState);
+      state.IsSel = IsSel;
+      state.DoDraw = DoDraw;
+      state.Rect = Rect;
+      state.Text = S;
+      state.Index = 1;
+      state.Key = 1;
+      int num = -1;
+      state.ColumnIdx = 0;
+      state.ColumnSize = 0;
+      int length = state.Text?.Length ?? 0;
+      state.Result.cy = state.Rect.Bottom - state.Rect.Top - 2;
+      state.Result.cx = this.FImages == null ? 2 : this.FImages.Width + 2;
+      if (this.FImages != null && this.FImages.Height > state.Result.cy)
+        state.Result.cy = this.FImages.Height;
+      ApplyItemColors(ref state, this);
+      if (state.Index <= length)
+      {
+        do
+        {
+          if (state.Text[state.Index - 1] == '\\')
+          {
+            FlushText(this, ref state);
+            int num1 = state.Index + 1;
+            while (num1 <= length && state.Text[num1 - 1] != '\\')
+              ++num1;
+            if (state.Index == length)
+              return state.Result;
+            switch (evriLin.Unit.ecUpCase(state.Text[state.Index]))
+            {
+              case 'I':
+                num = Borland.Vcl.SysUtils.Unit.StrToInt(CopyStr(state.Text, state.Index + 2, num1 - state.Index - 2));
+                break;
+              case 'S':
+                int num2 = Borland.Vcl.SysUtils.Unit.StrToInt(CopyStr(state.Text, state.Index + 2, num1 - state.Index - 2)) - 1;
+                ApplyStyle(this, ref state, num2);
+                break;
+              case 'T':
+                FinishColumn(ref state, this);
+                break;
+            }
+            state.Index = num1;
+            state.Key = num1 + 1;
+          }
+          ++state.Index;
+        }
+        while (state.Index <= length);
+      }
+      FlushText(this, ref state);
+      FinishColumn(ref state, this);
+      if (state.DoDraw && num >= 0 && this.FImages != null && num < this.FImages.Count)
+        this.FImages.Draw(this.ListBox.Canvas, 1, 1 + (state.Rect.Top + state.Rect.Bottom - this.FImages.Height) / 2, num, true);
+      return state.Result;
+    }
+
+    protected internal override TSize GetPopupSize() => this.FSize;
+
+    public TAutoCompletePopup(Component AOwner)
+      : base(AOwner)
+    {
+      this.FShortCut = (TShortCut) 16416;
+      this.FTimer = new TTimer((Component) null);
+      this.FTimer.OnTimer = new TNotifyEvent(this.DoTimer);
+      this.FTimer.Interval = 500U;
+      this.FTimer.Enabled = false;
+      this.FFont = new TFont();
+      this.FItems = new TSyntMemoStrings();
+      this.FDisplayItems = new TSyntMemoStrings();
+      this.FIntItems = new TStringList();
+      this.FIntDispItems = new TStringList();
+      this.FSize.cx = 200;
+      this.FSize.cy = 100;
+      TecPopupListbox listBox = (object) this.ListBox as TecPopupListbox;
+      listBox.Sizable = true;
+      listBox.OnDrawItem = new TDrawItemEvent(this.DrawItem);
+      listBox.OnMeasureItem = new TMeasureItemEvent(this.MeasureItem);
+      listBox.Style = TListBoxStyle.lbOwnerDrawVariable;
+    }
+
+    public override void Dispose()
+    {
+      if (this.Disposed_)
+        return;
+      this.FItems.Free();
+      this.FDisplayItems.Free();
+      this.FTimer.Free();
+      this.FFont.Free();
+      this.FIntItems.Free();
+      this.FIntDispItems.Free();
+      base.Dispose();
+      this.Disposed_ = true;
+    }
+
+    public override bool Execute()
+    {
+      this.FTimer.Enabled = false;
+      bool result = this.SyntMemo != null && !this.SyntMemo.HaveSelection();
+      if (result)
+      {
+        this.FStart = this.GetStartPosition(this.SyntMemo.CaretPos);
+        this.ShowAutoComplete();
+      }
+      return result;
+    }
+
+    public override void CloseUp(bool Accept)
+    {
+      if (this.Visible)
+      {
+        this.FSize.cx = this.FPopup.Width;
+        this.FSize.cy = this.FPopup.Height;
+      }
+      base.CloseUp(Accept);
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public TGetAutoCompleteList get_OnGetAutoCompleteList() => this.FOnGetAutoCompleteList;
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void set_OnGetAutoCompleteList(TGetAutoCompleteList Value) => this.FOnGetAutoCompleteList = Value;
+
+    public event TGetAutoCompleteList OnGetAutoCompleteList
+    {
+      [MethodImpl(MethodImplOptions.Synchronized)] add
+      {
+        this.set_OnGetAutoCompleteList(value);
+      }
+      [MethodImpl(MethodImplOptions.Synchronized)] remove
+      {
+        if ((object) this.get_OnGetAutoCompleteList() != (object) value)
+          return;
+        this.set_OnGetAutoCompleteList((TGetAutoCompleteList) null);
+      }
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public TBeforeAutoComplete get_OnBeforeComplete() => this.FOnBeforeComplete;
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void set_OnBeforeComplete(TBeforeAutoComplete Value) => this.FOnBeforeComplete = Value;
+
+    public event TBeforeAutoComplete OnBeforeComplete
+    {
+      [MethodImpl(MethodImplOptions.Synchronized)] add
+      {
+        this.set_OnBeforeComplete(value);
+      }
+      [MethodImpl(MethodImplOptions.Synchronized)] remove
+      {
+        if ((object) this.get_OnBeforeComplete() != (object) value)
+          return;
+        this.set_OnBeforeComplete((TBeforeAutoComplete) null);
+      }
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public TAfterAutoComplete get_OnAfterComplete() => this.FOnAfterComplete;
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void set_OnAfterComplete(TAfterAutoComplete Value) => this.FOnAfterComplete = Value;
+
+    public event TAfterAutoComplete OnAfterComplete
+    {
+      [MethodImpl(MethodImplOptions.Synchronized)] add
+      {
+        this.set_OnAfterComplete(value);
+      }
+      [MethodImpl(MethodImplOptions.Synchronized)] remove
+      {
+        if ((object) this.get_OnAfterComplete() != (object) value)
+          return;
+        this.set_OnAfterComplete((TAfterAutoComplete) null);
+      }
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public TDefineStartPosition get_OnDefineStartPos() => this.FOnDefineStartPos;
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void set_OnDefineStartPos(TDefineStartPosition Value) => this.FOnDefineStartPos = Value;
+
+    public event TDefineStartPosition OnDefineStartPos
+    {
+      [MethodImpl(MethodImplOptions.Synchronized)] add
+      {
+        this.set_OnDefineStartPos(value);
+      }
+      [MethodImpl(MethodImplOptions.Synchronized)] remove
+      {
+        if ((object) this.get_OnDefineStartPos() != (object) value)
+          return;
+        this.set_OnDefineStartPos((TDefineStartPosition) null);
+      }
+    }
+
+    [BrowsableAttribute(true)]
+    public TStrings Items
+    {
+      get => GetItems();
+      [param: In] set => SetItems(value);
+    }
+
+    [BrowsableAttribute(true)]
+    public TStrings DisplayItems
+    {
+      get => GetDisplayItems();
+      [param: In] set => SetDisplayItems(value);
+    }
+
+    [BrowsableAttribute(true)]
+    public TImageList Images
+    {
+      get => this.FImages;
+                    [param: In] set => this.SetImages(value);
+    }
+
+    [DefaultValue(500)]
+    [BrowsableAttribute(true)]
+    public int Delay
+    {
+      get => this.GetDelay();
+                    [param: In] set => this.SetDelay(value);
+    }
+
+    [BrowsableAttribute(true)]
+    public TSyntStyles Styles
+    {
+      get => this.FStyles;
+                    [param: In] set => this.SetStyles(value);
+    }
+
+    [BrowsableAttribute(true)]
+    public TFont Font
+    {
+      get => this.FFont;
+                    [param: In] set => this.SetFont(value);
+    }
+
+    [DefaultValue(200)]
+    [BrowsableAttribute(true)]
+    public int Width
+    {
+      get => this.GetWidth();
+                    [param: In] set => this.SetWidth(value);
+    }
+
+    [DefaultValue(100)]
+    [BrowsableAttribute(true)]
+    public int Height
+    {
+      get => this.GetHeight();
+                    [param: In] set => this.SetHeight(value);
+    }
+
+    [BrowsableAttribute(true)]
+    public string StartString
+    {
+      get => this.FStartString;
+                    [param: In] set => this.SetStartString(value);
+    }
+
+    [DefaultValue((short) 0)]
+    [BrowsableAttribute(true)]
+    public TAutoCompleteSort SortType
+    {
+      get => this.FSortType;
+      set => this.FSortType = value;
+    }
+
+    [BrowsableAttribute(true)]
+    [DefaultValue((short) 0)]
+    public bool FixedItemHeight
+    {
+      get => this.GetFixedH();
+                    [param: In] set => this.SetFixedH(value);
+    }
+
+    [DefaultValue((short) 0)]
+    [BrowsableAttribute(true)]
+    public bool IntegralHeight
+    {
+      get => base.IntegralHeight;
+                    [param: In] set => base.IntegralHeight = value;
+    }
+
+    [BrowsableAttribute(true)]
+    [DefaultValue(17)]
+    public int ItemHeight
+    {
+      get => base.ItemHeight;
+                    [param: In] set => base.ItemHeight = value;
+    }
+
+    private static string CopyStr(string S, int Index, int Count)
+    {
+      int length = S?.Length ?? 0;
+      if (Index < 1)
+        Index = 1;
+      if (Index > length || Count <= 0)
+        return "";
+      if (Count > length - Index + 1)
+        Count = length - Index + 1;
+      return S.Substring(Index - 1, Count);
+    }
+
+    private static void ApplyItemColors(ref ColumnDrawState State, TAutoCompletePopup Self)
+    {
+      TCanvas canvas = Self.ListBox.Canvas;
+      canvas.Font = Self.FFont;
+      if (State.IsSel)
+      {
+        canvas.Font.Color = (TColor) (-16777202);
+        canvas.Brush.Color = (TColor) (-16777203);
+      }
+      else
+        canvas.Brush.Color = (TColor) (-16777211);
+    }
+
+    private static void ApplyStyle(TAutoCompletePopup Self, ref ColumnDrawState State, int StIndex)
+    {
+      ApplyItemColors(ref State, Self);
+      if (Self.FStyles == null || StIndex < 0 || StIndex >= Self.FStyles.Styles.Count)
+        return;
+      TSyntaxFormat format = Self.FStyles.Styles[StIndex];
+      TCanvas canvas = Self.ListBox.Canvas;
+      if (format.BgColor != (TColor) 536870911)
+        canvas.Brush.Color = format.BgColor;
+      if (format.FormatType == TFormatType.ftCustomFont)
+      {
+        canvas.Font = format.Font;
+      }
+      else
+      {
+        if (format.FormatType == TFormatType.ftFontAttr)
+          canvas.Font.Style = format.Font.Style;
+        if (format.FormatType != TFormatType.ftBackGround)
+          canvas.Font.Color = format.Font.Color;
+      }
+      if (State.IsSel && canvas.Brush.Color == (TColor) (-16777203))
+        canvas.Font.Color = (TColor) (-16777202);
+    }
+
+    private static void FinishColumn(ref ColumnDrawState State, TAutoCompletePopup Self)
+    {
+      int[] columns = Self.FColumns;
+      if ((columns != null ? columns.Length : 0) < State.ColumnIdx + 1)
+      {
+        int[] newColumns = new int[State.ColumnIdx + 1];
+        if (columns != null && columns.Length > 0)
+          Array.Copy(columns, newColumns, columns.Length);
+        Self.FColumns = newColumns;
+        Self.FColumns[State.ColumnIdx] = State.ColumnSize;
+      }
+      else if (Self.FColumns[State.ColumnIdx] < State.ColumnSize)
+        Self.FColumns[State.ColumnIdx] = State.ColumnSize;
+      State.Result.cx = State.Result.cx + Self.FColumns[State.ColumnIdx] - State.ColumnSize;
+      State.ColumnIdx = State.ColumnIdx + 1;
+      State.ColumnSize = 0;
+    }
+
+    private static void FlushText(TAutoCompletePopup Self, ref ColumnDrawState State)
+    {
+      string text = CopyStr(State.Text, State.Key, State.Index - State.Key);
+      if (string.IsNullOrEmpty(text))
+        return;
+      TSize size = evriLin.Unit.ecTextExtent(Self.ListBox.Canvas, text, 1, -1);
+      if (size.cy > State.Result.cy)
+        State.Result.cy = size.cy;
+      if (State.DoDraw)
+        evriLin.Unit.ecTextOut(Self.ListBox.Canvas, State.Result.cx, State.Rect.Top + 1, text);
+      State.ColumnSize = State.ColumnSize + size.cx;
+      State.Result.cx = State.Result.cx + size.cx;
+    }
+
+    [ComVisible(false)]
+    [CLSCompliant(false)]
+    public partial class PopupFactory : TSyntMemoPopupList.ListPopupFactory
+    {
+      public PopupFactory()
+      {
+        this.FInstanceTypeHandle = typeof (TAutoCompletePopup).TypeHandle;
+        this.FClassParent = TSyntMemoPopupList.ListPopupFactory.sz;
+      }
+
+      static PopupFactory()
+      {
+        sy = new TAutoCompletePopup.PopupFactory();
+        RuntimeHelpers.RunClassConstructor(typeof (TAutoCompletePopup).TypeHandle);
+      }
+
+      public override object CreateInstance(Component AOwner) => (object) new TAutoCompletePopup(AOwner);
+    }
+  }
+}
