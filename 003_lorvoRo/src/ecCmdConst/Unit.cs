@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using System.Windows.Forms;
 using Borland.Delphi;
 using Borland.Delphi.System;
 using Borland.Vcl;

@@ -6,6 +6,19 @@ namespace ecLists
 {
   public partial class TRange: TSortedItem
   {
+    internal int FStartPos;
+    internal int FEndPos;
+
+    public TRange(int AStartPos, int AEndPos) {
+      FStartPos = AStartPos;
+      FEndPos = AEndPos;
+    }
+
+    protected internal override int GetKey() => FStartPos;
+
+    public int StartPos { get { return FStartPos; } }
+    public int EndPos { get { return FEndPos; } }
+
     #region class TRange Class Autoregistraion
 
     [ComVisible(false)]

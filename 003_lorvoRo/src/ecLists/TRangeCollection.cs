@@ -1,10 +1,19 @@
 using System;
 using System.Runtime.InteropServices;
 using Borland.Delphi.System;
+using Borland.Vcl.Classes;
 // ---------------------------------------------------------------------------
 
 namespace ecLists {
   public partial class TRangeCollection: IDisposable {
+    internal TList FList;
+
+    public TRangeCollection() {
+      FList = new Borland.Vcl.Contnrs.TObjectList();
+    }
+
+    public virtual void Dispose() => FList.Free();
+
     #region class TRangeCollection Class Autoregistraion
 
     [CLSCompliant(false)]

@@ -7,6 +7,11 @@ namespace ecLists
 {
   public abstract partial class TSortedItem
   {
+    /// <summary>
+    /// The value a sorted list orders its items by.
+    /// </summary>
+    protected internal abstract int GetKey();
+
     #region class TSortedItem Class Autoregistraion
 
     [ComVisible(false)]

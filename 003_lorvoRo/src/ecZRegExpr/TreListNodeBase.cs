@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 namespace ecZRegExpr {
     #region Types
     // TreSubExpr
-    internal class TreSubExpr : TreListNodeBase {
+    internal partial class TreSubExpr : TreListNodeBase {
         internal int FStart;
         internal int FEnd;
         public TreSubExpr(TreSubExpr AOwner) : base(AOwner) {
@@ -51,7 +51,7 @@ namespace ecZRegExpr {
         }
     }
     // TreListNodeBase
-    abstract internal class TreListNodeBase : TRENodeBase, IDisposable {
+    abstract internal partial class TreListNodeBase : TRENodeBase, IDisposable {
         internal TList FList;
         protected internal bool Disposed_;
         public TreListNodeBase(TreSubExpr AOwner) : base(AOwner) => FList = new TObjectList();

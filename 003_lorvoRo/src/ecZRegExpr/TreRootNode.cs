@@ -10,7 +10,7 @@ using System.Runtime.InteropServices;
 namespace ecZRegExpr {
     #region Types
     // TreRootNode
-    internal class TreRootNode : TreSubExpr {
+    internal partial class TreRootNode : TreSubExpr {
         internal TList FSubExpr;
         /// <summary>
         /// The root is group 0, so it is added to its own list, and that entry is kept again by

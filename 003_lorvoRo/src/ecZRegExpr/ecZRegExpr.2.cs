@@ -6,9 +6,7 @@ using Borland.Delphi;
 using Borland.Vcl;
 using Borland.Delphi.System;
 using Borland.Vcl.Controls;
-using Borland.Vcl.ExtCtrls;
 using Borland.Vcl.Graphics;
-using Borland.Vcl.StdCtrls;
 
 namespace ecZRegExpr {
   /// <summary>

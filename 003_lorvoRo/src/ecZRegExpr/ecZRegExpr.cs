@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Forms;
 using System.Runtime.InteropServices;
 
 using evriLin;
@@ -199,6 +198,7 @@ namespace ecZRegExpr
             int MatchPos;
             int EndPos;
             bool TryNext;
+            bool Record = true;
 
             if (Node != null)
             {
@@ -223,7 +223,7 @@ namespace ecZRegExpr
                     I++;
                     BackupPos = aPos;
                     if (TryNext) Node.Owner.FEnd = aPos;
-                    if (MatchNode(Node.Next, InputString, ref aPos))
+                    if (Record && MatchNode(Node.Next, InputString, ref aPos))
                     {
                         EndPos = aPos;
                         MatchPos = BackupPos;
@@ -233,15 +233,15 @@ namespace ecZRegExpr
                     BackupPos = aPos;
                     // Stops when the maximum count is reached or another repetition fails.
                     k_done = (!((Node.FLoopMax <= 0) || (I < Node.FLoopMax)) || !Node.Match(InputString, ref aPos));
-                    // For the last node in a group, another repetition is kept only if the text
-                    // after the group still matches from there.
+                    // For the last node in a group, a further repetition counts as a place where
+                    // the group may end only if the text after the group matches from there; the
+                    // repetitions go on either way.
                     if ((!k_done) && (Node.Next == null) && (Node.Owner != null))
                     {
                         Node.Owner.FEnd = aPos;
                         SavePos = aPos;
-                        k_done = !MatchNode(Node.Owner.Next, InputString, ref aPos);
-                        if (!k_done) aPos = SavePos;
-                        else aPos = BackupPos;
+                        Record = MatchNode(Node.Owner.Next, InputString, ref aPos);
+                        aPos = SavePos;
                     }
                     if (k_done) break;
                 }

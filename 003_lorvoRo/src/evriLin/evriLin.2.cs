@@ -1,24 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Text;
 
 namespace evriLin
 {
-    internal struct StreamHolder
-    {
-        public Borland.Vcl.Classes.TStream Stream;
-    }
-
-    internal struct SearchState
-    {
-        public string Text;
-        public string SubStr;
-        public bool IgnoreCase;
-    }
-
     public class Unit
     {
         public static ushort CF_BLOCKTYPE;
@@ -97,7 +84,7 @@ namespace evriLin
             return k_result;
         }
 
-        internal static void WriteBytesTo(ref StreamHolder b, params byte[] Bytes) => b.Stream.Write(Bytes[0], Bytes.Length);
+        internal static void WriteBytesTo(ref StreamHolder b, params byte[] Bytes) => b.Stream.Write(Bytes, Bytes.Length);
 
         /// <summary>
         /// Writes the mark that GetStreamFormat recognizes for each coding; ANSI gets none.

@@ -10,7 +10,7 @@ using System.Runtime.InteropServices;
 namespace evriLin {
     #region Types
     // TSyntMemoStrings
-    public class TSyntMemoStrings : TStrings, IDisposable {
+    public partial class TSyntMemoStrings : TStrings, IDisposable {
         /// <summary>
         /// FLines holds the zero-based offset in FText where each line starts, in ascending order,
         /// so line N spans FLines[N] up to FLines[N+1].
@@ -212,7 +212,7 @@ namespace evriLin {
             Changed(-1, 0, 0);
         }
         // Delete
-        public override void Delete(int Index) => DeleteTxt(LineIndex(Index), LineSpace(Index));
+        public override void Delete(int Index) => DeleteTxt(LineIndex(Index) - 1, LineSpace(Index));
         // Insert
         public override void Insert(int Index, [In] string S)
         {
@@ -245,6 +245,32 @@ namespace evriLin {
             UpdateLines();
             // Reports the appended span and how many lines were gained.
             Changed(sz, (FText?.Length ?? 0) - sz, Count - i);
+        }
+        // LoadFromStream
+        /// <summary>
+        /// The coding is taken from the stream's signature (none means ANSI) and kept for saving.
+        /// </summary>
+        public override void LoadFromStream(TStream Stream)
+        {
+            string s = "";
+            FTextCoding = Unit.GetStreamFormat(Stream);
+            Unit.ReadStringFromStream(ref s, Stream, FTextCoding);
+            SetTextStr(s);
+        }
+        // SaveToStream
+        /// <summary>
+        /// Writes the text in TextCoding, led by its signature unless SkipSignature is set. A
+        /// TextFormat other than tfDefault turns every line break into that one.
+        /// </summary>
+        public override void SaveToStream(TStream Stream)
+        {
+            string s = FText ?? "";
+            if (FTextFormat != TTextFormat.tfDefault) {
+                string br = FTextFormat == TTextFormat.tfCR_NL ? "\r\n" : (FTextFormat == TTextFormat.tfCR ? "\r" : "\n");
+                s = s.Replace("\r\n", "\n").Replace('\r', '\n').Replace("\n", br);
+            }
+            if (!FSkipSignature) Unit.WriteTextSignature(Stream, FTextCoding);
+            Unit.WriteStringToStream(ref s, Stream, FTextCoding);
         }
         // LineLength
         public int LineLength(int Index)
@@ -377,7 +403,7 @@ namespace evriLin {
             return _result;
         }
     }
-    public class TzStringList : TStringList {
+    public partial class TzStringList : TStringList {
     }
     #endregion
 }
