@@ -134,19 +134,16 @@ namespace Borland.Vcl.Classes
   }
 
   /// <summary>Base of objects that can be assigned and streamed.</summary>
-  public class TPersistent
+  public class TPersistent : MarshalByRefObject, IPersistent
   {
-    public virtual void Assign(TPersistent Source)
-    {
-      if (Source != null) Source.AssignTo(this);
-      else AssignError(null);
-    }
-    protected internal virtual void AssignTo(TPersistent Dest) => Dest.AssignError(this);
-    protected void AssignError(TPersistent Source) =>
-      throw new Exception(string.Format("Cannot assign a {0} to a {1}", Source == null ? "nil" : Source.GetType().Name, GetType().Name));
+    public virtual void Assign(MarshalByRefObject Source) => TPersistentHelper.Assign(this, Source);
+    protected internal virtual void AssignTo(MarshalByRefObject Dest) => TPersistentHelper.AssignTo(this, Dest);
     protected internal virtual void DefineProperties(TFiler Filer) { }
-    protected internal virtual TPersistent GetOwner() => null;
+    protected internal virtual MarshalByRefObject GetOwner() => null;
     public virtual string GetNamePath() => GetType().Name;
+    void IPersistent.AssignTo(MarshalByRefObject Dest) => AssignTo(Dest);
+    void IPersistent.DefineProperties(TFiler Filer) => DefineProperties(Filer);
+    MarshalByRefObject IPersistent.GetOwner() => GetOwner();
   }
 
   /// <summary>An abstract list of strings with associated objects.</summary>
@@ -257,7 +254,7 @@ namespace Borland.Vcl.Classes
       }
       finally { EndUpdate(); }
     }
-    public override void Assign(TPersistent Source)
+    public override void Assign(MarshalByRefObject Source)
     {
       if (Source is TStrings s)
       {

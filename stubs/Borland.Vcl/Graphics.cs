@@ -15,7 +15,7 @@ namespace Borland.Vcl.Graphics
     public int Size { get => -Height * 72 / 96; set => Height = -Borland.Vcl.Windows.Unit.MulDiv(value, 96, 72); }
     public TColor Color { get; set; } = TColor.clWindowText;
 
-    public override void Assign(TPersistent Source)
+    public override void Assign(System.MarshalByRefObject Source)
     {
       if (Source is TFont f) { Name = f.Name; Height = f.Height; Color = f.Color; }
       else base.Assign(Source);
