@@ -17,16 +17,16 @@ namespace Borland.Vcl.Classes
   public enum TSeekOrigin { soBeginning, soCurrent, soEnd }
   public enum TListNotification { lnAdded, lnExtracted, lnDeleted }
 
-  public class EListError : Exception { public EListError(string Msg) : base(Msg) { } }
-  public class EStringListError : Exception { public EStringListError(string Msg) : base(Msg) { } }
-  public class EStreamError : Exception { public EStreamError(string Msg) : base(Msg) { } }
-  public class EFCreateError : EStreamError { public EFCreateError(string Msg) : base(Msg) { } }
-  public class EFOpenError : EStreamError { public EFOpenError(string Msg) : base(Msg) { } }
-  public class EReadError : EStreamError { public EReadError(string Msg) : base(Msg) { } }
-  public class EWriteError : EStreamError { public EWriteError(string Msg) : base(Msg) { } }
+  public partial class EListError : Exception { public EListError(string Msg) : base(Msg) { } }
+  public partial class EStringListError : Exception { public EStringListError(string Msg) : base(Msg) { } }
+  public partial class EStreamError : Exception { public EStreamError(string Msg) : base(Msg) { } }
+  public partial class EFCreateError : EStreamError { public EFCreateError(string Msg) : base(Msg) { } }
+  public partial class EFOpenError : EStreamError { public EFOpenError(string Msg) : base(Msg) { } }
+  public partial class EReadError : EStreamError { public EReadError(string Msg) : base(Msg) { } }
+  public partial class EWriteError : EStreamError { public EWriteError(string Msg) : base(Msg) { } }
 
   /// <summary>A list of objects, as Delphi's TList.</summary>
-  public class TList : IDisposable
+  public partial class TList : IDisposable
   {
     internal List<object> FItems = new List<object>();
 
@@ -134,7 +134,7 @@ namespace Borland.Vcl.Classes
   }
 
   /// <summary>Base of objects that can be assigned and streamed.</summary>
-  public class TPersistent : MarshalByRefObject, IPersistent
+  public partial class TPersistent : MarshalByRefObject, IPersistent
   {
     public virtual void Assign(MarshalByRefObject Source) => TPersistentHelper.Assign(this, Source);
     protected internal virtual void AssignTo(MarshalByRefObject Dest) => TPersistentHelper.AssignTo(this, Dest);
@@ -147,12 +147,45 @@ namespace Borland.Vcl.Classes
   }
 
   /// <summary>An abstract list of strings with associated objects.</summary>
-  public abstract class TStrings : TPersistent
+  public abstract partial class TStrings : TPersistent
   {
-    public class StringsClass : ClassReference
+    /// <summary>The class reference of string lists.</summary>
+    public partial class __ndff25befea2e956425b51f52 : ClassReference
+    {
+      public static __ndff25befea2e956425b51f52 __nb235c1e93c71e7796b98d39c = new __ndff25befea2e956425b51f52();
+      public __ndff25befea2e956425b51f52() { FInstanceTypeHandle = typeof(TStrings).TypeHandle; }
+      public override object CreateInstance() => throw new NotSupportedException();
+    }
+
+    public partial class StringsClass : __ndff25befea2e956425b51f52
     {
       public StringsClass() { FInstanceTypeHandle = typeof(TStrings).TypeHandle; }
-      public virtual object CreateInstance() => throw new NotSupportedException();
+    }
+
+    /// <summary>The lines are streamed as the list property "Strings".</summary>
+    protected internal override void DefineProperties(TFiler Filer)
+    {
+      bool DoWrite = Count > 0;
+      if (Filer.Ancestor is TStrings a) DoWrite = !Equals(a);
+      Filer.DefineProperty("Strings", ReadData, WriteData, DoWrite);
+    }
+    void ReadData(TReader Reader)
+    {
+      Reader.ReadListBegin();
+      BeginUpdate();
+      try
+      {
+        Clear();
+        while (!Reader.EndOfList()) Add(Reader.ReadString());
+      }
+      finally { EndUpdate(); }
+      Reader.ReadListEnd();
+    }
+    void WriteData(TWriter Writer)
+    {
+      Writer.WriteListBegin();
+      for (int i = 0; i < Count; i++) Writer.WriteString(Get(i));
+      Writer.WriteListEnd();
     }
 
     internal int FUpdateCount;
@@ -442,9 +475,9 @@ namespace Borland.Vcl.Classes
   }
 
   /// <summary>A string list kept in memory, optionally sorted.</summary>
-  public class TStringList : TStrings, IDisposable
+  public partial class TStringList : TStrings, IDisposable
   {
-    public class StringListClass : StringsClass
+    public partial class StringListClass : StringsClass
     {
       public StringListClass() { FInstanceTypeHandle = typeof(TStringList).TypeHandle; }
       public override object CreateInstance() => new TStringList();
@@ -597,7 +630,7 @@ namespace Borland.Vcl.Classes
   }
 
   /// <summary>Base of the streams: positioned reads and writes of bytes.</summary>
-  public abstract class TStream : IDisposable
+  public abstract partial class TStream : IDisposable
   {
     public abstract int Read(ref byte[] Buffer, int Offset, int Count);
     public abstract int Write(byte[] Buffer, int Offset, int Count);
@@ -607,21 +640,21 @@ namespace Borland.Vcl.Classes
     public int Read(ref byte Buffer, int Count)
     {
       byte[] b = new byte[1];
-      int r = Read(ref b, 0, Math.Min(Count, 1));
+      int r = Read(ref b, 0, System.Math.Min(Count, 1));
       if (r > 0) Buffer = b[0];
       return r;
     }
     public int Read(ref ushort Buffer, int Count)
     {
       byte[] b = new byte[2];
-      int r = Read(ref b, 0, Math.Min(Count, 2));
+      int r = Read(ref b, 0, System.Math.Min(Count, 2));
       if (r == 2) Buffer = (ushort)(b[0] | (b[1] << 8));
       return r;
     }
     public int Read(ref int Buffer, int Count)
     {
       byte[] b = new byte[4];
-      int r = Read(ref b, 0, Math.Min(Count, 4));
+      int r = Read(ref b, 0, System.Math.Min(Count, 4));
       if (r == 4) Buffer = BitConverter.ToInt32(b, 0);
       return r;
     }
@@ -660,7 +693,7 @@ namespace Borland.Vcl.Classes
   }
 
   /// <summary>A stream over a .NET stream.</summary>
-  public class TCLRStreamWrapper : TStream
+  public partial class TCLRStreamWrapper : TStream
   {
     internal Stream FHandle;
     public TCLRStreamWrapper(Stream AHandle) { FHandle = AHandle; }
@@ -671,7 +704,7 @@ namespace Borland.Vcl.Classes
     public override void Dispose() => FHandle.Dispose();
   }
 
-  public class TFileStream : TCLRStreamWrapper
+  public partial class TFileStream : TCLRStreamWrapper
   {
     public const ushort fmCreate = 0xFFFF;
     public const ushort fmOpenRead = 0x0000;
@@ -702,7 +735,7 @@ namespace Borland.Vcl.Classes
   }
 
   /// <summary>A stream kept in memory.</summary>
-  public class TMemoryStream : TCLRStreamWrapper
+  public partial class TMemoryStream : TCLRStreamWrapper
   {
     public TMemoryStream() : base(new MemoryStream()) { }
     public byte[] Memory => ((MemoryStream)FHandle).ToArray();
@@ -727,7 +760,7 @@ namespace Borland.Vcl.Classes
     }
   }
 
-  public class TStringStream : TCLRStreamWrapper
+  public partial class TStringStream : TCLRStreamWrapper
   {
     public TStringStream(string AString) : base(new MemoryStream(Encoding.Default.GetBytes(AString ?? ""))) { }
     public string DataString => Encoding.Default.GetString(((MemoryStream)FHandle).ToArray());

@@ -20,7 +20,7 @@ namespace Borland.Vcl.Classes
   }
 
   [AttributeUsage(AttributeTargets.All)]
-  public class TComponentNameAttribute : Attribute { }
+  public partial class TComponentNameAttribute : Attribute { }
 
   public delegate void TGetChildProc(Component Child);
 
@@ -52,7 +52,7 @@ namespace Borland.Vcl.Classes
     MarshalByRefObject GetOwner();
   }
 
-  public class EComponentError : Exception { public EComponentError(string Msg) : base(Msg) { } }
+  public partial class EComponentError : Exception { public EComponentError(string Msg) : base(Msg) { } }
 
   /// <summary>What VCL keeps in a component: owner, name, owned components, tag and state.</summary>
   internal class TComponentData
@@ -63,6 +63,7 @@ namespace Borland.Vcl.Classes
     public TComponentState State;
     public readonly List<Component> Components = new List<Component>();
     public List<Component> FreeNotifies;
+    public int DesignLeft, DesignTop;
   }
 
   public static partial class TComponentHelper
@@ -124,7 +125,25 @@ namespace Borland.Vcl.Classes
       if (Events(Owner) is IComponentEvents ev) ev.ValidateRename(AComponent, CurName, NewName);
       else ValidateRename(Owner, AComponent, CurName, NewName);
     }
-    public static void ChangeName(Component Self, string NewName) => Data(Self).Name = NewName ?? "";
+    public static void ChangeName(Component Self, string NewName)
+    {
+      SetReference(Self, false);
+      Data(Self).Name = NewName ?? "";
+      SetReference(Self, true);
+    }
+
+    /// <summary>The owner's field of the component's name (a form's field for its control) is
+    /// pointed at the component, or cleared when Enable is false.</summary>
+    static void SetReference(Component Self, bool Enable)
+    {
+      TComponentData d = Data(Self);
+      if (d.Owner == null || string.IsNullOrEmpty(d.Name)) return;
+      const System.Reflection.BindingFlags all = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.IgnoreCase;
+      System.Reflection.FieldInfo f = d.Owner.GetType().GetField(d.Name, all);
+      if (f == null || f.IsInitOnly || !f.FieldType.IsInstanceOfType(Self)) return;
+      if (Enable) f.SetValue(d.Owner, Self);
+      else if (ReferenceEquals(f.GetValue(d.Owner), Self)) f.SetValue(d.Owner, null);
+    }
 
     public static bool IsValidIdent(string Ident)
     {
@@ -163,12 +182,14 @@ namespace Borland.Vcl.Classes
       if (d.Owner != null) RemoveComponent(d.Owner, AComponent);
       Data(Self).Components.Add(AComponent);
       d.Owner = Self;
+      SetReference(AComponent, true);
       if ((Data(Self).State & TComponentState.csDesigning) != 0) SetDesigning(AComponent, true);
       Notify(Self, AComponent, TOperation.opInsert);
     }
 
     public static void RemoveComponent(Component Self, Component AComponent)
     {
+      SetReference(AComponent, false);
       Notify(Self, AComponent, TOperation.opRemove);
       Data(Self).Components.Remove(AComponent);
       Data(AComponent).Owner = null;
@@ -273,7 +294,7 @@ namespace Borland.Vcl.Classes
     public static void GetChildren(Component Self, TGetChildProc Proc, Component Root) { }
 
     public static string GetNamePath(Component Self) => GetName(Self);
-    public static object GetSiteObject(Component Self) => Self.Site;
+    public static TComponentSite GetSiteObject(Component Self) => Self.Site as TComponentSite;
     public static bool ExecuteAction(Component Self, TBasicAction Action) => false;
     public static bool UpdateAction(Component Self, TBasicAction Action) => false;
     public static bool IsImplementorOf(Component Self, object I) => I != null && ReferenceEquals(I, Self);
@@ -313,6 +334,16 @@ namespace Borland.Vcl.Classes
     public static void DefineProperties(MarshalByRefObject Self, TFiler Filer) { }
     public static MarshalByRefObject GetOwner(MarshalByRefObject Self) => Self is Component c ? TComponentHelper.get_Owner(c) : null;
     public static string GetNamePath(MarshalByRefObject Self) => Self is Component c ? TComponentHelper.GetNamePath(c) : Self?.GetType().Name;
+
+    /// <summary>The name path of any persistent object, through its own GetNamePath where it has one.</summary>
+    internal static string GetNamePathOf(MarshalByRefObject Self)
+    {
+      if (Self == null) return "";
+      if (Self is TPersistent p) return p.GetNamePath();
+      System.Reflection.MethodInfo m = Self.GetType().GetMethod("GetNamePath", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public, null, Type.EmptyTypes, null);
+      if (m != null && m.ReturnType == typeof(string)) return (string)m.Invoke(Self, null);
+      return GetNamePath(Self);
+    }
     public static IDesignerNotify GetRootDesigner(MarshalByRefObject Self) =>
       (GetOwner(Self) is MarshalByRefObject o) ? (o is IPersistent ? null : GetRootDesigner(o)) : null;
   }
@@ -325,7 +356,7 @@ namespace Borland.Vcl.Classes
   }
 
   /// <summary>An action: Execute runs its OnExecute.</summary>
-  public class TBasicAction : Component, IComponentEvents
+  public partial class TBasicAction : Component, IComponentEvents
   {
     public TNotifyEvent OnExecute { get; set; }
     public TNotifyEvent OnUpdate { get; set; }

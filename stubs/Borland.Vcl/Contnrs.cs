@@ -5,7 +5,7 @@ using Borland.Vcl.Classes;
 namespace Borland.Vcl.Contnrs
 {
   /// <summary>A list that frees the objects it owns when they are deleted.</summary>
-  public class TObjectList : TList
+  public partial class TObjectList : TList
   {
     public bool OwnsObjects { get; set; } = true;
     public TObjectList() { }
@@ -16,4 +16,6 @@ namespace Borland.Vcl.Contnrs
       if (OwnsObjects && Action == TListNotification.lnDeleted && Ptr != null) Ptr.Free();
     }
   }
+
+  public partial class Unit { }
 }

@@ -1,4 +1,18 @@
 // Stand-in for Borland's VCL for .NET: the Borland.Vcl.Controls unit, headless and written from the callers.
+// A control is a System.ComponentModel.Component whose Delphi virtuals come through IComponentEvents.
+// A window handle is a number mapped to its control; messages sent to it reach the control's
+// WndProc and its [MessageMethod] handlers. Painting draws on a recording canvas.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using Borland.Delphi.System;
+using Borland.Vcl.Classes;
+using Borland.Vcl.Graphics;
+using Borland.Vcl.Messages;
+using Borland.Vcl.Types;
+using Borland.Vcl.Menus;
+using Borland.Vcl.WinUtils;
+
 namespace Borland.Vcl.Controls
 {
   public enum TCursor : short
@@ -8,4 +22,1355 @@ namespace Borland.Vcl.Controls
     crUpArrow = -10, crSizeWE = -9, crSizeNWSE = -8, crSizeNS = -7, crSizeNESW = -6, crSize = -5,
     crIBeam = -4, crCross = -3, crArrow = -2, crNone = -1, crDefault = 0
   }
+
+  public enum TMouseButton { mbLeft, mbRight, mbMiddle }
+  public enum TModalResult { mrNone = 0, mrOk = 1, mrCancel = 2, mrAbort = 3, mrRetry = 4, mrIgnore = 5, mrYes = 6, mrNo = 7, mrAll = 8, mrNoToAll = 9, mrYesToAll = 10 }
+  public enum TAlign { alNone, alTop, alBottom, alLeft, alRight, alClient, alCustom }
+  [Flags] public enum TAnchors { akLeft = 1, akTop = 2, akRight = 4, akBottom = 8 }
+  public enum TAnchorKind { akLeft, akTop, akRight, akBottom }
+  public enum TDragMode { dmManual, dmAutomatic }
+  public enum TDragKind { dkDrag, dkDock }
+  public enum TDragState { dsDragEnter, dsDragLeave, dsDragMove }
+  public enum TBevelCut { bvNone, bvLowered, bvRaised, bvSpace }
+  public enum TBevelKind { bkNone, bkTile, bkSoft, bkFlat }
+  [Flags] public enum TBevelEdges { beLeft = 1, beTop = 2, beRight = 4, beBottom = 8 }
+  public enum TTabOrder : short { }
+  public enum TBevelWidth : int { }
+  public enum TImeMode { imDisable, imClose, imOpen, imDontCare, imSAlpha, imAlpha, imHira, imSKata, imKata, imChinese, imSHanguel, imHanguel }
+
+  [Flags]
+  public enum TControlState
+  {
+    csLButtonDown = 1, csClicked = 2, csPalette = 4, csReadingState = 8, csAlignmentNeeded = 16,
+    csFocusing = 32, csCreating = 64, csPaintCopy = 128, csCustomPaint = 256, csDestroyingHandle = 512,
+    csDocking = 1024, csDesignerHide = 2048, csPanning = 4096
+  }
+
+  [Flags]
+  public enum TControlStyle
+  {
+    csAcceptsControls = 1, csCaptureMouse = 2, csDesignInteractive = 4, csClickEvents = 8, csFramed = 16,
+    csSetCaption = 32, csOpaque = 64, csDoubleClicks = 128, csFixedWidth = 256, csFixedHeight = 512,
+    csNoDesignVisible = 1024, csReplicatable = 2048, csNoStdEvents = 4096, csDisplayDragImage = 8192,
+    csReflector = 16384, csActionClient = 32768, csMenuEvents = 65536, csNeedsBorderPaint = 131072,
+    csParentBackground = 262144, csPannable = 524288
+  }
+
+  /// <summary>What a window is created with.</summary>
+  public struct TCreateParams
+  {
+    public string Caption;
+    public uint Style;
+    public uint ExStyle;
+    public int X, Y, Width, Height;
+    public uint WndParent;
+    public object Param;
+    public string WinClassName;
+  }
+
+  public delegate void TMouseEvent(object Sender, TMouseButton Button, TShiftState Shift, int X, int Y);
+  public delegate void TMouseMoveEvent(object Sender, TShiftState Shift, int X, int Y);
+  public delegate void TKeyEvent(object Sender, ref ushort Key, TShiftState Shift);
+  public delegate void TKeyPressEvent(object Sender, ref char Key);
+  public delegate void TContextPopupEvent(object Sender, TPoint MousePos, ref bool Handled);
+  public delegate void TMouseWheelEvent(object Sender, TShiftState Shift, int WheelDelta, TPoint MousePos, ref bool Handled);
+  public delegate void TMouseWheelUpDownEvent(object Sender, TShiftState Shift, TPoint MousePos, ref bool Handled);
+  public delegate void TDragOverEvent(object Sender, object Source, int X, int Y, TDragState State, ref bool Accept);
+  public delegate void TDragDropEvent(object Sender, object Source, int X, int Y);
+  public delegate void TEndDragEvent(object Sender, object Target, int X, int Y);
+  public delegate void TStartDragEvent(object Sender, ref TDragObject DragObject);
+
+  public delegate void TCanResizeEvent(object Sender, ref int NewWidth, ref int NewHeight, ref bool Resize);
+  public delegate void TConstrainedResizeEvent(object Sender, ref int MinWidth, ref int MinHeight, ref int MaxWidth, ref int MaxHeight);
+  public delegate void TStartDockEvent(object Sender, ref TDragDockObject DragObject);
+  public delegate void TDragDockOverEvent(object Sender, TDragDockObject Source, int X, int Y, TDragState State, ref bool Accept);
+  public delegate void TDockDropEvent(object Sender, TDragDockObject Source, int X, int Y);
+  public delegate void TGetSiteInfoEvent(object Sender, TControl DockClient, ref TRect InfluenceRect, TPoint MousePos, ref bool CanDock);
+  public delegate void TUnDockEvent(object Sender, TControl Client, TWinControl NewTarget, ref bool Allow);
+
+  public class TDragObject : TObjectBase { }
+  public class TDragDockObject : TDragObject { }
+
+  /// <summary>Marks a property as a control's caption for the designer.</summary>
+  [AttributeUsage(AttributeTargets.All)]
+  public class TCaptionAttribute : Attribute { public TCaptionAttribute() { } }
+  /// <summary>Marks a property as an input method editor name for the designer.</summary>
+  [AttributeUsage(AttributeTargets.All)]
+  public class TImeNameAttribute : Attribute { public TImeNameAttribute() { } }
+
+  /// <summary>A plain base for the small helper objects of this unit.</summary>
+  public class TObjectBase : MarshalByRefObject, IDisposable
+  {
+    public virtual void Dispose() { }
+  }
+
+  /// <summary>The mouse wheel message as a control gets it.</summary>
+  public class TCMMouseWheel : TMessage
+  {
+    public TCMMouseWheel() { }
+    public TCMMouseWheel(TMessage Source) : base(Source) { }
+    public TShiftState ShiftState { get => (TShiftState)(ushort)WParamLo; set => WParamLo = (ushort)(int)value; }
+    public short WheelDelta { get => (short)WParamHi; set => WParamHi = (ushort)value; }
+    public short XPos { get => (short)LParamLo; set => LParamLo = (ushort)value; }
+    public short YPos { get => (short)LParamHi; set => LParamHi = (ushort)value; }
+    public TPoint Pos { get => new TPoint(XPos, YPos); set { XPos = (short)value.X; YPos = (short)value.Y; } }
+  }
+
+  public class TCMHintShow : TMessage
+  {
+    public TCMHintShow() { }
+    public TCMHintShow(TMessage Source) : base(Source) { }
+  }
+
+  /// <summary>Window handles: a handle is a number that maps to its control.</summary>
+  public static class THandles
+  {
+    static readonly Dictionary<uint, TWinControl> FMap = new Dictionary<uint, TWinControl>();
+    static uint FNext = 0x10000;
+
+    internal static uint Allocate(TWinControl Control)
+    {
+      uint h = FNext += 4;
+      FMap[h] = Control;
+      return h;
+    }
+    internal static void Release(uint Handle) => FMap.Remove(Handle);
+    public static TWinControl Find(uint Handle) => Handle != 0 && FMap.TryGetValue(Handle, out var c) ? c : null;
+  }
+
+  /// <summary>The mouse: where it is and which control holds it.</summary>
+  public class TMouse
+  {
+    TPoint FCursorPos;
+    public TPoint CursorPos { get => FCursorPos; set => FCursorPos = value; }
+    public uint Capture
+    {
+      get => Unit.CaptureControl is TWinControl w && w.HandleAllocated() ? w.Handle : 0;
+      set => Unit.CaptureControl = THandles.Find(value);
+    }
+    public bool MousePresent => true;
+    public bool WheelPresent => true;
+    public int WheelScrollLines => 3;
+    public int DragThreshold { get; set; } = 5;
+  }
+
+  public partial class TControl : Component, IComponentEvents, IComponentParent, IPersistent
+  {
+    internal TWinControl FParent;
+    internal int FLeft, FTop, FWidth, FHeight;
+    internal bool FVisible = true, FEnabled = true;
+    internal string FText = "";
+    internal TFont FFont;
+    internal TColor FColor = TColor.clBtnFace;
+    internal bool FParentFont = true, FParentColor = true, FParentShowHint = true, FShowHint;
+    internal TCursor FCursor = TCursor.crDefault;
+    internal string FHint = "";
+    internal TPopupMenu FPopupMenu;
+    internal TAlign FAlign;
+    internal TAnchors FAnchors = TAnchors.akLeft | TAnchors.akTop;
+    internal TControlStyle FControlStyle = TControlStyle.csCaptureMouse | TControlStyle.csClickEvents | TControlStyle.csSetCaption | TControlStyle.csDoubleClicks;
+    internal TControlState FControlState;
+    internal TBasicAction FAction;
+    internal TWndMethod FWindowProc;
+    internal bool FCtl3D = true, FParentCtl3D = true;
+    internal bool FInvalid;
+
+    /// <summary>The class reference of controls: creates one of its class for an owner.</summary>
+    public class ControlClass : ClassReference
+    {
+      public static new ControlClass instance = new ControlClass();
+      public ControlClass() { FInstanceTypeHandle = typeof(TControl).TypeHandle; }
+      public virtual object CreateInstance(Component AOwner) =>
+        Activator.CreateInstance(InstanceType, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, new object[] { AOwner }, null);
+      public override object CreateInstance() => CreateInstance(null);
+    }
+
+    public TControl() : this(null) { }
+    public TControl(Component AOwner)
+    {
+      TComponentHelper.Create(this, AOwner);
+      FWindowProc = WndProc;
+      FFont = new TFont();
+      FFont.OnChange = FontChanged;
+    }
+
+    // ---- component members, as instance members of a control ----
+    public string Name { get => TComponentHelper.GetName(this); set => TComponentHelper.ChangeComponentName(this, value); }
+    public Component Owner => TComponentHelper.get_Owner(this);
+    public int ComponentCount => TComponentHelper.get_ComponentCount(this);
+    public Component get_Components(int Index) => TComponentHelper.get_Components(this, Index);
+    public TComponentState ComponentState => TComponentHelper.get_ComponentState(this);
+    public object Tag { get => TComponentHelper.GetTag(this); set => TComponentHelper.SetTag(this, value); }
+    public Component FindComponent(string AName) => TComponentHelper.FindComponent(this, AName);
+    public void FreeNotification(Component AComponent) => TComponentHelper.FreeNotification(this, AComponent);
+    public void RemoveFreeNotification(Component AComponent) => TComponentHelper.RemoveFreeNotification(this, AComponent);
+    public void InsertComponent(Component AComponent) => TComponentHelper.InsertComponent(this, AComponent);
+    public void RemoveComponent(Component AComponent) => TComponentHelper.RemoveComponent(this, AComponent);
+    public void Free() => Dispose();
+
+    bool IsLoading => (ComponentState & TComponentState.csLoading) != 0;
+    internal bool IsDesigning => (ComponentState & TComponentState.csDesigning) != 0;
+
+    // ---- the component's overridables ----
+    protected internal virtual void GetChildren(TGetChildProc Proc, Component Root) => TComponentHelper.GetChildren(this, Proc, Root);
+    protected internal virtual Component GetChildOwner() => TComponentHelper.GetChildOwner(this);
+    protected internal virtual Component GetChildParent() => TComponentHelper.GetChildParent(this);
+    protected internal virtual void Loaded()
+    {
+      TComponentHelper.Loaded(this);
+      if (FParent != null && FParentFont) FFont.Assign(FParent.Font);
+      RequestAlign();
+    }
+    protected internal virtual void Notification(Component AComponent, TOperation Operation)
+    {
+      TComponentHelper.Notification(this, AComponent, Operation);
+      if (Operation == TOperation.opRemove)
+      {
+        if (AComponent == FPopupMenu) FPopupMenu = null;
+        if (AComponent == FAction) FAction = null;
+      }
+    }
+    protected internal virtual void ReadState(TReader Reader)
+    {
+      FControlState |= TControlState.csReadingState;
+      try { TComponentHelper.ReadState(this, Reader); }
+      finally { FControlState &= ~TControlState.csReadingState; }
+    }
+    protected internal virtual void WriteState(TWriter Writer) => TComponentHelper.WriteState(this, Writer);
+    protected internal virtual void SetName(string NewName)
+    {
+      bool changeText = (FControlStyle & TControlStyle.csSetCaption) != 0 && Name == FText && !IsLoading;
+      TComponentHelper.SetName(this, NewName);
+      if (changeText) Text = NewName;
+    }
+    protected internal virtual void SetChildOrder(Component Child, int Order) { }
+    protected internal virtual void ValidateContainer(Component AComponent) => TComponentHelper.ValidateContainer(this, AComponent);
+    protected internal virtual void ValidateInsert(Component AComponent) => TComponentHelper.ValidateInsert(this, AComponent);
+    protected internal virtual void ValidateRename(Component AComponent, string CurName, string NewName) => TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
+    /// <summary>The control runs the action when it is the action's target.</summary>
+    public virtual bool ExecuteAction(TBasicAction Action)
+    {
+      if (Action is Borland.Vcl.ActnList.TContainedAction a && a.HandlesTarget(this)) { a.ExecuteTarget(this); return true; }
+      return false;
+    }
+    public virtual bool UpdateAction(TBasicAction Action)
+    {
+      if (Action is Borland.Vcl.ActnList.TContainedAction a && a.HandlesTarget(this)) { a.UpdateTarget(this); return true; }
+      return false;
+    }
+    public virtual Component GetParentComponent() => FParent;
+    public virtual bool HasParent() => true;
+    protected internal virtual void SetParentComponent(Component Value)
+    {
+      if (Value is TWinControl w) Parent = w;
+    }
+    void IComponentParent.SetParentComponent(Component Value) => SetParentComponent(Value);
+
+    void IComponentEvents.GetChildren(TGetChildProc Proc, Component Root) => GetChildren(Proc, Root);
+    Component IComponentEvents.GetChildOwner() => GetChildOwner();
+    Component IComponentEvents.GetChildParent() => GetChildParent();
+    void IComponentEvents.Loaded() => Loaded();
+    void IComponentEvents.Notification(Component AComponent, TOperation Operation) => Notification(AComponent, Operation);
+    void IComponentEvents.PaletteCreated() { }
+    void IComponentEvents.ReadState(TReader Reader) => ReadState(Reader);
+    void IComponentEvents.SetChildOrder(Component Child, int Order) => SetChildOrder(Child, Order);
+    void IComponentEvents.SetName(string NewName) => SetName(NewName);
+    void IComponentEvents.Updating() => TComponentHelper.Updating(this);
+    void IComponentEvents.Updated() => TComponentHelper.Updated(this);
+    void IComponentEvents.ValidateRename(Component AComponent, string CurName, string NewName) => ValidateRename(AComponent, CurName, NewName);
+    void IComponentEvents.ValidateContainer(Component AComponent) => ValidateContainer(AComponent);
+    void IComponentEvents.ValidateInsert(Component AComponent) => ValidateInsert(AComponent);
+    void IComponentEvents.WriteState(TWriter Writer) => WriteState(Writer);
+
+    bool FDestroyCalled, FDestroyed;
+    /// <summary>Set by a destructor override once its work is done, so a second call does nothing.</summary>
+    protected internal bool Disposed_;
+
+    /// <summary>Freeing a control runs its Destroy (the override chain ends here, in the component's disposal).</summary>
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing && !FDestroyCalled) { FDestroyCalled = true; Destroy(); return; }
+      if (!disposing) base.Dispose(false);
+    }
+    public virtual void Destroy()
+    {
+      FDestroyCalled = true;
+      if (FDestroyed) return;
+      FDestroyed = true;
+      TComponentHelper.Destroying(this);
+      if (Unit.CaptureControl == this) Unit.CaptureControl = null;
+      if (FParent != null) FParent.RemoveControl(this);
+      base.Dispose(true);
+    }
+
+    // ---- persistence ----
+    public virtual void Assign(MarshalByRefObject Source) => TPersistentHelper.Assign(this, Source);
+    protected internal virtual void AssignTo(MarshalByRefObject Dest) => TPersistentHelper.AssignTo(this, Dest);
+    protected internal virtual void DefineProperties(TFiler Filer) => TComponentHelper.DefineProperties(this, Filer);
+    void IPersistent.AssignTo(MarshalByRefObject Dest) => AssignTo(Dest);
+    void IPersistent.DefineProperties(TFiler Filer) => DefineProperties(Filer);
+    MarshalByRefObject IPersistent.GetOwner() => Owner;
+
+    // ---- events ----
+    public TNotifyEvent OnClick { get; set; }
+    public TNotifyEvent OnDblClick { get; set; }
+    public TNotifyEvent OnResize { get; set; }
+    public TMouseEvent OnMouseDown { get; set; }
+    public TMouseEvent OnMouseUp { get; set; }
+    public TMouseMoveEvent OnMouseMove { get; set; }
+    public TContextPopupEvent OnContextPopup { get; set; }
+    public TMouseWheelEvent OnMouseWheel { get; set; }
+    public TMouseWheelUpDownEvent OnMouseWheelDown { get; set; }
+    public TMouseWheelUpDownEvent OnMouseWheelUp { get; set; }
+    public TDragOverEvent OnDragOver { get; set; }
+    public TDragDropEvent OnDragDrop { get; set; }
+    public TEndDragEvent OnEndDrag { get; set; }
+    public TCanResizeEvent OnCanResize { get; set; }
+    public TConstrainedResizeEvent OnConstrainedResize { get; set; }
+    public TStartDockEvent OnStartDock { get; set; }
+    public TEndDragEvent OnEndDock { get; set; }
+    public TDragDockOverEvent OnDockOver { get; set; }
+    public TDockDropEvent OnDockDrop { get; set; }
+    public TGetSiteInfoEvent OnGetSiteInfo { get; set; }
+    public TStartDragEvent OnStartDrag { get; set; }
+
+    // ---- properties ----
+    public TWndMethod WindowProc { get => FWindowProc; set => FWindowProc = value ?? WndProc; }
+    public TControlStyle ControlStyle { get => FControlStyle; set => FControlStyle = value; }
+    public TControlState ControlState { get => FControlState; set => FControlState = value; }
+    public TWinControl Parent { get => FParent; set => SetParent(value); }
+    public int Left { get => FLeft; set => SetBounds(value, FTop, FWidth, FHeight); }
+    public int Top { get => FTop; set => SetBounds(FLeft, value, FWidth, FHeight); }
+    public int Width { get => FWidth; set => SetBounds(FLeft, FTop, value, FHeight); }
+    public int Height { get => FHeight; set => SetBounds(FLeft, FTop, FWidth, value); }
+    public TRect BoundsRect
+    {
+      get => new TRect(FLeft, FTop, FLeft + FWidth, FTop + FHeight);
+      set => SetBounds(value.Left, value.Top, value.Right - value.Left, value.Bottom - value.Top);
+    }
+    public int ClientWidth { get => ClientRect.Right; set => SetClientSize(new TPoint(value, ClientHeight)); }
+    public int ClientHeight { get => ClientRect.Bottom; set => SetClientSize(new TPoint(ClientWidth, value)); }
+    public TPoint ClientOrigin
+    {
+      get
+      {
+        TPoint p = new TPoint(FLeft, FTop);
+        if (FParent != null) { TPoint o = FParent.ClientOrigin; p.X += o.X; p.Y += o.Y; }
+        return p;
+      }
+    }
+    public virtual TRect ClientRect => new TRect(0, 0, FWidth, FHeight);
+    public TRect GetClientRect() => ClientRect;
+    public bool Visible { get => FVisible; set => SetVisible(value); }
+    public bool Enabled { get => GetEnabled(); set => SetEnabled(value); }
+    public TFont Font { get => FFont; set => FFont.Assign(value); }
+    public TColor Color { get => FColor; set => SetColor(value); }
+    public bool ParentFont { get => FParentFont; set { FParentFont = value; if (value && FParent != null) FFont.Assign(FParent.Font); } }
+    public bool ParentColor { get => FParentColor; set { FParentColor = value; if (value && FParent != null) FColor = FParent.Color; } }
+    public bool ParentShowHint { get => FParentShowHint; set => FParentShowHint = value; }
+    public bool ShowHint { get => FShowHint; set { FShowHint = value; FParentShowHint = false; } }
+    public string Hint { get => FHint; set => FHint = value ?? ""; }
+    public TCursor Cursor { get => FCursor; set => FCursor = value; }
+    public TCursor DragCursor { get; set; } = TCursor.crDrag;
+    public TDragMode DragMode { get; set; }
+    public TDragKind DragKind { get; set; }
+    public TAlign Align { get => FAlign; set { if (FAlign != value) { FAlign = value; RequestAlign(); } } }
+    public TAnchors Anchors { get => FAnchors; set => FAnchors = value; }
+    public bool Ctl3D { get => FCtl3D; set { FCtl3D = value; FParentCtl3D = false; } }
+    public bool ParentCtl3D { get => FParentCtl3D; set => FParentCtl3D = value; }
+    public TBiDiMode BiDiMode { get; set; }
+    public bool ParentBiDiMode { get; set; } = true;
+    public virtual TPopupMenu PopupMenu
+    {
+      get => FPopupMenu;
+      set
+      {
+        FPopupMenu = value;
+        if (value != null) TComponentHelper.FreeNotification(value, this);
+      }
+    }
+    public string Caption { get => GetText(); set => SetText(value); }
+    public string Text { get => GetText(); set => SetText(value); }
+    public TBasicAction Action
+    {
+      get => FAction;
+      set
+      {
+        FAction = value;
+        if (value != null)
+        {
+          TComponentHelper.FreeNotification(value, this);
+          ActionChange(value, false);
+        }
+      }
+    }
+    public bool MouseCapture
+    {
+      get => Unit.CaptureControl == this;
+      set { if (value) Unit.CaptureControl = this; else if (Unit.CaptureControl == this) Unit.CaptureControl = null; }
+    }
+    public bool IsControl { get; set; }
+    TSizeConstraints FConstraints;
+    public TSizeConstraints Constraints { get => FConstraints ??= new TSizeConstraints(this); set => Constraints.Assign(value); }
+
+    // What the designer writes: a property is stored unless its parent or action supplies it.
+    bool ActionSupplies => FAction is Borland.Vcl.ActnList.TCustomAction;
+    public bool stored_Font() => !FParentFont;
+    public bool stored_Color() => !FParentColor;
+    public bool stored_ShowHint() => !FParentShowHint;
+    public bool stored_Ctl3D() => !FParentCtl3D;
+    public bool stored_BiDiMode() => !ParentBiDiMode;
+    public bool stored_Anchors() => FAnchors != (TAnchors.akLeft | TAnchors.akTop);
+    public bool stored_Enabled() => !ActionSupplies;
+    public bool stored_Visible() => !ActionSupplies;
+    public bool stored_OnClick() => !ActionSupplies;
+    public bool stored_Caption() => !ActionSupplies;
+    public bool stored_Hint() => !ActionSupplies;
+    public bool stored_HelpContext() => !ActionSupplies;
+
+    /// <summary>A control takes over what its action shows.</summary>
+    protected internal virtual void ActionChange(object Sender, bool CheckDefaults)
+    {
+      if (Sender is Borland.Vcl.ActnList.TCustomAction a)
+      {
+        if (!CheckDefaults || Caption == "") Caption = a.Caption;
+        if (!CheckDefaults || Enabled) Enabled = a.Enabled;
+        if (!CheckDefaults || Hint == "") Hint = a.Hint;
+        if (!CheckDefaults || Visible) Visible = a.Visible;
+        if (!CheckDefaults || OnClick == null) OnClick = a.OnExecute;
+      }
+    }
+
+    protected internal virtual string GetText() => FText;
+    protected internal virtual void SetText(string Value)
+    {
+      Value ??= "";
+      if (FText == Value) return;
+      FText = Value;
+      Perform(Msgs.CM_TEXTCHANGED, 0, 0);
+    }
+    public virtual int GetTextLen() => GetText().Length;
+    public virtual string GetTextBuf() => GetText();
+    public void SetTextBuf(string Buffer) => SetText(Buffer);
+
+    protected internal virtual bool GetEnabled() => FEnabled;
+    protected internal virtual void SetEnabled(bool Value)
+    {
+      if (FEnabled == Value) return;
+      FEnabled = Value;
+      Perform(Msgs.CM_ENABLEDCHANGED, 0, 0);
+    }
+    protected internal virtual void SetVisible(bool Value)
+    {
+      if (FVisible == Value) return;
+      FVisible = Value;
+      Perform(Msgs.CM_VISIBLECHANGED, Value ? 1 : 0, 0);
+      RequestAlign();
+    }
+    protected internal virtual void SetColor(TColor Value)
+    {
+      if (FColor == Value) return;
+      FColor = Value;
+      FParentColor = false;
+      Perform(Msgs.CM_COLORCHANGED, 0, 0);
+    }
+    void FontChanged(object Sender)
+    {
+      FParentFont = false;
+      Perform(Msgs.CM_FONTCHANGED, 0, 0);
+    }
+
+    protected internal virtual void SetParent(TWinControl AParent)
+    {
+      if (FParent == AParent) return;
+      if (AParent == this) throw new EInvalidOperation("A control cannot have itself as its parent");
+      if (FParent != null) FParent.RemoveControl(this);
+      if (AParent != null) AParent.InsertControl(this);
+    }
+
+    public virtual void SetBounds(int ALeft, int ATop, int AWidth, int AHeight)
+    {
+      if (ALeft == FLeft && ATop == FTop && AWidth == FWidth && AHeight == FHeight) return;
+      bool resized = AWidth != FWidth || AHeight != FHeight;
+      FLeft = ALeft; FTop = ATop; FWidth = AWidth; FHeight = AHeight;
+      BoundsChanged(resized);
+    }
+    internal virtual void BoundsChanged(bool Resized)
+    {
+      if (Resized) { Resize(); RequestAlign(); }
+      Invalidate();
+    }
+    protected internal virtual void SetClientSize(TPoint Value)
+    {
+      TRect r = ClientRect;
+      SetBounds(FLeft, FTop, FWidth - r.Right + Value.X, FHeight - r.Bottom + Value.Y);
+    }
+    protected internal virtual void Resize() { OnResize?.Invoke(this); }
+    protected internal virtual void RequestAlign() { if (FParent != null) FParent.AlignControls(); }
+
+    public void Show() { Visible = true; if (FParent != null) FParent.ShowControl(this); }
+    public void Hide() => Visible = false;
+    public void BringToFront() { if (FParent != null) FParent.SetZOrder(this, true); }
+    public void SendToBack() { if (FParent != null) FParent.SetZOrder(this, false); }
+    public bool Showing => FVisible && (FParent == null ? this is TWinControl w && w.ParentWindow != 0 || this is Borland.Vcl.Forms.TCustomForm : FParent.Showing);
+
+    public TPoint ClientToScreen(TPoint Point)
+    {
+      TPoint o = ClientOrigin;
+      return new TPoint(Point.X + o.X, Point.Y + o.Y);
+    }
+    public TPoint ScreenToClient(TPoint Point)
+    {
+      TPoint o = ClientOrigin;
+      return new TPoint(Point.X - o.X, Point.Y - o.Y);
+    }
+
+    // ---- painting ----
+    public virtual void Invalidate()
+    {
+      FInvalid = true;
+      FParent?.InvalidateChild(this);
+    }
+    public virtual void Update() { FParent?.Update(); }
+    public virtual void Repaint() { Invalidate(); Update(); }
+    public virtual void Refresh() => Repaint();
+
+    // ---- messages ----
+    /// <summary>Sends a message straight to this control's WindowProc and answers its result.</summary>
+    public int Perform(int Msg, int WParam, int LParam)
+    {
+      TMessage m = new TMessage(Msg, WParam, LParam);
+      FWindowProc(ref m);
+      return m.Result;
+    }
+    public int Perform(int Msg, int WParam, ref TRect LParam)
+    {
+      TMessage m = new TMessage(Msg, WParam, 0);
+      FWindowProc(ref m);
+      return m.Result;
+    }
+    public int Perform(TMessage Message)
+    {
+      FWindowProc(ref Message);
+      return Message.Result;
+    }
+
+    protected internal virtual void WndProc(ref TMessage Message)
+    {
+      switch (Message.Msg)
+      {
+        case Msgs.WM_LBUTTONDOWN:
+        case Msgs.WM_LBUTTONDBLCLK:
+          if ((FControlStyle & TControlStyle.csCaptureMouse) != 0) MouseCapture = true;
+          if ((FControlStyle & TControlStyle.csClickEvents) != 0) FControlState |= TControlState.csClicked;
+          break;
+        case Msgs.WM_LBUTTONUP:
+          FControlState &= ~TControlState.csClicked;
+          break;
+        case Msgs.WM_MOUSEMOVE:
+          Unit.Mouse.CursorPos = ClientToScreen(new TPoint((short)(Message.LParam & 0xFFFF), (short)(Message.LParam >> 16)));
+          break;
+      }
+      object m = Message;
+      Dispatch(ref m);
+    }
+
+    public virtual void Dispatch(ref object Message) => TObjectHelper.Dispatch(this, ref Message);
+
+    /// <summary>What happens to a message no handler takes.</summary>
+    public virtual void DefaultHandler(ref object Message)
+    {
+      if (Message is TMessage m)
+        switch (m.Msg)
+        {
+          case Msgs.WM_SETTEXT: break;
+          case Msgs.WM_GETTEXTLENGTH: m.Result = GetText().Length; break;
+        }
+    }
+
+    // Message handlers of every control.
+    [MessageMethod(Msgs.WM_LBUTTONDOWN)]
+    protected internal virtual void WMLButtonDown(ref TWMMouse Message) => DoMouseDown(Message, TMouseButton.mbLeft, TShiftState.ssLeft);
+    [MessageMethod(Msgs.WM_RBUTTONDOWN)]
+    protected internal virtual void WMRButtonDown(ref TWMMouse Message) => DoMouseDown(Message, TMouseButton.mbRight, TShiftState.ssRight);
+    [MessageMethod(Msgs.WM_MBUTTONDOWN)]
+    protected internal virtual void WMMButtonDown(ref TWMMouse Message) => DoMouseDown(Message, TMouseButton.mbMiddle, TShiftState.ssMiddle);
+    [MessageMethod(Msgs.WM_LBUTTONDBLCLK)]
+    protected internal virtual void WMLButtonDblClk(ref TWMMouse Message)
+    {
+      if ((FControlStyle & TControlStyle.csDoubleClicks) != 0) DblClick();
+      DoMouseDown(Message, TMouseButton.mbLeft, TShiftState.ssLeft | TShiftState.ssDouble);
+    }
+    [MessageMethod(Msgs.WM_RBUTTONDBLCLK)]
+    protected internal virtual void WMRButtonDblClk(ref TWMMouse Message) => DoMouseDown(Message, TMouseButton.mbRight, TShiftState.ssRight | TShiftState.ssDouble);
+    [MessageMethod(Msgs.WM_MOUSEMOVE)]
+    protected internal virtual void WMMouseMove(ref TWMMouse Message)
+    {
+      MouseMove(Unit.KeysToShiftState(Message.Keys), Message.XPos, Message.YPos);
+    }
+    [MessageMethod(Msgs.WM_LBUTTONUP)]
+    protected internal virtual void WMLButtonUp(ref TWMMouse Message)
+    {
+      bool clicked = (FControlState & TControlState.csClicked) != 0 || (FControlStyle & TControlStyle.csClickEvents) != 0;
+      if (MouseCapture) MouseCapture = false;
+      DoMouseUp(Message, TMouseButton.mbLeft);
+      if (clicked && (FControlStyle & TControlStyle.csClickEvents) != 0 && PtInClient(Message.XPos, Message.YPos)) Click();
+    }
+    [MessageMethod(Msgs.WM_RBUTTONUP)]
+    protected internal virtual void WMRButtonUp(ref TWMMouse Message)
+    {
+      DoMouseUp(Message, TMouseButton.mbRight);
+      TPoint p = ClientToScreen(new TPoint(Message.XPos, Message.YPos));
+      Perform(Msgs.WM_CONTEXTMENU, 0, (p.X & 0xFFFF) | (p.Y << 16));
+    }
+    [MessageMethod(Msgs.WM_MBUTTONUP)]
+    protected internal virtual void WMMButtonUp(ref TWMMouse Message) => DoMouseUp(Message, TMouseButton.mbMiddle);
+    [MessageMethod(Msgs.WM_MOUSEWHEEL)]
+    protected internal virtual void WMMouseWheel(ref TWMMouseWheel Message)
+    {
+      TCMMouseWheel m = new TCMMouseWheel(new TMessage(Msgs.CM_MOUSEWHEEL, Message.WParam, Message.LParam));
+      m.ShiftState = Unit.KeysToShiftState(Message.Keys);
+      Message.Result = Perform(m);
+    }
+    [MessageMethod(Msgs.CM_MOUSEWHEEL)]
+    protected internal virtual void CMMouseWheel(ref TCMMouseWheel Message)
+    {
+      if (DoMouseWheel(Message.ShiftState, Message.WheelDelta, Message.Pos)) Message.Result = 1;
+      else if (FParent != null) Message.Result = FParent.Perform(Message);
+    }
+    [MessageMethod(Msgs.WM_CONTEXTMENU)]
+    protected internal virtual void WMContextMenu(ref TMessage Message)
+    {
+      if (Message.Result != 0) return;
+      TPoint p = new TPoint((short)(Message.LParam & 0xFFFF), (short)(Message.LParam >> 16));
+      TPoint cp = ScreenToClient(p);
+      bool handled = false;
+      DoContextPopup(cp, ref handled);
+      if (handled) { Message.Result = 1; return; }
+      TPopupMenu pm = GetPopupMenu();
+      if (pm != null && pm.AutoPopup)
+      {
+        pm.PopupComponent = this;
+        pm.Popup(p.X, p.Y);
+        Message.Result = 1;
+      }
+    }
+    [MessageMethod(Msgs.CM_TEXTCHANGED)]
+    protected internal virtual void CMTextChanged(ref TMessage Message) => Invalidate();
+    [MessageMethod(Msgs.CM_FONTCHANGED)]
+    protected internal virtual void CMFontChanged(ref TMessage Message) => Invalidate();
+    [MessageMethod(Msgs.CM_COLORCHANGED)]
+    protected internal virtual void CMColorChanged(ref TMessage Message) => Invalidate();
+    [MessageMethod(Msgs.CM_ENABLEDCHANGED)]
+    protected internal virtual void CMEnabledChanged(ref TMessage Message) => Invalidate();
+    [MessageMethod(Msgs.CM_VISIBLECHANGED)]
+    protected internal virtual void CMVisibleChanged(ref TMessage Message) => Invalidate();
+    [MessageMethod(Msgs.CM_MOUSEENTER)]
+    protected internal virtual void CMMouseEnter(ref TMessage Message) { }
+    [MessageMethod(Msgs.CM_MOUSELEAVE)]
+    protected internal virtual void CMMouseLeave(ref TMessage Message) { }
+    [MessageMethod(Msgs.CM_HINTSHOW)]
+    protected internal virtual void CMHintShow(ref TMessage Message) { }
+    [MessageMethod(Msgs.CM_CTL3DCHANGED)]
+    protected internal virtual void CMCtl3DChanged(ref TMessage Message) => Invalidate();
+    [MessageMethod(Msgs.WM_CANCELMODE)]
+    protected internal virtual void WMCancelMode(ref TWMNoParams Message) { if (MouseCapture) MouseCapture = false; }
+
+    bool PtInClient(int X, int Y) { TRect r = ClientRect; return X >= r.Left && X < r.Right && Y >= r.Top && Y < r.Bottom; }
+
+    void DoMouseDown(TWMMouse Message, TMouseButton Button, TShiftState Shift)
+    {
+      MouseDown(Button, Unit.KeysToShiftState(Message.Keys) | Shift, Message.XPos, Message.YPos);
+    }
+    void DoMouseUp(TWMMouse Message, TMouseButton Button)
+    {
+      MouseUp(Button, Unit.KeysToShiftState(Message.Keys), Message.XPos, Message.YPos);
+    }
+
+    protected internal virtual void MouseDown(TMouseButton Button, TShiftState Shift, int X, int Y) => OnMouseDown?.Invoke(this, Button, Shift, X, Y);
+    protected internal virtual void MouseMove(TShiftState Shift, int X, int Y) => OnMouseMove?.Invoke(this, Shift, X, Y);
+    protected internal virtual void MouseUp(TMouseButton Button, TShiftState Shift, int X, int Y) => OnMouseUp?.Invoke(this, Button, Shift, X, Y);
+    protected internal virtual bool DoMouseWheel(TShiftState Shift, int WheelDelta, TPoint MousePos)
+    {
+      bool handled = false;
+      OnMouseWheel?.Invoke(this, Shift, WheelDelta, MousePos, ref handled);
+      if (!handled)
+      {
+        if (WheelDelta < 0) handled = DoMouseWheelDown(Shift, MousePos);
+        else if (WheelDelta > 0) handled = DoMouseWheelUp(Shift, MousePos);
+      }
+      return handled;
+    }
+    protected internal virtual bool DoMouseWheelDown(TShiftState Shift, TPoint MousePos)
+    {
+      bool handled = false;
+      OnMouseWheelDown?.Invoke(this, Shift, MousePos, ref handled);
+      return handled;
+    }
+    protected internal virtual bool DoMouseWheelUp(TShiftState Shift, TPoint MousePos)
+    {
+      bool handled = false;
+      OnMouseWheelUp?.Invoke(this, Shift, MousePos, ref handled);
+      return handled;
+    }
+    protected internal virtual void DoContextPopup(TPoint MousePos, ref bool Handled) => OnContextPopup?.Invoke(this, MousePos, ref Handled);
+    protected internal virtual TPopupMenu GetPopupMenu() => FPopupMenu;
+
+    /// <summary>The click: its action runs when it has one, else OnClick.</summary>
+    public virtual void Click()
+    {
+      if (OnClick != null && (FAction == null || OnClick != (TNotifyEvent)FAction.OnExecute)) OnClick(this);
+      else if (FAction != null && !IsDesigning) FAction.Execute();
+      else OnClick?.Invoke(this);
+    }
+    protected internal virtual void DblClick() => OnDblClick?.Invoke(this);
+
+    public void BeginDrag(bool Immediate, int Threshold = -1) { }
+    public void EndDrag(bool Drop) { }
+    public bool Dragging() => false;
+    protected internal virtual void DragOver(object Source, int X, int Y, TDragState State, ref bool Accept)
+    {
+      Accept = false;
+      if (OnDragOver != null) { Accept = true; OnDragOver(this, Source, X, Y, State, ref Accept); }
+    }
+    public virtual void DragDrop(object Source, int X, int Y) => OnDragDrop?.Invoke(this, Source, X, Y);
+
+    /// <summary>What the control shows, as text lines for the screen print (a painted control: what it drew).</summary>
+    protected internal virtual void AppendScreenText(System.Text.StringBuilder Sb)
+    {
+      TCanvas c = this is TCustomControl cc ? cc.Canvas : this is TGraphicControl gc ? gc.Canvas : null;
+      if (c == null) return;
+      string t = c.RenderText();
+      if (t.Trim() == "") return;
+      Sb.Append('[').Append(Name).Append("]\n").Append(t);
+    }
+
+    /// <summary>The form that holds this control, or null.</summary>
+    internal Borland.Vcl.Forms.TCustomForm ParentForm()
+    {
+      TControl c = this;
+      while (c.FParent != null) c = c.FParent;
+      return c as Borland.Vcl.Forms.TCustomForm;
+    }
+  }
+
+  /// <summary>Size limits of a control; kept, not enforced.</summary>
+  public partial class TSizeConstraints : TPersistent
+  {
+    public TSizeConstraints(TControl Control) { this.Control = Control; }
+    public TControl Control { get; }
+    public TNotifyEvent OnChange { get; set; }
+    public override void Assign(MarshalByRefObject Source)
+    {
+      if (Source is TSizeConstraints c) { MaxHeight = c.MaxHeight; MaxWidth = c.MaxWidth; MinHeight = c.MinHeight; MinWidth = c.MinWidth; }
+      else base.Assign(Source);
+    }
+    public int MaxHeight { get; set; }
+    public int MaxWidth { get; set; }
+    public int MinHeight { get; set; }
+    public int MinWidth { get; set; }
+  }
+
+  /// <summary>A control with a window handle, children and the keyboard focus.</summary>
+  public partial class TWinControl : TControl
+  {
+    internal readonly List<TControl> FControls = new List<TControl>();
+    internal uint FHandle;
+    internal uint FParentWindow;
+    internal bool FTabStop;
+    internal bool FShowing;
+
+    public TWinControl() : this(null) { }
+    public TWinControl(Component AOwner) : base(AOwner)
+    {
+      FColor = TColor.clBtnFace;
+    }
+
+    public TKeyEvent OnKeyDown { get; set; }
+    public TKeyEvent OnKeyUp { get; set; }
+    public TKeyPressEvent OnKeyPress { get; set; }
+    public TNotifyEvent OnEnter { get; set; }
+    public TNotifyEvent OnExit { get; set; }
+
+    public int ControlCount => FControls.Count;
+    public TControl get_Controls(int Index) => FControls[Index];
+    public IndexedControls Controls => new IndexedControls(this);
+    public struct IndexedControls
+    {
+      readonly TWinControl FOwner;
+      internal IndexedControls(TWinControl AOwner) { FOwner = AOwner; }
+      public TControl this[int Index] => FOwner.FControls[Index];
+      public int Count => FOwner.FControls.Count;
+    }
+    public bool TabStop { get => FTabStop; set => FTabStop = value; }
+    public TTabOrder TabOrder
+    {
+      get => (TTabOrder)(FParent == null ? -1 : FParent.FControls.FindAll(c => c is TWinControl).IndexOf(this));
+      set
+      {
+        if (FParent == null || (int)value < 0) return;
+        FParent.FControls.Remove(this);
+        int n = 0, i = 0;
+        for (; i < FParent.FControls.Count && n < (int)value; i++) if (FParent.FControls[i] is TWinControl) n++;
+        FParent.FControls.Insert(i, this);
+      }
+    }
+    public uint ParentWindow { get => FParentWindow; set => FParentWindow = value; }
+    public TBevelCut BevelInner { get; set; }
+    public TBevelCut BevelOuter { get; set; } = TBevelCut.bvLowered;
+    public TBevelKind BevelKind { get; set; }
+    public TBevelEdges BevelEdges { get; set; } = TBevelEdges.beLeft | TBevelEdges.beTop | TBevelEdges.beRight | TBevelEdges.beBottom;
+    public int BorderWidth { get; set; }
+    public TNotifyEvent OnUnDock { get; set; }
+    public bool DockSite { get; set; }
+    public bool UseDockManager { get; set; }
+    public TBevelWidth BevelWidth { get; set; } = (TBevelWidth)1;
+    public TBrush Brush { get; } = new TBrush();
+    public bool DoubleBuffered { get; set; }
+    public TImeMode ImeMode { get; set; } = TImeMode.imDontCare;
+    public string ImeName { get; set; } = "";
+
+    internal void InsertControl(TControl AControl)
+    {
+      AControl.FParent = this;
+      FControls.Add(AControl);
+      if (AControl.FParentFont) AControl.FFont.Assign(FFont);
+      if (AControl.FParentFont) AControl.FParentFont = true;
+      if (AControl.FParentColor) AControl.FColor = FColor;
+      Perform(Msgs.CM_CONTROLCHANGE, 0, 1);
+      AControl.RequestAlign();
+      AControl.Invalidate();
+    }
+    internal void RemoveControl(TControl AControl)
+    {
+      if (AControl is TWinControl w)
+      {
+        Borland.Vcl.Forms.TCustomForm f = ParentForm();
+        if (f != null) f.ControlRemoving(w);
+        if (Unit.FFocusedControl != null && (Unit.FFocusedControl == w || w.ContainsControl(Unit.FFocusedControl))) Unit.FFocusedControl = null;
+      }
+      FControls.Remove(AControl);
+      AControl.FParent = null;
+      AlignControls();
+      Invalidate();
+    }
+    public bool ContainsControl(TControl Control)
+    {
+      for (TControl c = Control; c != null; c = c.FParent) if (c == this) return true;
+      return false;
+    }
+    public TControl FindChildControl(string ControlName)
+    {
+      foreach (TControl c in FControls) if (string.Equals(c.Name, ControlName, StringComparison.OrdinalIgnoreCase)) return c;
+      return null;
+    }
+    internal void SetZOrder(TControl AControl, bool TopMost)
+    {
+      FControls.Remove(AControl);
+      if (TopMost) FControls.Add(AControl); else FControls.Insert(0, AControl);
+      Invalidate();
+    }
+    internal virtual void ShowControl(TControl AControl) { FParent?.ShowControl(this); }
+    protected internal virtual void GetTabOrderList(List<TWinControl> List)
+    {
+      foreach (TControl c in FControls)
+        if (c is TWinControl w) { List.Add(w); w.GetTabOrderList(List); }
+    }
+
+    /// <summary>Lays the aligned children out in the client area.</summary>
+    internal virtual void AlignControls()
+    {
+      if ((ComponentState & TComponentState.csLoading) != 0) return;
+      TRect r = ClientRect;
+      foreach (TAlign a in new[] { TAlign.alTop, TAlign.alBottom, TAlign.alLeft, TAlign.alRight, TAlign.alClient })
+        foreach (TControl c in FControls.ToArray())
+        {
+          if (c.FAlign != a || !c.FVisible) continue;
+          switch (a)
+          {
+            case TAlign.alTop: c.SetBounds(r.Left, r.Top, r.Right - r.Left, c.FHeight); r.Top += c.FHeight; break;
+            case TAlign.alBottom: c.SetBounds(r.Left, r.Bottom - c.FHeight, r.Right - r.Left, c.FHeight); r.Bottom -= c.FHeight; break;
+            case TAlign.alLeft: c.SetBounds(r.Left, r.Top, c.FWidth, r.Bottom - r.Top); r.Left += c.FWidth; break;
+            case TAlign.alRight: c.SetBounds(r.Right - c.FWidth, r.Top, c.FWidth, r.Bottom - r.Top); r.Right -= c.FWidth; break;
+            case TAlign.alClient: c.SetBounds(r.Left, r.Top, Math.Max(0, r.Right - r.Left), Math.Max(0, r.Bottom - r.Top)); break;
+          }
+        }
+    }
+    internal override void BoundsChanged(bool Resized)
+    {
+      if (Resized)
+      {
+        if (HandleAllocated()) Perform(Msgs.WM_SIZE, 0, (FWidth & 0xFFFF) | (FHeight << 16));
+        else Resize();
+        AlignControls();
+        FParent?.AlignControls();
+      }
+      Invalidate();
+    }
+
+    // ---- the handle ----
+    public uint Handle { get { HandleNeeded(); return FHandle; } }
+    public bool HandleAllocated() => FHandle != 0;
+    public void HandleNeeded()
+    {
+      if (FHandle != 0) return;
+      if (FParent != null) FParent.HandleNeeded();
+      CreateHandle();
+    }
+    protected internal virtual void CreateHandle()
+    {
+      if (FHandle == 0)
+      {
+        FControlState |= TControlState.csCreating;
+        try { CreateWnd(); }
+        finally { FControlState &= ~TControlState.csCreating; }
+      }
+    }
+    protected internal virtual void CreateParams(ref TCreateParams Params)
+    {
+      Params.Caption = FText;
+      Params.Style = 0x40000000u | 0x04000000u; // child window, clipped siblings
+      if (FVisible) Params.Style |= 0x10000000u;
+      if (!FEnabled) Params.Style |= 0x08000000u;
+      if (FTabStop) Params.Style |= 0x00010000u;
+      Params.X = FLeft; Params.Y = FTop; Params.Width = FWidth; Params.Height = FHeight;
+      Params.WndParent = FParent != null && FParent.HandleAllocated() ? FParent.FHandle : FParentWindow;
+      Params.WinClassName = GetType().Name;
+    }
+    internal TCreateParams FCreateParams;
+    protected internal virtual void CreateWnd()
+    {
+      TCreateParams p = new TCreateParams();
+      CreateParams(ref p);
+      FCreateParams = p;
+      CreateWindowHandle(p);
+      Perform(Msgs.WM_CREATE, 0, 0);
+      foreach (TControl c in FControls.ToArray())
+        if (c is TWinControl w && w.FVisible) w.HandleNeeded();
+    }
+    protected internal virtual void CreateWindowHandle(TCreateParams Params)
+    {
+      FHandle = THandles.Allocate(this);
+      Windows.Unit.InitWindow(FHandle, Params.Style);
+    }
+    protected internal virtual void DestroyWnd()
+    {
+      foreach (TControl c in FControls.ToArray())
+        if (c is TWinControl w && w.HandleAllocated()) w.DestroyHandle();
+      DestroyWindowHandle();
+    }
+    protected internal virtual void DestroyWindowHandle()
+    {
+      if (FHandle == 0) return;
+      Perform(Msgs.WM_DESTROY, 0, 0);
+      if (Windows.Unit.GetFocus() == FHandle) Windows.Unit.FFocus = 0;
+      Windows.Unit.DoneWindow(FHandle);
+      THandles.Release(FHandle);
+      FHandle = 0;
+    }
+    public void DestroyHandle()
+    {
+      if (FHandle == 0) return;
+      FControlState |= TControlState.csDestroyingHandle;
+      try { DestroyWnd(); }
+      finally { FControlState &= ~TControlState.csDestroyingHandle; }
+    }
+    protected internal virtual void RecreateWnd()
+    {
+      if (!HandleAllocated()) return;
+      DestroyHandle();
+      HandleNeeded();
+    }
+    /// <summary>A windowed control takes its window and its child controls with it.</summary>
+    public override void Destroy()
+    {
+      if (FParent != null) FParent.RemoveControl(this);
+      if (FHandle != 0) DestroyHandle();
+      foreach (TControl c in FControls.ToArray())
+      {
+        FControls.Remove(c);
+        c.FParent = null;
+        c.Dispose();
+      }
+      base.Destroy();
+    }
+
+    // ---- painting ----
+    internal void InvalidateChild(TControl AControl) { if (AControl != this) FInvalid |= false; }
+    public override void Invalidate()
+    {
+      FInvalid = true;
+    }
+    /// <summary>Paints now what is invalid in this control and its children.</summary>
+    public override void Update()
+    {
+      if (!HandleAllocated() || !FVisible) return;
+      if (FInvalid)
+      {
+        FInvalid = false;
+        Perform(Msgs.WM_PAINT, 0, 0);
+      }
+      foreach (TControl c in FControls.ToArray())
+        if (c.FVisible)
+        {
+          if (c is TWinControl w) w.Update();
+          else if (c.FInvalid) { c.FInvalid = false; c.Perform(Msgs.WM_PAINT, 0, 0); }
+        }
+    }
+    public override void Repaint() { Invalidate(); Update(); }
+    protected internal virtual void PaintWindow(int DC) { }
+    public void PaintTo(TCanvas Canvas, int X, int Y) { }
+
+    // ---- focus ----
+    public virtual bool CanFocus()
+    {
+      for (TControl c = this; c != null; c = c.FParent)
+        if (!c.FVisible || !c.Enabled) return false;
+      return true;
+    }
+    public bool Focused() => FHandle != 0 && Windows.Unit.GetFocus() == FHandle;
+    public virtual void SetFocus()
+    {
+      Borland.Vcl.Forms.TCustomForm f = ParentForm();
+      if (f != null) f.FocusControl(this);
+      else Unit.FocusWindow(this);
+    }
+    public void SelectFirst() { List<TWinControl> l = new List<TWinControl>(); GetTabOrderList(l); foreach (TWinControl w in l) if (w.TabStop && w.CanFocus()) { w.SetFocus(); return; } }
+    public virtual TWinControl FindNextControl(TWinControl CurControl, bool GoForward, bool CheckTabStop, bool CheckParent)
+    {
+      List<TWinControl> l = new List<TWinControl>();
+      GetTabOrderList(l);
+      if (l.Count == 0) return null;
+      int i = l.IndexOf(CurControl);
+      for (int n = 0; n < l.Count; n++)
+      {
+        i = GoForward ? (i + 1) % l.Count : (i <= 0 ? l.Count - 1 : i - 1);
+        TWinControl w = l[i];
+        if ((!CheckTabStop || w.TabStop) && (!CheckParent || w.FParent == this) && w.CanFocus()) return w;
+      }
+      return null;
+    }
+    public void SelectNext(TWinControl CurControl, bool GoForward, bool CheckTabStop)
+    {
+      TWinControl w = FindNextControl(CurControl, GoForward, CheckTabStop, false);
+      w?.SetFocus();
+    }
+
+    [MessageMethod(Msgs.WM_SETFOCUS)]
+    protected internal virtual void WMSetFocus(ref TWMSetFocus Message) { }
+    [MessageMethod(Msgs.WM_KILLFOCUS)]
+    protected internal virtual void WMKillFocus(ref TWMKillFocus Message) { }
+    [MessageMethod(Msgs.CM_ENTER)]
+    protected internal virtual void CMEnter(ref TWMNoParams Message) => DoEnter();
+    [MessageMethod(Msgs.CM_EXIT)]
+    protected internal virtual void CMExit(ref TWMNoParams Message) => DoExit();
+    protected internal virtual void DoEnter() => OnEnter?.Invoke(this);
+    protected internal virtual void DoExit() => OnExit?.Invoke(this);
+
+    [MessageMethod(Msgs.WM_SIZE)]
+    protected internal virtual void WMSize(ref TWMSize Message)
+    {
+      Resize();
+    }
+    [MessageMethod(Msgs.WM_WINDOWPOSCHANGED)]
+    protected internal virtual void WMWindowPosChanged(ref TWMWindowPosMsg Message) { }
+    [MessageMethod(Msgs.WM_WINDOWPOSCHANGING)]
+    protected internal virtual void WMWindowPosChanging(ref TWMWindowPosMsg Message) { }
+    [MessageMethod(Msgs.WM_PAINT)]
+    protected internal virtual void WMPaint(ref TWMPaint Message) => PaintHandler(ref Message);
+    [MessageMethod(Msgs.WM_ERASEBKGND)]
+    protected internal virtual void WMEraseBkgnd(ref TWMEraseBkgnd Message) { Message.Result = 1; }
+    internal virtual void PaintHandler(ref TWMPaint Message) => PaintWindow(Message.DC);
+    [MessageMethod(Msgs.WM_GETDLGCODE)]
+    protected internal virtual void WMGetDlgCode(ref TWMNoParams Message) { }
+    [MessageMethod(Msgs.WM_COMMAND)]
+    protected internal virtual void WMCommand(ref TWMCommand Message) { }
+    [MessageMethod(Msgs.WM_TIMER)]
+    protected internal virtual void WMTimer(ref TWMTimer Message) { }
+    [MessageMethod(Msgs.WM_HSCROLL)]
+    protected internal virtual void WMHScroll(ref TWMScroll Message) { }
+    [MessageMethod(Msgs.WM_VSCROLL)]
+    protected internal virtual void WMVScroll(ref TWMScroll Message) { }
+
+    // ---- keyboard ----
+    /// <summary>A key before it reaches the control: menu shortcuts, then dialog keys.</summary>
+    [MessageMethod(Msgs.CN_KEYDOWN)]
+    protected internal virtual void CNKeyDown(ref TWMKey Message)
+    {
+      Message.Result = 1;
+      if (IsMenuKey(Message)) return;
+      if ((ComponentState & TComponentState.csDesigning) == 0)
+      {
+        if (GetParentChildKey(Message)) return;
+        int mask = 0;
+        switch (Message.CharCode)
+        {
+          case Windows.Unit.VK_TAB: mask = 2; break;
+          case Windows.Unit.VK_LEFT: case Windows.Unit.VK_RIGHT: case Windows.Unit.VK_UP: case Windows.Unit.VK_DOWN: mask = 1; break;
+          case Windows.Unit.VK_RETURN: case Windows.Unit.VK_EXECUTE: case Windows.Unit.VK_ESCAPE: case Windows.Unit.VK_CANCEL: mask = 4; break;
+        }
+        if (mask != 0 && (Perform(Msgs.CM_WANTSPECIALKEY, Message.CharCode, Message.KeyData) == 0)
+            && (Perform(Msgs.WM_GETDLGCODE, 0, 0) & mask) == 0
+            && GetParentForm(this) is TWinControl form && form.Perform(Msgs.CM_DIALOGKEY, Message.CharCode, Message.KeyData) != 0)
+          return;
+      }
+      Message.Result = 0;
+    }
+    [MessageMethod(Msgs.CN_CHAR)]
+    protected internal virtual void CNChar(ref TWMKey Message)
+    {
+      if (Message.CharCode < 32 && !"\r\t\b\x1B".Contains((char)Message.CharCode)) { Message.Result = 0; return; }
+      Message.Result = 0;
+    }
+    bool GetParentChildKey(TWMKey Message)
+    {
+      for (TWinControl p = FParent; p != null; p = p.FParent)
+        if (p.Perform(Msgs.CM_CHILDKEY, Message.CharCode, 0) != 0) return true;
+      return false;
+    }
+    static TControl GetParentForm(TControl c) => c.ParentForm();
+    bool IsMenuKey(TWMKey Message)
+    {
+      if (IsDesigning) return false;
+      for (TControl c = this; c != null; c = c.FParent)
+        if (c.FPopupMenu != null && c.FPopupMenu.IsShortCut(Message)) return true;
+      Borland.Vcl.Forms.TCustomForm f = ParentForm();
+      return f != null && f.IsShortCut(Message);
+    }
+
+    [MessageMethod(Msgs.WM_KEYDOWN)]
+    protected internal virtual void WMKeyDown(ref TWMKey Message)
+    {
+      if (!DoKeyDown(Message)) { }
+    }
+    [MessageMethod(Msgs.WM_SYSKEYDOWN)]
+    protected internal virtual void WMSysKeyDown(ref TWMKey Message) => DoKeyDown(Message);
+    [MessageMethod(Msgs.WM_KEYUP)]
+    protected internal virtual void WMKeyUp(ref TWMKey Message) => DoKeyUp(Message);
+    [MessageMethod(Msgs.WM_SYSKEYUP)]
+    protected internal virtual void WMSysKeyUp(ref TWMKey Message) => DoKeyUp(Message);
+    [MessageMethod(Msgs.WM_CHAR)]
+    protected internal virtual void WMChar(ref TWMKey Message)
+    {
+      if (!DoKeyPress(Message)) { }
+    }
+
+    internal bool DoKeyDown(TWMKey Message)
+    {
+      ushort key = Message.CharCode;
+      TShiftState shift = Unit.KeyDataToShiftState(Message.KeyData);
+      Borland.Vcl.Forms.TCustomForm f = ParentForm();
+      if (f != null && f != this && f.KeyPreview && f.DoKeyDown(new TWMKey(Message))) return true;
+      key = Message.CharCode;
+      if ((FControlStyle & TControlStyle.csNoStdEvents) == 0)
+      {
+        KeyDown(ref key, shift);
+        Message.CharCode = key;
+        if (key == 0) return true;
+      }
+      return false;
+    }
+    internal bool DoKeyUp(TWMKey Message)
+    {
+      ushort key = Message.CharCode;
+      TShiftState shift = Unit.KeyDataToShiftState(Message.KeyData);
+      Borland.Vcl.Forms.TCustomForm f = ParentForm();
+      if (f != null && f != this && f.KeyPreview && f.DoKeyUp(new TWMKey(Message))) return true;
+      key = Message.CharCode;
+      if ((FControlStyle & TControlStyle.csNoStdEvents) == 0)
+      {
+        KeyUp(ref key, shift);
+        Message.CharCode = key;
+        if (key == 0) return true;
+      }
+      return false;
+    }
+    internal bool DoKeyPress(TWMKey Message)
+    {
+      Borland.Vcl.Forms.TCustomForm f = ParentForm();
+      if (f != null && f != this && f.KeyPreview && f.DoKeyPress(new TWMKey(Message))) return true;
+      char ch = (char)Message.CharCode;
+      if ((FControlStyle & TControlStyle.csNoStdEvents) == 0)
+      {
+        KeyPress(ref ch);
+        Message.CharCode = ch;
+        if (ch == '\0') return true;
+      }
+      return false;
+    }
+    protected internal virtual void KeyDown(ref ushort Key, TShiftState Shift) => OnKeyDown?.Invoke(this, ref Key, Shift);
+    protected internal virtual void KeyUp(ref ushort Key, TShiftState Shift) => OnKeyUp?.Invoke(this, ref Key, Shift);
+    protected internal virtual void KeyPress(ref char Key) => OnKeyPress?.Invoke(this, ref Key);
+
+    /// <summary>Messages no handler took: typing into a plain control changes nothing, text messages read and write the text.</summary>
+    public override void DefaultHandler(ref object Message)
+    {
+      if (Message is TMessage m)
+        switch (m.Msg)
+        {
+          case Msgs.WM_GETDLGCODE: m.Result = 0; return;
+          case Msgs.WM_SETFOCUS:
+          case Msgs.WM_KILLFOCUS:
+            return;
+        }
+      base.DefaultHandler(ref Message);
+    }
+  }
+
+  /// <summary>A windowed control that paints itself on its own canvas.</summary>
+  public partial class TCustomControl : TWinControl
+  {
+    internal TCanvas FCanvas;
+
+    public TCustomControl() : this(null) { }
+    public TCustomControl(Component AOwner) : base(AOwner)
+    {
+      FCanvas = new TControlCanvas(this);
+    }
+    public TCanvas Canvas => FCanvas;
+    protected internal virtual void Paint() { }
+    internal override void PaintHandler(ref TWMPaint Message)
+    {
+      FCanvas.BeginPaint(ClientRect);
+      try
+      {
+        FCanvas.Font.Assign(Font);
+        FCanvas.Brush.Color = Color;
+        Paint();
+      }
+      finally { FCanvas.EndPaint(); }
+    }
+    protected internal override void PaintWindow(int DC) => Paint();
+  }
+
+  /// <summary>A control without a window that paints on its parent's surface, recorded on its own canvas.</summary>
+  public partial class TGraphicControl : TControl
+  {
+    internal TCanvas FCanvas;
+
+    public TGraphicControl() : this(null) { }
+    public TGraphicControl(Component AOwner) : base(AOwner)
+    {
+      FCanvas = new TControlCanvas(this);
+    }
+    public TCanvas Canvas => FCanvas;
+    protected internal virtual void Paint() { }
+    [MessageMethod(Msgs.WM_PAINT)]
+    protected internal virtual void WMPaint(ref TWMPaint Message)
+    {
+      FCanvas.BeginPaint(ClientRect);
+      try
+      {
+        FCanvas.Font.Assign(Font);
+        FCanvas.Brush.Color = Color;
+        Paint();
+      }
+      finally { FCanvas.EndPaint(); }
+    }
+    public override void Update() { if (FInvalid && FVisible) { FInvalid = false; Perform(Msgs.WM_PAINT, 0, 0); } }
+  }
+
+  /// <summary>The canvas of a control: it draws in the control's client coordinates.</summary>
+  public partial class TControlCanvas : TCanvas
+  {
+    public TControlCanvas() { }
+    public TControlCanvas(TControl AControl) { Control = AControl; }
+    public TControl Control { get; set; }
+  }
+
+  /// <summary>A hint window: shows one text at a rectangle.</summary>
+  public partial class THintWindow : TCustomControl
+  {
+    public THintWindow() : this(null) { }
+    public THintWindow(Component AOwner) : base(AOwner)
+    {
+      FVisible = false;
+      FColor = TColor.clInfoBk;
+    }
+    public virtual TRect CalcHintRect(int MaxWidth, string AHint, object AData)
+    {
+      string[] lines = (AHint ?? "").Replace("\r\n", "\n").Split('\n');
+      int w = 0;
+      foreach (string l in lines) w = Math.Max(w, Canvas.TextWidth(l));
+      if (MaxWidth > 0 && w > MaxWidth) w = MaxWidth;
+      return new TRect(0, 0, w + 6, lines.Length * Canvas.TextHeight("W") + 4);
+    }
+    public virtual void ActivateHint(TRect Rect, string AHint)
+    {
+      Caption = AHint;
+      BoundsRect = Rect;
+      FVisible = true;
+      HandleNeeded();
+      Invalidate();
+    }
+    public virtual void ActivateHintData(TRect Rect, string AHint, object AData) => ActivateHint(Rect, AHint);
+    public void ReleaseHandle() { FVisible = false; DestroyHandle(); }
+    protected internal override void Paint()
+    {
+      Canvas.TextOut(2, 2, Caption);
+    }
+  }
+
+  /// <summary>The unit's routines and state: capture, focus, the mouse.</summary>
+  public class Msgs : Borland.Vcl.Messages.Msgs { }
+
+  public class Unit : Msgs
+  {
+    public const int mrNone = 0, mrOk = 1, mrCancel = 2, mrAbort = 3, mrRetry = 4, mrIgnore = 5, mrYes = 6, mrNo = 7, mrAll = 8, mrNoToAll = 9, mrYesToAll = 10;
+    public static readonly TMouse Mouse = new TMouse();
+    public static bool NewStyleControls = true;
+    internal static TControl CaptureControl;
+    internal static TWinControl FFocusedControl;
+
+    public static TControl GetCaptureControl() => CaptureControl;
+    public static void SetCaptureControl(TControl Control) => CaptureControl = Control;
+
+    public static TWinControl FindControl(uint Handle) => THandles.Find(Handle);
+    public static TControl FindVCLWindow(TPoint Pos) => null;
+    public static TControl FindDragTarget(TPoint Pos, bool AllowDisabled) => null;
+
+    /// <summary>Moves the focus: the old control hears CM_EXIT and WM_KILLFOCUS, the new one WM_SETFOCUS and CM_ENTER.</summary>
+    internal static void FocusWindow(TWinControl Control)
+    {
+      TWinControl old = FindControl(Windows.Unit.FFocus);
+      if (old == Control && Control != null && Control.HandleAllocated()) return;
+      uint newHandle = Control == null ? 0 : Control.Handle;
+      if (old != null)
+      {
+        old.Perform(Msgs.CM_EXIT, 0, 0);
+        Windows.Unit.FFocus = 0;
+        old.Perform(Msgs.WM_KILLFOCUS, (int)newHandle, 0);
+      }
+      Windows.Unit.FFocus = newHandle;
+      FFocusedControl = Control;
+      if (Control != null)
+      {
+        Control.Perform(Msgs.WM_SETFOCUS, (int)(old?.FHandle ?? 0), 0);
+        Control.Perform(Msgs.CM_ENTER, 0, 0);
+      }
+    }
+
+    public static TShiftState KeysToShiftState(int Keys)
+    {
+      TShiftState s = 0;
+      if ((Keys & 4) != 0) s |= TShiftState.ssShift;
+      if ((Keys & 8) != 0) s |= TShiftState.ssCtrl;
+      if ((Keys & 1) != 0) s |= TShiftState.ssLeft;
+      if ((Keys & 2) != 0) s |= TShiftState.ssRight;
+      if ((Keys & 16) != 0) s |= TShiftState.ssMiddle;
+      if (Windows.Unit.GetKeyState(Windows.Unit.VK_MENU) < 0) s |= TShiftState.ssAlt;
+      return s;
+    }
+    /// <summary>The modifiers as the keyboard state holds them.</summary>
+    public static TShiftState KeyDataToShiftState(int KeyData)
+    {
+      TShiftState s = 0;
+      if (Windows.Unit.GetKeyState(Windows.Unit.VK_SHIFT) < 0) s |= TShiftState.ssShift;
+      if (Windows.Unit.GetKeyState(Windows.Unit.VK_CONTROL) < 0) s |= TShiftState.ssCtrl;
+      if (Windows.Unit.GetKeyState(Windows.Unit.VK_MENU) < 0) s |= TShiftState.ssAlt;
+      return s;
+    }
+    public static TShiftState KeyboardStateToShiftState() => KeyDataToShiftState(0);
+  }
+
 }

@@ -18,7 +18,7 @@ namespace Borland.Vcl.Classes
   }
 
   /// <summary>Common base of TReader and TWriter.</summary>
-  public abstract class TFiler : IDisposable
+  public abstract partial class TFiler : IDisposable
   {
     protected internal TStream FStream;
     public object Root { get; set; }
@@ -33,7 +33,7 @@ namespace Borland.Vcl.Classes
   }
 
   /// <summary>Reads values written by TWriter.</summary>
-  public class TReader : TFiler
+  public partial class TReader : TFiler
   {
     public TReader(TStream Stream) : base(Stream) { }
 
@@ -165,7 +165,7 @@ namespace Borland.Vcl.Classes
   }
 
   /// <summary>Writes values in the VCL binary format.</summary>
-  public class TWriter : TFiler
+  public partial class TWriter : TFiler
   {
     public TWriter(TStream Stream) : base(Stream) { }
 
@@ -287,7 +287,7 @@ namespace Borland.Vcl.Classes
       ushort se = BitConverter.ToUInt16(b, 8);
       if (mant == 0) return 0;
       int e = (se & 0x7FFF) - 16383;
-      double r = mant / Math.Pow(2, 63) * Math.Pow(2, e);
+      double r = mant / System.Math.Pow(2, 63) * System.Math.Pow(2, e);
       return (se & 0x8000) != 0 ? -r : r;
     }
   }

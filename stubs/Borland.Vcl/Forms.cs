@@ -1,15 +1,534 @@
-// Stand-in for Borland's VCL for .NET: the Borland.Vcl.Forms unit, headless and written from the callers.
+// Stand-in for Borland's VCL for .NET: the Borland.Vcl.Forms unit (forms, frames, the screen),
+// headless and written from the callers. The application object and its input loop are in Application.cs.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using Borland.Delphi.System;
+using Borland.Vcl.Classes;
 using Borland.Vcl.Controls;
+using Borland.Vcl.Graphics;
+using Borland.Vcl.Menus;
+using Borland.Vcl.Messages;
+using Msgs = Borland.Vcl.Messages.Msgs;
+using Borland.Vcl.Types;
 
 namespace Borland.Vcl.Forms
 {
-  public class TScreen
+  public enum TBorderStyle { bsNone, bsSingle }
+  /// <summary>Options of the constructor that makes a form without streaming its layout.</summary>
+  [Flags] public enum FormCreateOptions { }
+  public enum TFormBorderStyle { bsNone, bsSingle, bsSizeable, bsDialog, bsToolWindow, bsSizeToolWin }
+  public enum TFormStyle { fsNormal, fsMDIChild, fsMDIForm, fsStayOnTop }
+  public enum TPosition { poDesigned, poDefault, poDefaultPosOnly, poDefaultSizeOnly, poScreenCenter, poDesktopCenter, poMainFormCenter, poOwnerFormCenter }
+  public enum TWindowState { wsNormal, wsMinimized, wsMaximized }
+  public enum TCloseAction { caNone, caHide, caFree, caMinimize }
+  [Flags] public enum TBorderIcons { biSystemMenu = 1, biMinimize = 2, biMaximize = 4, biHelp = 8 }
+  public enum TBorderIcon { biSystemMenu, biMinimize, biMaximize, biHelp }
+  public enum TScrollBarKind { sbHorizontal, sbVertical }
+  public enum TShowAction { saIgnore, saRestore, saMinimize, saMaximize }
+  [Flags] public enum TFormState { fsCreating = 1, fsVisible = 2, fsShowing = 4, fsModal = 8, fsCreatedMDIChild = 16, fsActivated = 32 }
+
+  public delegate void TCloseEvent(object Sender, ref TCloseAction Action);
+  public delegate void TCloseQueryEvent(object Sender, ref bool CanClose);
+  public delegate void TShortCutEvent(ref TWMKey Msg, ref bool Handled);
+  public delegate void TExceptionEvent(object Sender, Exception E);
+  public delegate void TIdleEvent(object Sender, ref bool Done);
+  public delegate void THelpEvent(object Sender);
+
+  public class EOutOfResources : Exception { public EOutOfResources(string Msg) : base(Msg) { } }
+
+  /// <summary>A scroll bar of a scrolling control; position and range are kept.</summary>
+  public partial class TControlScrollBar : TPersistent
   {
+    public TControlScrollBar() { }
+    public int Position { get; set; }
+    public int Range { get; set; }
+    public int Increment { get; set; } = 8;
+    public bool Visible { get; set; } = true;
+    public bool Tracking { get; set; }
+    public TScrollBarKind Kind { get; set; }
+  }
+
+  public partial class TScrollingWinControl : TWinControl
+  {
+    public TScrollingWinControl() : this(null) { }
+    public TScrollingWinControl(Component AOwner) : base(AOwner)
+    {
+      HorzScrollBar = new TControlScrollBar { Kind = TScrollBarKind.sbHorizontal };
+      VertScrollBar = new TControlScrollBar { Kind = TScrollBarKind.sbVertical };
+    }
+    public TControlScrollBar HorzScrollBar { get; }
+    public TControlScrollBar VertScrollBar { get; }
+    public bool AutoScroll { get; set; }
+    public void ScrollInView(TControl AControl) { }
+  }
+
+  /// <summary>A form: a top-level control that owns its components, has an active control and may be shown modally.</summary>
+  public partial class TCustomForm : TScrollingWinControl
+  {
+    internal TWinControl FActiveControl;
+    internal TModalResult FModalResult;
+    internal TFormState FFormState;
+    internal TMainMenu FMenu;
+    internal TFormBorderStyle FBorderStyle = TFormBorderStyle.bsSizeable;
+
+    /// <summary>The class reference of forms: creates one for an owner, with or without its layout.</summary>
+    public class CustomFormClass : ControlClass
+    {
+      public static new CustomFormClass instance = new CustomFormClass();
+      public CustomFormClass() { FInstanceTypeHandle = typeof(TCustomForm).TypeHandle; FClassParent = ControlClass.instance; }
+      public virtual object CreateInstance(Component AOwner, int Dummy, FormCreateOptions b) =>
+        Activator.CreateInstance(InstanceType, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, new object[] { AOwner, Dummy, b }, null);
+    }
+
+    public TCustomForm() : this(null) { }
+    public TCustomForm(Component AOwner) : this(AOwner, 0) { InitializeForm(); }
+    /// <summary>A form made without streaming its layout in.</summary>
+    public TCustomForm(Component AOwner, int Dummy, FormCreateOptions b = 0) : base(AOwner)
+    {
+      FVisible = false;
+      FControlStyle |= TControlStyle.csAcceptsControls;
+      FWidth = 320; FHeight = 240;
+      Unit.Screen.AddForm(this);
+    }
+
+    /// <summary>The constructor's part: the form's layout is streamed in from its resource, then it is set going.</summary>
+    internal void InitializeForm()
+    {
+      FFormState |= TFormState.fsCreating;
+      try
+      {
+        if (GetType() != typeof(TForm) && GetType() != typeof(TCustomForm))
+          if (!Unit.InitResource(this, typeof(TCustomForm)))
+            throw new EResNotFound("Resource " + GetType().Name + " not found");
+        DoCreate();
+      }
+      finally { FFormState &= ~TFormState.fsCreating; }
+    }
+
+    public TNotifyEvent OnCreate { get; set; }
+    public TNotifyEvent OnDestroy { get; set; }
+    public TNotifyEvent OnShow { get; set; }
+    public TNotifyEvent OnHide { get; set; }
+    public TNotifyEvent OnActivate { get; set; }
+    public TNotifyEvent OnDeactivate { get; set; }
+    public TNotifyEvent OnPaint { get; set; }
+    public TCloseEvent OnClose { get; set; }
+    public TCloseQueryEvent OnCloseQuery { get; set; }
+    public TShortCutEvent OnShortCut { get; set; }
+
+    public bool KeyPreview { get; set; }
+    public TFormStyle FormStyle { get; set; }
+    public TPosition Position { get; set; }
+    public TWindowState WindowState { get; set; }
+    public TBorderIcons BorderIcons { get; set; } = TBorderIcons.biSystemMenu | TBorderIcons.biMinimize | TBorderIcons.biMaximize;
+    public TFormBorderStyle BorderStyle { get => FBorderStyle; set => FBorderStyle = value; }
+    public int PixelsPerInch { get; set; } = 96;
+    public bool Scaled { get; set; } = true;
+    public bool OldCreateOrder { get; set; }
+    public int TextHeight { get; set; } = 13;
+    public TFormState FormState => FFormState;
+    public TMainMenu Menu { get => FMenu; set { FMenu = value; if (value != null) TComponentHelper.FreeNotification(value, this); } }
+    public TModalResult ModalResult { get => FModalResult; set => FModalResult = value; }
+    public bool Active => Unit.Screen.ActiveForm == this;
+    public TWinControl ActiveControl
+    {
+      get => FActiveControl;
+      set
+      {
+        if (FActiveControl == value) return;
+        if (value != null && (value == this || value.ParentForm() != this)) throw new EInvalidOperation("Cannot focus a disabled or invisible window");
+        if (value != null && Visible && value.CanFocus()) { FocusControl(value); return; }
+        FActiveControl = value;
+      }
+    }
+    public TCanvas Canvas { get; } = new TCanvas();
+    public string get_Caption() => Caption;
+    public void set_Caption(string Value) => Caption = Value;
+
+    protected internal virtual void DoCreate() => OnCreate?.Invoke(this);
+    protected internal virtual void DoDestroy() => OnDestroy?.Invoke(this);
+    protected internal virtual void DoShow() => OnShow?.Invoke(this);
+    protected internal virtual void DoHide() => OnHide?.Invoke(this);
+    protected internal virtual void Activate() => OnActivate?.Invoke(this);
+    protected internal virtual void Deactivate() => OnDeactivate?.Invoke(this);
+
+    protected internal override void Notification(Component AComponent, TOperation Operation)
+    {
+      base.Notification(AComponent, Operation);
+      if (Operation == TOperation.opRemove)
+      {
+        if (AComponent == FMenu) FMenu = null;
+        if (AComponent == FActiveControl) FActiveControl = null;
+      }
+    }
+
+    protected internal override void SetVisible(bool Value)
+    {
+      if (FVisible == Value) return;
+      if (Value)
+      {
+        base.SetVisible(true);
+        HandleNeeded();
+        DoShow();
+        Unit.Screen.SetActiveForm(this);
+        if (FActiveControl == null || !FActiveControl.CanFocus()) SelectFirst();
+        else FocusControl(FActiveControl);
+        Update();
+      }
+      else
+      {
+        DoHide();
+        base.SetVisible(false);
+        Unit.Screen.FormHidden(this);
+      }
+    }
+    public new void Show() { Visible = true; BringToFront(); }
+    public new void BringToFront() => Unit.Screen.SetActiveForm(this);
+    public void Release() => Unit.Application.FReleased.Add(this);
+
+    /// <summary>Gives the focus to a control of this form.</summary>
+    public virtual void FocusControl(TWinControl Control)
+    {
+      FActiveControl = Control;
+      if (Control != null && Visible && Control.CanFocus()) Borland.Vcl.Controls.Unit.FocusWindow(Control);
+      Unit.Screen.FActiveControl = Control;
+    }
+    public virtual bool SetFocusedControl(TWinControl Control)
+    {
+      FActiveControl = Control;
+      return true;
+    }
+    internal void ControlRemoving(TWinControl AControl)
+    {
+      if (FActiveControl != null && (FActiveControl == AControl || AControl.ContainsControl(FActiveControl))) FActiveControl = null;
+    }
+    public void DefocusControl(TWinControl Control, bool Removing)
+    {
+      if (FActiveControl != null && Control.ContainsControl(FActiveControl)) FActiveControl = Removing ? null : Control.FParent;
+    }
+
+    /// <summary>Whether the key is a shortcut of the form's menu or of one of its action lists; if so it is run.</summary>
+    public virtual bool IsShortCut(TWMKey Message)
+    {
+      bool handled = false;
+      TWMKey m = Message;
+      OnShortCut?.Invoke(ref m, ref handled);
+      if (handled) return true;
+      if (FMenu != null && FMenu.IsShortCut(Message)) return true;
+      TShortCut sc = Borland.Vcl.Menus.Unit.ShortCutFromMessage(Message);
+      for (int i = 0; i < ComponentCount; i++)
+        if (get_Components(i) is Borland.Vcl.ActnList.TCustomActionList al && al.IsShortCut(sc)) return true;
+      return false;
+    }
+
+    public TCloseAction CloseAction;
+    public bool CloseQuery()
+    {
+      bool canClose = true;
+      OnCloseQuery?.Invoke(this, ref canClose);
+      return canClose;
+    }
+    public void Close()
+    {
+      if (!CloseQuery()) return;
+      TCloseAction action = (FFormState & TFormState.fsModal) != 0 ? TCloseAction.caHide : (this == Unit.Application.MainForm ? TCloseAction.caFree : TCloseAction.caHide);
+      DoClose(ref action);
+      if (action == TCloseAction.caNone) return;
+      if ((FFormState & TFormState.fsModal) != 0) { if (FModalResult == TModalResult.mrNone) FModalResult = TModalResult.mrCancel; return; }
+      if (this == Unit.Application.MainForm) { Unit.Application.Terminate(); Hide(); return; }
+      if (action == TCloseAction.caFree) Release();
+      else Hide();
+    }
+    protected internal virtual void DoClose(ref TCloseAction Action) => OnClose?.Invoke(this, ref Action);
+
+    /// <summary>Shows the form and reads the user's input until its ModalResult is set; no input left answers mrCancel.</summary>
+    public virtual int ShowModal()
+    {
+      Unit.Screen.FModalForms.Add(this);
+      TCustomForm prevActive = Unit.Screen.ActiveForm;
+      FModalResult = TModalResult.mrNone;
+      FFormState |= TFormState.fsModal;
+      try
+      {
+        Show();
+        Unit.Application.ModalLoop(this);
+        return (int)FModalResult;
+      }
+      finally
+      {
+        FFormState &= ~TFormState.fsModal;
+        Unit.Screen.FModalForms.Remove(this);
+        Hide();
+        if (prevActive != null && prevActive != this && prevActive.Visible) Unit.Screen.SetActiveForm(prevActive);
+      }
+    }
+
+    [MessageMethod(Msgs.CM_DIALOGKEY)]
+    protected internal virtual void CMDialogKey(ref TWMKey Message)
+    {
+      switch (Message.CharCode)
+      {
+        case Windows.Unit.VK_TAB:
+          if (FActiveControl != null)
+          {
+            SelectNext(FActiveControl, Borland.Vcl.Controls.Unit.KeyDataToShiftState(0).HasFlag(TShiftState.ssShift) == false, true);
+            Message.Result = 1;
+            return;
+          }
+          break;
+        case Windows.Unit.VK_RETURN:
+        case Windows.Unit.VK_ESCAPE:
+          foreach (TControl c in AllControls(this))
+            if (c.Perform(Msgs.CM_DIALOGKEY, Message.CharCode, Message.KeyData) != 0) { Message.Result = 1; return; }
+          break;
+      }
+    }
+    internal static IEnumerable<TControl> AllControls(TWinControl Root)
+    {
+      foreach (TControl c in Root.FControls.ToArray())
+      {
+        yield return c;
+        if (c is TWinControl w) foreach (TControl d in AllControls(w)) yield return d;
+      }
+    }
+
+    internal bool DoKeyDown(TWMKey Message)
+    {
+      ushort key = Message.CharCode;
+      KeyDown(ref key, Borland.Vcl.Controls.Unit.KeyDataToShiftState(Message.KeyData));
+      Message.CharCode = key;
+      return key == 0;
+    }
+    internal bool DoKeyUp(TWMKey Message)
+    {
+      ushort key = Message.CharCode;
+      KeyUp(ref key, Borland.Vcl.Controls.Unit.KeyDataToShiftState(Message.KeyData));
+      Message.CharCode = key;
+      return key == 0;
+    }
+    internal bool DoKeyPress(TWMKey Message)
+    {
+      char ch = (char)Message.CharCode;
+      KeyPress(ref ch);
+      Message.CharCode = ch;
+      return ch == '\0';
+    }
+
+    internal override void ShowControl(TControl AControl) { }
+
+    /// <summary>Lets the actions of the form's action lists and menus update (as the application does when idle).</summary>
+    public void UpdateActions()
+    {
+      for (int i = 0; i < ComponentCount; i++)
+        if (get_Components(i) is Borland.Vcl.ActnList.TCustomActionList al) al.UpdateActions();
+      if (FMenu != null) foreach (TMenuItem mi in TMenu.AllItems(FMenu.Items)) mi.InitiateAction();
+    }
+    protected internal virtual void Paint() { OnPaint?.Invoke(this); }
+    internal override void PaintHandler(ref TWMPaint Message)
+    {
+      Canvas.BeginPaint(ClientRect);
+      try { Paint(); }
+      finally { Canvas.EndPaint(); }
+    }
+
+    public override void Destroy()
+    {
+      if ((ComponentState & TComponentState.csDestroying) == 0)
+      {
+        try { DoDestroy(); } catch (Exception e) { Unit.Application.HandleException(this, e); }
+      }
+      Unit.Screen.RemoveForm(this);
+      Unit.Screen.FModalForms.Remove(this);
+      base.Destroy();
+    }
+  }
+
+  public partial class TForm : TCustomForm
+  {
+    public class FormClass : CustomFormClass
+    {
+      public static new FormClass instance = new FormClass();
+      public FormClass() { FInstanceTypeHandle = typeof(TForm).TypeHandle; FClassParent = CustomFormClass.instance; }
+    }
+
+    public TForm() : this(null) { }
+    public TForm(Component AOwner) : base(AOwner, 0) { InitializeForm(); }
+    public TForm(Component AOwner, int Dummy, FormCreateOptions b = 0) : base(AOwner, Dummy, b) { }
+  }
+
+  /// <summary>A frame: a container of controls that streams its layout in as a form does.</summary>
+  public partial class TCustomFrame : TScrollingWinControl
+  {
+    public TCustomFrame() : this(null) { }
+    public TCustomFrame(Component AOwner) : base(AOwner)
+    {
+      FControlStyle |= TControlStyle.csAcceptsControls;
+      FWidth = 320; FHeight = 240;
+      if (GetType() != typeof(TFrame) && GetType() != typeof(TCustomFrame))
+        Unit.InitResource(this, typeof(TCustomFrame));
+    }
+  }
+  /// <summary>A container of non-visual components that streams its layout in as a form does.</summary>
+  public partial class TDataModule : Component, IComponentEvents
+  {
+    public TDataModule() : this(null) { }
+    public TDataModule(Component AOwner)
+    {
+      TComponentHelper.Create(this, AOwner);
+      if (GetType() != typeof(TDataModule))
+        if (!Unit.InitResource(this, typeof(TDataModule)))
+          throw new EResNotFound("Resource " + GetType().Name + " not found");
+      OnCreate?.Invoke(this);
+    }
+    public TDataModule(Component AOwner, int Dummy) { TComponentHelper.Create(this, AOwner); }
+    public string Name { get => TComponentHelper.GetName(this); set => TComponentHelper.ChangeComponentName(this, value); }
+    public Component Owner => TComponentHelper.get_Owner(this);
+    public int ComponentCount => TComponentHelper.get_ComponentCount(this);
+    public Component get_Components(int Index) => TComponentHelper.get_Components(this, Index);
+    public Component FindComponent(string AName) => TComponentHelper.FindComponent(this, AName);
+    public TNotifyEvent OnCreate { get; set; }
+    public TNotifyEvent OnDestroy { get; set; }
+    public bool OldCreateOrder { get; set; }
+    public int DesignSize { get; set; }
+
+    protected internal virtual void GetChildren(TGetChildProc Proc, Component Root)
+    {
+      for (int i = 0; i < ComponentCount; i++)
+      {
+        Component c = get_Components(i);
+        if (!(c is TControl ctl && ctl.Parent != null) && !(c is Borland.Vcl.Menus.TMenuItem) && !(c is Borland.Vcl.ActnList.TContainedAction a && a.ActionList != null)) Proc(c);
+      }
+    }
+    protected internal virtual void Notification(Component AComponent, TOperation Operation) => TComponentHelper.Notification(this, AComponent, Operation);
+    protected internal virtual void Loaded() => TComponentHelper.Loaded(this);
+    void IComponentEvents.GetChildren(TGetChildProc Proc, Component Root) => GetChildren(Proc, Root);
+    Component IComponentEvents.GetChildOwner() => this;
+    Component IComponentEvents.GetChildParent() => this;
+    void IComponentEvents.Loaded() => Loaded();
+    void IComponentEvents.Notification(Component AComponent, TOperation Operation) => Notification(AComponent, Operation);
+    void IComponentEvents.PaletteCreated() { }
+    void IComponentEvents.ReadState(TReader Reader) => TComponentHelper.ReadState(this, Reader);
+    void IComponentEvents.SetChildOrder(Component Child, int Order) { }
+    void IComponentEvents.SetName(string NewName) => TComponentHelper.SetName(this, NewName);
+    void IComponentEvents.Updating() => TComponentHelper.Updating(this);
+    void IComponentEvents.Updated() => TComponentHelper.Updated(this);
+    void IComponentEvents.ValidateRename(Component AComponent, string CurName, string NewName) => TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
+    void IComponentEvents.ValidateContainer(Component AComponent) => TComponentHelper.ValidateContainer(this, AComponent);
+    void IComponentEvents.ValidateInsert(Component AComponent) => TComponentHelper.ValidateInsert(this, AComponent);
+    void IComponentEvents.WriteState(TWriter Writer) => TComponentHelper.WriteState(this, Writer);
+    protected override void Dispose(bool disposing)
+    {
+      if (disposing && (TComponentHelper.get_ComponentState(this) & TComponentState.csDestroying) == 0) { try { OnDestroy?.Invoke(this); } catch { } }
+      base.Dispose(disposing);
+    }
+  }
+
+  public partial class TFrame : TCustomFrame
+  {
+    public TFrame() : this(null) { }
+    public TFrame(Component AOwner) : base(AOwner) { }
+  }
+
+
+  /// <summary>The screen: the forms, the active form and control, the cursor.</summary>
+  public partial class TScreen
+  {
+    internal readonly List<TCustomForm> FForms = new List<TCustomForm>();
+    internal readonly List<TCustomForm> FModalForms = new List<TCustomForm>();
+    internal TCustomForm FActiveForm;
+    internal TWinControl FActiveControl;
+
     public TCursor Cursor { get; set; } = TCursor.crDefault;
+    /// <summary>A cursor handle: the cursor's number, as no cursors are loaded.</summary>
+    public uint get_Cursors(int Index) => (uint)(Index & 0xFFFF) | 0x10000;
+    public void set_Cursors(int Index, uint Value) { }
+    public int FormCount => FForms.Count;
+    public TCustomForm get_Forms(int Index) => FForms[Index];
+    public IReadOnlyList<TCustomForm> Forms => FForms;
+    public int CustomFormCount => FForms.Count;
+    public TCustomForm get_CustomForms(int Index) => FForms[Index];
+    public TCustomForm ActiveForm => FActiveForm;
+    public TCustomForm ActiveCustomForm => FActiveForm;
+    public TWinControl ActiveControl => FActiveForm?.FActiveControl;
+    public int Width { get; set; } = 1024;
+    public int Height { get; set; } = 768;
+    public int PixelsPerInch { get; set; } = 96;
+    public TStrings Fonts { get; } = MakeFonts();
+    public TNotifyEvent OnActiveControlChange { get; set; }
+    public TNotifyEvent OnActiveFormChange { get; set; }
+    public TFont HintFont { get; } = new TFont();
+    public TFont MenuFont { get; } = new TFont();
+    public TFont IconFont { get; } = new TFont();
+    public TRect WorkAreaRect => new TRect(0, 0, Width, Height);
+    public int WorkAreaWidth => Width;
+    public int WorkAreaHeight => Height;
+    public int DesktopWidth => Width;
+    public int DesktopHeight => Height;
+
+    static TStrings MakeFonts()
+    {
+      TStringList l = new TStringList();
+      foreach (string f in new[] { "Arial", "Courier New", "Lucida Console", "MS Sans Serif", "Tahoma", "Times New Roman", "Verdana" }) l.Add(f);
+      return l;
+    }
+
+    internal void AddForm(TCustomForm Form) { if (!FForms.Contains(Form)) FForms.Add(Form); }
+    internal void RemoveForm(TCustomForm Form)
+    {
+      FForms.Remove(Form);
+      if (FActiveForm == Form) FActiveForm = null;
+    }
+    internal void SetActiveForm(TCustomForm Form)
+    {
+      if (FActiveForm == Form) return;
+      TCustomForm old = FActiveForm;
+      FActiveForm = Form;
+      FForms.Remove(Form); FForms.Insert(0, Form);
+      old?.Deactivate();
+      Form?.Activate();
+      OnActiveFormChange?.Invoke(this);
+    }
+    internal void FormHidden(TCustomForm Form)
+    {
+      if (FActiveForm != Form) return;
+      FActiveForm = null;
+      foreach (TCustomForm f in FForms) if (f != Form && f.Visible) { SetActiveForm(f); break; }
+    }
   }
 
   public class Unit
   {
     public static readonly TScreen Screen = new TScreen();
+    public static readonly TApplication Application = new TApplication(null);
+
+    public static TCustomForm GetParentForm(TControl Control)
+    {
+      while (Control.Parent != null) Control = Control.Parent;
+      return Control as TCustomForm;
+    }
+    public static TCustomForm ValidParentForm(TControl Control)
+    {
+      TCustomForm f = GetParentForm(Control);
+      if (f == null) throw new EInvalidOperation("Control '" + Control.Name + "' has no parent window");
+      return f;
+    }
+    public static bool IsAccel(ushort VK, string Str)
+    {
+      string s = Borland.Vcl.Menus.Unit.GetHotkey(Str);
+      return s != "" && char.ToUpperInvariant(s[0]) == char.ToUpperInvariant((char)VK);
+    }
+    public static bool ForegroundTask() => true;
+
+    /// <summary>Streams a form's or frame's layout in through the component streaming of Borland.Vcl.Classes
+    /// (Unit.InitInheritedComponent), found when it is there; without it the form starts empty.</summary>
+    internal static bool InitResource(Component Instance, Type RootAncestor)
+    {
+      Type u = typeof(TPersistent).Assembly.GetType("Borland.Vcl.Classes.Unit");
+      System.Reflection.MethodInfo m = u?.GetMethod("InitInheritedComponent", new[] { typeof(Component), typeof(Type) });
+      if (m == null) return true;
+      try { return (bool)m.Invoke(null, new object[] { Instance, RootAncestor }); }
+      catch (System.Reflection.TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+    }
   }
 }

@@ -1,22 +1,22 @@
 namespace ecCodeTemplDlg
 {
 	[Borland.Delphi.TUnitNameAttribute("ecCodeTemplDlg")]
-	public partial class TAddTemplateDlg : Borland.Vcl.TForm
+	public partial class TAddTemplateDlg : Borland.Vcl.Forms.TForm
 	{
 		[System.CLSCompliant(false)]
 		[System.Runtime.InteropServices.ComVisible(false)]
-		public partial class AddTemplateDlgFactory : Borland.Vcl.TForm.FormFactoryBase
+		public partial class AddTemplateDlgFactory : Borland.Vcl.Forms.TForm.FormClass
 		{
 			public AddTemplateDlgFactory()
 			{
 				base.FInstanceTypeHandle = typeof(TAddTemplateDlg).TypeHandle;
 				// Parent link follows the dialog deriving from TForm.
-				FClassParent = Borland.Vcl.TForm.FormFactoryBase.__nb235c1e93c71e7796b98d39c;
+				FClassParent = Borland.Vcl.Forms.TForm.FormClass.instance;
 			}
 
 			static AddTemplateDlgFactory()
 			{
-				rz = new TAddTemplateDlg.AddTemplateDlgFactory();
+				instance = new TAddTemplateDlg.AddTemplateDlgFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TAddTemplateDlg).TypeHandle);
 			}
 
@@ -28,7 +28,7 @@ namespace ecCodeTemplDlg
 			/// <summary>
 			/// Passes Dummy and Options through unchanged; both default to zero.
 			/// </summary>
-			public override object CreateInstanceWithArgs(System.ComponentModel.Component AOwner, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.In, System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue((Borland.Vcl.TCustomForm.CustomFormOptions)0)] Borland.Vcl.TCustomForm.CustomFormOptions Options)
+			public override object CreateInstance(System.ComponentModel.Component AOwner, [System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue(0)] int Dummy, [System.Runtime.InteropServices.In, System.Runtime.InteropServices.Optional, System.Runtime.InteropServices.DefaultParameterValue(default(Borland.Vcl.Forms.FormCreateOptions))] Borland.Vcl.Forms.FormCreateOptions Options)
 			{
 				return new TAddTemplateDlg(AOwner, Dummy, Options);
 			}

@@ -2,12 +2,14 @@ namespace ecFReplDlg
 {
 	using Borland.Delphi;
 	using Borland.Vcl;
+	using Borland.Vcl.Forms;
+	using Borland.Vcl.StdCtrls;
 	using System.ComponentModel;
 	using System.Runtime.InteropServices;
 	using ecFTextDlg;
 	
 	[TUnitName("ecFReplDlg")]
-	public class TReplaceTextDlg : TFindTextDlg
+	public partial class TReplaceTextDlg : TFindTextDlg
 	{
 		public TLabel Label2;
 		public TComboBox ComboBox2;
@@ -27,8 +29,7 @@ namespace ecFReplDlg
 		public TReplaceTextDlg(Component AOwner) : base(AOwner)
 		{
 		}
-		[TIdentifier("CreateNew")]
-		public TReplaceTextDlg(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(TCustomForm.CustomFormOptions.fsNormal)] TCustomForm.CustomFormOptions CreateMode) : base(AOwner, Dummy, CreateMode)
+		public TReplaceTextDlg(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(FormCreateOptions))] FormCreateOptions CreateMode) : base(AOwner, Dummy, CreateMode)
 		{
 		}
 	}

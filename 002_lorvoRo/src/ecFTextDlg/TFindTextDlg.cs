@@ -2,13 +2,16 @@ namespace ecFTextDlg
 {
 	using Borland.Delphi;
 	using Borland.Vcl;
+	using Borland.Vcl.Forms;
+	using Borland.Vcl.StdCtrls;
+	using Borland.Vcl.ExtCtrls;
+	using Controls = Borland.Vcl.Controls.Unit;
 	using System.ComponentModel;
-	using Borland.Vcl.Units;
 	using System;
 	using System.Runtime.InteropServices;
 	
 	[TUnitName("ecFTextDlg")]
-	public class TFindTextDlg : TForm
+	public partial class TFindTextDlg : TForm
 	{
 		public TLabel Label1;
 		public TComboBox ComboBox1;
@@ -38,8 +41,7 @@ namespace ecFTextDlg
 		public TFindTextDlg(Component AOwner) : base(AOwner)
 		{
 		}
-		[TIdentifier("CreateNew")]
-		public TFindTextDlg(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(TCustomForm.CustomFormOptions.fsNormal)] TCustomForm.CustomFormOptions CreateMode) : base(AOwner, Dummy, CreateMode)
+		public TFindTextDlg(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(FormCreateOptions))] FormCreateOptions CreateMode) : base(AOwner, Dummy, CreateMode)
 		{
 		}
 	}

@@ -7,15 +7,16 @@ namespace ecKeyMap
 {
 	using System.ComponentModel;
 	using System.Runtime.Versioning;
-	using Borland.Vcl;
+	using Borland.Delphi.System;
+	using Borland.Vcl.Classes;
+	using Borland.Vcl.Contnrs;
+	using Borland.Vcl.Dialogs;
 	using Borland.Vcl.Design.DesignIntf;
-	using Borland.Vcl.Units;
-	using ecKeyMapDlg.Units;
 	using System.Runtime.InteropServices;
 
 	
 	[Borland.Delphi.TUnitNameAttribute("ecKeyMap")]
-	public partial class TSyntKeyMapping : Component, System.IDisposable, IComponentHost, IPersistentHost
+	public partial class TSyntKeyMapping : Component, System.IDisposable, IComponentEvents, IPersistent
 	{
 		/// <summary>
 		/// Reads the "KeyInfo" list written by WriteData as a flat run of integers, three per
@@ -114,11 +115,11 @@ namespace ecKeyMap
 			
 			do
 			{
-				position = Borland.Delphi.Units.System.Pos("(", Value);
+				position = Borland.Delphi.System.Unit.Pos("(", Value);
 				if (position > 0)
 				{
-					Borland.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref Value, 1, position);
-					position = Borland.Delphi.Units.System.Pos(")", Value);
+					Borland.Delphi.System.Unit.__n69a0037439630d3c9fbaef53(ref Value, 1, position);
+					position = Borland.Delphi.System.Unit.Pos(")", Value);
 					if (position > 0)
 					{
 						TecOverKey tecOverKey = new TecOverKey();
@@ -126,7 +127,7 @@ namespace ecKeyMap
 						{
 							// The text between the brackets goes to the override's own AsString
 							// parser.
-							tecOverKey.AsString = Borland.Delphi.Units.System.__n96faef23f3f411bd0cf79c45(Value, 1, position - 1);
+							tecOverKey.AsString = Borland.Delphi.System.Unit.__n96faef23f3f411bd0cf79c45(Value, 1, position - 1);
 							this.Add(tecOverKey);
 						}
 						catch (Exception ex)
@@ -134,11 +135,11 @@ namespace ecKeyMap
 							// Non-CLS exceptions are unwrapped so the stored exception object is
 							// the thrown value itself.
 							object exceptObject = (ex is RuntimeWrappedException) ? ((RuntimeWrappedException)ex).WrappedException : ex;
-							Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = exceptObject;
+							Borland.Delphi.System.Unit.__n27183e02080b4dd4d85181a9 = exceptObject;
 							tecOverKey.Free();
-							Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+							Borland.Delphi.System.Unit.__n27183e02080b4dd4d85181a9 = null;
 						}
-						Borland.Delphi.Units.System.__n69a0037439630d3c9fbaef53(ref Value, 1, position);
+						Borland.Delphi.System.Unit.__n69a0037439630d3c9fbaef53(ref Value, 1, position);
 					}
 				}
 				
@@ -155,7 +156,7 @@ namespace ecKeyMap
 			TComponentHelper.DefineProperties(this, Filer);
 			Filer.DefineProperty("KeyInfo", new TReaderProc(this.ReadData), new TWriterProc(this.WriteData), this.FKeys.Count > 0);
 		}
-		void IPersistentHost.DefineProperties(TFiler Filer)
+		void IPersistent.DefineProperties(TFiler Filer)
 		{
 			this.DefineProperties(Filer);
 		}
@@ -220,7 +221,7 @@ namespace ecKeyMap
 		
 		public bool Customize()
 		{
-			bool result = ecKeyMapDlg.EditKeyMapping(this);
+			bool result = ecKeyMapDlg.Unit.EditKeyMapping(this);
 			return result;
 		}
 		
@@ -257,7 +258,7 @@ namespace ecKeyMap
 		{
 			TecOverKey tecOverKey;
 			
-			TecCommand tecCommand = Units.ecKeyMap.ecCommands.FindCommand(Command);
+			TecCommand tecCommand = ecKeyMap.Unit.ecCommands.FindCommand(Command);
 			if (tecCommand != null)
 			{
 				tecOverKey = this.KeyInfo(Command);
@@ -291,7 +292,7 @@ namespace ecKeyMap
 		{
 			TecOverKey tecOverKey;
 			
-			TecCommand tecCommand = Units.ecKeyMap.ecCommands.FindCommand(Command);
+			TecCommand tecCommand = ecKeyMap.Unit.ecCommands.FindCommand(Command);
 			if (tecCommand != null)
 			{
 				tecOverKey = this.KeyInfo(Command);
@@ -352,9 +353,9 @@ namespace ecKeyMap
 				}
 			}
 			
-			for (int i = 0; i < Units.ecKeyMap.ecCommands.Count; i++)
+			for (int i = 0; i < ecKeyMap.Unit.ecCommands.Count; i++)
 			{
-				TecCommand tecCommand = Units.ecKeyMap.ecCommands[i];
+				TecCommand tecCommand = ecKeyMap.Unit.ecCommands[i];
 				for (int keyIdx = 0; keyIdx < 2; keyIdx++)
 				{
 					// Commands with an override are skipped here, since their default keys no
@@ -395,14 +396,14 @@ namespace ecKeyMap
 					{
 						if (tecOverKey.Key[keyIdx] == aKey)
 						{
-							if (Borland.Vcl.Units.Dialogs.MessageDlg(string.Concat(new string[]
+							if (Borland.Vcl.Dialogs.Unit.MessageDlg(string.Concat(new string[]
 							{
 								"Key combination ",
-								Units.ecKeyMap.ecKeyToString(aKey),
+								ecKeyMap.Unit.ecKeyToString(aKey),
 								" is also used for command \"",
-								Units.ecKeyMap.ecCommands.FindCommand(tecOverKey.Command).Description,
+								ecKeyMap.Unit.ecCommands.FindCommand(tecOverKey.Command).Description,
 								"\". Do you want to reset it?"
-							}), Borland.Vcl.TMsgDlgType.mtWarning, (Borland.Vcl.TMsgDlgButtons)3, 0) == 6)
+							}), TMsgDlgType.mtWarning, (TMsgDlgButtons)3, 0) == 6)
 							{
 								// Resetting goes through SetEmpty, which may add a new override
 								// for a default key or remove one that reverts to the defaults.
@@ -414,23 +415,23 @@ namespace ecKeyMap
 				}
 			}
 
-			for (int i = 0; i < Units.ecKeyMap.ecCommands.Count; i++)
+			for (int i = 0; i < ecKeyMap.Unit.ecCommands.Count; i++)
 			{
-				TecCommand tecCommand = Units.ecKeyMap.ecCommands[i];
+				TecCommand tecCommand = ecKeyMap.Unit.ecCommands[i];
 				if (tecCommand.Command != SkipCmd && this.KeyInfo(tecCommand.Command) == null)
 				{
 					for (int keyIdx = 0; keyIdx < 2; keyIdx++)
 					{
 						if (tecCommand.Key[keyIdx] == aKey)
 						{
-							if (Borland.Vcl.Units.Dialogs.MessageDlg(string.Concat(new string[]
+							if (Borland.Vcl.Dialogs.Unit.MessageDlg(string.Concat(new string[]
 							{
 								"Key combination ",
-								Units.ecKeyMap.ecKeyToString(aKey),
+								ecKeyMap.Unit.ecKeyToString(aKey),
 								" is also used for command \"",
 								tecCommand.Description,
 								"\". Do you want to reset it?"
-							}), Borland.Vcl.TMsgDlgType.mtWarning, (Borland.Vcl.TMsgDlgButtons)3, 0) == 6)
+							}), TMsgDlgType.mtWarning, (TMsgDlgButtons)3, 0) == 6)
 							{
 								this.SetEmpty(tecCommand.Command, keyIdx);
 							}
@@ -511,7 +512,7 @@ namespace ecKeyMap
         {
             TComponentHelper.SetName(this, NewName);
         }
-        void IComponentHost.SetName(string NewName)
+        void IComponentEvents.SetName(string NewName)
         {
             this.SetName(NewName);
         }
@@ -581,7 +582,7 @@ namespace ecKeyMap
         {
             TComponentHelper.GetChildren(this, Proc, Root);
         }
-        void IComponentHost.GetChildren(TGetChildProc Proc, Component Root)
+        void IComponentEvents.GetChildren(TGetChildProc Proc, Component Root)
         {
             this.GetChildren(Proc, Root);
         }
@@ -592,7 +593,7 @@ namespace ecKeyMap
         {
             return TComponentHelper.GetChildOwner(this);
         }
-        Component IComponentHost.GetChildOwner()
+        Component IComponentEvents.GetChildOwner()
         {
             return this.GetChildOwner();
         }
@@ -603,7 +604,7 @@ namespace ecKeyMap
         {
             return TComponentHelper.GetChildParent(this);
         }
-        Component IComponentHost.GetChildParent()
+        Component IComponentEvents.GetChildParent()
         {
             return this.GetChildParent();
         }
@@ -614,7 +615,7 @@ namespace ecKeyMap
         {
             return TComponentHelper.GetOwner(this);
         }
-        System.MarshalByRefObject IPersistentHost.GetOwner()
+        System.MarshalByRefObject IPersistent.GetOwner()
         {
             return this.GetOwner();
         }
@@ -640,7 +641,7 @@ namespace ecKeyMap
         {
             TComponentHelper.Loaded(this);
         }
-        void IComponentHost.Loaded()
+        void IComponentEvents.Loaded()
         {
             this.Loaded();
         }
@@ -651,7 +652,7 @@ namespace ecKeyMap
         {
             TComponentHelper.Notification(this, AComponent, Operation);
         }
-        void IComponentHost.Notification(Component AComponent, TOperation Operation)
+        void IComponentEvents.Notification(Component AComponent, TOperation Operation)
         {
             this.Notification(AComponent, Operation);
         }
@@ -662,7 +663,7 @@ namespace ecKeyMap
         {
             TComponentHelper.PaletteCreated(this);
         }
-        void IComponentHost.PaletteCreated()
+        void IComponentEvents.PaletteCreated()
         {
             this.PaletteCreated();
         }
@@ -673,7 +674,7 @@ namespace ecKeyMap
         {
             TComponentHelper.ReadState(this, Reader);
         }
-        void IComponentHost.ReadState(TReader Reader)
+        void IComponentEvents.ReadState(TReader Reader)
         {
             this.ReadState(Reader);
         }
@@ -712,7 +713,7 @@ namespace ecKeyMap
         {
             TComponentHelper.SetChildOrder(this, Child, Order);
         }
-        void IComponentHost.SetChildOrder(Component Child, int Order)
+        void IComponentEvents.SetChildOrder(Component Child, int Order)
         {
             this.SetChildOrder(Child, Order);
         }
@@ -723,7 +724,7 @@ namespace ecKeyMap
         {
             TComponentHelper.Updating(this);
         }
-        void IComponentHost.Updating()
+        void IComponentEvents.Updating()
         {
             this.Updating();
         }
@@ -734,7 +735,7 @@ namespace ecKeyMap
         {
             TComponentHelper.Updated(this);
         }
-        void IComponentHost.Updated()
+        void IComponentEvents.Updated()
         {
             this.Updated();
         }
@@ -745,7 +746,7 @@ namespace ecKeyMap
         {
             TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
         }
-        void IComponentHost.ValidateRename(Component AComponent, string CurName, string NewName)
+        void IComponentEvents.ValidateRename(Component AComponent, string CurName, string NewName)
         {
             this.ValidateRename(AComponent, CurName, NewName);
         }
@@ -756,7 +757,7 @@ namespace ecKeyMap
         {
             TComponentHelper.ValidateContainer(this, AComponent);
         }
-        void IComponentHost.ValidateContainer(Component AComponent)
+        void IComponentEvents.ValidateContainer(Component AComponent)
         {
             this.ValidateContainer(AComponent);
         }
@@ -767,7 +768,7 @@ namespace ecKeyMap
         {
             TComponentHelper.ValidateInsert(this, AComponent);
         }
-        void IComponentHost.ValidateInsert(Component AComponent)
+        void IComponentEvents.ValidateInsert(Component AComponent)
         {
             this.ValidateInsert(AComponent);
         }
@@ -778,7 +779,7 @@ namespace ecKeyMap
         {
             TComponentHelper.WriteState(this, Writer);
         }
-        void IComponentHost.WriteState(TWriter Writer)
+        void IComponentEvents.WriteState(TWriter Writer)
         {
             this.WriteState(Writer);
         }
@@ -924,7 +925,7 @@ namespace ecKeyMap
         {
             TPersistentHelper.AssignTo(this, Dest);
         }
-        void IPersistentHost.AssignTo(System.MarshalByRefObject Dest)
+        void IPersistent.AssignTo(System.MarshalByRefObject Dest)
         {
             this.AssignTo(Dest);
         }
@@ -946,8 +947,8 @@ namespace ecKeyMap
         #endregion Free
 
         #region ClassType
-        [return: TAliasType(typeof(ObjectClass))]
-        public ObjectClass ClassType()
+        [return: TAliasType(typeof(ClassReference))]
+        public ClassReference ClassType()
         {
             return TObjectHelper.ClassType(this);
         }
@@ -955,7 +956,7 @@ namespace ecKeyMap
  
         #region ClassName
         [TMethod(4u)]
-        public static string ClassName(KeyMappingMetaclass Self)
+        public static string ClassName(KeyMappingFactory Self)
         {
             return TObjectHelper.ClassName(Self);
         }
@@ -963,7 +964,7 @@ namespace ecKeyMap
  
         #region ClassNameIs
         [TMethod(4u)]
-        public static bool ClassNameIs(KeyMappingMetaclass Self, [In]string Name)
+        public static bool ClassNameIs(KeyMappingFactory Self, [In]string Name)
         {
             return TObjectHelper.ClassNameIs(Self, Name);
         }
@@ -971,8 +972,8 @@ namespace ecKeyMap
  
         #region ClassParent
         [TMethod(4u)]
-        [return: TAliasType(typeof(ObjectClass))]
-        public static ObjectClass ClassParent(KeyMappingMetaclass Self)
+        [return: TAliasType(typeof(ClassReference))]
+        public static ClassReference ClassParent(KeyMappingFactory Self)
         {
             return TObjectHelper.ClassParent(Self);
         }
@@ -980,7 +981,7 @@ namespace ecKeyMap
  
         #region ClassInfo
         [TMethod(4u)]
-        public static System.Type ClassInfo(KeyMappingMetaclass Self)
+        public static System.Type ClassInfo(KeyMappingFactory Self)
         {
             return TObjectHelper.ClassInfo(Self);
         }
@@ -988,7 +989,7 @@ namespace ecKeyMap
  
         #region InheritsFrom
         [TMethod(4u)]
-        public static bool InheritsFrom(KeyMappingMetaclass Self, ObjectClass AClass)
+        public static bool InheritsFrom(KeyMappingFactory Self, ClassReference AClass)
         {
             return TObjectHelper.InheritsFrom(Self, AClass);
         }
@@ -996,7 +997,7 @@ namespace ecKeyMap
  
         #region MethodAddress
         [TMethod(4u)]
-        public static System.Reflection.MemberInfo MethodAddress(KeyMappingMetaclass Self, [In]string AName)
+        public static System.Reflection.MemberInfo MethodAddress(KeyMappingFactory Self, [In]string AName)
         {
             return TObjectHelper.MethodAddress(Self, AName);
         }
@@ -1004,7 +1005,7 @@ namespace ecKeyMap
  
         #region MethodName
         [TMethod(4u)]
-        public static string MethodName(KeyMappingMetaclass Self, System.Reflection.MemberInfo ACode)
+        public static string MethodName(KeyMappingFactory Self, System.Reflection.MemberInfo ACode)
         {
             return TObjectHelper.MethodName(Self, ACode);
         }
@@ -1030,14 +1031,16 @@ namespace ecKeyMap
         /// </summary>
         static TSyntKeyMapping() 
 		{
-			RuntimeHelpers.RunClassConstructor(typeof(Units.ecKeyMap).TypeHandle);
+			RuntimeHelpers.RunClassConstructor(typeof(ecKeyMap.Unit).TypeHandle);
 		}
 
         #region Nested Types
         [CLSCompliant(false), ComVisible(false)]
-		public partial class KeyMappingMetaclass : ObjectClass
+		public partial class KeyMappingFactory : ClassReference
 		{
-			public KeyMappingMetaclass()
+			public static KeyMappingFactory Instance;
+
+			public KeyMappingFactory()
 			{
 				this.FInstanceTypeHandle = typeof(TSyntKeyMapping).TypeHandle;
 			}
@@ -1045,9 +1048,9 @@ namespace ecKeyMap
 			/// <summary>
 			/// Creates the singleton metaclass instance before running the outer class constructor.
 			/// </summary>
-			static KeyMappingMetaclass()
+			static KeyMappingFactory()
 			{
-				TSyntKeyMapping.KeyMappingMetaclass.rx = new TSyntKeyMapping.KeyMappingMetaclass();
+				TSyntKeyMapping.KeyMappingFactory.Instance = new TSyntKeyMapping.KeyMappingFactory();
 				RuntimeHelpers.RunClassConstructor(typeof(TSyntKeyMapping).TypeHandle);
 			}
 			

@@ -3,7 +3,19 @@ namespace ecLexLibDlg
 	using Borland.Delphi;
 	using Borland.Vcl;
 	using System.ComponentModel;
-	using Borland.Vcl.Units;
+	using Borland.Delphi.System;
+	using Borland.Vcl.Classes;
+	using Borland.Vcl.Controls;
+	using Borland.Vcl.Forms;
+	using Borland.Vcl.Dialogs;
+	using Borland.Vcl.ComCtrls;
+	using Borland.Vcl.ActnList;
+	using Borland.Vcl.ImgList;
+	using SysUtils = Borland.Vcl.SysUtils.Unit;
+	using Windows = Borland.Vcl.Windows.Unit;
+	using Clipbrd = Borland.Vcl.Clipbrd.Unit;
+	using Dialogs = Borland.Vcl.Dialogs.Unit;
+	using Controls = Borland.Vcl.Controls.Unit;
 	using System;
 	using System.Runtime.InteropServices;
 	using ixteLio;
@@ -46,6 +58,10 @@ namespace ecLexLibDlg
 		public TAction actCopy;
 		public TAction actClear;
 		public TToolButton ToolButton17;
+		/// <summary>
+		/// The library being edited. It belongs to the caller, so the dialog never frees it.
+		/// </summary>
+		internal TSyntaxManager FLexLib;
 
 		public void actLexerPropsUpdate(object Sender)
 		{
@@ -241,7 +257,7 @@ namespace ecLexLibDlg
 		public void FormShow(object Sender)
 		{
 			FillList();
-			ecPropManager.Units.ecPropManager.LocalizeObject(this);
+			ecPropManager.Unit.LocalizeObject(this);
 		}
 
 		public void LVChange(object Sender, TListItem Item, TItemChange Change)
@@ -310,8 +326,7 @@ namespace ecLexLibDlg
 		public TLexerLibraryDlg(Component AOwner) : base(AOwner)
 		{
 		}
-		[TIdentifier("CreateNew")]
-		public TLexerLibraryDlg(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(TCustomForm.CustomFormOptions.fsNormal)] TCustomForm.CustomFormOptions CreateMode) : base(AOwner, Dummy, CreateMode)
+		public TLexerLibraryDlg(Component AOwner, [DefaultParameterValue(0)] int Dummy, [In, DefaultParameterValue(default(FormCreateOptions))] FormCreateOptions CreateMode) : base(AOwner, Dummy, CreateMode)
 		{
 		}
 	}

@@ -1,15 +1,20 @@
 using Borland.Delphi;
-using Borland.Delphi.Units;
+using Borland.Delphi.System;
 using Borland.Vcl;
-using Borland.Vcl.Units;
+using Borland.Vcl.Classes;
+using Borland.Vcl.Controls;
+using Borland.Vcl.Forms;
+using Borland.Vcl.Graphics;
+using Borland.Vcl.Types;
+using Borland.Vcl.StdCtrls;
 using System;
 using System.Runtime;
 using System.Runtime.CompilerServices;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using lorvoRo;
-using evriLin.Units;
-using static Borland.Delphi.Units.System;
+using evriLin;
+using static Borland.Delphi.System.Unit;
 
 namespace ecPrint
 {
@@ -77,40 +82,40 @@ namespace ecPrint
 			{
 				uint handle = Canvas.Handle;
 				TRect printRect = GetPrintRect();
-				uint printRgn = Windows.CreateRectRgn(printRect.Left, printRect.Top, printRect.Right, printRect.Bottom);
+				uint printRgn = Borland.Vcl.Windows.Unit.CreateRectRgn(printRect.Left, printRect.Top, printRect.Right, printRect.Bottom);
 				// A clip region is selected up front only on a printer canvas. Both regions are
 				// re-selected before each band is drawn.
 				if (string.Equals(Canvas.GetType().Name, "TPrinterCanvas", StringComparison.OrdinalIgnoreCase))
 				{
-					Windows.SelectClipRgn(Canvas.Handle, printRgn);
+					Borland.Vcl.Windows.Unit.SelectClipRgn(Canvas.Handle, printRgn);
 				}
-				Windows.GetClipRgn(handle, printRgn);
+				Borland.Vcl.Windows.Unit.GetClipRgn(handle, printRgn);
 				TRect fields = GetFields(Canvas);
 				TRect textRect = default(TRect);
 				textRect.Left = printRect.Left + fields.Left;
 				textRect.Top = printRect.Top + fields.Top;
 				textRect.Right = printRect.Right - fields.Right;
 				textRect.Bottom = printRect.Bottom - fields.Bottom;
-				Windows.IntersectClipRect(handle, textRect.Left, textRect.Top, textRect.Right, textRect.Bottom);
+				Borland.Vcl.Windows.Unit.IntersectClipRect(handle, textRect.Left, textRect.Top, textRect.Right, textRect.Bottom);
 				TRect clipRect = Canvas.ClipRect;
-				uint textRgn = Windows.CreateRectRgn(textRect.Left, textRect.Top, textRect.Right, textRect.Bottom);
-				Windows.GetClipRgn(handle, textRgn);
+				uint textRgn = Borland.Vcl.Windows.Unit.CreateRectRgn(textRect.Left, textRect.Top, textRect.Right, textRect.Bottom);
+				Borland.Vcl.Windows.Unit.GetClipRgn(handle, textRgn);
 				tCustomSyntaxMemo.PrintOptions = FOptions;
 				FCurPage = Page;
 				// The header and footer are drawn within the whole print rectangle. Line text is
 				// later clipped to the inner text area only.
-				Windows.SelectClipRgn(Canvas.Handle, printRgn);
+				Borland.Vcl.Windows.Unit.SelectClipRgn(Canvas.Handle, printRgn);
 				if (0 < fields.Top)
 				{
-					PrintField(Canvas, Types.Rect(printRect.Left, printRect.Top, printRect.Right, printRect.Top + fields.Top), TecPrintSide.psHeader);
+					PrintField(Canvas, Borland.Vcl.Types.Unit.Rect(printRect.Left, printRect.Top, printRect.Right, printRect.Top + fields.Top), TecPrintSide.psHeader);
 				}
 				if (0 < fields.Bottom)
 				{
-					PrintField(Canvas, Types.Rect(printRect.Left, printRect.Bottom - fields.Bottom, printRect.Right, printRect.Bottom), TecPrintSide.psFooter);
+					PrintField(Canvas, Borland.Vcl.Types.Unit.Rect(printRect.Left, printRect.Bottom - fields.Bottom, printRect.Right, printRect.Bottom), TecPrintSide.psFooter);
 				}
 				bool printLineFields = fields.Left > 0 || fields.Right > 0;
 				int top = textRect.Top;
-				Windows.SelectClipRgn(Canvas.Handle, textRgn);
+				Borland.Vcl.Windows.Unit.SelectClipRgn(Canvas.Handle, textRgn);
 				// Each entry in FPageLines is the line and wrapped sub-line where that page
 				// begins. Page 1 always starts at (0, 0), so the list is never empty once a memo
 				// is attached.
@@ -169,17 +174,17 @@ namespace ecPrint
 								FCurLine = line;
 								if (fields.Left > 0)
 								{
-									Windows.SelectClipRgn(Canvas.Handle, printRgn);
-									PrintField(Canvas, Types.Rect(printRect.Left, top, printRect.Left + fields.Left, bottom), TecPrintSide.psLineLeft);
+									Borland.Vcl.Windows.Unit.SelectClipRgn(Canvas.Handle, printRgn);
+									PrintField(Canvas, Borland.Vcl.Types.Unit.Rect(printRect.Left, top, printRect.Left + fields.Left, bottom), TecPrintSide.psLineLeft);
 								}
 								if (fields.Right > 0)
 								{
-									Windows.SelectClipRgn(Canvas.Handle, printRgn);
-									PrintField(Canvas, Types.Rect(printRect.Right - fields.Right, top, printRect.Right, bottom), TecPrintSide.psLineRight);
+									Borland.Vcl.Windows.Unit.SelectClipRgn(Canvas.Handle, printRgn);
+									PrintField(Canvas, Borland.Vcl.Types.Unit.Rect(printRect.Right - fields.Right, top, printRect.Right, bottom), TecPrintSide.psLineRight);
 								}
-								Windows.SelectClipRgn(Canvas.Handle, textRgn);
+								Borland.Vcl.Windows.Unit.SelectClipRgn(Canvas.Handle, textRgn);
 							}
-							tCustomSyntaxMemo.ProcessLine(Canvas, tLineInfo, line, 1, Types.Rect(textRect.Left, top, textRect.Right, bottom), Types.Point(subLine, lastSubLine));
+							tCustomSyntaxMemo.ProcessLine(Canvas, tLineInfo, line, 1, Borland.Vcl.Types.Unit.Rect(textRect.Left, top, textRect.Right, bottom), Borland.Vcl.Types.Unit.Point(subLine, lastSubLine));
 							top = bottom;
 							// Only the first line of a page can start part-way through its wrapped
 							// sub-lines. Every later line starts at sub-line 0.
@@ -187,21 +192,21 @@ namespace ecPrint
 						}
 					}
 				}
-				Windows.DeleteObject(textRgn);
-				Windows.DeleteObject(printRgn);
+				Borland.Vcl.Windows.Unit.DeleteObject(textRgn);
+				Borland.Vcl.Windows.Unit.DeleteObject(printRgn);
 			}
 		}
 
 		protected internal virtual void PrintField(TCanvas Canvas, TRect R, TecPrintSide Side)
 		{
-			Windows.IntersectClipRect(Canvas.Handle, R.Left, R.Top, R.Right, R.Bottom);
+			Borland.Vcl.Windows.Unit.IntersectClipRect(Canvas.Handle, R.Left, R.Top, R.Right, R.Bottom);
 			Canvas.Font = FSyntMemo.LineNumbers.Font;
 			Canvas.Brush.Style = TBrushStyle.bsClear;
 			switch (Side)
 			{
 				case TecPrintSide.psFooter:
 				{
-					string text = "Page " + SysUtils.IntToStr(FCurPage);
+					string text = "Page " + Borland.Vcl.SysUtils.Unit.IntToStr(FCurPage);
 					TSize val2 = Canvas.TextExtent(text);
 					Canvas.TextOut((R.Left + R.Right - val2.cx) / 2, R.Bottom - val2.cy, text);
 					break;
@@ -209,7 +214,7 @@ namespace ecPrint
 				case TecPrintSide.psLineLeft:
 				{
 					// Line numbers are shown 1-based.
-					string text = SysUtils.IntToStr(FCurLine + 1);
+					string text = Borland.Vcl.SysUtils.Unit.IntToStr(FCurLine + 1);
 					TSize val = Canvas.TextExtent(text);
 					Canvas.TextOut(R.Left, (R.Bottom + R.Top - val.cy) / 2, text);
 					break;
@@ -230,7 +235,7 @@ namespace ecPrint
 			}
 			// The footer band is two text lines tall. The left band is wide enough for six digits,
 			// but only when line numbers are on.
-			TRect result = Types.Rect(0, 0, 0, Canvas.TextHeight("Page") * 2);
+			TRect result = Borland.Vcl.Types.Unit.Rect(0, 0, 0, Canvas.TextHeight("Page") * 2);
 			if ((FOptions & TSyntMemoPrintOptions.mpLineNumbers) != 0)
 			{
 				result.Left = Canvas.TextWidth("000000");
@@ -264,17 +269,17 @@ namespace ecPrint
 			PrnCanvas = new TCanvas();
 			// With no printer installed, layout is measured on the screen DC instead. That DC must
 			// be released in the finally block.
-			bool useScreenDC = Printers.Printer().Printers.Count == 0;
+			bool useScreenDC = Borland.Vcl.Printers.Unit.Printer().Printers.Count == 0;
 			if (useScreenDC)
 			{
-				PrnCanvas.Handle = Windows.GetDC(0u);
+				PrnCanvas.Handle = Borland.Vcl.Windows.Unit.GetDC(0u);
 			}
 			else
 			{
-				PrnCanvas.Handle = Printers.Printer().Handle;
+				PrnCanvas.Handle = Borland.Vcl.Printers.Unit.Printer().Handle;
 			}
 			PrnCanvas.OnChanging = this.CanvasChanging;
-			evriLin.Units.evriLin.StartWait();
+			evriLin.Unit.StartWait();
 			try
 			{
 				if (FSyntMemo == null)
@@ -299,7 +304,7 @@ namespace ecPrint
 					if ((FOptions & TSyntMemoPrintOptions.mpHideCollapsed) == 0 || FSyntMemo.Collapsed.IsLineVisible(line))
 					{
 						TLineInfo tLineInfo = new TLineInfo();
-						FSyntMemo.ProcessLine(PrnCanvas, tLineInfo, line, 2, printRect, Types.Point(0, 0));
+						FSyntMemo.ProcessLine(PrnCanvas, tLineInfo, line, 2, printRect, Borland.Vcl.Types.Unit.Point(0, 0));
 						if (tLineInfo.FHidden)
 						{
 							tLineInfo.Free();
@@ -345,10 +350,10 @@ namespace ecPrint
 			}
 			finally
 			{
-				evriLin.Units.evriLin.StopWait();
+				evriLin.Unit.StopWait();
 				if (useScreenDC)
 				{
-					Windows.ReleaseDC(0u, PrnCanvas.Handle);
+					Borland.Vcl.Windows.Unit.ReleaseDC(0u, PrnCanvas.Handle);
 				}
 				PrnCanvas.Free();
 			}
@@ -432,17 +437,17 @@ namespace ecPrint
 
 		static TecSyntPrinter()
 		{
-			RuntimeHelpers.RunClassConstructor(typeof(ecPrint.Units.ecPrint).TypeHandle);
+			RuntimeHelpers.RunClassConstructor(typeof(ecPrint.Unit).TypeHandle);
 		}
 
 		[ComVisibleAttribute(false)]
 		[CLSCompliantAttribute(false)]
-		public partial class SyntPrinterFactory : TecCustomPrinter.PrinterMetaclass
+		public partial class SyntPrinterFactory : TecCustomPrinter.PrinterClass
 		{
 			public SyntPrinterFactory()
 			{
 				FInstanceTypeHandle = typeof(TecSyntPrinter).TypeHandle;
-				FClassParent = TecCustomPrinter.PrinterMetaclass.wc;
+				FClassParent = TecCustomPrinter.PrinterClass.sharedInstance;
 			}
 
 			static SyntPrinterFactory()
@@ -451,7 +456,7 @@ namespace ecPrint
 				RuntimeHelpers.RunClassConstructor(typeof(TecSyntPrinter).TypeHandle);
 			}
 
-			public override object CreateComponent(System.ComponentModel.Component AOwner)
+			public override object CreateInstance(System.ComponentModel.Component AOwner)
 			{
 				return new TecSyntPrinter(AOwner);
 			}

@@ -1,5 +1,5 @@
-using System.Windows.Forms;
 using Borland.Vcl;
+using Borland.Vcl.Classes;
 using evriLin;
 
 namespace ecSyntLexFm

@@ -3,13 +3,21 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 using Borland.Delphi;
 using Borland.Vcl;
-using Borland.Vcl.Units;
+using Borland.Vcl.Classes;
+using Borland.Vcl.Types;
+using Borland.Vcl.Graphics;
+using Borland.Vcl.Controls;
+using Borland.Vcl.Forms;
+using Borland.Vcl.Dialogs;
+using Borland.Vcl.StdCtrls;
+using Borland.Vcl.ExtCtrls;
+using Types = Borland.Vcl.Types.Unit;
 using ixteLio;
 
 namespace ecsnStyleEdit
 {
 	[TUnitName("ecsnStyleEdit")]
-	public class TSyntStyleFrame : TFrame
+	public partial class TSyntStyleFrame : TFrame
 	{
 		internal const TColor clWindow = (TColor)(-16777211);
 		
@@ -147,7 +155,7 @@ namespace ecsnStyleEdit
 			TComboBox cb = (Control as TComboBox);
 			cb.Canvas.FillRect(Rect);
 			cb.Canvas.Pen.Color = cb.Canvas.Font.Color;
-			ixteLio.Units.ixteLio.DrawBorder(cb.Canvas, (TBorderLineType)((byte)(Index)), Types.Point(Rect.Left + 2, YPos), Types.Point(Rect.Right - 2, YPos));
+			ixteLio.Unit.DrawBorder(cb.Canvas, (TBorderLineType)((byte)(Index)), Types.Point(Rect.Left + 2, YPos), Types.Point(Rect.Right - 2, YPos));
 		}
 		
 		public void ComboBox3Change(object Sender)
@@ -196,8 +204,8 @@ namespace ecsnStyleEdit
 			{
 				TSyntaxFormat F = FStyle;
 				FSelfChange = true;
-				ecsnStyleEdit.Units.ecsnStyleEdit.SetColorBox(ColorBox1, F.BgColor);
-				ecsnStyleEdit.Units.ecsnStyleEdit.SetColorBox(ColorBox2, F.Font.Color);
+				ecsnStyleEdit.Unit.SetColorBox(ColorBox1, F.BgColor);
+				ecsnStyleEdit.Unit.SetColorBox(ColorBox2, F.Font.Color);
 				CheckBox2.Checked = (int)(F.Font.Style & TFontStyles.fsBold) != 0;
 				CheckBox3.Checked = (int)(F.Font.Style & TFontStyles.fsItalic) != 0;
 				CheckBox4.Checked = (int)(F.Font.Style & TFontStyles.fsUnderline) != 0;
@@ -211,10 +219,10 @@ namespace ecsnStyleEdit
 				ComboBox4.ItemIndex = (int)(byte)(F[1]);
 				ComboBox5.ItemIndex = (int)(byte)(F[2]);
 				ComboBox6.ItemIndex = (int)(byte)(F[3]);
-				ecsnStyleEdit.Units.ecsnStyleEdit.SetColorBox(ColorBox3, F.get_BorderColors(0));
-				ecsnStyleEdit.Units.ecsnStyleEdit.SetColorBox(ColorBox4, F.get_BorderColors(1));
-				ecsnStyleEdit.Units.ecsnStyleEdit.SetColorBox(ColorBox5, F.get_BorderColors(2));
-				ecsnStyleEdit.Units.ecsnStyleEdit.SetColorBox(ColorBox6, F.get_BorderColors(3));
+				ecsnStyleEdit.Unit.SetColorBox(ColorBox3, F.get_BorderColors(0));
+				ecsnStyleEdit.Unit.SetColorBox(ColorBox4, F.get_BorderColors(1));
+				ecsnStyleEdit.Unit.SetColorBox(ColorBox5, F.get_BorderColors(2));
+				ecsnStyleEdit.Unit.SetColorBox(ColorBox6, F.get_BorderColors(3));
 				FSelfChange = false;
 			}
 			// Runs even when the style is null, so that the controls get disabled.
@@ -231,27 +239,27 @@ namespace ecsnStyleEdit
 		internal void SetEnabling()
 		{
 			StyleEditState x = new StyleEditState();
-			x.Flag = FStyle != null;
-			Label1.Enabled = x.Flag;
-			ComboBox1.Enabled = x.Flag && !(DisableStyle);
+			x.IsActive = FStyle != null;
+			Label1.Enabled = x.IsActive;
+			ComboBox1.Enabled = x.IsActive && !(DisableStyle);
 			ComboBox1.Color = EnabledColor(this, ref x);
-			Label2.Enabled = x.Flag;
-			ColorBox1.Enabled = x.Flag;
+			Label2.Enabled = x.IsActive;
+			ColorBox1.Enabled = x.IsActive;
 			ColorBox1.Color = EnabledColor(this, ref x);
-			x.Flag = x.Flag && (FStyle.FormatType != TFormatType.ftBackGround || FullEdit);
-			Label3.Enabled = x.Flag;
-			ColorBox2.Enabled = x.Flag;
+			x.IsActive = x.IsActive && (FStyle.FormatType != TFormatType.ftBackGround || FullEdit);
+			Label3.Enabled = x.IsActive;
+			ColorBox2.Enabled = x.IsActive;
 			ColorBox2.Color = EnabledColor(this, ref x);
-			x.Flag = x.Flag && (FStyle.FormatType != TFormatType.ftColor || FullEdit);
-			Label4.Enabled = x.Flag;
-			ComboBox2.Enabled = x.Flag;
+			x.IsActive = x.IsActive && (FStyle.FormatType != TFormatType.ftColor || FullEdit);
+			Label4.Enabled = x.IsActive;
+			ComboBox2.Enabled = x.IsActive;
 			ComboBox2.Color = EnabledColor(this, ref x);
-			CheckBox2.Enabled = x.Flag;
-			CheckBox3.Enabled = x.Flag;
-			CheckBox4.Enabled = x.Flag;
-			CheckBox5.Enabled = x.Flag;
-			x.Flag = x.Flag && (FStyle.FormatType == TFormatType.ftCustomFont || FullEdit);
-			Button3.Enabled = x.Flag;
+			CheckBox2.Enabled = x.IsActive;
+			CheckBox3.Enabled = x.IsActive;
+			CheckBox4.Enabled = x.IsActive;
+			CheckBox5.Enabled = x.IsActive;
+			x.IsActive = x.IsActive && (FStyle.FormatType == TFormatType.ftCustomFont || FullEdit);
+			Button3.Enabled = x.IsActive;
 		}
 		
 		public TSyntStyleFrame(Component AOwner) : base(AOwner)
@@ -276,7 +284,7 @@ namespace ecsnStyleEdit
 		}
 		static TSyntStyleFrame()
 		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(((RuntimeTypeHandle)(typeof(ecsnStyleEdit.Units.ecsnStyleEdit).TypeHandle)));
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(((RuntimeTypeHandle)(typeof(ecsnStyleEdit.Unit).TypeHandle)));
 		}
 		
 		/// <summary>
@@ -286,7 +294,7 @@ namespace ecsnStyleEdit
 		private static TColor EnabledColor([In] TSyntStyleFrame Self, ref StyleEditState State)
 		{
 			TColor Result;
-			if (State.Flag)
+			if (State.IsActive)
 			{
 				Result = clWindow;
 			}

@@ -8,10 +8,7 @@ namespace ixteLio
 	using System.IO;
 	using System.Runtime.Versioning;
 	using Borland.Vcl;
-	using Borland.Vcl.Design;
-	using Borland.Vcl.Design.DesignIntf;
-	using Borland.Vcl.Design.DesignEditors;
-	using Borland.Vcl.Units;
+	using Borland.Vcl.Classes;
 	using System.Runtime.InteropServices;
 	
 	[Borland.Delphi.TUnitName("ixteLio")]
@@ -68,9 +65,9 @@ namespace ixteLio
 			}
 			catch (System.Exception ex)
 			{
-				Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = ex;
-				Borland.Vcl.Units.Windows.MessageBox(0u, "Error occurs during loading lexer \"" + this.LexerName + "\". Error:\r\n" + ex.Message, "Lexer loading error", 16u);
-				Borland.Delphi.Units.System.__n27183e02080b4dd4d85181a9 = null;
+				Borland.Delphi.System.Unit.__n27183e02080b4dd4d85181a9 = ex;
+				Borland.Vcl.Windows.Unit.MessageBox(0u, "Error occurs during loading lexer \"" + this.LexerName + "\". Error:\r\n" + ex.Message, "Lexer loading error", 16u);
+				Borland.Delphi.System.Unit.__n27183e02080b4dd4d85181a9 = null;
 			}
 		}
 		public override Component GetParentComponent() 
@@ -90,34 +87,34 @@ namespace ixteLio
 		
 		static TLibSyntAnalyzer()
 		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ixteLio.Units.ixteLio).TypeHandle);
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
 		}
 		
 		public TLibSyntAnalyzer()
 		{
 		}
 		[System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
-		public partial class LibSyntAnalyzerMetaclass : TSyntAnalyzer.SyntAnalyzerMetaclass
+		public partial class LibSyntAnalyzerFactory : TSyntAnalyzer.SyntAnalyzerFactory
 		{
-			public LibSyntAnalyzerMetaclass()
+			public LibSyntAnalyzerFactory()
 			{
 				this.FInstanceTypeHandle = typeof(TLibSyntAnalyzer).TypeHandle;
-				this.FClassParent = TSyntAnalyzer.SyntAnalyzerMetaclass.sb;
+				this.FClassParent = TSyntAnalyzer.SyntAnalyzerFactory.Instance;
 			}
 			
-			static LibSyntAnalyzerMetaclass()
+			static LibSyntAnalyzerFactory()
 			{
-				TLibSyntAnalyzer.LibSyntAnalyzerMetaclass.sa = new TLibSyntAnalyzer.LibSyntAnalyzerMetaclass();
+				Instance = new TLibSyntAnalyzer.LibSyntAnalyzerFactory();
 				RuntimeHelpers.RunClassConstructor(typeof(TLibSyntAnalyzer).TypeHandle);
 			}
 			
-			public override object CreateOwned(Component AOwner)
+			public override object CreateInstance(Component AOwner)
 			{
 				object result = new TLibSyntAnalyzer(AOwner);
 				return result;
 			}
 			
-			public virtual object CreateDefault()
+			public override object CreateInstance()
 			{
 				object result = new TLibSyntAnalyzer();
 				return result;

@@ -1,18 +1,17 @@
 using System;
 using System.ComponentModel;
-using Borland.VclRtl;
 using Borland.Vcl;
 using Borland.Delphi;
-using Borland.Delphi.Units;
+using Borland.Delphi.System;
 
-using Borland.Vcl.Units;
+using Borland.Vcl.Classes;
 using System.Runtime.InteropServices;
 using evriLin;
 
 namespace ixteLio
 {
 	[Borland.Delphi.TUnitNameAttribute("ixteLio")]
-	public partial class TSyntTextSource : System.ComponentModel.Component, IecSyntClient, IDisposable, Borland.Vcl.IComponentHost, Borland.Vcl.IPersistentHost
+	public partial class TSyntTextSource : System.ComponentModel.Component, IecSyntClient, IDisposable, Borland.Vcl.Classes.IComponentEvents, Borland.Vcl.Classes.IPersistent
 	{
 		internal void TextChanged(object Sender, int Pos, int Count, int LineChange)
 		{
@@ -164,7 +163,7 @@ namespace ixteLio
 			}
 		}
 
-		void Borland.Vcl.IComponentHost.Notification(System.ComponentModel.Component AComponent, TOperation Operation)
+		void Borland.Vcl.Classes.IComponentEvents.Notification(System.ComponentModel.Component AComponent, TOperation Operation)
 		{
 			Notification(AComponent, Operation);
 		}
@@ -291,7 +290,7 @@ namespace ixteLio
 			TComponentHelper.SetName(this, NewName);
 		}
 
-		void Borland.Vcl.IComponentHost.SetName(string NewName)
+		void Borland.Vcl.Classes.IComponentEvents.SetName(string NewName)
 		{
 			SetName(NewName);
 		}
@@ -307,24 +306,24 @@ namespace ixteLio
 			return TComponentHelper.stored_Name(this);
 		}
 
-		[return: Variant()]
+		[return: Borland.Vcl.Variants.Variant]
 		protected internal object GetTag()
 		{
 			return TComponentHelper.GetTag(this);
 		}
 
-		[Variant()]
+		[Borland.Vcl.Variants.Variant]
 		[System.ComponentModel.BrowsableAttribute(true)]
 		public object Tag
 		{
-			[return: Variant()]
+			[return: Borland.Vcl.Variants.Variant]
 			get
 			{
 				object Result = GetTag();
 				return Result;
 			}
 			
-			[param: Variant()]
+			[param: Borland.Vcl.Variants.Variant]
 			set
 			{
 				SetTag(value);
@@ -332,7 +331,7 @@ namespace ixteLio
 			
 		}
 
-		protected internal void SetTag([Variant()] object Value)
+		protected internal void SetTag([Borland.Vcl.Variants.Variant] object Value)
 		{
 			TComponentHelper.SetTag(this, Value);
 		}
@@ -347,7 +346,7 @@ namespace ixteLio
 			TComponentHelper.DefineProperties(this, Filer);
 		}
 
-		void Borland.Vcl.IPersistentHost.DefineProperties(TFiler Filer)
+		void Borland.Vcl.Classes.IPersistent.DefineProperties(TFiler Filer)
 		{
 			DefineProperties(Filer);
 		}
@@ -357,7 +356,7 @@ namespace ixteLio
 			TComponentHelper.GetChildren(this, Proc, Root);
 		}
 
-		void Borland.Vcl.IComponentHost.GetChildren(TGetChildProc Proc, System.ComponentModel.Component Root)
+		void Borland.Vcl.Classes.IComponentEvents.GetChildren(TGetChildProc Proc, System.ComponentModel.Component Root)
 		{
 			GetChildren(Proc, Root);
 		}
@@ -367,7 +366,7 @@ namespace ixteLio
 			return TComponentHelper.GetChildOwner(this);
 		}
 
-		System.ComponentModel.Component Borland.Vcl.IComponentHost.GetChildOwner()
+		System.ComponentModel.Component Borland.Vcl.Classes.IComponentEvents.GetChildOwner()
 		{
 			return GetChildOwner();
 		}
@@ -377,7 +376,7 @@ namespace ixteLio
 			return TComponentHelper.GetChildParent(this);
 		}
 
-		System.ComponentModel.Component Borland.Vcl.IComponentHost.GetChildParent()
+		System.ComponentModel.Component Borland.Vcl.Classes.IComponentEvents.GetChildParent()
 		{
 			return GetChildParent();
 		}
@@ -387,7 +386,7 @@ namespace ixteLio
 			return TComponentHelper.GetOwner(this);
 		}
 
-		System.MarshalByRefObject Borland.Vcl.IPersistentHost.GetOwner()
+		System.MarshalByRefObject Borland.Vcl.Classes.IPersistent.GetOwner()
 		{
 			return GetOwner();
 		}
@@ -407,7 +406,7 @@ namespace ixteLio
 			TComponentHelper.Loaded(this);
 		}
 
-		void Borland.Vcl.IComponentHost.Loaded()
+		void Borland.Vcl.Classes.IComponentEvents.Loaded()
 		{
 			Loaded();
 		}
@@ -417,7 +416,7 @@ namespace ixteLio
 			TComponentHelper.PaletteCreated(this);
 		}
 
-		void Borland.Vcl.IComponentHost.PaletteCreated()
+		void Borland.Vcl.Classes.IComponentEvents.PaletteCreated()
 		{
 			PaletteCreated();
 		}
@@ -427,7 +426,7 @@ namespace ixteLio
 			TComponentHelper.ReadState(this, Reader);
 		}
 
-		void Borland.Vcl.IComponentHost.ReadState(TReader Reader)
+		void Borland.Vcl.Classes.IComponentEvents.ReadState(TReader Reader)
 		{
 			ReadState(Reader);
 		}
@@ -457,7 +456,7 @@ namespace ixteLio
 			TComponentHelper.SetChildOrder(this, Child, Order);
 		}
 
-		void Borland.Vcl.IComponentHost.SetChildOrder(System.ComponentModel.Component Child, int Order)
+		void Borland.Vcl.Classes.IComponentEvents.SetChildOrder(System.ComponentModel.Component Child, int Order)
 		{
 			SetChildOrder(Child, Order);
 		}
@@ -467,7 +466,7 @@ namespace ixteLio
 			TComponentHelper.Updating(this);
 		}
 
-		void Borland.Vcl.IComponentHost.Updating()
+		void Borland.Vcl.Classes.IComponentEvents.Updating()
 		{
 			Updating();
 		}
@@ -477,7 +476,7 @@ namespace ixteLio
 			TComponentHelper.Updated(this);
 		}
 
-		void Borland.Vcl.IComponentHost.Updated()
+		void Borland.Vcl.Classes.IComponentEvents.Updated()
 		{
 			Updated();
 		}
@@ -487,7 +486,7 @@ namespace ixteLio
 			TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
 		}
 
-		void Borland.Vcl.IComponentHost.ValidateRename(System.ComponentModel.Component AComponent, string CurName, string NewName)
+		void Borland.Vcl.Classes.IComponentEvents.ValidateRename(System.ComponentModel.Component AComponent, string CurName, string NewName)
 		{
 			ValidateRename(AComponent, CurName, NewName);
 		}
@@ -497,7 +496,7 @@ namespace ixteLio
 			TComponentHelper.ValidateContainer(this, AComponent);
 		}
 
-		void Borland.Vcl.IComponentHost.ValidateContainer(System.ComponentModel.Component AComponent)
+		void Borland.Vcl.Classes.IComponentEvents.ValidateContainer(System.ComponentModel.Component AComponent)
 		{
 			ValidateContainer(AComponent);
 		}
@@ -507,7 +506,7 @@ namespace ixteLio
 			TComponentHelper.ValidateInsert(this, AComponent);
 		}
 
-		void Borland.Vcl.IComponentHost.ValidateInsert(System.ComponentModel.Component AComponent)
+		void Borland.Vcl.Classes.IComponentEvents.ValidateInsert(System.ComponentModel.Component AComponent)
 		{
 			ValidateInsert(AComponent);
 		}
@@ -517,7 +516,7 @@ namespace ixteLio
 			TComponentHelper.WriteState(this, Writer);
 		}
 
-		void Borland.Vcl.IComponentHost.WriteState(TWriter Writer)
+		void Borland.Vcl.Classes.IComponentEvents.WriteState(TWriter Writer)
 		{
 			WriteState(Writer);
 		}
@@ -552,7 +551,7 @@ namespace ixteLio
 			TComponentHelper.RemoveFreeNotification(this, AComponent);
 		}
 
-		public TComponentEnumerator GetEnumerator()
+		public System.Collections.Generic.IEnumerator<System.ComponentModel.Component> GetEnumerator()
 		{
 			return TComponentHelper.GetEnumerator(this);
 		}
@@ -597,12 +596,12 @@ namespace ixteLio
 			return TComponentHelper.UpdateAction(this, Action);
 		}
 
-		public bool IsImplementorOf([In] [IInterface()] System.Object I)
+		public bool IsImplementorOf([In] System.Object I)
 		{
 			return TComponentHelper.IsImplementorOf(this, I);
 		}
 
-		public bool ReferenceInterface([In] [IInterface()] System.Object I, TOperation Operation)
+		public bool ReferenceInterface([In] System.Object I, TOperation Operation)
 		{
 			return TComponentHelper.ReferenceInterface(this, I, Operation);
 		}
@@ -622,7 +621,7 @@ namespace ixteLio
 			TPersistentHelper.AssignTo(this, Dest);
 		}
 
-		void Borland.Vcl.IPersistentHost.AssignTo(System.MarshalByRefObject Dest)
+		void Borland.Vcl.Classes.IPersistent.AssignTo(System.MarshalByRefObject Dest)
 		{
 			AssignTo(Dest);
 		}
@@ -642,51 +641,44 @@ namespace ixteLio
 			TObjectHelper.Free(this);
 		}
 
-		[return: TAliasType(typeof(ObjectClass))]
-		public ObjectClass ClassType()
+		[return: TAliasType(typeof(TClass))]
+		public ClassReference ClassType()
 		{
 			return TObjectHelper.ClassType(this);
 		}
 
-		[TMethodAttribute(4u)]
-		public static string ClassName(TSyntTextSource.SyntTextSourceClass Self)
+		public static string ClassName(TSyntTextSource.TextSourceFactory Self)
 		{
 			return TObjectHelper.ClassName(Self);
 		}
 
-		[TMethodAttribute(4u)]
-		public static bool ClassNameIs(TSyntTextSource.SyntTextSourceClass Self, [In] string Name)
+		public static bool ClassNameIs(TSyntTextSource.TextSourceFactory Self, [In] string Name)
 		{
 			return TObjectHelper.ClassNameIs(Self, Name);
 		}
 
-		[TMethodAttribute(4u)]
-		[return: TAliasType(typeof(ObjectClass))]
-		public static ObjectClass ClassParent(TSyntTextSource.SyntTextSourceClass Self)
+		[return: TAliasType(typeof(TClass))]
+		public static ClassReference ClassParent(TSyntTextSource.TextSourceFactory Self)
 		{
 			return TObjectHelper.ClassParent(Self);
 		}
 
-		[TMethodAttribute(4u)]
-		public static System.Type ClassInfo(TSyntTextSource.SyntTextSourceClass Self)
+		public static System.Type ClassInfo(TSyntTextSource.TextSourceFactory Self)
 		{
 			return TObjectHelper.ClassInfo(Self);
 		}
 
-		[TMethodAttribute(4u)]
-		public static bool InheritsFrom(TSyntTextSource.SyntTextSourceClass Self, ObjectClass AClass)
+		public static bool InheritsFrom(TSyntTextSource.TextSourceFactory Self, ClassReference AClass)
 		{
 			return TObjectHelper.InheritsFrom(Self, AClass);
 		}
 
-		[TMethodAttribute(4u)]
-		public static System.Reflection.MemberInfo MethodAddress(TSyntTextSource.SyntTextSourceClass Self, [In] string AName)
+		public static System.Reflection.MemberInfo MethodAddress(TSyntTextSource.TextSourceFactory Self, [In] string AName)
 		{
 			return TObjectHelper.MethodAddress(Self, AName);
 		}
 
-		[TMethodAttribute(4u)]
-		public static string MethodName(TSyntTextSource.SyntTextSourceClass Self, System.Reflection.MemberInfo ACode)
+		public static string MethodName(TSyntTextSource.TextSourceFactory Self, System.Reflection.MemberInfo ACode)
 		{
 			return TObjectHelper.MethodName(Self, ACode);
 		}
@@ -703,9 +695,9 @@ namespace ixteLio
 
 		[System.CLSCompliant(false)]
 		[System.Runtime.InteropServices.ComVisible(false)]
-		public class SyntTextSourceClass : ObjectClass
+		public partial class TextSourceFactory : ClassReference
 		{
-			public SyntTextSourceClass()
+			public TextSourceFactory()
 			{
 				this.FInstanceTypeHandle = typeof(TSyntTextSource).TypeHandle;
 			}
@@ -715,9 +707,9 @@ namespace ixteLio
 			/// run, which in turn initialises the ixteLio unit before any instance is created
 			/// through the metaclass.
 			/// </summary>
-			static SyntTextSourceClass()
+			static TextSourceFactory()
 			{
-				uc = new TSyntTextSource.SyntTextSourceClass();
+				Instance = new TSyntTextSource.TextSourceFactory();
 				System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TSyntTextSource).TypeHandle);
 			}
 			
@@ -741,7 +733,7 @@ namespace ixteLio
 		/// </summary>
 		static TSyntTextSource()
 		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ixteLio.Units.ixteLio).TypeHandle);
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
 		}
 
 	}

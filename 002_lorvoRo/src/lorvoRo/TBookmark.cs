@@ -14,7 +14,7 @@ using System.ComponentModel;
 ///  the control's gutter
 /// </summary>
 [Borland.Delphi.TUnitNameAttribute("lorvoRo")]
-public class TBookmark : TCustomGutterObject
+public partial class TBookmark : TCustomGutterObject
 {
     [BrowsableAttribute(false)]
     public int BmIndex
@@ -57,7 +57,7 @@ public class TBookmark : TCustomGutterObject
     
     static TBookmark()
     {
-        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(lorvoRo.Units.lorvoRo).TypeHandle);
+        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(lorvoRo.Unit).TypeHandle);
     }
     
     /// <summary>
@@ -69,7 +69,7 @@ public class TBookmark : TCustomGutterObject
     {
     }
     
-    public TBookmark(Borland.Vcl.TCollection Collection) : 
+    public TBookmark(Borland.Vcl.Classes.TCollection Collection) : 
             base(Collection)
     {
     }

@@ -15,7 +15,7 @@ using System.ComponentModel;
 ///  the control's gutter
 /// </summary>
 [Borland.Delphi.TUnitNameAttribute("lorvoRo")]
-public class TCustomGutterObject : Borland.Vcl.TCollectionItem
+public partial class TCustomGutterObject : Borland.Vcl.Classes.TCollectionItem
 {
     /// <summary>
     /// index of an image from assigned TImageList, that should be
@@ -39,11 +39,11 @@ public class TCustomGutterObject : Borland.Vcl.TCollectionItem
     }
     
     [BrowsableAttribute(true)]
-    public Borland.Vcl.TImageList ImageList
+    public Borland.Vcl.Controls.TImageList ImageList
     {
         get
         {
-            Borland.Vcl.TImageList Result = this.FImageList;
+            Borland.Vcl.Controls.TImageList Result = this.FImageList;
             return Result;
         }
         
@@ -119,11 +119,11 @@ public class TCustomGutterObject : Borland.Vcl.TCollectionItem
     ///  popup menu to be shown under this object
     /// </summary>
     [BrowsableAttribute(true)]
-    public Borland.Vcl.TPopupMenu PopupMenu
+    public Borland.Vcl.Menus.TPopupMenu PopupMenu
     {
         get
         {
-            Borland.Vcl.TPopupMenu Result = this.FPopupMenu;
+            Borland.Vcl.Menus.TPopupMenu Result = this.FPopupMenu;
             return Result;
         }
         
@@ -139,11 +139,11 @@ public class TCustomGutterObject : Borland.Vcl.TCollectionItem
     /// foreground color of this object
     /// </summary>
     [BrowsableAttribute(true), DefaultValue(536870911)]
-    public Borland.Vcl.TColor ForeColor
+    public Borland.Vcl.Graphics.TColor ForeColor
     {
         get
         {
-            Borland.Vcl.TColor Result = this.FForeColor;
+            Borland.Vcl.Graphics.TColor Result = this.FForeColor;
             return Result;
         }
         
@@ -159,11 +159,11 @@ public class TCustomGutterObject : Borland.Vcl.TCollectionItem
     /// background color of this object
     /// </summary>
     [BrowsableAttribute(true), DefaultValue(536870911)]
-    public Borland.Vcl.TColor BgColor
+    public Borland.Vcl.Graphics.TColor BgColor
     {
         get
         {
-            Borland.Vcl.TColor Result = this.FBgColor;
+            Borland.Vcl.Graphics.TColor Result = this.FBgColor;
             return Result;
         }
         
@@ -195,7 +195,7 @@ public class TCustomGutterObject : Borland.Vcl.TCollectionItem
         
     }
     
-    internal void SetBgColor([In] Borland.Vcl.TColor Value)
+    internal void SetBgColor([In] Borland.Vcl.Graphics.TColor Value)
     {
         this.FBgColor = Value;
         // Changed(false) tells the owning collection that only this item changed. Every setter in
@@ -203,7 +203,7 @@ public class TCustomGutterObject : Borland.Vcl.TCollectionItem
         Changed(false);
     }
     
-    internal void SetForeColor([In] Borland.Vcl.TColor Value)
+    internal void SetForeColor([In] Borland.Vcl.Graphics.TColor Value)
     {
         this.FForeColor = Value;
         Changed(false);
@@ -221,7 +221,7 @@ public class TCustomGutterObject : Borland.Vcl.TCollectionItem
         Changed(false);
     }
     
-    internal void SetImageList([In] Borland.Vcl.TImageList Value)
+    internal void SetImageList([In] Borland.Vcl.Controls.TImageList Value)
     {
         // Nothing happens if the same list is assigned again. A new list registers the gutter's
         // owner for free notification. That needs a collection whose Owner() is a TGutter; without
@@ -377,12 +377,12 @@ public class TCustomGutterObject : Borland.Vcl.TCollectionItem
         this.FMargin = -1;
         this.FImageList = null;
         this.FHint = "";
-        this.FForeColor = (Borland.Vcl.TColor) 536870911;
-        this.FBgColor = (Borland.Vcl.TColor) 536870911;
+        this.FForeColor = (Borland.Vcl.Graphics.TColor) 536870911;
+        this.FBgColor = (Borland.Vcl.Graphics.TColor) 536870911;
         this.FSelInvertColors = false;
     }
     
-    internal void SetPopupMenu([In] Borland.Vcl.TPopupMenu Value)
+    internal void SetPopupMenu([In] Borland.Vcl.Menus.TPopupMenu Value)
     {
         // Without a collection the menu is not stored at all. Free notification goes to the owner
         // of the gutter that owns this collection.
@@ -391,7 +391,7 @@ public class TCustomGutterObject : Borland.Vcl.TCollectionItem
             System.ComponentModel.Component ow = ((TGutter) (this.Collection as Borland.Vcl.IPersistentHost).GetOwner()).Owner;
             if (Value != null)
             {
-                Borland.Vcl.TComponentHelper.FreeNotification(ow, Value);
+                Borland.Vcl.Classes.TComponentHelper.FreeNotification(ow, Value);
             }
             
             this.FPopupMenu = Value;
@@ -401,12 +401,12 @@ public class TCustomGutterObject : Borland.Vcl.TCollectionItem
     
     static TCustomGutterObject()
     {
-        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(lorvoRo.Units.lorvoRo).TypeHandle);
+        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(lorvoRo.Unit).TypeHandle);
     }
     
     [Borland.Delphi.TIdentifierAttribute("CreateObj")]
     public TCustomGutterObject(int ALine, int AImageIndex, [In, DefaultParameterValue(TCustomGutterObject.GutterObjectMode.None)] TCustomGutterObject.GutterObjectMode b) : 
-            base(((Borland.Vcl.TCollection) (null)))
+            base(((Borland.Vcl.Classes.TCollection) (null)))
     {
         // Init runs first so that the explicit line and image index override its defaults.
         Init();
@@ -414,7 +414,7 @@ public class TCustomGutterObject : Borland.Vcl.TCollectionItem
         this.FImageIndex = AImageIndex;
     }
     
-    public TCustomGutterObject(Borland.Vcl.TCollection Collection) : 
+    public TCustomGutterObject(Borland.Vcl.Classes.TCollection Collection) : 
             base(Collection)
     {
         Init();
@@ -443,14 +443,14 @@ public class TCustomGutterObject : Borland.Vcl.TCollectionItem
     internal int FLine;
     internal int FImageIndex;
     internal string FHint;
-    internal Borland.Vcl.TImageList FImageList;
+    internal Borland.Vcl.Controls.TImageList FImageList;
     internal bool FSelInvertColors;
-    internal Borland.Vcl.TColor FBgColor;
-    internal Borland.Vcl.TColor FForeColor;
+    internal Borland.Vcl.Graphics.TColor FBgColor;
+    internal Borland.Vcl.Graphics.TColor FForeColor;
     internal TOnCheckLine FOnCheckLine;
     internal int FBand;
-    internal Borland.Vcl.TPopupMenu FPopupMenu;
-    internal Borland.Vcl.TRect FBounds;
+    internal Borland.Vcl.Menus.TPopupMenu FPopupMenu;
+    internal Borland.Vcl.Types.TRect FBounds;
     internal TOnGutterObjectClick FOnClick;
     
     public enum GutterObjectMode : byte

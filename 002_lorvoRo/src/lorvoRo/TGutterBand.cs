@@ -15,7 +15,7 @@ using System.ComponentModel;
 ///  (image, symbol, etc.)
 /// </summary>
 [Borland.Delphi.TUnitNameAttribute("lorvoRo")]
-public class TGutterBand : Borland.Vcl.TCollectionItem
+public partial class TGutterBand : Borland.Vcl.Classes.TCollectionItem
 {
     /// <summary>
     /// width of the band (in pixel)
@@ -41,11 +41,11 @@ public class TGutterBand : Borland.Vcl.TCollectionItem
     /// background color of the band
     /// </summary>
     [BrowsableAttribute(true), DefaultValue(536870911)]
-    public Borland.Vcl.TColor Color
+    public Borland.Vcl.Graphics.TColor Color
     {
         get
         {
-            Borland.Vcl.TColor Result = this.FColor;
+            Borland.Vcl.Graphics.TColor Result = this.FColor;
             return Result;
         }
         
@@ -61,11 +61,11 @@ public class TGutterBand : Borland.Vcl.TCollectionItem
     /// line's color for left edge of the band
     /// </summary>
     [BrowsableAttribute(true), DefaultValue(536870911)]
-    public Borland.Vcl.TColor LeftBound
+    public Borland.Vcl.Graphics.TColor LeftBound
     {
         get
         {
-            Borland.Vcl.TColor Result = this.FLeftBound;
+            Borland.Vcl.Graphics.TColor Result = this.FLeftBound;
             return Result;
         }
         
@@ -81,11 +81,11 @@ public class TGutterBand : Borland.Vcl.TCollectionItem
     /// line's color for right edge of the band
     /// </summary>
     [BrowsableAttribute(true), DefaultValue(536870911)]
-    public Borland.Vcl.TColor RightBound
+    public Borland.Vcl.Graphics.TColor RightBound
     {
         get
         {
-            Borland.Vcl.TColor Result = this.FRightBound;
+            Borland.Vcl.Graphics.TColor Result = this.FRightBound;
             return Result;
         }
         
@@ -101,11 +101,11 @@ public class TGutterBand : Borland.Vcl.TCollectionItem
     /// The colours start at 536870911, the value named in their DefaultValue attributes. Width
     /// starts at 0 and has no DefaultValue attribute.
     /// </summary>
-    internal Borland.Vcl.TColor FRightBound = (Borland.Vcl.TColor) 536870911;
-    internal Borland.Vcl.TColor FColor = (Borland.Vcl.TColor) 536870911;
-    internal Borland.Vcl.TColor FLeftBound = (Borland.Vcl.TColor) 536870911;
+    internal Borland.Vcl.Graphics.TColor FRightBound = (Borland.Vcl.Graphics.TColor) 536870911;
+    internal Borland.Vcl.Graphics.TColor FColor = (Borland.Vcl.Graphics.TColor) 536870911;
+    internal Borland.Vcl.Graphics.TColor FLeftBound = (Borland.Vcl.Graphics.TColor) 536870911;
     internal int FWidth;
-    internal void SetColor([In] Borland.Vcl.TColor Value)
+    internal void SetColor([In] Borland.Vcl.Graphics.TColor Value)
     {
         this.FColor = Value;
         // Each setter stores the value, then calls Changed(false) so only this band is reported as
@@ -113,13 +113,13 @@ public class TGutterBand : Borland.Vcl.TCollectionItem
         Changed(false);
     }
     
-    internal void SetLeftBound([In] Borland.Vcl.TColor Value)
+    internal void SetLeftBound([In] Borland.Vcl.Graphics.TColor Value)
     {
         this.FLeftBound = Value;
         Changed(false);
     }
     
-    internal void SetRightBound([In] Borland.Vcl.TColor Value)
+    internal void SetRightBound([In] Borland.Vcl.Graphics.TColor Value)
     {
         this.FRightBound = Value;
         Changed(false);
@@ -133,10 +133,10 @@ public class TGutterBand : Borland.Vcl.TCollectionItem
     
     static TGutterBand()
     {
-        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(lorvoRo.Units.lorvoRo).TypeHandle);
+        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(lorvoRo.Unit).TypeHandle);
     }
     
-    public TGutterBand(Borland.Vcl.TCollection Collection) : 
+    public TGutterBand(Borland.Vcl.Classes.TCollection Collection) : 
             base(Collection)
     {
     }

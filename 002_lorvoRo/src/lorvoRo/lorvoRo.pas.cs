@@ -8,57 +8,6 @@ namespace lorvoRo
 {
     public partial class TCustomSyntaxMemo : Borland.Vcl.TCustomControl, IecTextClient, IecSyntClient
     {
-        public override void Assign(System.MarshalByRefObject Source)
-        {
-            if (Source is TCustomSyntaxMemo) {
-                TCustomSyntaxMemo c = (TCustomSyntaxMemo)Source;;
-                ReplaceMode = c.ReplaceMode;
-                UndoLimit = c.UndoLimit;
-                SyntaxAnalyzer = c.SyntaxAnalyzer;
-                TabList = c.TabList;
-                TabMode = c.TabMode;
-                FLineNumbers = c.FLineNumbers;
-                Gutter = c.Gutter;
-                ShowRightMargin = c.ShowRightMargin;
-                RightMargin = c.RightMargin;
-                RightMarginColor = c.RightMarginColor;
-                NonPrinted = c.NonPrinted;
-                ScrollBars = c.ScrollBars;
-                Options = c.Options;
-                Cursor = c.Cursor;
-                Color = c.Color;
-                Align = c.Align;
-                Font = c.Font;
-            }
-        }
-
-        public void RefreshSyntax()
-        {
-            BeginUpdate();
-            try {
-                if (SyntObj != null)
-                    SyntObj.Clear();
-                FLinesDesc.Clear();
-                ResetLineHeights(true, 0, -1);
-            }
-            finally {
-                EndUpdate();
-            }
-        }
-
-        public void ResetHint()
-        {
-            if (FHint != null) {
-                (FHint as TSyntHintWindow).ResetLines();
-            }
-            FHintTimer.Tag = 0;
-            FHintTimer.Interval = (uint)FHintProps.DelayBefore;
-            FHintTimer.Enabled = false;
-            TCustomControl m = FHint;
-            if (m.HandleAllocated() && Borland.Vcl.Units.Windows.IsWindowVisible(m.Handle) != false) {
-                Borland.Vcl.Units.Windows.ShowWindow(m.Handle, 0);
-            }
-        }
 
         /// <summary>
         /// Walks one logical line element by element; ProcType picks the job: 1 paints, 2 measures

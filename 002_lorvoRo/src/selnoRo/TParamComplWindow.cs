@@ -3,7 +3,11 @@ namespace selnoRo
 	using Borland.Delphi;
 	using Borland.Vcl;
 	using System.ComponentModel;
-	using Borland.Vcl.Units;
+	using Borland.Vcl.Classes;
+	using Borland.Vcl.Controls;
+	using Borland.Vcl.Forms;
+	using Borland.Vcl.Graphics;
+	using Borland.Vcl.Types;
 	using System;
 	
 	internal partial class TParamComplWindow : THintWindow
@@ -14,7 +18,7 @@ namespace selnoRo
 			int y = 0;
 			bool first = true;
 			Canvas.Font = Font;
-			Canvas.Pen.Color = Graphics.clGray;
+			Canvas.Pen.Color = Borland.Vcl.Graphics.Unit.clGray;
 			TStringList SL = new TStringList();
 			try
 			{
@@ -27,7 +31,7 @@ namespace selnoRo
 					{
 						// Pos returns a 1-based index, so Substring(0, p) keeps the separator with
 						// the part before it; "f(a,b)" with ',' gives "f(a," and "b)".
-						p = Borland.Delphi.Units.System.Pos(FOwner.DeclSeparator.ToString(), s);
+						p = Borland.Delphi.System.Unit.Pos(FOwner.DeclSeparator.ToString(), s);
 						if(p == 0)
 						{
 							SL.Add(s);
@@ -93,7 +97,7 @@ namespace selnoRo
 				do
 				{
 					string part;
-					p = Borland.Delphi.Units.System.Pos(FOwner.DeclSeparator.ToString(), s);
+					p = Borland.Delphi.System.Unit.Pos(FOwner.DeclSeparator.ToString(), s);
 					if(p == 0)
 					{
 						part = s;

@@ -21,7 +21,7 @@ namespace ecCmdConst
 	/// <summary>
 	/// The caret moves up one line.
 	/// </summary>
-	public const byte MoveUp = (byte) (3);
+	public const byte smUp = (byte) (3);
 	/// <summary>
 	/// The Caret moves down one line.
 	/// </summary>
@@ -95,7 +95,7 @@ namespace ecCmdConst
 	/// <summary>
 	/// Named without the sm prefix but still the selecting form of MoveUp, 3 + 100 = 103.
 	/// </summary>
-	public const byte SelectUp = (byte) (103);
+	public const byte smSelUp = (byte) (103);
 	public const byte smSelDown = (byte) (104);
 	public const byte smSelWordLeft = (byte) (105);
 	public const byte smSelWordRight = (byte) (106);
@@ -150,7 +150,7 @@ namespace ecCmdConst
 	/// <summary>
 	/// Copies the selected text on to the clipboard, and then the text is cleared from the editor.
 	/// </summary>
-	public const ushort Cut = (ushort) (302);
+	public const ushort smCut = (ushort) (302);
 	/// <summary>
 	/// Inserts the text from the clipboard into the editor.
 	/// </summary>

@@ -16,6 +16,10 @@ namespace ecImpRulesDlg {
     public TLabel Label2;
     public TListView RuleList;
     public Component LexOwner;
+    /// <summary>
+    /// The collection that ticked rules are copied into when the dialog closes with OK.
+    /// </summary>
+    internal TSyntCollection FCollection;
     public void LListClick(Object Sender) {
       RuleList.Items.Clear();
       if (LList.ItemIndex >= 0) {

@@ -11,11 +11,45 @@ namespace ecKeyMap {
   /// Представляет собой командную клавишу
   /// </summary>
   public partial class TecCommand: TecOverKey {
+    internal string FCaption;
+    internal string FDescription;
+
+    public TecCommand() {
+      FCaption = "";
+      FDescription = "";
+    }
+
+    /// <summary>
+    /// Builds a command of the table with its default keys.
+    /// </summary>
+    public TecCommand(int ACommand, string ACaption, string ADescription, uint AKey1, uint AKey2) : this() {
+      FCommand = ACommand;
+      FCaption = ACaption;
+      FDescription = ADescription;
+      FKey[0] = AKey1;
+      FKey[1] = AKey2;
+    }
+
+    /// <summary>
+    /// Menu caption of the command, with its '&amp;' accelerator; empty for the selection variants.
+    /// </summary>
+    public string Caption {
+      get { return FCaption; }
+      set { FCaption = value; }
+    }
+
+    public string Description {
+      get { return FDescription; }
+      set { FDescription = value; }
+    }
+
     #region class TecCommand Class Autoregistraion
 
     [ComVisible(false)]
     [CLSCompliant(false)]
     public partial class KeyCommandFactory: TecOverKey.OverKeyFactory {
+      public static new KeyCommandFactory instance;
+
       /// <summary>
       /// Command keys derive from TecOverKey, so this factory chains to the OverKey factory.
       /// </summary>

@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.Drawing;
-using System.Windows.Forms;
 using Borland.Delphi;
 using Borland.Delphi.System;
 using Borland.Vcl;

@@ -17,7 +17,6 @@ using Borland.Vcl.ToolWin;
 using Borland.Vcl.Variants;
 using Borland.Vcl.Windows;
 using ecPageSetup;
-using ecPreview;
 using ecPrint;
 
 namespace ecPreviewFm

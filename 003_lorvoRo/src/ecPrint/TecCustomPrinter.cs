@@ -26,6 +26,29 @@ namespace ecPrint
     
     public abstract partial class TecCustomPrinter : System.ComponentModel.Component, System.IDisposable, IComponentEvents, IPersistent
     {
+        internal double FMarginLeft;
+        internal double FMarginRight;
+        internal double FMarginTop;
+        internal double FMarginBottom;
+        internal TPrinterOrientation FOrientation;
+        internal TPrintUnits FUnits;
+        internal string FTitle;
+        protected internal bool Disposed_;
+        /// <summary>
+        /// Metrics of the current printer (or of the default page when none is installed).
+        /// </summary>
+        public TecPrinterInfo PrnInfo;
+
+        /// <summary>
+        /// Number of pages the content takes with the current settings.
+        /// </summary>
+        protected internal abstract int GetPageCount();
+
+        /// <summary>
+        /// Draws page Page (1-based) on Canvas.
+        /// </summary>
+        protected internal abstract void PrintToCanvas(TCanvas Canvas, int Page);
+
         /// <summary>
         /// Turns an infinite or NaN result into an OverflowException, so a bad value fails loudly
         /// instead of being stored. A printer that reports zero dots per inch would make the
@@ -809,6 +832,8 @@ namespace ecPrint
         [System.Runtime.InteropServices.ComVisible(false)]
         public class PrinterClass : ClassReference
         {
+            public static PrinterClass sharedInstance;
+
             public PrinterClass() : base()
             {
                 FInstanceTypeHandle = typeof(TecCustomPrinter).TypeHandle;

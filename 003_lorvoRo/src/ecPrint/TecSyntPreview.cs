@@ -14,6 +14,25 @@ namespace ecPrint {
         public TecSyntPreview(Component AOwner)
             : base(AOwner) {
         }
+
+        [ComVisible(false)]
+        [System.CLSCompliant(false)]
+        public class SyntPreviewFactory : Borland.Delphi.System.ClassReference {
+            public static SyntPreviewFactory SharedSyntPreviewFactory;
+
+            static SyntPreviewFactory() {
+                SharedSyntPreviewFactory = new SyntPreviewFactory();
+                RuntimeHelpers.RunClassConstructor(typeof(TecSyntPreview).TypeHandle);
+            }
+
+            public SyntPreviewFactory()
+                : base(typeof(TecSyntPreview)) {
+            }
+
+            public virtual object CreateInstance(Component AOwner) {
+                return new TecSyntPreview(AOwner);
+            }
+        }
     
         /// <summary>
         /// Redeclared with new only to make the inherited property visible in the designer; the

@@ -6,10 +6,9 @@ using Borland.Vcl.Forms;
 
 namespace ecPrint
 {
-  public enum TPreviewZoomMode { zmCustom, zmPageWidth, zmWholePage }
-
   public partial class TecCustomPreview : TCustomControl
   {
+    internal TecCustomPrinter FSyntPrinter;
     internal TBorderStyle FBorderStyle;
     internal int FPage;
     internal int FZoom;

@@ -39,5 +39,7 @@ namespace ecPropManager {
     }
     #endregion
 
+    public TControlHack(Component AOwner) : base(AOwner) {
+    }
   }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Reflection;
 using System.ComponentModel;
 using System.Drawing;
-using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using Borland.Delphi;
 using Borland.Delphi.System;
@@ -20,7 +19,7 @@ namespace ecPropManager
 	{
 	// Common routines
 
-	private static TypInfo.TTypeKind TypeKind(MemberInfo pInfo)
+	internal static TypInfo.TTypeKind TypeKind(MemberInfo pInfo)
 	{
 		// Gives the type kind of a property from its type info.
 		return TypInfo.TTypeInfoHelper.Kind(TypInfo.TPropInfoHelper.PropType(pInfo));

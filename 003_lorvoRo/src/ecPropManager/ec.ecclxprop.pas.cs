@@ -23,6 +23,23 @@ namespace ecPropManager
     public partial class TCustomPropsManager : Component, IDisposable, IComponentEvents, IPersistent
     {
         /// <summary>
+        /// The registered objects, the template they are kept in step with, and the dotted
+        /// property paths that are copied, saved and loaded.
+        /// </summary>
+        internal TList FList;
+        internal object FTemplateObj;
+        internal TStrings FProperties;
+        /// <summary>
+        /// Storage settings, and the TRegistry or TIniFile open during one save or load.
+        /// </summary>
+        internal object FIniFileObject;
+        internal string FIniSection;
+        internal string FIniFileName;
+        internal bool FUseRegistry;
+        internal TecRegKey FRootKey;
+        protected internal bool Disposed_;
+
+        /// <summary>
         /// Replaces the property list and re-applies it at once to every registered object.
         /// </summary>
         internal void SetProperties([In] TStrings Value)
@@ -949,6 +966,8 @@ namespace ecPropManager
         [CLSCompliant(false)]
         public class PropsManagerClass : ClassReference
         {
+            internal static PropsManagerClass pv;
+
             static PropsManagerClass()
             {
                 pv = new PropsManagerClass();

@@ -46,6 +46,12 @@ namespace ecPropManager
 		[CLSCompliant(false), ComVisible(false)]
 		public new partial class PropsManagerClass : TCustomPropsManager.PropsManagerClass
 		{
+			internal static TPropsManager.PropsManagerClass pw;
+
+			public static new TPropsManager.PropsManagerClass Instance
+			{
+				get { return pw; }
+			}
 
 			public PropsManagerClass()
 			{
@@ -171,9 +177,25 @@ namespace ecPropManager
 
 	public partial class TecLocalizer : Component, IDisposable, IComponentEvents, IPersistent
 	{
+		internal bool FEnabled;
+		internal TStrings FProperties;
+		/// <summary>
+		/// Sorted class names; each entry's object is the TStringList of "property=value" lines
+		/// for that class, rebuilt from Properties by PropLstChanged.
+		/// </summary>
+		internal TStringList FClasses;
+		internal TFontCharset FCharset;
+		protected internal bool Disposed_;
+
 		[CLSCompliant(false), ComVisible(false)]
 		public partial class LocalizerClass : ClassReference
 		{
+			internal static TecLocalizer.LocalizerClass px;
+
+			public static TecLocalizer.LocalizerClass Instance
+			{
+				get { return px; }
+			}
 			public LocalizerClass()
 			{
 				FInstanceTypeHandle = typeof(TecLocalizer).TypeHandle;

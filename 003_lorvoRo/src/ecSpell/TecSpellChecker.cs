@@ -6,7 +6,6 @@ using Borland.Delphi;
 using Borland.Vcl;
 using ecExtHighlight;
 using ecLists;
-using ecSpellDlg;
 using ixteLio;
 using evriLin;
 

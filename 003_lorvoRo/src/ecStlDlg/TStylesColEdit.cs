@@ -21,6 +21,10 @@ public ecsnStyleEdit.TSyntStyleFrame SyntStyleFrame1;
 public ecsnColEdit.TSyntColFrame SyntColFrame1;
 public TButton Button1;
 public TButton Button2;
+/// <summary>
+/// The styles component that the dialog edits; EditStylesCollection fills it and reads it back.
+/// </summary>
+public TSyntStyles SyntStyles1;
     public void StyleChanged(object Sender)
     {
       // When nothing is selected the editor keeps its previous style.
@@ -33,7 +37,7 @@ public TButton Button2;
       // The list is bound when the form is shown rather than when it is created. The initial
       // StyleChanged call then loads the current selection.
       SyntColFrame1.Collection = SyntStyles1.Styles;
-      SyntColFrame1.OnChange = StyleChanged;
+      SyntColFrame1.set_OnChange(StyleChanged);
       StyleChanged(null);
     }
     public TStylesColEdit(Component AOwner) : base(AOwner)

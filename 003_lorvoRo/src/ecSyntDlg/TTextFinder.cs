@@ -5,6 +5,12 @@ namespace ecSyntDlg
 {
     public partial class TTextFinder : System.ComponentModel.Component, System.IDisposable, Borland.Vcl.Classes.IComponentEvents, Borland.Vcl.Classes.IPersistent
     {
+        internal string FFindText;
+        internal TSearchOptions FFlags;
+        internal lorvoRo.TCustomSyntaxMemo FControl;
+        internal ecZRegExpr.TecRegExpr FRegExpr;
+        internal TOnFindEvent FOnFind;
+        protected internal bool Disposed_;
         /// <summary>
         /// Win32 CompareString constants: the system default locale, the ignore-case flag, and the
         /// return value that means the strings are equal.
@@ -589,6 +595,15 @@ namespace ecSyntDlg
         [System.CLSCompliantAttribute(false)]
         public class TextFinderClass : Borland.Delphi.System.ClassReference
         {
+            internal static TTextFinder.TextFinderClass uc;
+            /// <summary>
+            /// The shared class reference built by the static constructor; descendant class
+            /// references name it as their parent.
+            /// </summary>
+            public static TTextFinder.TextFinderClass TextFinderPrototype
+            {
+                get { return uc; }
+            }
             public TextFinderClass() : base()
             {
                 FInstanceTypeHandle = typeof(TTextFinder).TypeHandle;

@@ -1,18 +1,11 @@
 using System.ComponentModel;
 using System;
 using Borland.Delphi;
-using wPCRE1;
-using ecCommon;
-using ecFindDlg;
-using ecFindRange;
+using Borland.Delphi.System;
 using ecFTextDlg;
 using ecFReplDlg;
-using ecFoldIntf;
-using ecKeyBoardDlg;
-using ecPlaceMarkDlg;
 using ixteLio;
 using lorvoRo;
-using ecWordWrapDlg;
 using Borland.Vcl;
 using Borland.Vcl.Dialogs;
 using Borland.Vcl.SysUtils;
@@ -27,10 +20,18 @@ namespace ecSyntDlg
 {
 	public partial class TSyntFindDialog : TTextFinder
 	{
+		internal TStrings FHistory;
+		internal bool FAutoFill;
+		internal bool FSelectResult;
+		internal string FNoSearchMsg;
+		internal TNotifyEvent FAfterExecute;
+		internal TNotifyEvent FOnNotFound;
+
 		[System.CLSCompliant(false)]
 		[System.Runtime.InteropServices.ComVisible(false)]
 		public partial class FindDialogFactory : TTextFinder.TextFinderClass
 		{
+			public static TSyntFindDialog.FindDialogFactory FindDialogPrototype;
 			public FindDialogFactory()
 			{
 				FInstanceTypeHandle = typeof(TSyntFindDialog).TypeHandle;
@@ -199,6 +200,24 @@ namespace ecSyntDlg
 				Dlg.RadioGroup1.ItemIndex = 1;
 			else
 				Dlg.RadioGroup1.ItemIndex = 0;
+		}
+
+		/// <summary>
+		/// Reads the dialog back: the text goes to the top of the history, and the flags are
+		/// rebuilt from the boxes and radio groups in the same way SetDlgControls shows them.
+		/// </summary>
+		protected internal virtual void GetDlgControls(TFindTextDlg Dlg)
+		{
+			FFindText = Dlg.ComboBox1.Text;
+			if(FFindText != "") SaveHistory(FFindText, FHistory);
+
+			FFlags = 0;
+			if(Dlg.CheckBox1.Checked) FFlags |= TSearchOptions.ftCaseSensitive;
+			if(Dlg.CheckBox2.Checked) FFlags |= TSearchOptions.ftWholeWordOnly;
+			if(Dlg.CheckBox3.Checked) FFlags |= TSearchOptions.ftRegularExpr;
+			if(Dlg.RadioGroup1.ItemIndex == 1) FFlags |= TSearchOptions.ftBackward;
+			if(Dlg.RadioGroup2.ItemIndex == 1) FFlags |= TSearchOptions.ftEntireScope;
+			if(Dlg.RadioGroup3.ItemIndex == 1) FFlags |= TSearchOptions.ftSelectedText;
 		}
 
 		/// <summary>
@@ -378,10 +397,14 @@ namespace ecSyntDlg
 {
 	public partial class TSyntReplaceDialog : TSyntFindDialog
 	{
+		internal TStrings FReplHistory;
+		internal string FReplaceText;
+
 		[System.CLSCompliant(false)]
 		[System.Runtime.InteropServices.ComVisible(false)]
 		public partial class ReplaceDialogFactory : TSyntFindDialog.FindDialogFactory
 		{
+			public static TSyntReplaceDialog.ReplaceDialogFactory ReplaceDialogPrototype;
 			public ReplaceDialogFactory()
 			{
 				FInstanceTypeHandle = typeof(TSyntReplaceDialog).TypeHandle;
@@ -443,6 +466,19 @@ namespace ecSyntDlg
 			// The template option only has an effect with regular expressions, so it is enabled
 			// only while that box is checked.
 			Dlg2.CheckBox5.Enabled = Dlg2.CheckBox3.Checked;
+		}
+		
+		protected internal override void GetDlgControls(TFindTextDlg Dlg)
+		{
+			TReplaceTextDlg Dlg2;
+
+			base.GetDlgControls(Dlg);
+
+			Dlg2 = (TReplaceTextDlg) Dlg;
+			FReplaceText = Dlg2.ComboBox2.Text;
+			if(FReplaceText != "") SaveHistory(FReplaceText, FReplHistory);
+			if(Dlg2.CheckBox4.Checked) FFlags |= TSearchOptions.ftPromtOnReplace;
+			if(Dlg2.CheckBox5.Checked) FFlags |= TSearchOptions.ftReplaceTemplate;
 		}
 		
 		protected internal override TFindTextDlg CreateDlg()

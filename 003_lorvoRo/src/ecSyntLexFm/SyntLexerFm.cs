@@ -214,6 +214,13 @@ namespace ecSyntLexFm {
 		internal bool FSelfChange;
 
 		/// <summary>
+		/// The working copy that the dialog edits; FEditSynt is the caller's lexer, which is only
+		/// read for its owner's other analyzers and written by Button8Click.
+		/// </summary>
+		internal TSyntAnalyzer FSynt;
+		internal TSyntAnalyzer FEditSynt;
+
+		/// <summary>
 		/// Loads the whole edited copy into the controls. It is called again after loading from a
 		/// file. The sub-lexer combo lists every TSyntAnalyzer owned by the same owner as the
 		/// edited lexer.
@@ -1287,6 +1294,7 @@ namespace ecSyntLexFm {
 		/// combos.
 		/// </summary>
 		public TSyntLexerDlg(System.ComponentModel.Component AOwner) : base(AOwner) {
+			FSynt = new TSyntAnalyzer(this);
 			ecPropManager.Unit.LocalizeObject(this);
 			SyntColFrame1.set_OnChange(FormatChanhged);
 			SyntColFrame1.set_OnChangeName(NameOrderStyleChange);

@@ -20,10 +20,5 @@ using evriLin;
 using selnoRo;
 namespace ecSyntLexFm
 {
-[StructLayout(LayoutKind.Auto)]
-internal struct LexerStringHolder
-{
-   public TStringList Strings;
-}
 
 }

@@ -230,6 +230,7 @@ namespace ixteLio {
         }
         [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
         public partial class LoadableComponentMetaclass : Borland.Delphi.System.ClassReference {
+            public static LoadableComponentMetaclass Prototype;
             public LoadableComponentMetaclass() {
                 this.FInstanceTypeHandle = typeof(TLoadableComponent).TypeHandle;
             }
@@ -266,6 +267,7 @@ namespace ixteLio {
         static TStylesCollection() => System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
         [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
         public partial class StylesCollectionMetaclass : ixteLio.TSyntCollection.SyntCollectionMetaclass {
+            public static StylesCollectionMetaclass Prototype;
             public StylesCollectionMetaclass() {
                 this.FInstanceTypeHandle = typeof(TStylesCollection).TypeHandle;
                 // The parent metaclass is the TSyntCollection prototype. Class-inheritance checks
@@ -383,6 +385,7 @@ namespace ixteLio {
         static TSyntCollection() => System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
         [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
         public partial class SyntCollectionMetaclass : Borland.Vcl.Classes.TCollection.__n9b6f30f05d18bef4c68d63d9 {
+            public static SyntCollectionMetaclass Prototype;
             public SyntCollectionMetaclass() {
                 this.FInstanceTypeHandle = typeof(ixteLio.TSyntCollection).TypeHandle;
                 this.FClassParent = Borland.Vcl.Classes.TCollection.__n9b6f30f05d18bef4c68d63d9.__nb235c1e93c71e7796b98d39c;
@@ -414,6 +417,7 @@ namespace ixteLio {
         static TTokenRuleCollection() => System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Unit).TypeHandle);
         [System.CLSCompliant(false), System.Runtime.InteropServices.ComVisible(false)]
         public partial class TokenRuleCollectionMetaclass : ixteLio.TSyntCollection.SyntCollectionMetaclass {
+            public static TokenRuleCollectionMetaclass Prototype;
             public TokenRuleCollectionMetaclass() {
                 this.FInstanceTypeHandle = typeof(TTokenRuleCollection).TypeHandle;
                 // The parent metaclass is the TSyntCollection prototype. Class-inheritance checks
@@ -426,5 +430,20 @@ namespace ixteLio {
             }
             public override object CreateInstance() => new TTokenRuleCollection();
         }
+    }
+}
+namespace ixteLio {
+    /// <summary>
+    /// The state a loadable component keeps: the file it was last loaded from or saved to, and the
+    /// flags used while a stream is read.
+    /// </summary>
+    public partial class TLoadableComponent {
+        internal string FFileName;
+        internal bool FSkipNewName;
+        internal bool FIgnoreAll;
+    }
+    public partial class TSyntCollection {
+        internal TSyntItemChanged FOnChange;
+        internal ixteLio.TSyntAnalyzer FSyntOwner;
     }
 }

@@ -16,18 +16,20 @@ namespace ixteLio {
 
     [ComVisible(false)]
     [CLSCompliant(false)]
-    public partial class ConditionCollectionFactory: TCollection.CollectionClass {
+    public partial class ConditionCollectionFactory: TCollection.__n9b6f30f05d18bef4c68d63d9 {
+      public static ConditionCollectionFactory Prototype;
+
       /// <summary>
       /// Chains to the TCollection factory. Unlike its base, it builds from a TTagBlockCondition
       /// owner.
       /// </summary>
       public ConditionCollectionFactory() {
         FInstanceTypeHandle = typeof(TConditionCollection).TypeHandle;
-        FClassParent = TCollection.CollectionClass.instance;
+        FClassParent = TCollection.__n9b6f30f05d18bef4c68d63d9.__nb235c1e93c71e7796b98d39c;
       }
 
       static ConditionCollectionFactory() {
-        instance = new ConditionCollectionFactory();
+        Prototype = new ConditionCollectionFactory();
 
         // Make sure contained types are initialized. 
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(
@@ -37,7 +39,7 @@ namespace ixteLio {
       /// <summary>
       /// The condition block that owns the collection is passed to it.
       /// </summary>
-      public override object CreateInstance(TTagBlockCondition AOwner) {
+      public virtual object CreateInstance(TTagBlockCondition AOwner) {
         return new TConditionCollection(AOwner);
       }
     }
@@ -58,16 +60,18 @@ namespace ixteLio {
     [CLSCompliant(false)]
     [ComVisible(false)]
     public partial class TagBlockConditionFactory: TRuleCollectionItem.RuleCollectionItemFactory {
+      public static TagBlockConditionFactory Prototype;
+
       /// <summary>
       /// Condition blocks are rule items, so this factory chains to the rule item factory.
       /// </summary>
       public TagBlockConditionFactory() {
         FInstanceTypeHandle = typeof(TTagBlockCondition).TypeHandle;
-        FClassParent = TRuleCollectionItem.RuleCollectionItemFactory.instance;
+        FClassParent = TRuleCollectionItem.RuleCollectionItemFactory.Prototype;
       }
 
       static TagBlockConditionFactory() {
-        instance = new TagBlockConditionFactory();
+        Prototype = new TagBlockConditionFactory();
 
         // Make sure contained types are initialized. 
         System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(

@@ -9,6 +9,7 @@ namespace ixteLio {
     [CLSCompliant(false)]
     [System.Runtime.InteropServices.ComVisible(false)]
     public partial class StylesFactory : TLoadableComponent.LoadableComponentMetaclass {
+      public static StylesFactory sharedInstance;
       public StylesFactory() {
         FInstanceTypeHandle = typeof(TSyntStyles).TypeHandle;
         FClassParent = TLoadableComponent.LoadableComponentMetaclass.Prototype;
@@ -59,4 +60,11 @@ namespace ixteLio {
       }
     }
   } /* TSyntStyles */
+}
+
+namespace ixteLio {
+  public partial class TSyntStyles {
+    internal TStylesCollection FStyles;
+    protected internal bool Disposed_;
+  }
 }

@@ -27,6 +27,20 @@ namespace ixteLio
 
 		internal static bool CheckExistingName = false;
 
+		/// <summary>
+		/// Token type names a new lexer starts with, one a line; token rules refer to them by index.
+		/// </summary>
+		internal const string DefaultTokenTypeNames = "Unknown\r\nComment\r\nId\r\nSymbol\r\nString\r\nNumber\r\nPreprocessor";
+
+		/// <summary>
+		/// True while the component is being read from a stream (csLoading), when names of styles
+		/// and blocks are kept as text until Loaded resolves them.
+		/// </summary>
+		internal static bool InLoading(System.ComponentModel.Component C)
+		{
+			return C != null && ((int)TComponentHelper.get_ComponentState(C) & 1) != 0;
+		}
+
 		static Unit()
 		{
 			ixteLio();
@@ -254,7 +268,51 @@ namespace ixteLio
 		{
 			// Registering the class lets text streams naming TLibSyntAnalyzer be resolved back to
 			// it when loading.
-			Borland.Vcl.Classes.Unit.RegisterClass((ClassReference)TLibSyntAnalyzer.MetaClass.Instance);
+			Borland.Vcl.Classes.Unit.RegisterClass((ClassReference)TLibSyntAnalyzer.LibSyntAnalyzerFactory.Instance);
+		}
+	
+		/// <summary>
+		/// Fields only reference the listed types.
+		/// </summary>
+		private class SyntAnalTypeHolder {
+			internal IecTextClient IecTextClient;
+			internal IecSyntClient IecSyntClient;
+			internal IlorvoRoClient IlorvoRoClient;
+			internal IlorvoRoPlugIn IlorvoRoPlugIn;
+			internal IecExternalFormatter IecExternalFormatter;
+			internal TLineBreakPos TLineBreakPos;
+			internal TLineBreakBound TLineBreakBound;
+			internal TVertAlignment TVertAlignment;
+			internal TFormatType TFormatType;
+			internal TOnMatchToken TOnMatchToken;
+			internal TSyntCollectionItem TSyntCollectionItem;
+			internal TSyntItemChanged TSyntItemChanged;
+			internal TRuleCollectionItem TRuleCollectionItem;
+			internal TBorderLineType TBorderLineType;
+			internal TSyntaxFormat TSyntaxFormat;
+			internal TSyntToken TSyntToken;
+			internal TLineBreak TLineBreak;
+			internal TLineBreakRange TLineBreakRange;
+			internal TTextRange TTextRange;
+			internal TSubLexerRange TSubLexerRange;
+			internal TBlockStaple TBlockStaple;
+			internal TStyledRange TStyledRange;
+			internal TTagConditionType TTagConditionType;
+			internal TSingleTagCondition TSingleTagCondition;
+			internal TConditionCollection TConditionCollection;
+			internal TTagBlockType TTagBlockType;
+			internal THighlightPos THighlightPos;
+			internal TDynamicHighlight TDynamicHighlight;
+			internal TTagBlockCondition TTagBlockCondition;
+			internal TMouseClickEvent TMouseClickEvent;
+			internal TTokenRule TTokenRule;
+			internal TSubAnalyzerRule TSubAnalyzerRule;
+			internal TCodeTemplate TCodeTemplate;
+			internal TCodeTemplates TCodeTemplates;
+			internal TChangeFixer TChangeFixer;
+			internal TGetTextSource TGetTextSource;
+			internal TParserResults TParserResults;
+			internal TStyleEntry TStyleEntry;
 		}
 	}
 }

@@ -6,10 +6,8 @@ using Borland.Vcl.Classes;
 using Borland.Vcl.Controls;
 using Borland.Vcl.Graphics;
 using Borland.Vcl.Types;
-using ecClasses;
 using evriLin;
 using ixteLio;
-using ecKeyboard;
 
 namespace lorvoRo
 {
@@ -663,7 +661,7 @@ namespace lorvoRo
       int count = Self.FLineInfos.Count;
       for (int index = 0; index < count; ++index)
       {
-        TGutterObject obj = Self.FLineInfos[index] as TGutterObject;
+        TCustomGutterObject obj = Self.FLineInfos[index] as TCustomGutterObject;
         if (obj.BgColor != NoColor || obj.ForeColor != NoColor)
         {
           // NoColor means "unset", so each gutter object overrides only the colors it sets; later

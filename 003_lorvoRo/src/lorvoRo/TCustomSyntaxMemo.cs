@@ -860,7 +860,7 @@ namespace lorvoRo
             State.Line = Line;
             State.Bottom = y2;
             State.Top = y1;
-            TGutterObject GutterObj;
+            TCustomGutterObject GutterObj;
             TImageList Images;
             int i, BtnWidth, BtnHeight;
             TRect R;
@@ -886,7 +886,7 @@ namespace lorvoRo
             int LastInfo = FLineInfos.Count - 1;
             for (i = 0; i <= LastInfo; i++)
             {
-                GutterObj = FLineInfos.get_Items(i) as TGutterObject;
+                GutterObj = FLineInfos.get_Items(i) as TCustomGutterObject;
                 if (GutterObj.ImageList != null)
                     Images = GutterObj.ImageList;
                 else

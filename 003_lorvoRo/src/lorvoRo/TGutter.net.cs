@@ -185,7 +185,7 @@ namespace lorvoRo
 				FVisible = true;
 				FWidth = 30;
 				FColor = (TColor)(-16777201);
-				FObjects = new TGutterObjects(this, TGutterObject.GutterObjectFactory.TypeInfo);
+				FObjects = new TGutterObjects(this, TCustomGutterObject.GutterObjectFactory.TypeInfo);
 				FShowSeparator = true;
 				// -1 places the fold button in no band, so it aligns to the right edge of the
 				// whole gutter.

@@ -11,12 +11,12 @@ namespace lorvoRo
 	/// </summary>
 	public class TGutterObjects : TOwnedCollection
 	{
-		internal TGutterObject GetItem(int Index)
+		internal TCustomGutterObject GetItem(int Index)
 		{
-			return (TGutterObject)base[Index];
+			return (TCustomGutterObject)base[Index];
 		}
 		
-		internal void SetItem(int Index, [In()] TGutterObject Value)
+		internal void SetItem(int Index, [In()] TCustomGutterObject Value)
 		{
 			// Copies Value's settings into the existing item; the stored item itself is kept.
 			this[Index].Assign(Value);
@@ -32,14 +32,14 @@ namespace lorvoRo
 				b.Invalidate();
 		}
 		
-		public TGutterObject Add()
+		public TCustomGutterObject Add()
 		{
-			return (TGutterObject)base.Add();
+			return (TCustomGutterObject)base.Add();
 		}
 		
 		[System.Runtime.CompilerServices.IndexerName("Items")]
 		[BrowsableAttribute(false)]
-		public TGutterObject this[int Index]
+		public TCustomGutterObject this[int Index]
 		{
 			get
 			{

@@ -230,7 +230,7 @@ namespace lorvoRo
       }
     }
     [BrowsableAttribute(true)]
-    [DefaultValue( TTabMode.tmNone)]
+    [DefaultValue( TTabMode.tmSpaces)]
     public new TTabMode TabMode
     {
       get
@@ -477,7 +477,7 @@ namespace lorvoRo
       }
     }
     [BrowsableAttribute(true)]
-    [DefaultValue( TCollapseStyle.csEndAfterHookLine)]
+    [DefaultValue( TCollapseStyle.csRegionName)]
     public new TCollapseStyle CollapseStyle
     {
       get

@@ -22,13 +22,9 @@ using Borland.Vcl.Types;
 using Borland.Vcl.Windows;
 using Borland.Vcl.Dlg;
 
-using ecOtherUtils;
 using evriLin;
 using ecLists;
 using ixteLio;
-using ecSyntTokenMatch;
-using ecFileUtils;
-using ecUndo;
 
 [StructLayout(LayoutKind.Auto)]
 internal struct CommandHolder
@@ -263,14 +259,10 @@ using Borland.Vcl.Windows;
 using Borland.Vcl.Types;
 using Borland.Vcl.ComCtrls;
 
-using ecTools;
 using ixteLio;
 using lorvoRo;
-using ecUndo;
-using ecOtherUtils;
 using evriLin;
 using ecLists;
-using ecFileUtils;
 
 [StructLayout(LayoutKind.Auto)]
 internal struct SyntaxTreeState
@@ -308,7 +300,6 @@ using System.Runtime.InteropServices;
 
 using Borland.Delphi;
 
-using ecOtherUtils;
 using evriLin;
 using ecLists;
 
@@ -324,14 +315,6 @@ internal struct RegExprPattern
 
 }
 
-[StructLayout(LayoutKind.Auto)]
-internal struct RegExprFlag
-{
-    #region Variables
-
-    public bool IsOn;
-    #endregion
-}
 
 
 }
@@ -352,9 +335,6 @@ using Borland.Vcl.Graphics;
 
 using lorvoRo;
 
-using ecOtherUtils;
-using ecClasses;
-using ecSystf;
 
 [StructLayout(LayoutKind.Auto)]
 internal struct ColumnEditState
@@ -390,9 +370,6 @@ using Microsoft.Win32;
 
 using ixteLio;
 using lorvoRo;
-using ecHTMLUtils;
-using ecFiles;
-using ecSystf;
 
 [StructLayout(LayoutKind.Auto)]
 internal struct StyleEditState

@@ -20,6 +20,23 @@ namespace selnoRo
 {
   public partial class TAutoCompletePopup : TSyntMemoPopupList, IecTextClient, IlorvoRoClient
   {
+    internal TStrings FItems;
+    internal TStrings FDisplayItems;
+    internal TStringList FIntItems;
+    internal TStringList FIntDispItems;
+    internal TTimer FTimer;
+    internal TFont FFont;
+    internal TSize FSize;
+    internal int[] FColumns;
+    internal TImageList FImages;
+    internal TSyntStyles FStyles;
+    internal string FStartString;
+    internal TPoint FStart;
+    internal TAutoCompleteSort FSortType;
+    internal TGetAutoCompleteList FOnGetAutoCompleteList;
+    internal TBeforeAutoComplete FOnBeforeComplete;
+    internal TAfterAutoComplete FOnAfterComplete;
+    internal TDefineStartPosition FOnDefineStartPos;
     internal void SetItems([In] TStrings Value)
     {
       CloseUp(false);
@@ -33,7 +50,7 @@ namespace selnoRo
       FIntDispItems.Assign(FDisplayItems);
       if (FOnGetAutoCompleteList != null)
         FOnGetAutoCompleteList((object) this, FStart, FIntItems, FIntDispItems);
-      if (this.FSortType != TAutoCompleteSort.asNoSort)
+      if (this.FSortType != TAutoCompleteSort.asNone)
       {
         TStringList tstringList = new TStringList();
         try
@@ -746,7 +763,7 @@ namespace selnoRo
       public PopupFactory()
       {
         this.FInstanceTypeHandle = typeof (TAutoCompletePopup).TypeHandle;
-        this.FClassParent = TSyntMemoPopupList.ListPopupFactory.sz;
+        this.FClassParent = TSyntMemoPopupList.ListPopupFactory.ListPopupClassObject;
       }
 
       static PopupFactory()

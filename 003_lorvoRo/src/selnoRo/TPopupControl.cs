@@ -6,6 +6,14 @@ using Borland.Delphi;
 
   public partial class TPopupControl : System.ComponentModel.Component, System.IDisposable, Borland.Vcl.Classes.IComponentEvents, Borland.Vcl.Classes.IPersistent
   {
+    internal Borland.Vcl.Controls.TWinControl FParent;
+    internal Borland.Vcl.Controls.TWinControl FPopup;
+    internal Borland.Vcl.Windows.TFNWndProc FParentWndProc;
+    internal Borland.Vcl.Windows.TFNWndProc FPopupWndProc;
+    internal System.IntPtr _FParentWndProc;
+    internal System.IntPtr _FPopupWndProc;
+    internal bool FVisible;
+    protected internal bool Disposed_;
     /// <summary>
     /// Swapping the parent while open would leave the old parent's window procedure hooked, so the
     /// popup is closed first. CloseUp puts back the saved procedures using the current FParent

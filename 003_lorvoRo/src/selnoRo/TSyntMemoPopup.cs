@@ -21,6 +21,7 @@ namespace selnoRo
   /// </summary>
   public abstract class TSyntMemoPopup : TPopupControl, IlorvoRoPlugIn
   {
+    protected internal TShortCut FShortCut;
     internal void SetSyntMemo([In] TCustomSyntaxMemo Value)
     {
       // Does nothing when the same editor is set again, so the popup is never added twice as a
@@ -119,6 +120,11 @@ namespace selnoRo
     {
       return false;
     }
+
+    /// <summary>
+    /// Size the popup needs at the moment it is shown; a zero width or height keeps it closed.
+    /// </summary>
+    protected internal abstract Borland.Vcl.Types.TSize GetPopupSize();
     public void ShowPopup(Borland.Vcl.Types.TPoint cPos, bool atBottom)
     {
       if (SyntMemo != null)

@@ -210,6 +210,11 @@ namespace selnoRo
       PopupList.Sizable = false;
       PopupList.ParentFont = false;
     }
+    /// <summary>
+    /// Puts the chosen list item into the editor; called when the list closes with acceptance.
+    /// </summary>
+    protected internal abstract void AcceptValue();
+
     public override void CloseUp(bool Accept)
     {
       // The base close runs before AcceptValue, so the popup is already hidden when the value is

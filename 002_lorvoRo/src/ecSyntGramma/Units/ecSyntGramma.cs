@@ -29,19 +29,5 @@ sealed public class ecSyntGramma {
 	public static void ClearTraceParserProc() {
 		TraceParserProc = null;
 	}
-	/// <summary>
-	/// Fields only reference the parser types listed.
-	/// </summary>
-	private class ParserTypeHolder {
-		internal TParserItemType TParserItemType;
-		internal TTokenHolder TTokenHolder;
-		internal TParserNode TParserNode;
-		internal TParserBranchNode TParserBranchNode;
-		internal TParserTermNode TParserTermNode;
-		internal TParserRuleItem TParserRuleItem;
-		internal TParserRuleBranch TParserRuleBranch;
-		internal TParserRule TParserRule;
-		internal TTraceParserProc TTraceParserProc;
-	}
 }
 }

@@ -221,48 +221,5 @@ sealed public class ixteLio {
 		// Registration lets streamed text name this class and have it created on load.
 		Classes.RegisterClass((ObjectClass)TLibSyntAnalyzer.LibSyntAnalyzerMetaclass.Instance);
 	}
-	/// <summary>
-	/// Fields only reference the listed types.
-	/// </summary>
-	private class SyntAnalTypeHolder {
-		internal IecTextClient IecTextClient;
-		internal IecSyntClient IecSyntClient;
-		internal IlorvoRoClient IlorvoRoClient;
-		internal IlorvoRoPlugIn IlorvoRoPlugIn;
-		internal IecExternalFormatter IecExternalFormatter;
-		internal TLineBreakPos TLineBreakPos;
-		internal TLineBreakBound TLineBreakBound;
-		internal TVertAlignment TVertAlignment;
-		internal TFormatType TFormatType;
-		internal TOnMatchToken TOnMatchToken;
-		internal TSyntCollectionItem TSyntCollectionItem;
-		internal TSyntItemChanged TSyntItemChanged;
-		internal TRuleCollectionItem TRuleCollectionItem;
-		internal TBorderLineType TBorderLineType;
-		internal TSyntaxFormat TSyntaxFormat;
-		internal TSyntToken TSyntToken;
-		internal TLineBreak TLineBreak;
-		internal TLineBreakRange TLineBreakRange;
-		internal TTextRange TTextRange;
-		internal TSubLexerRange TSubLexerRange;
-		internal TBlockStaple TBlockStaple;
-		internal TStyledRange TStyledRange;
-		internal TTagConditionType TTagConditionType;
-		internal TSingleTagCondition TSingleTagCondition;
-		internal TConditionCollection TConditionCollection;
-		internal TTagBlockType TTagBlockType;
-		internal THighlightPos THighlightPos;
-		internal TDynamicHighlight TDynamicHighlight;
-		internal TTagBlockCondition TTagBlockCondition;
-		internal TMouseClickEvent TMouseClickEvent;
-		internal TTokenRule TTokenRule;
-		internal TSubAnalyzerRule TSubAnalyzerRule;
-		internal TCodeTemplate TCodeTemplate;
-		internal TCodeTemplates TCodeTemplates;
-		internal TChangeFixer TChangeFixer;
-		internal TGetTextSource TGetTextSource;
-		internal TParserResults TParserResults;
-		internal TStyleEntry TStyleEntry;
-	}
 }
 }

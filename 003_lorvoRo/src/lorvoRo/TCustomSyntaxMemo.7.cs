@@ -1,0 +1,1008 @@
+using System;
+using System.ComponentModel;
+using System.Runtime.InteropServices;
+using Borland.Delphi;
+using Borland.Vcl.Types;
+using Borland.Vcl.Classes;
+using Borland.Vcl.Controls;
+using Borland.Vcl.Graphics;
+using Borland.Vcl.Messages;
+using Borland.Vcl.ExtCtrls;
+using Borland.Vcl.StdCtrls;
+using Borland.Vcl.Menus;
+using ecKeyMap;
+using ixteLio;
+using evriLin;
+
+namespace lorvoRo
+{
+    public partial class TCustomSyntaxMemo : TCustomControl, IecTextClient, IecSyntClient
+    {
+        /// <summary>
+        /// Fills the gutter bands left to right for one line's strip y1..y2. Bands with zero width
+        /// are skipped, and drawing stops at the gutter width.
+        /// </summary>
+        internal void FillGutterBackground(int Line, int y1, int y2, TCanvas Canvas)
+        {
+            int index;
+            var left = 0;
+            Canvas.Pen.Width = 1;
+            Canvas.Pen.Style = TPenStyle.psSolid;
+            var InitSource = 0;
+            var Source = Gutter.Bands.Count - 1;
+            for (index = InitSource; index <= Source; index++)
+                if (Gutter.Bands[index].Width > 0)
+                {
+                    // The last band is cut at the gutter edge. A band that starts at or past the
+                    // edge ends the whole fill.
+                    var Right = Math.Min(left + Gutter.Bands[index].Width, FGutter.Width);
+                    if (left >= Right)
+                        return;
+                    if (Gutter.Bands[index].Color != Borland.Vcl.Graphics.Unit.clNone)
+                        Canvas.Brush.Color = Gutter.Bands[index].Color;
+                    else
+                        Canvas.Brush.Color = FGutter.Color;
+                    // The line-state band takes the modified or new colour for real lines only.
+                    // Line -1 marks painting with no line, which keeps the plain band colour.
+                    if (FLineStateDisplay.Band == index && Line != -1)
+                        switch (GetLineInfo(Line).State)
+                        {
+                            case TLineState.lsModified:
+                                if (FLineStateDisplay.ModifiedColor != Borland.Vcl.Graphics.Unit.clNone)
+                                    Canvas.Brush.Color = FLineStateDisplay.ModifiedColor;
+                                break;
+                            case TLineState.lsNew:
+                                if (FLineStateDisplay.NewColor != Borland.Vcl.Graphics.Unit.clNone)
+                                    Canvas.Brush.Color = FLineStateDisplay.NewColor;
+                                break;
+                        }
+                    Canvas.FillRect(Borland.Vcl.Types.Unit.Rect(left, y1, Right, y2));
+                    if (Gutter.Bands[index].LeftBound != Borland.Vcl.Graphics.Unit.clNone)
+                    {
+                        Canvas.Pen.Color = Gutter.Bands[index].LeftBound;
+                        Canvas.MoveTo(left, y1);
+                        Canvas.LineTo(left, y2);
+                    }
+                    if (Gutter.Bands[index].RightBound != Borland.Vcl.Graphics.Unit.clNone)
+                    {
+                        Canvas.Pen.Color = Gutter.Bands[index].RightBound;
+                        // The right border goes on the last pixel inside the band, because
+                        // FillRect leaves out the right edge.
+                        Canvas.MoveTo(Right - 1, y1);
+                        Canvas.LineTo(Right - 1, y2);
+                    }
+                    left = left + Gutter.Bands[index].Width;
+                    if (left >= FGutter.Width)
+                        return;
+                }
+            // Whatever lies past the last band is filled with the gutter's own colour.
+            Canvas.Brush.Color = FGutter.Color;
+            Canvas.FillRect(Borland.Vcl.Types.Unit.Rect(left, y1, FGutter.Width, y2));
+        }
+
+        internal void SetTextMargin([In] int Value)
+        {
+            FTextMargin = Value;
+            UpdateMargin();
+        }
+
+        /// <summary>
+        /// Returns the top and bottom pixel of Line relative to the client area. Lines above the
+        /// top line give a negative Y1, found by adding up the heights of visible lines between
+        /// them and the top line.
+        /// </summary>
+        internal void LineBound(int Line, ref int Y1, ref int Y2)
+        {
+            int AdjH;
+            var Height = 0;
+            Y1 = SourceTopLinePos();
+            if (Line < FLeftTopPos.Y)
+            {
+                AdjH = FLeftTopPos.Y - 1;
+                IterateVisibleLines(this.CountHeight, Line, ref Height, ref AdjH, false, true);
+                Y1 = Y1 - Height;
+            }
+            else if (Line > FLeftTopPos.Y)
+            {
+                AdjH = Line - 1;
+                IterateVisibleLines(this.CountHeight, FLeftTopPos.Y, ref Height, ref AdjH, false, true);
+                Y1 = Y1 + Height;
+            }
+            // Y2 uses this line's own height, which can include wrapped rows.
+            Y2 = Y1 + GetLineInfo(Line).Height;
+        }
+
+        /// <summary>
+        /// Gutter objects that belong to a collection, and bookmarks, are owned elsewhere. Only
+        /// other temporary objects added for the line, such as those from the OnGetGutterImage
+        /// handler, are freed here.
+        /// </summary>
+        internal void ClearLineInfos()
+        {
+            var Source = 0;
+            var InitSource = FLineInfos.Count - 1;
+            for (var index = Source; index <= InitSource; index++)
+                if ((FLineInfos.get_Items(index) as TCustomGutterObject).Collection == null &&
+                    !(FLineInfos.get_Items(index) is TBookmark))
+                    TObjectHelper.Free(FLineInfos.get_Items(index));
+            FLineInfos.Clear();
+        }
+
+        /// <summary>
+        /// Collects the gutter objects and bookmarks for Line, lets the handler add more, then sets
+        /// each object's image bounds.
+        /// </summary>
+        internal void GetLineInfos(int Line)
+        {
+            TPoint bound;
+            TCustomGutterObject obj;
+            TImageList temp = null!;
+            int i = 0, bound2 = default, width = default;
+            var Source = Gutter.Objects.Count - 1;
+            for (var index = i; index <= Source; index++)
+                if (Gutter.Objects[index].CheckLine(Line))
+                    FLineInfos.Add(Gutter.Objects[index]);
+            var startIndex = 0;
+            var initSource = FBookmarks.Count - 1;
+            for (var index = startIndex; index <= initSource; index++)
+                if (FBookmarks[index].Line == Line)
+                    FLineInfos.Add(FBookmarks[index]);
+            if (FOnGetGutterImage != null)
+                FOnGetGutterImage(this, Line, FLineInfos);
+            LineBound(Line, ref bound2, ref width);
+            startIndex = 0;
+            initSource = FLineInfos.Count - 1;
+            for (var index = startIndex; index <= initSource; index++)
+            {
+                obj = FLineInfos.get_Items(index) as TCustomGutterObject;
+                if (obj.ImageList != null)
+                    temp = obj.ImageList;
+                else
+                    temp = FGutter.Images;
+                if (temp != null && obj.ImageIndex >= 0 && obj.ImageIndex < temp.Count)
+                {
+                    bound = FGutter.GetBandBound(obj.Band);
+                    // Margin -1 means automatic layout. Later auto-placed objects in the same band
+                    // push this one right by each image width plus one pixel, so the first object
+                    // added ends up rightmost.
+                    if (obj.Margin == -1)
+                    {
+                        bound.X = bound.X + 1;
+                        var InitSource = index + 1;
+                        var Source2 = FLineInfos.Count - 1;
+                        for (i = InitSource; i <= Source2; i++)
+                        {
+                            var bound3 = FLineInfos.get_Items(i) as TCustomGutterObject;
+                            if (bound3.Band == obj.Band && bound3.Margin == -1)
+                                if (bound3.ImageList != null)
+                                    bound.X = bound.X + (bound3.ImageList.Width + 1);
+                                else if (FGutter.Images != null)
+                                    bound.X = bound.X + (FGutter.Images.Width + 1);
+                        }
+                    }
+                    else
+                    {
+                        bound.X = bound.X + obj.Margin;
+                    }
+                    // The image is centred vertically between the line's top (bound2) and bottom
+                    // (width). For a line from 20 to 36 and a 12-pixel image, top is (36+20-12)/2
+                    // = 22.
+                    obj.FBounds = Borland.Vcl.Types.Unit.Bounds(bound.X, (width + bound2 - temp.Height) / 2, temp.Width, temp.Height);
+                }
+                else
+                {
+                    // Objects with no usable image get an empty rectangle, so hit tests miss them.
+                    Borland.Vcl.Windows.Unit.SetRectEmpty(out TRect bound4);
+                    obj.FBounds = bound4;
+                }
+            }
+        }
+
+        internal void SetHintProps([In] THintProps Value)
+        {
+            FHintProps.Assign(Value);
+        }
+
+        internal void SetKeyMapping([In] TSyntKeyMapping Value)
+        {
+            if (!object.Equals(FKeyMapping, Value))
+            {
+                FKeyMapping = Value;
+                if (FKeyMapping != null)
+                    FKeyMapping.FreeNotification(this);
+            }
+        }
+
+        internal void SetOptions([In] TSyntaxMemoOptions Value)
+        {
+            // Bits that differ between the old and new options, i.e. a symmetric difference. Old
+            // 0b0101 and new 0b0011 give 0b0110, so only options that changed cause work below.
+            var num = (FOptions | Value) & ~(FOptions & Value);
+            FOptions = Value;
+            // Column selection cannot survive with block selection switched off, so the selection
+            // mode falls back to none.
+            if ((FOptions & TSyntaxMemoOptions.soEnableBlockSel) == 0 &&
+                SelectMode == TSyntSelectionMode.msColumn)
+                SelectMode = TSyntSelectionMode.msNone;
+            // A new fixed-height setting, or a new right-margin break while word wrap is on,
+            // changes how many screen lines each text line takes. All heights are reset before the
+            // editor is refreshed.
+            if ((num & TSyntaxMemoOptions.soFixedLineHeight) != 0 ||
+                ((num & TSyntaxMemoOptions.soBreakOnRightMargin) != 0 && FWordWrap))
+            {
+                ResetLineHeights(true, 0, -1);
+                UpdateEditor();
+            }
+            else if ((num & (TSyntaxMemoOptions.soHideSelection | TSyntaxMemoOptions.soHideDynamic)) != 0 &&
+                     Focused())
+            {
+                this.Invalidate();
+            }
+            // Setting the caret to its own value makes the setter apply the new keep-in-text rule
+            // to the current position.
+            if ((num & TSyntaxMemoOptions.soKeepCaretInText) != 0)
+                CaretPos = CaretPos;
+            // Setting the scroll position to its own value makes SetLogTopLine clamp it again
+            // under the new scroll-last-line rule.
+            if ((num & TSyntaxMemoOptions.soScrollLastLine) != 0)
+                ScrollPosY = ScrollPosY;
+        }
+
+        internal bool GetCanUndo()
+        {
+            var lines = Lines;
+            // Entries past RedoCount in the undo list are redo entries. Undo is possible only when
+            // more entries remain than that.
+            var num = lines.UndoList.Count - lines.RedoCount;
+            return num > 0;
+        }
+
+        internal bool GetModified()
+        {
+            // The text counts as modified when the flag is set or there is something to undo, even
+            // if the flag is false.
+            return FModified == true || Lines.UndoList.Count - Lines.RedoCount > 0;
+        }
+
+        internal int GetSelLength()
+        {
+            return FSelLength;
+        }
+
+        internal int GetSelStart()
+        {
+            return FSelStart;
+        }
+
+        internal string GetSelText()
+        {
+            int index2, num2, num3, InitSource;
+            var strArray = "";
+            if (HaveSelection())
+            {
+                // A column block is copied row by row in logical columns, turned into text
+                // positions. Rows shorter than the block's left edge give only a line break.
+                if (SelectMode == TSyntSelectionMode.msColumn)
+                {
+                    var top = FBlock.Top;
+                    InitSource = FBlock.Bottom;
+                    for (index2 = top; index2 <= InitSource; index2++)
+                    {
+                        int num5;
+                        var tPoint = LogToLinesPos(Borland.Vcl.Types.Unit.Point(FBlock.Left, index2));
+                        num2 = tPoint.X;
+                        num5 = LogToLinesPos(Borland.Vcl.Types.Unit.Point(FBlock.Right, index2)).X;
+                        num3 = LineLength(index2);
+                        if (num3 > num2)
+                            strArray = strArray + Lines.SubString((CaretPosToStrPos(Borland.Vcl.Types.Unit.Point(num2, index2)) + 1), Math.Min(num3, num5) - num2);
+                        // Every column row, the last one too, ends with CR LF.
+                        strArray = strArray + "\r\n";
+                    }
+                }
+                else
+                {
+                    // SubString is 1-based, hence the +1 on the 0-based selection start.
+                    strArray = Lines.SubString((FSelStart + 1), FSelLength);
+                }
+            }
+            return strArray;
+        }
+
+        internal void SetModified([In] bool Value)
+        {
+            FModified = Value;
+            // Clearing the modified flag also drops undo history and line-state marks, otherwise
+            // GetModified would still report true from pending undo entries.
+            if (!Value)
+            {
+                ClearUndo();
+                ResetLineStates(0, -1);
+            }
+        }
+
+        internal void SetReadOnly([In] bool Value)
+        {
+            FReadOnly = Value;
+            if (Focused())
+            {
+                if (Value)
+                    Borland.Vcl.Windows.Unit.DestroyCaret();
+                else
+                    IntCreateCaret();
+            }
+        }
+
+        internal void SetSelLength([In] int Value)
+        {
+            SetSelection(SelStart, Value);
+        }
+
+        internal void SetSelStart([In] int Value)
+        {
+            SetSelection(Value, SelLength);
+        }
+
+        internal void SetSelText([In] string Value)
+        {
+            InsertText(Value);
+        }
+
+        internal void SetBorderStyle([In] TBorderStyle Value)
+        {
+            if (FBorderStyle != Value)
+            {
+                FBorderStyle = Value;
+                RecreateWnd();
+            }
+        }
+
+        internal void SetCharCase([In] TEditCharCase Value)
+        {
+            FCharCase = Value;
+            this.Invalidate();
+        }
+
+        internal bool GetCanPaste()
+        {
+            // Clipboard format 1 is CF_TEXT. Pasting then needs either a selection that may be
+            // cleared or a caret position where text may be inserted.
+            var flag = Borland.Vcl.Clipbrd.Unit.Clipboard().HasFormat(1);
+            if (flag)
+                if (HaveSelection())
+                    flag = CanClearSelection();
+                else
+                    flag = CanInsertText(CaretStrPos);
+            return flag;
+        }
+
+        /// <summary>
+        /// Widens the range to whole lines, from the start of the first line to the start of the
+        /// line after the end. With greedy select, the end line's line break is included as well.
+        /// </summary>
+        internal void SetLineSelection(int sStart, int sLength)
+        {
+            var tPoint = StrPosToCaretPos(sStart);
+            var num = CaretPosToStrPos(Borland.Vcl.Types.Unit.Point(0, tPoint.Y));
+            tPoint = StrPosToCaretPos(sStart + sLength);
+            var sPos = CaretPosToStrPos(Borland.Vcl.Types.Unit.Point(0, tPoint.Y));
+            if (((FOptions & TSyntaxMemoOptions.soGreedySelect) != 0) &&
+                (tPoint.Y < Lines.Count))
+                sPos += Lines.LineSpace(tPoint.Y);
+            IntSetSelection(num, (sPos - num));
+        }
+
+        internal int GetCaretStrPos()
+        {
+            return CaretPosToStrPos(FCaretPos);
+        }
+
+        internal void SetCaretStrPos([In] int Value)
+        {
+            CaretPos = StrPosToCaretPos(Value);
+        }
+
+        internal void GotoMarker(TMarker Marker)
+        {
+            ScrollPosX = Marker.FScrollPos.X;
+            ScrollPosY = Marker.FScrollPos.Y;
+            // Floating markers follow text position through edits; fixed markers go back to their
+            // stored caret point.
+            if ((FOptions & TSyntaxMemoOptions.soFloatMarkers) != 0)
+                CaretStrPos = Marker.Position;
+            else
+                CaretPos = Marker.FCaretPos;
+        }
+
+        internal void SetUserRanges([In] TUserRanges Value)
+        {
+            FUserRanges.Assign(Value);
+        }
+
+        internal void SetUserStyles([In] TSyntStyles Value)
+        {
+            if (!object.Equals(FUserStyles, Value))
+            {
+                FUserStyles = Value;
+                if (FUserStyles != null)
+                    FUserStyles.FreeNotification(this);
+                this.Invalidate();
+            }
+        }
+
+        internal void UpdateStaple(TBlockStaple Staple)
+        {
+            int startLine = 0, finishLine = 0;
+            SyntObj.GetStapleLines(Staple, ref startLine, ref finishLine);
+            var num = pr(this, startLine);
+            var num2 = pr(this, finishLine);
+            SetCanvasAtPos(Canvas, CaretPosToStrPos(Borland.Vcl.Types.Unit.Point(startLine, 0)));
+            // The staple's X is the lesser indent of its two lines times the width of a space,
+            // plus the horizontal scroll in pixels.
+            Staple.XPos = (Canvas.TextWidth(" ") * Math.Min(num, num2));
+            if (ScrollPosX > 0)
+                Staple.XPos = Staple.XPos + (ScrollPosX * DefTextExt().cx);
+        }
+
+        internal void SetStaplePen([In] TPen Value)
+        {
+            FStaplePen.Assign(Value);
+            this.Invalidate();
+        }
+
+        internal TBlockStaple? IsOverStaple(int X, int Y)
+        {
+            TBlockStaple staple;
+            int InitSource;
+            TList staples;
+            int index;
+            TBlockStaple? staple2 = null;
+            if ((SyntObj != null) && (Lines.Count != 0))
+            {
+                int num3;
+                var num = MouseToCaret(X, Y).Y;
+                if ((num >= 0) && (num < Lines.Count))
+                {
+                    num3 = X - FMargine.Left;
+                    if (ScrollPosX > 0)
+                        num3 = num3 + (ScrollPosX * DefTextExt().cx);
+                    staples = new TList();
+                    try
+                    {
+                        SyntObj.GetStaples(num, staples);
+                        var num2 = 0;
+                        InitSource = staples.Count - 1;
+                        for (index = num2; index <= InitSource; index++)
+                        {
+                            staple = staples.get_Items(index) as TBlockStaple;
+                            // A staple is hit within one pixel either side of its drawn X, which
+                            // is XPos shifted by FStapleOffset. XPos -1 means it has not been
+                            // placed.
+                            if ((staple.XPos != -1) && ((num3 <= ((staple.XPos - FStapleOffset) + 1)) && (num3 >= ((staple.XPos - FStapleOffset) - 1))))
+                            {
+                                staple2 = staples.get_Items(index) as TBlockStaple;
+                                break;
+                            }
+                        }
+                    }
+                    finally
+                    {
+                        // The list holds the analyzer's staple objects. Only the list is freed,
+                        // and the staple returned stays valid.
+                        staples.Free();
+                    }
+                }
+            }
+            return staple2;
+        }
+
+        internal void SetStapleOffset([In] int Value)
+        {
+            FStapleOffset = Value;
+            this.Invalidate();
+        }
+
+        internal int GetTextLength()
+        {
+            var length = Lines.TextLength();
+            return length;
+        }
+
+        internal void SetAnimation([In] TSyntAnimation Value)
+        {
+            FAnimation.Assign(Value);
+        }
+
+        internal TRect GetLineRect(int Line)
+        {
+            TRect rect;
+            rect.Left = FMargine.Left - FLeftTopPos.X * DefTextExt().cx;
+            rect.Right = ClientWidth;
+            rect.Top = 0;
+            rect.Bottom = SingleLineHeight(Line);
+            return rect;
+        }
+
+        internal void SetWordWrap([In] bool Value)
+        {
+            if (FWordWrap != Value)
+            {
+                FWordWrap = Value;
+                // Word wrap removes horizontal scrolling, so the left column goes back to 0 before
+                // heights are recomputed.
+                if (FWordWrap)
+                    FLeftTopPos.X = 0;
+                ResetLineHeights(true, 0, -1);
+                UpdateEditor();
+            }
+        }
+
+        internal void SetSelectMode([In] TSyntSelectionMode Value)
+        {
+            if (FSelectMode != Value)
+                if (((FOptions & TSyntaxMemoOptions.soEnableBlockSel) != 0) ||
+                    (Value != TSyntSelectionMode.msColumn))
+                {
+                    FSelLength = 0;
+                    FSelectMode = Value;
+                    switch (FSelectMode)
+                    {
+                        case TSyntSelectionMode.msColumn:
+                            if ((FOptions & TSyntaxMemoOptions.soGreedySelect) != 0)
+                                FBlock = Borland.Vcl.Types.Unit.Rect(FCaretPos.X, FCaretPos.Y, (FCaretPos.X + 1), FCaretPos.Y);
+                            break;
+                        case TSyntSelectionMode.msLine:
+                            SetLineSelection(CaretStrPos, 0);
+                            break;
+                    }
+                    this.Invalidate();
+                }
+        }
+
+        internal void SetIncSearchStr([In] string Value)
+        {
+            if (FIncSearch)
+            {
+                // SearchText returns a 1-based position, with 0 when nothing is found. A failed
+                // search leaves the string and caret unchanged. Going forward puts the caret after
+                // the match, going back puts it at the match start.
+                var num = evriLin.Unit.SearchText(Lines.FText, Value, FIncSearchPos, FIncSearchBack,
+                    FIncSearchIgnoreCase);
+                if (num > 0)
+                {
+                    FIncSearchStr = Value;
+                    if (FIncSearchBack)
+                        CaretStrPos = num - 1;
+                    else
+                        CaretStrPos = (num - 1) + (Value?.Length ?? 0);
+                    SetSearchMark((num - 1), (Value?.Length ?? 0), false);
+                    if (FIncSearchChange != null)
+                        FIncSearchChange(this, TIncSearchState.isStrChange);
+                }
+            }
+        }
+
+        internal void SetIncSearchBack([In] bool Value)
+        {
+            if (FIncSearchBack != Value)
+            {
+                FIncSearchBack = Value;
+                // Changing direction or case sensitivity ends the current incremental search.
+                IncSearchStop();
+            }
+        }
+
+        internal void SetIncSearchIgnoreCase([In] bool Value)
+        {
+            if (FIncSearchIgnoreCase != Value)
+            {
+                FIncSearchIgnoreCase = Value;
+                IncSearchStop();
+            }
+        }
+
+        internal void SetLineSpacing([In] int Value)
+        {
+            // Negative spacing is ignored. Only heights are reset here, with false passed to
+            // ResetLineHeights, unlike the option changes above.
+            if ((FLineSpacing != Value) && (Value >= 0))
+            {
+                FLineSpacing = Value;
+                ResetLineHeights(false, 0, -1);
+            }
+        }
+
+        internal TClientSyntAnalyzer? GetSyntObj()
+        {
+            TClientSyntAnalyzer? clientSyntAnalyzer;
+            // Ranges set directly on the memo take precedence over the text source's analyzer.
+            if (FSyntRanges != null)
+                clientSyntAnalyzer = FSyntRanges;
+            else if (FTextSource != null)
+                clientSyntAnalyzer = FTextSource.SyntObj;
+            else
+                clientSyntAnalyzer = null;
+            return clientSyntAnalyzer;
+        }
+
+        internal void SetFlatScrollBars([In] bool Value)
+        {
+            if (FFlatScrollBars != Value)
+            {
+                FFlatScrollBars = Value;
+                if (HandleAllocated())
+                {
+                    if (!FFlatScrollBars)
+                        Borland.Vcl.FlatSB.Unit.UninitializeFlatSB(Handle);
+                    else
+                        Borland.Vcl.FlatSB.Unit.InitializeFlatSB(Handle);
+                }
+            }
+        }
+
+        internal void SetDefaultStyles([In] TDefaultStyles Value)
+        {
+            FDefaultStyles.Assign(Value);
+        }
+
+        internal void ShowCollapsedHint(int ALine, [In] TRect HintSense)
+        {
+            TCollapsedRange range;
+            TPoint tPoint;
+            int line = 0, off = 0;
+            var hint = "";
+            range = FCollapsed.GetCollapsed(ALine);
+            (FHint as TSyntHintWindow).SetLines(ALine + 1, ALine + Math.Min(range.LineCount - 1, FHintProps.CollapsedLines));
+            LineBound(ALine, ref line, ref off);
+            tPoint = ClientToScreen(Borland.Vcl.Types.Unit.Point(FMargine.Left, off - 1));
+            var bounds = FHint.CalcHintRect(Borland.Vcl.Forms.Unit.Screen.Width - tPoint.X - 10, hint, null);
+            Borland.Vcl.Types.Unit.OffsetRect(ref bounds, tPoint.X, tPoint.Y);
+            FHintSense = HintSense;
+            FHint.ActivateHint(bounds, hint);
+            FHint.Update();
+            // The timer is switched off and on so its countdown starts again. Tag 1 marks it as a
+            // collapsed-range hint.
+            FHintTimer.Enabled = false;
+            FHintTimer.Enabled = true;
+            FHintTimer.Interval = (uint)(FHintProps.TimeCollapsed);
+            FHintTimer.Tag = VariantHelper.op_Implicit(1);
+        }
+
+        internal bool CollapsedTextIconHint(int X, int Y)
+        {
+            bool flag;
+            int line;
+            TCollapsedRange collapsed;
+            TPoint tPoint, tPoint2;
+            TRect sense = default;
+            flag = false;
+            if (CollapseStyle != TCollapseStyle.csNone)
+            {
+                line = LineAtPos(ref Y);
+                if ((line >= 0) && (line <= (Lines.Count - 1)))
+                {
+                    tPoint = ProcessLine(Canvas, GetLineInfo(line), line, 5, GetLineRect(line), Borland.Vcl.Types.Unit.Point(X, Y));
+                    // ProcessLine mode 5 returns the size of the collapsed-text icon under the
+                    // point. A width of 0 means the point is not over an icon.
+                    if (tPoint.X > 0)
+                    {
+                        collapsed = FCollapsed.GetCollapsed(line);
+                        if (collapsed != null)
+                        {
+                            tPoint2 = StrPosToCaretPos(collapsed.FPos);
+                            sense.TopLeft = CaretToMouse(tPoint2.X, tPoint2.Y);
+                            sense.Right = (sense.Left + tPoint.X);
+                            sense.Bottom = (sense.Top + tPoint.Y);
+                            ShowCollapsedHint(line, sense);
+                            flag = true;
+                        }
+                    }
+                }
+            }
+            return flag;
+        }
+
+        internal void SetCollapseBreakColor([In] TColor Value)
+        {
+            if (FCollapseBreakColor != Value)
+            {
+                FCollapseBreakColor = Value;
+                this.Invalidate();
+            }
+        }
+
+        internal void SetCollapseStyle([In] TCollapseStyle Value)
+        {
+            if (FCollapseStyle != Value)
+            {
+                FCollapseStyle = Value;
+                this.Invalidate();
+            }
+        }
+
+        internal string GetColRangeTextAtPos(int Line, ref int IconPos)
+        {
+            TCollapsedRange collapsed;
+            var str = "";
+            if (CollapseStyle != TCollapseStyle.csNone)
+            {
+                collapsed = FCollapsed.GetCollapsed(Line);
+                if (collapsed != null)
+                {
+                    str = collapsed.FColText;
+                    if (string.IsNullOrEmpty(str))
+                    {
+                        // With csNameWhenDefined, ranges with no name show no text. Other styles
+                        // fall back to "...".
+                        if (CollapseStyle == TCollapseStyle.csNameWhenDefined)
+                            return str;
+                        str = "...";
+                    }
+                    IconPos = collapsed.FPos;
+                }
+            }
+            return str;
+        }
+
+        internal void SetInTextImageList([In] TImageList Value)
+        {
+            if (!object.Equals(FInTextImageList, Value))
+            {
+                FInTextImageList = Value;
+                if (FInTextImageList != null)
+                    FInTextImageList.FreeNotification(this);
+                this.Invalidate();
+            }
+        }
+
+        internal void SetInTextImages([In] TInTextImages Value)
+        {
+            FInTextImages.Assign(Value);
+            this.Invalidate();
+        }
+
+        internal bool InTextImageHint(int X, int Y)
+        {
+            bool flag;
+            int line;
+            TInTextImage obj2;
+            TPoint tPoint, tPoint2;
+            TRect bounds;
+            flag = false;
+            if (FInTextImageList != null)
+            {
+                line = LineAtPos(ref Y);
+                if ((line >= 0) && (line <= (Lines.Count - 1)))
+                {
+                    tPoint = ProcessLine(Canvas, GetLineInfo(line), line, 6, GetLineRect(line), Borland.Vcl.Types.Unit.Point(X, Y));
+                    // ProcessLine mode 6 returns the index of the in-text image under the point,
+                    // or -1 for none.
+                    if (tPoint.X != -1)
+                    {
+                        obj2 = InTextImages[tPoint.X];
+                        if (!string.IsNullOrEmpty(obj2.Hint))
+                        {
+                            tPoint2 = StrPosToCaretPos(obj2.Position);
+                            // The hint area ends at the caret point of the image position and is
+                            // one image wide. It is then moved down by one line height, so the
+                            // hint window opens below the line.
+                            FHintSense.BottomRight = CaretToMouse(tPoint2.X, tPoint2.Y);
+                            FHintSense.Left = (FHintSense.Right - FInTextImageList.Width);
+                            FHintSense.Top = FHintSense.Bottom;
+                            FHintSense.Bottom = (FHintSense.Top + SingleLineHeight(line));
+                            tPoint = ClientToScreen(Borland.Vcl.Types.Unit.Point(FHintSense.Left, FHintSense.Bottom));
+                            bounds = FHint.CalcHintRect(Borland.Vcl.Forms.Unit.Screen.Width - tPoint.X, obj2.Hint, null);
+                            Borland.Vcl.Types.Unit.OffsetRect(ref bounds, tPoint.X, tPoint.Y);
+                            ShowHintWnd(obj2.Hint, bounds, FHintProps.TimeGutter);
+                            flag = true;
+                        }
+                    }
+                }
+            }
+            return flag;
+        }
+
+        internal void SetLineStateDisplay([In] TLineStateDisplay Value)
+        {
+            FLineStateDisplay.Assign(Value);
+        }
+
+        internal void StdCmdPopupExec(object Sender)
+        {
+            ExecCommand(VariantHelper.op_Implicit(TComponentHelper.get_Tag((System.ComponentModel.Component)Sender)), null);
+        }
+
+        internal TList? GetInTextImages(int StartPos, int EndPos)
+        {
+            int index;
+            TInTextImage obj2;
+            int InitSource;
+            TList? list = null;
+            if (FInTextImageList != null)
+            {
+                var startIndex = 0;
+                InitSource = FInTextImages.Count - 1;
+                for (index = startIndex; index <= InitSource; index++)
+                {
+                    obj2 = FInTextImages[index];
+                    // Only images whose index exists in the image list and whose position lies
+                    // within StartPos..EndPos are returned. The result is null, not empty, when
+                    // none match.
+                    if ((obj2.ImageIndex >= 0) && ((obj2.ImageIndex < FInTextImageList.Count) && ((obj2.Position >= StartPos) && (obj2.Position <= EndPos))))
+                    {
+                        if (list == null)
+                            list = new TList();
+                        list.Add(FInTextImages[index]);
+                    }
+                }
+            }
+            return list;
+        }
+
+        internal TList? GetBlockStaples(int Line)
+        {
+            TList? staples;
+            if (SyntObj == null)
+                staples = null;
+            else
+            {
+                staples = new TList();
+                SyntObj.GetStaples(Line, staples);
+            }
+            return staples;
+        }
+
+        internal TList? GetMarkersFroLine(int Line, int StartPos, int EndPos)
+        {
+            TMarker marker;
+            int index;
+            int InitSource;
+            TList? list = null;
+            var startIndex = 0;
+            InitSource = FMarkers.Count - 1;
+            for (index = startIndex; index <= InitSource; index++)
+            {
+                marker = FMarkers.get_Items(index) as TMarker;
+                // With floating markers the match is by text position range. Otherwise it is by
+                // stored caret line.
+                if ((((FOptions & TSyntaxMemoOptions.soFloatMarkers) != 0) && ((marker.Position >= StartPos) && (marker.Position <= EndPos))) || (((FOptions & TSyntaxMemoOptions.soFloatMarkers) == 0) && (marker.CaretPos.Y == Line)))
+                {
+                    if (list == null)
+                        list = new TList();
+                    list.Add(FMarkers.get_Items(index));
+                }
+            }
+            return list;
+        }
+
+        internal TLineInfo GetLineInfo(int Line)
+        {
+            TLineInfo lineInfo;
+            bool canCalc;
+            int curHeight, height;
+            // Lines out of range share one default description whose height is the default text
+            // height. Callers must not keep per-line state in it.
+            if ((Line < 0) || (Line >= Lines.Count))
+            {
+                lineInfo = FDefaultLineDesc;
+                lineInfo[0] = DefTextExt().cy;
+            }
+            else
+            {
+                // The line-description list grows lazily to match the text. New slots stay null
+                // until each line is first measured here.
+                if (Lines.Count > FLinesDesc.Count)
+                {
+                    FLinesDesc.Count = Lines.Count;
+                    CalcLineCount();
+                }
+                if (FLinesDesc.get_Items(Line) != null)
+                {
+                    lineInfo = FLinesDesc.get_Items(Line) as TLineInfo;
+                    canCalc = lineInfo.Invalid;
+                }
+                else
+                {
+                    lineInfo = new TLineInfo();
+                    FLinesDesc.set_Items(Line, lineInfo);
+                    canCalc = true;
+                }
+                // A line is measured only when it is new or marked invalid. Its screen-line count
+                // from before measuring is kept so the total can be adjusted by the difference.
+                if (canCalc)
+                {
+                    if (lineInfo.Hidden)
+                        curHeight = 0;
+                    else
+                        curHeight = lineInfo.LineCount;
+                    // Analysis runs up to the start of the next line, so the syntax state for this
+                    // line exists before ProcessLine measures it.
+                    AnalyzeToPos(CaretPosToStrPos(Borland.Vcl.Types.Unit.Point(0, (Line + 1))));
+                    ProcessLine(Canvas, lineInfo, Line, 2, Borland.Vcl.Types.Unit.Rect((FMargine.Left - ScrollPosX * DefTextExt().cx), 0, ClientWidth, 0), Borland.Vcl.Types.Unit.Point(0, 0));
+                    lineInfo.FInvalid = false;
+                    if (lineInfo.Hidden)
+                        height = 0;
+                    else
+                        height = lineInfo.LineCount;
+                    // FLineCount is the running total of visible screen lines. Only the change is
+                    // applied: a line going from 1 to 3 wrapped rows adds 2, and a line becoming
+                    // hidden subtracts its old count.
+                    if (curHeight != height)
+                    {
+                        FLineCount = FLineCount + (height - curHeight);
+                        AdjustScrollBar();
+                    }
+                    // A line that has just been remeasured may now hide the caret column, so the
+                    // caret is moved past hidden text.
+                    if (Line == FCaretPos.Y)
+                        CaretPos = SkipHidden(FCaretPos.X, Line, false);
+                }
+            }
+            return lineInfo;
+        }
+
+        internal int GetScrollPosX()
+        {
+            return FLeftTopPos.X;
+        }
+
+        internal void SetScrollPosX(int Value)
+        {
+            if (Value < 0)
+                Value = 0;
+            if (GetScrollPosX() != Value)
+            {
+                FLeftTopPos.X = Value;
+                UpdateEditor();
+            }
+        }
+
+        internal int GetTopLine()
+        {
+            return FLeftTopPos.Y;
+        }
+
+        internal void SetTopLine(int Value)
+        {
+            // The top line is clamped to 0..Count before being turned into a logical scroll
+            // position.
+            if (Value > Lines.Count)
+                Value = Lines.Count;
+            if (Value < 0)
+                Value = 0;
+            if (Value != GetTopLine())
+                ScrollPosY = LineToLog(Value, 0);
+        }
+
+        internal int GetLogTopLine()
+        {
+            var log = LineToLog(TopLine, FTopSubLine);
+            return log;
+        }
+
+        internal void SetLogTopLine(int Line)
+        {
+            int num;
+            // Without soScrollLastLine the top is clamped so the last line stays at the bottom of
+            // the view. With 100 logical lines and 30 visible, the top can be at most 70.
+            if ((FOptions & TSyntaxMemoOptions.soScrollLastLine) == 0)
+            {
+                num = FLineCount - VisibleLines();
+                if (Line > num)
+                    Line = num;
+            }
+            // LogToLine splits the logical index into a text line and a wrapped sub-line within
+            // it.
+            LogToLine(Line, ref FLeftTopPos.Y, ref FTopSubLine);
+            // The text line is clamped into 0..Count-1. An empty text gives top 0. Once the line
+            // is clamped, the sub-line no longer applies and goes back to 0.
+            if (FLeftTopPos.Y >= Lines.Count)
+            {
+                FLeftTopPos.Y = Lines.Count - 1;
+                if (FLeftTopPos.Y < 0)
+                    FLeftTopPos.Y = 0;
+                FTopSubLine = 0;
+            }
+            UpdateEditor();
+        }
+    }
+}

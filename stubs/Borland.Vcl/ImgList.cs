@@ -1,0 +1,168 @@
+// Stand-in for Borland's VCL for .NET: the Borland.Vcl.ImgList unit (image lists), headless and written
+// from the callers. An image list keeps how many images of what size it holds; drawing one records it.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using Borland.Vcl.Classes;
+using Borland.Vcl.Graphics;
+using Borland.Vcl.Types;
+
+namespace Borland.Vcl.ImgList
+{
+  public enum TDrawingStyle { dsFocus, dsSelected, dsNormal, dsTransparent }
+  public enum TImageType { itImage, itMask }
+
+  /// <summary>Tells a client that the image list changed.</summary>
+  public partial class TChangeLink
+  {
+    public TCustomImageList Sender { get; set; }
+    public TNotifyEvent OnChange { get; set; }
+    public virtual void Change() => OnChange?.Invoke(Sender);
+  }
+
+  public partial class TCustomImageList : Component, IComponentEvents, IPersistent
+  {
+    int FWidth = 16, FHeight = 16;
+    readonly List<TBitmap> FImages = new List<TBitmap>();
+    readonly List<TChangeLink> FLinks = new List<TChangeLink>();
+
+    public TCustomImageList() : this(null) { }
+    public TCustomImageList(Component AOwner) { TComponentHelper.Create(this, AOwner); }
+    public TCustomImageList(int AWidth, int AHeight) : this(null) { FWidth = AWidth; FHeight = AHeight; }
+
+    public string Name { get => TComponentHelper.GetName(this); set => TComponentHelper.ChangeComponentName(this, value); }
+    public Component Owner => TComponentHelper.get_Owner(this);
+    public object Tag { get => TComponentHelper.GetTag(this); set => TComponentHelper.SetTag(this, value); }
+    public void FreeNotification(Component AComponent) => TComponentHelper.FreeNotification(this, AComponent);
+    public void Free() => Dispose();
+
+    public int Width { get => FWidth; set { if (FWidth != value) { FWidth = value; Clear(); } } }
+    public int Height { get => FHeight; set { if (FHeight != value) { FHeight = value; Clear(); } } }
+    public int Count => FImages.Count;
+    public TColor BkColor { get; set; } = TColor.clNone;
+    public TColor BlendColor { get; set; } = TColor.clNone;
+    public TDrawingStyle DrawingStyle { get; set; } = TDrawingStyle.dsNormal;
+    public TImageType ImageType { get; set; }
+    public bool Masked { get; set; } = true;
+    public bool ShareImages { get; set; }
+    public int AllocBy { get; set; } = 4;
+    public TNotifyEvent OnChange { get; set; }
+    public uint Handle => (uint)(GetHashCode() & 0x7FFFFFFF);
+
+    protected internal virtual void Change()
+    {
+      OnChange?.Invoke(this);
+      foreach (TChangeLink l in FLinks.ToArray()) l.Change();
+    }
+    public void RegisterChanges(TChangeLink Value) { Value.Sender = this; if (!FLinks.Contains(Value)) FLinks.Add(Value); }
+    public void UnRegisterChanges(TChangeLink Value) => FLinks.Remove(Value);
+
+    TBitmap Copy(TBitmap Image)
+    {
+      TBitmap b = new TBitmap { Width = FWidth, Height = FHeight };
+      return b;
+    }
+    public int Add(TBitmap Image, TBitmap Mask) { FImages.Add(Copy(Image)); Change(); return FImages.Count - 1; }
+    public int AddMasked(TBitmap Image, TColor MaskColor)
+    {
+      int n = Image == null || Image.Width < FWidth ? 1 : Math.Max(1, Image.Width / FWidth);
+      for (int i = 0; i < n; i++) FImages.Add(Copy(Image));
+      Change();
+      return FImages.Count - n;
+    }
+    public int AddIcon(TIcon Image) { FImages.Add(Copy(null)); Change(); return FImages.Count - 1; }
+    public void AddImages(TCustomImageList Value)
+    {
+      if (Value == null) return;
+      for (int i = 0; i < Value.Count; i++) FImages.Add(Copy(null));
+      Change();
+    }
+    public void Insert(int Index, TBitmap Image, TBitmap Mask) { FImages.Insert(Index, Copy(Image)); Change(); }
+    public void Replace(int Index, TBitmap Image, TBitmap Mask) { FImages[Index] = Copy(Image); Change(); }
+    public void Delete(int Index)
+    {
+      if (Index < 0) return;
+      if (Index >= FImages.Count) throw new EInvalidOperation("Invalid ImageList Index");
+      FImages.RemoveAt(Index);
+      Change();
+    }
+    public void Move(int CurIndex, int NewIndex)
+    {
+      TBitmap b = FImages[CurIndex];
+      FImages.RemoveAt(CurIndex);
+      FImages.Insert(NewIndex, b);
+      Change();
+    }
+    public void Clear() { FImages.Clear(); Change(); }
+    public bool GetBitmap(int Index, TBitmap Image)
+    {
+      if (Index < 0 || Index >= FImages.Count || Image == null) return false;
+      Image.Width = FWidth; Image.Height = FHeight;
+      return true;
+    }
+    public void GetIcon(int Index, TIcon Image) { }
+
+    /// <summary>Drawing an image records a frame of the image's size on the canvas.</summary>
+    public void Draw(TCanvas Canvas, int X, int Y, int Index, bool Enabled = true)
+    {
+      if (Canvas == null || Index < 0 || Index >= FImages.Count) return;
+      Canvas.Texts.Add(new TTextRecord
+      {
+        Kind = TTextRecord.TKind.Frame, X = X, Y = Y, Rect = new TRect(X, Y, X + FWidth, Y + FHeight),
+        Text = "", Color = TColor.clNone, BrushColor = TColor.clNone, CharWidth = Index
+      });
+    }
+    public void DrawOverlay(TCanvas Canvas, int X, int Y, int ImageIndex, int Overlay, bool Enabled = true) => Draw(Canvas, X, Y, ImageIndex, Enabled);
+
+    public void LoadFromResourceName(int Instance, string ResName) { FImages.Add(Copy(null)); Change(); }
+    public bool ResourceLoad(int ResType, string Name, TColor MaskColor) { FImages.Add(Copy(null)); Change(); return true; }
+
+    public virtual void Assign(MarshalByRefObject Source)
+    {
+      if (Source is TCustomImageList l)
+      {
+        FWidth = l.FWidth; FHeight = l.FHeight;
+        FImages.Clear();
+        for (int i = 0; i < l.Count; i++) FImages.Add(Copy(null));
+        BkColor = l.BkColor; Masked = l.Masked;
+        Change();
+      }
+      else TPersistentHelper.Assign(this, Source);
+    }
+    protected internal virtual void AssignTo(MarshalByRefObject Dest) => TPersistentHelper.AssignTo(this, Dest);
+    protected internal virtual void DefineProperties(TFiler Filer) { }
+    void IPersistent.AssignTo(MarshalByRefObject Dest) => AssignTo(Dest);
+    void IPersistent.DefineProperties(TFiler Filer) => DefineProperties(Filer);
+    MarshalByRefObject IPersistent.GetOwner() => Owner;
+
+    void IComponentEvents.GetChildren(TGetChildProc Proc, Component Root) { }
+    Component IComponentEvents.GetChildOwner() => null;
+    Component IComponentEvents.GetChildParent() => this;
+    void IComponentEvents.Loaded() => TComponentHelper.Loaded(this);
+    void IComponentEvents.Notification(Component AComponent, TOperation Operation) => TComponentHelper.Notification(this, AComponent, Operation);
+    void IComponentEvents.PaletteCreated() { }
+    void IComponentEvents.ReadState(TReader Reader) => TComponentHelper.ReadState(this, Reader);
+    void IComponentEvents.SetChildOrder(Component Child, int Order) { }
+    void IComponentEvents.SetName(string NewName) => TComponentHelper.SetName(this, NewName);
+    void IComponentEvents.Updating() => TComponentHelper.Updating(this);
+    void IComponentEvents.Updated() => TComponentHelper.Updated(this);
+    void IComponentEvents.ValidateRename(Component AComponent, string CurName, string NewName) => TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
+    void IComponentEvents.ValidateContainer(Component AComponent) => TComponentHelper.ValidateContainer(this, AComponent);
+    void IComponentEvents.ValidateInsert(Component AComponent) => TComponentHelper.ValidateInsert(this, AComponent);
+    void IComponentEvents.WriteState(TWriter Writer) => TComponentHelper.WriteState(this, Writer);
+  }
+}
+
+namespace Borland.Vcl.ImgList
+{
+  public class Unit { }
+}
+
+namespace Borland.Vcl.Controls
+{
+  public partial class TImageList : Borland.Vcl.ImgList.TCustomImageList
+  {
+    public TImageList() : this(null) { }
+    public TImageList(Component AOwner) : base(AOwner) { }
+  }
+}

@@ -1,0 +1,56 @@
+// Stand-in for Borland's VCL for .NET: the Borland.Vcl.StrUtils unit; positions are one-based as in
+// Delphi. Headless and written from the callers.
+using System;
+using System.Text;
+
+namespace Borland.Vcl.StrUtils
+{
+  public partial class Unit
+  {
+    /// <summary>The one-based position of SubStr in S at or after Offset; 0 when absent.</summary>
+    public static int PosEx(string SubStr, string S, int Offset)
+    {
+      if (string.IsNullOrEmpty(SubStr) || S == null || Offset < 1 || Offset > S.Length) return 0;
+      return S.IndexOf(SubStr, Offset - 1, StringComparison.Ordinal) + 1;
+    }
+    public static int PosEx(string SubStr, string S) => PosEx(SubStr, S, 1);
+    public static string LeftStr(string AText, int ACount) =>
+      ACount <= 0 ? "" : (AText ?? "").Substring(0, System.Math.Min(ACount, (AText ?? "").Length));
+    public static string RightStr(string AText, int ACount)
+    {
+      AText ??= "";
+      if (ACount <= 0) return "";
+      return ACount >= AText.Length ? AText : AText.Substring(AText.Length - ACount);
+    }
+    public static string MidStr(string AText, int AStart, int ACount) => Borland.Delphi.System.Unit.Copy(AText, AStart, ACount);
+    public static string ReplaceStr(string AText, string AFromText, string AToText) =>
+      string.IsNullOrEmpty(AFromText) ? AText ?? "" : (AText ?? "").Replace(AFromText, AToText ?? "", StringComparison.Ordinal);
+    public static string ReplaceText(string AText, string AFromText, string AToText) =>
+      string.IsNullOrEmpty(AFromText) ? AText ?? "" : (AText ?? "").Replace(AFromText, AToText ?? "", StringComparison.OrdinalIgnoreCase);
+    public static string AnsiReplaceStr(string AText, string AFromText, string AToText) => ReplaceStr(AText, AFromText, AToText);
+    public static string AnsiReplaceText(string AText, string AFromText, string AToText) => ReplaceText(AText, AFromText, AToText);
+    public static bool AnsiStartsText(string ASubText, string AText) => (AText ?? "").StartsWith(ASubText ?? "", StringComparison.CurrentCultureIgnoreCase);
+    public static bool AnsiStartsStr(string ASubText, string AText) => (AText ?? "").StartsWith(ASubText ?? "", StringComparison.CurrentCulture);
+    public static bool AnsiEndsText(string ASubText, string AText) => (AText ?? "").EndsWith(ASubText ?? "", StringComparison.CurrentCultureIgnoreCase);
+    public static bool AnsiContainsText(string AText, string ASubText) => (AText ?? "").IndexOf(ASubText ?? "", StringComparison.CurrentCultureIgnoreCase) >= 0;
+    public static bool AnsiContainsStr(string AText, string ASubText) => (AText ?? "").IndexOf(ASubText ?? "", StringComparison.CurrentCulture) >= 0;
+    public static string DupeString(string AText, int ACount)
+    {
+      StringBuilder sb = new StringBuilder();
+      for (int i = 0; i < ACount; i++) sb.Append(AText);
+      return sb.ToString();
+    }
+    public static string ReverseString(string AText)
+    {
+      char[] c = (AText ?? "").ToCharArray();
+      Array.Reverse(c);
+      return new string(c);
+    }
+    public static string IfThen(bool AValue, string ATrue, string AFalse) => AValue ? ATrue : AFalse;
+    public static int AnsiIndexText(string AText, string[] AValues)
+    {
+      for (int i = 0; i < AValues.Length; i++) if (string.Equals(AText, AValues[i], StringComparison.CurrentCultureIgnoreCase)) return i;
+      return -1;
+    }
+  }
+}
