@@ -11,11 +11,13 @@ namespace Borland.Vcl.ActnList
 {
   public enum TActionListState { asNormal, asSuspended, asSuspendedEnabled }
   public delegate void TActionEvent(TBasicAction Action, ref bool Handled);
-  public delegate void THintEvent(ref string HintStr, ref bool CanShow);
 
   /// <summary>An action that belongs to an action list and a category.</summary>
-  public partial class TContainedAction : TBasicAction
+  public partial class TContainedAction : TBasicAction, IComponentParent
   {
+    /// <summary>Read from a form's layout, an action is a child of its action list.</summary>
+    public void SetParentComponent(Component AParent) { if (AParent is TCustomActionList l) ActionList = l; }
+    void IComponentParent.SetParentComponent(Component AParent) => SetParentComponent(AParent);
     internal TCustomActionList FActionList;
     string FCategory = "";
 
@@ -41,7 +43,7 @@ namespace Borland.Vcl.ActnList
         if (FActionList == null) return;
         List<TContainedAction> l = FActionList.FActions;
         l.Remove(this);
-        l.Insert(Math.Max(0, Math.Min(value, l.Count)), this);
+        l.Insert(System.Math.Max(0, System.Math.Min(value, l.Count)), this);
       }
     }
 
@@ -181,8 +183,6 @@ namespace Borland.Vcl.ActnList
     public TActionListState State { get; set; }
     public Borland.Vcl.ImgList.TCustomImageList Images { get; set; }
 
-    public int ActionCount => FActions.Count;
-    public TContainedAction get_Actions(int Index) => FActions[Index];
     public IndexedActions Actions => new IndexedActions(this);
     public struct IndexedActions
     {
@@ -259,7 +259,7 @@ namespace Borland.Vcl.ActnList
     }
     protected internal virtual void SetChildOrder(Component Child, int Order)
     {
-      if (Child is TContainedAction a && FActions.Remove(a)) FActions.Insert(Math.Max(0, Math.Min(Order, FActions.Count)), a);
+      if (Child is TContainedAction a && FActions.Remove(a)) FActions.Insert(System.Math.Max(0, System.Math.Min(Order, FActions.Count)), a);
     }
     void IComponentEvents.GetChildren(TGetChildProc Proc, Component Root) => GetChildren(Proc, Root);
     Component IComponentEvents.GetChildOwner() => TComponentHelper.GetChildOwner(this);
@@ -284,7 +284,7 @@ namespace Borland.Vcl.ActnList
     public TActionList(Component AOwner) : base(AOwner) { }
   }
 
-  public class Unit
+  public partial class Unit
   {
     /// <summary>The action classes registered for the IDE's action list editor, by category.</summary>
     public static readonly List<(string Category, ClassReference Class, ClassReference Resource)> RegisteredActions = new List<(string, ClassReference, ClassReference)>();
@@ -292,10 +292,6 @@ namespace Borland.Vcl.ActnList
     public static void RegisterActions(string CategoryName, ClassReference[] AClasses, ClassReference Resource)
     {
       foreach (ClassReference c in AClasses) RegisteredActions.Add((CategoryName, c, Resource));
-    }
-    public static void UnRegisterActions(ClassReference[] AClasses)
-    {
-      RegisteredActions.RemoveAll(r => Array.IndexOf(AClasses, r.Class) >= 0);
     }
   }
 }
@@ -309,7 +305,7 @@ namespace Borland.Vcl.StdActns
     public THintAction(Component AOwner) : base(AOwner) { DisableIfNoHandler = false; }
   }
 
-  public class Unit { }
+  public partial class Unit { }
 
   /// <summary>An action on the focused edit control: the edit's own clipboard and undo methods do the work.</summary>
   public partial class TEditAction : Borland.Vcl.ActnList.TCustomAction

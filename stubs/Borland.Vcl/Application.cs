@@ -3,11 +3,16 @@
 // reader (standard input unless set), one event a line, and answers on a text writer:
 //   type TEXT              the characters, as key presses to the focused control
 //   key SHORTCUT           one key with modifiers (key Ctrl+Z, key Shift+Right, key Enter, key F3)
-//   click NAME             click the component of that name on the active form
+//   click NAME             click the component of that name on the active form (a menu item, an
+//                          action, a button; a popup menu pops up, and while one is up its items
+//                          are picked by name or caption)
 //   set NAME.PROPERTY VAL  what a user types into or picks in a control
 //   screen                 print the active form as text
 //   wait MS                let MS milliseconds pass (timers fall due)
+//   answer BUTTON          the reply to the message box that asks next (ok, cancel, yes, no, ...)
 // A modal form reads lines until its ModalResult is set; the end of input closes the main form.
+// Common dialogs take their answer line through ReadInputLine. Timers register callbacks here
+// (RegisterTimer) and run when messages are processed after their interval.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -21,12 +26,13 @@ using Borland.Vcl.Controls;
 using Borland.Vcl.Messages;
 using Borland.Vcl.ActnList;
 using W = Borland.Vcl.Windows.Unit;
+using W_MSG = Borland.Vcl.Windows.tagMSG;
 using Msgs = Borland.Vcl.Messages.Msgs;
 
 namespace Borland.Vcl.Forms
 {
   /// <summary>A timer callback registered with the application: it runs when messages are processed after its interval.</summary>
-  public class TTimerEntry
+  public partial class TTimerEntry
   {
     public object Key;
     public int Interval;
@@ -50,16 +56,12 @@ namespace Borland.Vcl.Forms
     public string Name { get => TComponentHelper.GetName(this); set => TComponentHelper.ChangeComponentName(this, value); }
     public string Title { get; set; } = "";
     public string ExeName => Environment.GetCommandLineArgs()[0];
-    public string HelpFile { get; set; } = "";
     public string Hint { get; set; } = "";
     public bool ShowHint { get; set; } = true;
-    public int HintPause { get; set; } = 500;
-    public int HintHidePause { get; set; } = 2500;
     public bool ShowMainForm { get; set; } = true;
     public bool Terminated => FTerminated;
     public bool Active => true;
     public uint Handle { get; set; } = 0xA0000;
-    public Borland.Vcl.Graphics.TIcon Icon { get; } = new Borland.Vcl.Graphics.TIcon();
     public TCustomForm MainForm => FMainForm;
     public bool Running => FRunning;
 
@@ -71,7 +73,11 @@ namespace Borland.Vcl.Forms
     public TShortCutEvent OnShortCut { get; set; }
 
     /// <summary>Where the input lines come from (standard input unless set).</summary>
-    public TextReader Input { get => FInput ??= Console.In; set => FInput = value; }
+    public TextReader Input
+    {
+      get => FInput ??= Console.In;
+      set { FInput = value; FPending.Clear(); FInputEnded = false; }
+    }
     /// <summary>Where the answers go (standard output unless set).</summary>
     public TextWriter Output { get => FOutput ??= Console.Out; set => FOutput = value; }
 
@@ -89,7 +95,8 @@ namespace Borland.Vcl.Forms
       }
       catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
       Reference = instance;
-      if (FMainForm == null && instance is TCustomForm f) FMainForm = f;
+      // the first form becomes the main form; after a run has ended, the next program's first form does
+      if ((FMainForm == null || FTerminated) && instance is TCustomForm f) { FMainForm = f; FTerminated = false; }
     }
     public void CreateForm(Type InstanceClass, ref object Reference) => CreateForm(new ClassReference(InstanceClass), ref Reference);
     public T CreateForm<T>() where T : class
@@ -135,7 +142,8 @@ namespace Borland.Vcl.Forms
     {
       for (int pass = 0; pass < 10; pass++)
       {
-        bool any = W.DeliverPosted();
+        bool any = W.PeekMessage(out W_MSG _, 0, 0u, 0u, (uint)W.PM_NOREMOVE);
+        PumpMessages();
         any |= W.FireDueTimers(false) > 0;
         any |= FireDueTimers(false) > 0;
         if (!any) break;
@@ -143,7 +151,6 @@ namespace Borland.Vcl.Forms
       foreach (TCustomForm f in FReleased.ToArray()) { FReleased.Remove(f); f.Dispose(); }
       Idle();
     }
-    public void HandleMessage() => ProcessMessages();
 
     void Idle()
     {
@@ -160,10 +167,9 @@ namespace Borland.Vcl.Forms
     public void RegisterTimer(object Key, int Interval, Action Callback)
     {
       UnregisterTimer(Key);
-      FTimers.Add(new TTimerEntry { Key = Key, Interval = Math.Max(1, Interval), Due = Now + Math.Max(1, Interval), Callback = Callback });
+      FTimers.Add(new TTimerEntry { Key = Key, Interval = System.Math.Max(1, Interval), Due = Now + System.Math.Max(1, Interval), Callback = Callback });
     }
     public void UnregisterTimer(object Key) => FTimers.RemoveAll(t => ReferenceEquals(t.Key, Key));
-    public bool TimerRegistered(object Key) => FTimers.Exists(t => ReferenceEquals(t.Key, Key));
     static long Now => Environment.TickCount64 - FStart;
     /// <summary>Runs the registered timers that are due (all when Force is set); answers how many ran.</summary>
     public int FireDueTimers(bool Force)
@@ -291,6 +297,8 @@ namespace Borland.Vcl.Forms
       if (l == null) FInputEnded = true;
       return l;
     }
+    /// <summary>The button named by the next input line when it is "answer BUTTON" (the line is taken), else null.</summary>
+    public string ReadAnswer() => PeekAnswer();
     string PeekAnswer()
     {
       if (InputEnded) return null;
@@ -309,7 +317,26 @@ namespace Borland.Vcl.Forms
         string line = ReadInputLine();
         if (line == null) { Form.ModalResult = TModalResult.mrCancel; break; }
         HandleInputLine(line);
-        if (Form.ModalResult != TModalResult.mrNone && !Form.CloseQuery()) Form.ModalResult = TModalResult.mrNone;
+        if (Form.ModalResult != TModalResult.mrNone) CloseModal(Form);
+      }
+    }
+
+    /// <summary>A modal form with a result closes unless its OnCloseQuery or OnClose keeps it open
+    /// (an exception there is reported and the form stays).</summary>
+    void CloseModal(TCustomForm Form)
+    {
+      try
+      {
+        if (!Form.CloseQuery()) { Form.ModalResult = TModalResult.mrNone; return; }
+        TCloseAction action = TCloseAction.caHide;
+        Form.DoClose(ref action);
+        if (action == TCloseAction.caNone) Form.ModalResult = TModalResult.mrNone;
+      }
+      catch (Exception e)
+      {
+        if (e is TargetInvocationException t && t.InnerException != null) e = t.InnerException;
+        Form.ModalResult = TModalResult.mrNone;
+        HandleException(this, e);
       }
     }
 
@@ -322,6 +349,8 @@ namespace Borland.Vcl.Forms
       int sp = trimmed.IndexOf(' ');
       string cmd = (sp < 0 ? trimmed : trimmed.Substring(0, sp)).ToLowerInvariant();
       string arg = sp < 0 ? "" : trimmed.Substring(sp + 1);
+      // a popup menu closes when the user does anything but pick from it or look at it
+      if (cmd != "click" && cmd != "screen" && Borland.Vcl.Menus.TPopupMenu.Shown is Borland.Vcl.Menus.TPopupMenu shown) shown.CloseMenu();
       try
       {
         switch (cmd)
@@ -332,7 +361,7 @@ namespace Borland.Vcl.Forms
           case "set": SetProperty(arg); break;
           case "screen": Output.Write(ScreenText()); break;
           case "wait":
-            if (int.TryParse(arg.Trim(), out int ms) && ms > 0) Thread.Sleep(Math.Min(ms, 10000));
+            if (int.TryParse(arg.Trim(), out int ms) && ms > 0) Thread.Sleep(System.Math.Min(ms, 10000));
             break;
           case "answer": break;
           default: Output.WriteLine("[error] Unknown input: " + trimmed); break;
@@ -440,38 +469,24 @@ namespace Borland.Vcl.Forms
       if (sh) W.SetKeyDown(W.VK_SHIFT, true);
       if (ctrl) W.SetKeyDown(W.VK_CONTROL, true);
       if (alt) W.SetKeyDown(W.VK_MENU, true);
-      if (Key != 0) W.SetKeyDown(Key, true);
       try
       {
         TWinControl target = KeyTarget();
         if (target == null) return;
-        uint h = target.Handle;
-        int down = alt ? Msgs.WM_SYSKEYDOWN : Msgs.WM_KEYDOWN;
-        bool handled = false;
         if (Key != 0)
         {
-          TWMKey sc = new TWMKey(new TMessage(down, Key, 1));
+          W.SetKeyDown(Key, true);
+          TWMKey sc = new TWMKey(new TMessage(alt ? Msgs.WM_SYSKEYDOWN : Msgs.WM_KEYDOWN, Key, 1));
           bool appHandled = false;
           OnShortCut?.Invoke(ref sc, ref appHandled);
-          handled = appHandled || W.SendMessage(h, (uint)(Msgs.CN_BASE + down), Key, 1) != 0;
-          if (!handled) W.SendMessage(h, (uint)down, Key, 1);
-        }
-        if (!handled && Ch != '\0')
-        {
+          if (!appHandled) W.PostMessage(target.Handle, (uint)(alt ? Msgs.WM_SYSKEYDOWN : Msgs.WM_KEYDOWN), Key, 1);
+          PumpMessages();
+          W.SetKeyDown(Key, false);
           target = KeyTarget();
-          if (target != null)
-          {
-            h = target.Handle;
-            int chMsg = alt ? Msgs.WM_SYSCHAR : Msgs.WM_CHAR;
-            if (W.SendMessage(h, (uint)(Msgs.CN_BASE + chMsg), Ch, 1) == 0) W.SendMessage(h, (uint)chMsg, Ch, 1);
-          }
+          if (target != null) W.PostMessage(target.Handle, (uint)(alt ? Msgs.WM_SYSKEYUP : Msgs.WM_KEYUP), Key, unchecked((int)0xC0000001));
         }
-        ProcessPostedOnly();
-        if (Key != 0)
-        {
-          target = KeyTarget();
-          if (target != null) W.SendMessage(target.Handle, (uint)(alt ? Msgs.WM_SYSKEYUP : Msgs.WM_KEYUP), Key, unchecked((int)0xC0000001));
-        }
+        else if (Ch != '\0') W.PostMessage(target.Handle, (uint)Msgs.WM_CHAR, Ch, 1);
+        PumpMessages();
       }
       finally
       {
@@ -481,7 +496,36 @@ namespace Borland.Vcl.Forms
         if (sh) W.SetKeyDown(W.VK_SHIFT, false);
       }
     }
-    static void ProcessPostedOnly() => W.DeliverPosted();
+
+    /// <summary>Delivers the queued messages as the message loop does: a key message first goes to its
+    /// control as a control notification (shortcuts, dialog keys); if none takes it, a key-down is
+    /// translated (its character queued) and the message dispatched.</summary>
+    void PumpMessages()
+    {
+      for (int n = 0; n < 10000 && W.PeekMessage(out W_MSG m, 0, 0u, 0u, (uint)W.PM_REMOVE); n++)
+        ProcessMessage(ref m);
+    }
+    void ProcessMessage(ref W_MSG m)
+    {
+      if (IsKeyMsg(ref m)) return;
+      TranslateMessage(ref m);
+      W.DispatchMessage(ref m);
+    }
+    static bool IsKeyMsg(ref W_MSG m)
+    {
+      if (m.message < Msgs.WM_KEYFIRST || m.message > Msgs.WM_KEYLAST) return false;
+      if (Borland.Vcl.Controls.Unit.FindControl(m.hwnd) == null) return false;
+      return W.SendMessage(m.hwnd, (uint)(Msgs.CN_BASE + m.message), m.wParam, m.lParam) != 0;
+    }
+    /// <summary>A key-down queues the character the key gives with the modifiers held.</summary>
+    static void TranslateMessage(ref W_MSG m)
+    {
+      if (m.message != Msgs.WM_KEYDOWN && m.message != Msgs.WM_SYSKEYDOWN) return;
+      TShiftState shift = Borland.Vcl.Controls.Unit.KeyDataToShiftState(0);
+      char ch = KeyChar(m.wParam, shift & ~TShiftState.ssAlt);
+      if (ch == '\0') return;
+      W.PostMessage(m.hwnd, (uint)(m.message == Msgs.WM_SYSKEYDOWN ? Msgs.WM_SYSCHAR : Msgs.WM_CHAR), ch, m.lParam);
+    }
 
     // ---- click and set ----
     /// <summary>The component of that name: on the active form first (and its frames), then on every form and the application.</summary>
@@ -518,7 +562,16 @@ namespace Borland.Vcl.Forms
 
     void Click(string Name)
     {
-      Component c = FindNamed(Name);
+      Component c = null;
+      // a popup menu on show is picked from by name or by caption, and then closes
+      if (Borland.Vcl.Menus.TPopupMenu.Shown is Borland.Vcl.Menus.TPopupMenu pm)
+      {
+        foreach (Borland.Vcl.Menus.TMenuItem mi in Borland.Vcl.Menus.TMenu.AllItems(pm.Items))
+          if (string.Equals(mi.Name, Name, StringComparison.OrdinalIgnoreCase)
+              || string.Equals(Borland.Vcl.Menus.Unit.StripHotkey(mi.Caption), Name, StringComparison.OrdinalIgnoreCase)) { c = mi; break; }
+        pm.CloseMenu();
+      }
+      c ??= FindNamed(Name);
       if (c == null) throw new Exception("No component named " + Name);
       switch (c)
       {
@@ -526,6 +579,11 @@ namespace Borland.Vcl.Forms
           mi.InitiateAction();
           if (!mi.Enabled) throw new Exception(Name + " is disabled");
           mi.Click();
+          break;
+        case Borland.Vcl.Menus.TPopupMenu popup:
+          // clicking a popup menu shows it for the focused control
+          popup.PopupComponent = Borland.Vcl.Controls.Unit.FindControl(W.GetFocus());
+          popup.Popup(0, 0);
           break;
         case TBasicAction a:
           a.Update();
@@ -599,7 +657,14 @@ namespace Borland.Vcl.Forms
       foreach (TControl c in TCustomForm.AllControls(f)) c.Invalidate();
       f.Update();
       sb.Append("== ").Append(f.Caption).Append(" ==\n");
-      f.AppendScreenText(sb);
+      if (f.Menu != null && f.Menu.Items.Count > 0)
+      {
+        sb.Append("[menu]");
+        for (int i = 0; i < f.Menu.Items.Count; i++)
+          if (f.Menu.Items.get_Items(i).Visible) sb.Append(' ').Append(Borland.Vcl.Menus.Unit.StripHotkey(f.Menu.Items.get_Items(i).Caption));
+        sb.Append('\n');
+      }
+      if (f.Canvas.RenderText().Trim() != "") sb.Append(f.Canvas.RenderText());
       foreach (TControl c in TCustomForm.AllControls(f))
       {
         if (!IsShown(c, f)) continue;

@@ -89,7 +89,7 @@ namespace Borland.Vcl.Classes
     public static Component GetOwner(Component Self) => get_Owner(Self);
     public static int get_ComponentCount(Component Self) => Data(Self).Components.Count;
     public static Component get_Components(Component Self, int Index) => Data(Self).Components[Index];
-    public static IEnumerator<Component> GetEnumerator(Component Self) => new List<Component>(Data(Self).Components).GetEnumerator();
+    public static TComponentEnumerator GetEnumerator(Component Self) => new TComponentEnumerator(Self);
     public static TComponentState get_ComponentState(Component Self) => Data(Self).State;
     internal static void Include(Component Self, TComponentState Flags) => Data(Self).State |= Flags;
     internal static void Exclude(Component Self, TComponentState Flags) => Data(Self).State &= ~Flags;
@@ -311,6 +311,17 @@ namespace Borland.Vcl.Classes
     public static void UpdateRegistry(ClassReference Self, bool Register, string ClassID, string ProgID) { }
   }
 
+  /// <summary>Walks the components a component owns.</summary>
+  public class TComponentEnumerator
+  {
+    int FIndex = -1;
+    readonly Component FComponent;
+    public TComponentEnumerator(Component AComponent) { FComponent = AComponent; }
+    public Component Current => TComponentHelper.get_Components(FComponent, FIndex);
+    public Component GetCurrent() => Current;
+    public bool MoveNext() => ++FIndex < TComponentHelper.get_ComponentCount(FComponent);
+  }
+
   /// <summary>A component that has a parent (a control) can be given one while streaming.</summary>
   public interface IComponentParent
   {
@@ -362,6 +373,14 @@ namespace Borland.Vcl.Classes
     public TNotifyEvent OnUpdate { get; set; }
     public TBasicAction() { }
     public TBasicAction(Component AOwner) { TComponentHelper.Create(this, AOwner); }
+
+    /// <summary>The class reference of an action class: creates an action with an owner.</summary>
+    public class ActionClassReference : ClassReference
+    {
+      public ActionClassReference() { }
+      public ActionClassReference(Type AType) : base(AType) { }
+      public virtual object CreateInstance(Component AOwner) => Activator.CreateInstance(InstanceType, AOwner);
+    }
 
     public virtual bool Execute()
     {

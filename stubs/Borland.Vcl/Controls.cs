@@ -12,6 +12,7 @@ using Borland.Vcl.Messages;
 using Borland.Vcl.Types;
 using Borland.Vcl.Menus;
 using Borland.Vcl.WinUtils;
+using M = Borland.Vcl.Messages.Unit;
 
 namespace Borland.Vcl.Controls
 {
@@ -27,7 +28,6 @@ namespace Borland.Vcl.Controls
   public enum TModalResult { mrNone = 0, mrOk = 1, mrCancel = 2, mrAbort = 3, mrRetry = 4, mrIgnore = 5, mrYes = 6, mrNo = 7, mrAll = 8, mrNoToAll = 9, mrYesToAll = 10 }
   public enum TAlign { alNone, alTop, alBottom, alLeft, alRight, alClient, alCustom }
   [Flags] public enum TAnchors { akLeft = 1, akTop = 2, akRight = 4, akBottom = 8 }
-  public enum TAnchorKind { akLeft, akTop, akRight, akBottom }
   public enum TDragMode { dmManual, dmAutomatic }
   public enum TDragKind { dkDrag, dkDock }
   public enum TDragState { dsDragEnter, dsDragLeave, dsDragMove }
@@ -83,29 +83,19 @@ namespace Borland.Vcl.Controls
   public delegate void TCanResizeEvent(object Sender, ref int NewWidth, ref int NewHeight, ref bool Resize);
   public delegate void TConstrainedResizeEvent(object Sender, ref int MinWidth, ref int MinHeight, ref int MaxWidth, ref int MaxHeight);
   public delegate void TStartDockEvent(object Sender, ref TDragDockObject DragObject);
-  public delegate void TDragDockOverEvent(object Sender, TDragDockObject Source, int X, int Y, TDragState State, ref bool Accept);
-  public delegate void TDockDropEvent(object Sender, TDragDockObject Source, int X, int Y);
-  public delegate void TGetSiteInfoEvent(object Sender, TControl DockClient, ref TRect InfluenceRect, TPoint MousePos, ref bool CanDock);
-  public delegate void TUnDockEvent(object Sender, TControl Client, TWinControl NewTarget, ref bool Allow);
 
-  public class TDragObject : TObjectBase { }
-  public class TDragDockObject : TDragObject { }
+  public partial class TDragObject : MarshalByRefObject, IDisposable { public virtual void Dispose() { } }
+  public partial class TDragDockObject : TDragObject { }
 
   /// <summary>Marks a property as a control's caption for the designer.</summary>
   [AttributeUsage(AttributeTargets.All)]
-  public class TCaptionAttribute : Attribute { public TCaptionAttribute() { } }
+  public partial class TCaptionAttribute : Attribute { public TCaptionAttribute() { } }
   /// <summary>Marks a property as an input method editor name for the designer.</summary>
   [AttributeUsage(AttributeTargets.All)]
-  public class TImeNameAttribute : Attribute { public TImeNameAttribute() { } }
-
-  /// <summary>A plain base for the small helper objects of this unit.</summary>
-  public class TObjectBase : MarshalByRefObject, IDisposable
-  {
-    public virtual void Dispose() { }
-  }
+  public partial class TImeNameAttribute : Attribute { public TImeNameAttribute() { } }
 
   /// <summary>The mouse wheel message as a control gets it.</summary>
-  public class TCMMouseWheel : TMessage
+  public partial class TCMMouseWheel : TMessage
   {
     public TCMMouseWheel() { }
     public TCMMouseWheel(TMessage Source) : base(Source) { }
@@ -116,14 +106,14 @@ namespace Borland.Vcl.Controls
     public TPoint Pos { get => new TPoint(XPos, YPos); set { XPos = (short)value.X; YPos = (short)value.Y; } }
   }
 
-  public class TCMHintShow : TMessage
+  public partial class TCMHintShow : TMessage
   {
     public TCMHintShow() { }
     public TCMHintShow(TMessage Source) : base(Source) { }
   }
 
   /// <summary>Window handles: a handle is a number that maps to its control.</summary>
-  public static class THandles
+  public static partial class THandles
   {
     static readonly Dictionary<uint, TWinControl> FMap = new Dictionary<uint, TWinControl>();
     static uint FNext = 0x10000;
@@ -139,7 +129,7 @@ namespace Borland.Vcl.Controls
   }
 
   /// <summary>The mouse: where it is and which control holds it.</summary>
-  public class TMouse
+  public partial class TMouse
   {
     TPoint FCursorPos;
     public TPoint CursorPos { get => FCursorPos; set => FCursorPos = value; }
@@ -148,10 +138,6 @@ namespace Borland.Vcl.Controls
       get => Unit.CaptureControl is TWinControl w && w.HandleAllocated() ? w.Handle : 0;
       set => Unit.CaptureControl = THandles.Find(value);
     }
-    public bool MousePresent => true;
-    public bool WheelPresent => true;
-    public int WheelScrollLines => 3;
-    public int DragThreshold { get; set; } = 5;
   }
 
   public partial class TControl : Component, IComponentEvents, IComponentParent, IPersistent
@@ -176,13 +162,22 @@ namespace Borland.Vcl.Controls
     internal bool FInvalid;
 
     /// <summary>The class reference of controls: creates one of its class for an owner.</summary>
-    public class ControlClass : ClassReference
+    public partial class ControlClass : ClassReference
     {
       public static new ControlClass instance = new ControlClass();
       public ControlClass() { FInstanceTypeHandle = typeof(TControl).TypeHandle; }
       public virtual object CreateInstance(Component AOwner) =>
         Activator.CreateInstance(InstanceType, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, new object[] { AOwner }, null);
       public override object CreateInstance() => CreateInstance(null);
+    }
+
+    /// <summary>The class descriptor of a control type as the data-aware units name it; derived types'
+    /// descriptors chain to it.</summary>
+    public partial class __Class : ControlClass
+    {
+      public static __Class Instance = new __Class();
+      public __Class() { FInstanceTypeHandle = typeof(TControl).TypeHandle; }
+      public virtual object Create(Component AOwner) => CreateInstance(AOwner);
     }
 
     public TControl() : this(null) { }
@@ -218,7 +213,7 @@ namespace Borland.Vcl.Controls
     protected internal virtual void Loaded()
     {
       TComponentHelper.Loaded(this);
-      if (FParent != null && FParentFont) FFont.Assign(FParent.Font);
+      if (FParent != null && FParentFont) TakeParentFont(FParent.Font);
       RequestAlign();
     }
     protected internal virtual void Notification(Component AComponent, TOperation Operation)
@@ -329,9 +324,6 @@ namespace Borland.Vcl.Controls
     public TConstrainedResizeEvent OnConstrainedResize { get; set; }
     public TStartDockEvent OnStartDock { get; set; }
     public TEndDragEvent OnEndDock { get; set; }
-    public TDragDockOverEvent OnDockOver { get; set; }
-    public TDockDropEvent OnDockDrop { get; set; }
-    public TGetSiteInfoEvent OnGetSiteInfo { get; set; }
     public TStartDragEvent OnStartDrag { get; set; }
 
     // ---- properties ----
@@ -365,7 +357,7 @@ namespace Borland.Vcl.Controls
     public bool Enabled { get => GetEnabled(); set => SetEnabled(value); }
     public TFont Font { get => FFont; set => FFont.Assign(value); }
     public TColor Color { get => FColor; set => SetColor(value); }
-    public bool ParentFont { get => FParentFont; set { FParentFont = value; if (value && FParent != null) FFont.Assign(FParent.Font); } }
+    public bool ParentFont { get => FParentFont; set { FParentFont = value; if (value && FParent != null) TakeParentFont(FParent.Font); } }
     public bool ParentColor { get => FParentColor; set { FParentColor = value; if (value && FParent != null) FColor = FParent.Color; } }
     public bool ParentShowHint { get => FParentShowHint; set => FParentShowHint = value; }
     public bool ShowHint { get => FShowHint; set { FShowHint = value; FParentShowHint = false; } }
@@ -396,11 +388,14 @@ namespace Borland.Vcl.Controls
       get => FAction;
       set
       {
+        if (FAction is Borland.Vcl.ActnList.TCustomAction old) old.UnRegisterClient(this);
         FAction = value;
         if (value != null)
         {
           TComponentHelper.FreeNotification(value, this);
-          ActionChange(value, false);
+          if (value is Borland.Vcl.ActnList.TCustomAction a) a.RegisterClient(this);
+          // while a layout streams in, the action only fills what the control leaves at its defaults
+          ActionChange(value, ((ComponentState | TComponentHelper.get_ComponentState(value)) & TComponentState.csLoading) != 0);
         }
       }
     }
@@ -409,7 +404,6 @@ namespace Borland.Vcl.Controls
       get => Unit.CaptureControl == this;
       set { if (value) Unit.CaptureControl = this; else if (Unit.CaptureControl == this) Unit.CaptureControl = null; }
     }
-    public bool IsControl { get; set; }
     TSizeConstraints FConstraints;
     public TSizeConstraints Constraints { get => FConstraints ??= new TSizeConstraints(this); set => Constraints.Assign(value); }
 
@@ -425,8 +419,12 @@ namespace Borland.Vcl.Controls
     public bool stored_Visible() => !ActionSupplies;
     public bool stored_OnClick() => !ActionSupplies;
     public bool stored_Caption() => !ActionSupplies;
-    public bool stored_Hint() => !ActionSupplies;
-    public bool stored_HelpContext() => !ActionSupplies;
+
+    // Right-to-left: this stand-in lays everything out left to right unless the mode says otherwise.
+    public virtual bool UseRightToLeftAlignment() => BiDiMode == TBiDiMode.bdRightToLeft;
+    public virtual bool UseRightToLeftReading() => BiDiMode != TBiDiMode.bdLeftToRight;
+    public virtual bool UseRightToLeftScrollBar() => BiDiMode == TBiDiMode.bdRightToLeft || BiDiMode == TBiDiMode.bdRightToLeftNoAlign;
+    public bool IsRightToLeft() => BiDiMode != TBiDiMode.bdLeftToRight;
 
     /// <summary>A control takes over what its action shows.</summary>
     protected internal virtual void ActionChange(object Sender, bool CheckDefaults)
@@ -447,9 +445,8 @@ namespace Borland.Vcl.Controls
       Value ??= "";
       if (FText == Value) return;
       FText = Value;
-      Perform(Msgs.CM_TEXTCHANGED, 0, 0);
+      Perform(M.CM_TEXTCHANGED, 0, 0);
     }
-    public virtual int GetTextLen() => GetText().Length;
     public virtual string GetTextBuf() => GetText();
     public void SetTextBuf(string Buffer) => SetText(Buffer);
 
@@ -458,13 +455,13 @@ namespace Borland.Vcl.Controls
     {
       if (FEnabled == Value) return;
       FEnabled = Value;
-      Perform(Msgs.CM_ENABLEDCHANGED, 0, 0);
+      Perform(M.CM_ENABLEDCHANGED, 0, 0);
     }
     protected internal virtual void SetVisible(bool Value)
     {
       if (FVisible == Value) return;
       FVisible = Value;
-      Perform(Msgs.CM_VISIBLECHANGED, Value ? 1 : 0, 0);
+      Perform(M.CM_VISIBLECHANGED, Value ? 1 : 0, 0);
       RequestAlign();
     }
     protected internal virtual void SetColor(TColor Value)
@@ -472,12 +469,20 @@ namespace Borland.Vcl.Controls
       if (FColor == Value) return;
       FColor = Value;
       FParentColor = false;
-      Perform(Msgs.CM_COLORCHANGED, 0, 0);
+      Perform(M.CM_COLORCHANGED, 0, 0);
+    }
+    bool FTakingParentFont;
+    /// <summary>The parent's font becomes this control's, which still follows its parent.</summary>
+    internal void TakeParentFont(TFont AFont)
+    {
+      FTakingParentFont = true;
+      try { FFont.Assign(AFont); }
+      finally { FTakingParentFont = false; }
     }
     void FontChanged(object Sender)
     {
-      FParentFont = false;
-      Perform(Msgs.CM_FONTCHANGED, 0, 0);
+      if (!FTakingParentFont) FParentFont = false;
+      Perform(M.CM_FONTCHANGED, 0, 0);
     }
 
     protected internal virtual void SetParent(TWinControl AParent)
@@ -511,7 +516,6 @@ namespace Borland.Vcl.Controls
     public void Show() { Visible = true; if (FParent != null) FParent.ShowControl(this); }
     public void Hide() => Visible = false;
     public void BringToFront() { if (FParent != null) FParent.SetZOrder(this, true); }
-    public void SendToBack() { if (FParent != null) FParent.SetZOrder(this, false); }
     public bool Showing => FVisible && (FParent == null ? this is TWinControl w && w.ParentWindow != 0 || this is Borland.Vcl.Forms.TCustomForm : FParent.Showing);
 
     public TPoint ClientToScreen(TPoint Point)
@@ -526,10 +530,10 @@ namespace Borland.Vcl.Controls
     }
 
     // ---- painting ----
+    /// <summary>The control paints again when the application next updates the screen.</summary>
     public virtual void Invalidate()
     {
       FInvalid = true;
-      FParent?.InvalidateChild(this);
     }
     public virtual void Update() { FParent?.Update(); }
     public virtual void Repaint() { Invalidate(); Update(); }
@@ -559,15 +563,15 @@ namespace Borland.Vcl.Controls
     {
       switch (Message.Msg)
       {
-        case Msgs.WM_LBUTTONDOWN:
-        case Msgs.WM_LBUTTONDBLCLK:
+        case M.WM_LBUTTONDOWN:
+        case M.WM_LBUTTONDBLCLK:
           if ((FControlStyle & TControlStyle.csCaptureMouse) != 0) MouseCapture = true;
           if ((FControlStyle & TControlStyle.csClickEvents) != 0) FControlState |= TControlState.csClicked;
           break;
-        case Msgs.WM_LBUTTONUP:
+        case M.WM_LBUTTONUP:
           FControlState &= ~TControlState.csClicked;
           break;
-        case Msgs.WM_MOUSEMOVE:
+        case M.WM_MOUSEMOVE:
           Unit.Mouse.CursorPos = ClientToScreen(new TPoint((short)(Message.LParam & 0xFFFF), (short)(Message.LParam >> 16)));
           break;
       }
@@ -575,7 +579,22 @@ namespace Borland.Vcl.Controls
       Dispatch(ref m);
     }
 
-    public virtual void Dispatch(ref object Message) => TObjectHelper.Dispatch(this, ref Message);
+    /// <summary>Calls the method marked with the message's number (the most derived one), else DefaultHandler.</summary>
+    public virtual void Dispatch(ref object Message)
+    {
+      int msg = Message is TMessage tm ? tm.Msg : -1;
+      if (msg < 0) { TObjectHelper.Dispatch(this, ref Message); return; }
+      System.Reflection.MethodInfo m = Unit.MessageMethod(GetType(), msg);
+      if (m == null) { DefaultHandler(ref Message); return; }
+      Type pt = m.GetParameters()[0].ParameterType;
+      if (pt.IsByRef) pt = pt.GetElementType();
+      object[] args = { pt.IsInstanceOfType(Message) ? Message : Activator.CreateInstance(pt, Message) };
+      try { m.Invoke(this, args); }
+      catch (System.Reflection.TargetInvocationException e) when (e.InnerException != null)
+      {
+        System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+      }
+    }
 
     /// <summary>What happens to a message no handler takes.</summary>
     public virtual void DefaultHandler(ref object Message)
@@ -583,32 +602,31 @@ namespace Borland.Vcl.Controls
       if (Message is TMessage m)
         switch (m.Msg)
         {
-          case Msgs.WM_SETTEXT: break;
-          case Msgs.WM_GETTEXTLENGTH: m.Result = GetText().Length; break;
+          case M.WM_GETTEXTLENGTH: m.Result = GetText().Length; break;
         }
     }
 
     // Message handlers of every control.
-    [MessageMethod(Msgs.WM_LBUTTONDOWN)]
+    [MessageMethod(M.WM_LBUTTONDOWN)]
     protected internal virtual void WMLButtonDown(ref TWMMouse Message) => DoMouseDown(Message, TMouseButton.mbLeft, TShiftState.ssLeft);
-    [MessageMethod(Msgs.WM_RBUTTONDOWN)]
+    [MessageMethod(M.WM_RBUTTONDOWN)]
     protected internal virtual void WMRButtonDown(ref TWMMouse Message) => DoMouseDown(Message, TMouseButton.mbRight, TShiftState.ssRight);
-    [MessageMethod(Msgs.WM_MBUTTONDOWN)]
+    [MessageMethod(M.WM_MBUTTONDOWN)]
     protected internal virtual void WMMButtonDown(ref TWMMouse Message) => DoMouseDown(Message, TMouseButton.mbMiddle, TShiftState.ssMiddle);
-    [MessageMethod(Msgs.WM_LBUTTONDBLCLK)]
+    [MessageMethod(M.WM_LBUTTONDBLCLK)]
     protected internal virtual void WMLButtonDblClk(ref TWMMouse Message)
     {
       if ((FControlStyle & TControlStyle.csDoubleClicks) != 0) DblClick();
       DoMouseDown(Message, TMouseButton.mbLeft, TShiftState.ssLeft | TShiftState.ssDouble);
     }
-    [MessageMethod(Msgs.WM_RBUTTONDBLCLK)]
+    [MessageMethod(M.WM_RBUTTONDBLCLK)]
     protected internal virtual void WMRButtonDblClk(ref TWMMouse Message) => DoMouseDown(Message, TMouseButton.mbRight, TShiftState.ssRight | TShiftState.ssDouble);
-    [MessageMethod(Msgs.WM_MOUSEMOVE)]
+    [MessageMethod(M.WM_MOUSEMOVE)]
     protected internal virtual void WMMouseMove(ref TWMMouse Message)
     {
       MouseMove(Unit.KeysToShiftState(Message.Keys), Message.XPos, Message.YPos);
     }
-    [MessageMethod(Msgs.WM_LBUTTONUP)]
+    [MessageMethod(M.WM_LBUTTONUP)]
     protected internal virtual void WMLButtonUp(ref TWMMouse Message)
     {
       bool clicked = (FControlState & TControlState.csClicked) != 0 || (FControlStyle & TControlStyle.csClickEvents) != 0;
@@ -616,29 +634,29 @@ namespace Borland.Vcl.Controls
       DoMouseUp(Message, TMouseButton.mbLeft);
       if (clicked && (FControlStyle & TControlStyle.csClickEvents) != 0 && PtInClient(Message.XPos, Message.YPos)) Click();
     }
-    [MessageMethod(Msgs.WM_RBUTTONUP)]
+    [MessageMethod(M.WM_RBUTTONUP)]
     protected internal virtual void WMRButtonUp(ref TWMMouse Message)
     {
       DoMouseUp(Message, TMouseButton.mbRight);
       TPoint p = ClientToScreen(new TPoint(Message.XPos, Message.YPos));
-      Perform(Msgs.WM_CONTEXTMENU, 0, (p.X & 0xFFFF) | (p.Y << 16));
+      Perform(M.WM_CONTEXTMENU, 0, (p.X & 0xFFFF) | (p.Y << 16));
     }
-    [MessageMethod(Msgs.WM_MBUTTONUP)]
+    [MessageMethod(M.WM_MBUTTONUP)]
     protected internal virtual void WMMButtonUp(ref TWMMouse Message) => DoMouseUp(Message, TMouseButton.mbMiddle);
-    [MessageMethod(Msgs.WM_MOUSEWHEEL)]
+    [MessageMethod(M.WM_MOUSEWHEEL)]
     protected internal virtual void WMMouseWheel(ref TWMMouseWheel Message)
     {
-      TCMMouseWheel m = new TCMMouseWheel(new TMessage(Msgs.CM_MOUSEWHEEL, Message.WParam, Message.LParam));
+      TCMMouseWheel m = new TCMMouseWheel(new TMessage(M.CM_MOUSEWHEEL, Message.WParam, Message.LParam));
       m.ShiftState = Unit.KeysToShiftState(Message.Keys);
       Message.Result = Perform(m);
     }
-    [MessageMethod(Msgs.CM_MOUSEWHEEL)]
+    [MessageMethod(M.CM_MOUSEWHEEL)]
     protected internal virtual void CMMouseWheel(ref TCMMouseWheel Message)
     {
       if (DoMouseWheel(Message.ShiftState, Message.WheelDelta, Message.Pos)) Message.Result = 1;
       else if (FParent != null) Message.Result = FParent.Perform(Message);
     }
-    [MessageMethod(Msgs.WM_CONTEXTMENU)]
+    [MessageMethod(M.WM_CONTEXTMENU)]
     protected internal virtual void WMContextMenu(ref TMessage Message)
     {
       if (Message.Result != 0) return;
@@ -655,25 +673,35 @@ namespace Borland.Vcl.Controls
         Message.Result = 1;
       }
     }
-    [MessageMethod(Msgs.CM_TEXTCHANGED)]
+    [MessageMethod(M.CM_TEXTCHANGED)]
     protected internal virtual void CMTextChanged(ref TMessage Message) => Invalidate();
-    [MessageMethod(Msgs.CM_FONTCHANGED)]
-    protected internal virtual void CMFontChanged(ref TMessage Message) => Invalidate();
-    [MessageMethod(Msgs.CM_COLORCHANGED)]
-    protected internal virtual void CMColorChanged(ref TMessage Message) => Invalidate();
-    [MessageMethod(Msgs.CM_ENABLEDCHANGED)]
+    [MessageMethod(M.CM_FONTCHANGED)]
+    protected internal virtual void CMFontChanged(ref TMessage Message)
+    {
+      Invalidate();
+      if (this is TWinControl w)
+        foreach (TControl c in w.FControls.ToArray()) if (c.FParentFont) c.TakeParentFont(FFont);
+    }
+    [MessageMethod(M.CM_COLORCHANGED)]
+    protected internal virtual void CMColorChanged(ref TMessage Message)
+    {
+      Invalidate();
+      if (this is TWinControl w)
+        foreach (TControl c in w.FControls.ToArray()) if (c.FParentColor && c.FColor != FColor) { c.FColor = FColor; c.Perform(M.CM_COLORCHANGED, 0, 0); }
+    }
+    [MessageMethod(M.CM_ENABLEDCHANGED)]
     protected internal virtual void CMEnabledChanged(ref TMessage Message) => Invalidate();
-    [MessageMethod(Msgs.CM_VISIBLECHANGED)]
+    [MessageMethod(M.CM_VISIBLECHANGED)]
     protected internal virtual void CMVisibleChanged(ref TMessage Message) => Invalidate();
-    [MessageMethod(Msgs.CM_MOUSEENTER)]
+    [MessageMethod(M.CM_MOUSEENTER)]
     protected internal virtual void CMMouseEnter(ref TMessage Message) { }
-    [MessageMethod(Msgs.CM_MOUSELEAVE)]
+    [MessageMethod(M.CM_MOUSELEAVE)]
     protected internal virtual void CMMouseLeave(ref TMessage Message) { }
-    [MessageMethod(Msgs.CM_HINTSHOW)]
+    [MessageMethod(M.CM_HINTSHOW)]
     protected internal virtual void CMHintShow(ref TMessage Message) { }
-    [MessageMethod(Msgs.CM_CTL3DCHANGED)]
+    [MessageMethod(M.CM_CTL3DCHANGED)]
     protected internal virtual void CMCtl3DChanged(ref TMessage Message) => Invalidate();
-    [MessageMethod(Msgs.WM_CANCELMODE)]
+    [MessageMethod(M.WM_CANCELMODE)]
     protected internal virtual void WMCancelMode(ref TWMNoParams Message) { if (MouseCapture) MouseCapture = false; }
 
     bool PtInClient(int X, int Y) { TRect r = ClientRect; return X >= r.Left && X < r.Right && Y >= r.Top && Y < r.Bottom; }
@@ -725,24 +753,22 @@ namespace Borland.Vcl.Controls
     }
     protected internal virtual void DblClick() => OnDblClick?.Invoke(this);
 
-    public void BeginDrag(bool Immediate, int Threshold = -1) { }
-    public void EndDrag(bool Drop) { }
     public bool Dragging() => false;
     protected internal virtual void DragOver(object Source, int X, int Y, TDragState State, ref bool Accept)
     {
       Accept = false;
       if (OnDragOver != null) { Accept = true; OnDragOver(this, Source, X, Y, State, ref Accept); }
     }
-    public virtual void DragDrop(object Source, int X, int Y) => OnDragDrop?.Invoke(this, Source, X, Y);
 
     /// <summary>What the control shows, as text lines for the screen print (a painted control: what it drew).</summary>
     protected internal virtual void AppendScreenText(System.Text.StringBuilder Sb)
     {
       TCanvas c = this is TCustomControl cc ? cc.Canvas : this is TGraphicControl gc ? gc.Canvas : null;
-      if (c == null) return;
-      string t = c.RenderText();
-      if (t.Trim() == "") return;
-      Sb.Append('[').Append(Name).Append("]\n").Append(t);
+      string t = c?.RenderText() ?? "";
+      if (t.Trim() != "") { Sb.Append('[').Append(Name).Append("]\n").Append(t); return; }
+      // a control that paints nothing shows its text
+      string text = GetText();
+      if (!string.IsNullOrEmpty(text)) Sb.Append('[').Append(Name).Append("] ").Append(text.Replace("\r\n", "\n").Replace("\n", " | ")).Append('\n');
     }
 
     /// <summary>The form that holds this control, or null.</summary>
@@ -778,7 +804,8 @@ namespace Borland.Vcl.Controls
     internal uint FHandle;
     internal uint FParentWindow;
     internal bool FTabStop;
-    internal bool FShowing;
+    /// <summary>The windowed children in tab order (the paint order is FControls').</summary>
+    internal readonly List<TWinControl> FTabList = new List<TWinControl>();
 
     public TWinControl() : this(null) { }
     public TWinControl(Component AOwner) : base(AOwner)
@@ -805,14 +832,12 @@ namespace Borland.Vcl.Controls
     public bool TabStop { get => FTabStop; set => FTabStop = value; }
     public TTabOrder TabOrder
     {
-      get => (TTabOrder)(FParent == null ? -1 : FParent.FControls.FindAll(c => c is TWinControl).IndexOf(this));
+      get => (TTabOrder)(FParent == null ? -1 : FParent.FTabList.IndexOf(this));
       set
       {
         if (FParent == null || (int)value < 0) return;
-        FParent.FControls.Remove(this);
-        int n = 0, i = 0;
-        for (; i < FParent.FControls.Count && n < (int)value; i++) if (FParent.FControls[i] is TWinControl) n++;
-        FParent.FControls.Insert(i, this);
+        FParent.FTabList.Remove(this);
+        FParent.FTabList.Insert(System.Math.Min((int)value, FParent.FTabList.Count), this);
       }
     }
     public uint ParentWindow { get => FParentWindow; set => FParentWindow = value; }
@@ -820,24 +845,31 @@ namespace Borland.Vcl.Controls
     public TBevelCut BevelOuter { get; set; } = TBevelCut.bvLowered;
     public TBevelKind BevelKind { get; set; }
     public TBevelEdges BevelEdges { get; set; } = TBevelEdges.beLeft | TBevelEdges.beTop | TBevelEdges.beRight | TBevelEdges.beBottom;
-    public int BorderWidth { get; set; }
-    public TNotifyEvent OnUnDock { get; set; }
-    public bool DockSite { get; set; }
-    public bool UseDockManager { get; set; }
     public TBevelWidth BevelWidth { get; set; } = (TBevelWidth)1;
     public TBrush Brush { get; } = new TBrush();
-    public bool DoubleBuffered { get; set; }
     public TImeMode ImeMode { get; set; } = TImeMode.imDontCare;
     public string ImeName { get; set; } = "";
+
+    /// <summary>The children a form's layout writes: the child controls the root owns.</summary>
+    protected internal override void GetChildren(TGetChildProc Proc, Component Root)
+    {
+      foreach (TControl c in FControls.ToArray()) if (c.Owner == Root) Proc(c);
+    }
+    protected internal override void Loaded()
+    {
+      base.Loaded();
+      AlignControls();
+    }
 
     internal void InsertControl(TControl AControl)
     {
       AControl.FParent = this;
       FControls.Add(AControl);
-      if (AControl.FParentFont) AControl.FFont.Assign(FFont);
-      if (AControl.FParentFont) AControl.FParentFont = true;
+      if (AControl is TWinControl tw) FTabList.Add(tw);
+      if (AControl.FParentFont) AControl.TakeParentFont(FFont);
       if (AControl.FParentColor) AControl.FColor = FColor;
-      Perform(Msgs.CM_CONTROLCHANGE, 0, 1);
+      Perform(M.CM_CONTROLCHANGE, 0, 1);
+      if (AControl is TWinControl w && w.FVisible && HandleAllocated() && (ComponentState & TComponentState.csLoading) == 0) w.HandleNeeded();
       AControl.RequestAlign();
       AControl.Invalidate();
     }
@@ -850,6 +882,7 @@ namespace Borland.Vcl.Controls
         if (Unit.FFocusedControl != null && (Unit.FFocusedControl == w || w.ContainsControl(Unit.FFocusedControl))) Unit.FFocusedControl = null;
       }
       FControls.Remove(AControl);
+      if (AControl is TWinControl tw) FTabList.Remove(tw);
       AControl.FParent = null;
       AlignControls();
       Invalidate();
@@ -858,11 +891,6 @@ namespace Borland.Vcl.Controls
     {
       for (TControl c = Control; c != null; c = c.FParent) if (c == this) return true;
       return false;
-    }
-    public TControl FindChildControl(string ControlName)
-    {
-      foreach (TControl c in FControls) if (string.Equals(c.Name, ControlName, StringComparison.OrdinalIgnoreCase)) return c;
-      return null;
     }
     internal void SetZOrder(TControl AControl, bool TopMost)
     {
@@ -873,8 +901,7 @@ namespace Borland.Vcl.Controls
     internal virtual void ShowControl(TControl AControl) { FParent?.ShowControl(this); }
     protected internal virtual void GetTabOrderList(List<TWinControl> List)
     {
-      foreach (TControl c in FControls)
-        if (c is TWinControl w) { List.Add(w); w.GetTabOrderList(List); }
+      foreach (TWinControl w in FTabList.ToArray()) { List.Add(w); w.GetTabOrderList(List); }
     }
 
     /// <summary>Lays the aligned children out in the client area.</summary>
@@ -892,7 +919,7 @@ namespace Borland.Vcl.Controls
             case TAlign.alBottom: c.SetBounds(r.Left, r.Bottom - c.FHeight, r.Right - r.Left, c.FHeight); r.Bottom -= c.FHeight; break;
             case TAlign.alLeft: c.SetBounds(r.Left, r.Top, c.FWidth, r.Bottom - r.Top); r.Left += c.FWidth; break;
             case TAlign.alRight: c.SetBounds(r.Right - c.FWidth, r.Top, c.FWidth, r.Bottom - r.Top); r.Right -= c.FWidth; break;
-            case TAlign.alClient: c.SetBounds(r.Left, r.Top, Math.Max(0, r.Right - r.Left), Math.Max(0, r.Bottom - r.Top)); break;
+            case TAlign.alClient: c.SetBounds(r.Left, r.Top, System.Math.Max(0, r.Right - r.Left), System.Math.Max(0, r.Bottom - r.Top)); break;
           }
         }
     }
@@ -900,7 +927,7 @@ namespace Borland.Vcl.Controls
     {
       if (Resized)
       {
-        if (HandleAllocated()) Perform(Msgs.WM_SIZE, 0, (FWidth & 0xFFFF) | (FHeight << 16));
+        if (HandleAllocated()) Perform(M.WM_SIZE, 0, (FWidth & 0xFFFF) | (FHeight << 16));
         else Resize();
         AlignControls();
         FParent?.AlignControls();
@@ -944,7 +971,7 @@ namespace Borland.Vcl.Controls
       CreateParams(ref p);
       FCreateParams = p;
       CreateWindowHandle(p);
-      Perform(Msgs.WM_CREATE, 0, 0);
+      Perform(M.WM_CREATE, 0, 0);
       foreach (TControl c in FControls.ToArray())
         if (c is TWinControl w && w.FVisible) w.HandleNeeded();
     }
@@ -962,7 +989,7 @@ namespace Borland.Vcl.Controls
     protected internal virtual void DestroyWindowHandle()
     {
       if (FHandle == 0) return;
-      Perform(Msgs.WM_DESTROY, 0, 0);
+      Perform(M.WM_DESTROY, 0, 0);
       if (Windows.Unit.GetFocus() == FHandle) Windows.Unit.FFocus = 0;
       Windows.Unit.DoneWindow(FHandle);
       THandles.Release(FHandle);
@@ -989,6 +1016,7 @@ namespace Borland.Vcl.Controls
       foreach (TControl c in FControls.ToArray())
       {
         FControls.Remove(c);
+        if (c is TWinControl tw) FTabList.Remove(tw);
         c.FParent = null;
         c.Dispose();
       }
@@ -996,30 +1024,30 @@ namespace Borland.Vcl.Controls
     }
 
     // ---- painting ----
-    internal void InvalidateChild(TControl AControl) { if (AControl != this) FInvalid |= false; }
-    public override void Invalidate()
-    {
-      FInvalid = true;
-    }
     /// <summary>Paints now what is invalid in this control and its children.</summary>
     public override void Update()
     {
-      if (!HandleAllocated() || !FVisible) return;
+      if (!FVisible) return;
+      if (!HandleAllocated())
+      {
+        // a control on its own gets a window when asked to paint; a child waits for its parent's
+        if (FParent != null && !FParent.HandleAllocated()) return;
+        HandleNeeded();
+      }
       if (FInvalid)
       {
         FInvalid = false;
-        Perform(Msgs.WM_PAINT, 0, 0);
+        Perform(M.WM_PAINT, 0, 0);
       }
       foreach (TControl c in FControls.ToArray())
         if (c.FVisible)
         {
           if (c is TWinControl w) w.Update();
-          else if (c.FInvalid) { c.FInvalid = false; c.Perform(Msgs.WM_PAINT, 0, 0); }
+          else if (c.FInvalid) { c.FInvalid = false; c.Perform(M.WM_PAINT, 0, 0); }
         }
     }
     public override void Repaint() { Invalidate(); Update(); }
     protected internal virtual void PaintWindow(int DC) { }
-    public void PaintTo(TCanvas Canvas, int X, int Y) { }
 
     // ---- focus ----
     public virtual bool CanFocus()
@@ -1056,45 +1084,45 @@ namespace Borland.Vcl.Controls
       w?.SetFocus();
     }
 
-    [MessageMethod(Msgs.WM_SETFOCUS)]
+    [MessageMethod(M.WM_SETFOCUS)]
     protected internal virtual void WMSetFocus(ref TWMSetFocus Message) { }
-    [MessageMethod(Msgs.WM_KILLFOCUS)]
+    [MessageMethod(M.WM_KILLFOCUS)]
     protected internal virtual void WMKillFocus(ref TWMKillFocus Message) { }
-    [MessageMethod(Msgs.CM_ENTER)]
+    [MessageMethod(M.CM_ENTER)]
     protected internal virtual void CMEnter(ref TWMNoParams Message) => DoEnter();
-    [MessageMethod(Msgs.CM_EXIT)]
+    [MessageMethod(M.CM_EXIT)]
     protected internal virtual void CMExit(ref TWMNoParams Message) => DoExit();
     protected internal virtual void DoEnter() => OnEnter?.Invoke(this);
     protected internal virtual void DoExit() => OnExit?.Invoke(this);
 
-    [MessageMethod(Msgs.WM_SIZE)]
+    [MessageMethod(M.WM_SIZE)]
     protected internal virtual void WMSize(ref TWMSize Message)
     {
       Resize();
     }
-    [MessageMethod(Msgs.WM_WINDOWPOSCHANGED)]
+    [MessageMethod(M.WM_WINDOWPOSCHANGED)]
     protected internal virtual void WMWindowPosChanged(ref TWMWindowPosMsg Message) { }
-    [MessageMethod(Msgs.WM_WINDOWPOSCHANGING)]
+    [MessageMethod(M.WM_WINDOWPOSCHANGING)]
     protected internal virtual void WMWindowPosChanging(ref TWMWindowPosMsg Message) { }
-    [MessageMethod(Msgs.WM_PAINT)]
+    [MessageMethod(M.WM_PAINT)]
     protected internal virtual void WMPaint(ref TWMPaint Message) => PaintHandler(ref Message);
-    [MessageMethod(Msgs.WM_ERASEBKGND)]
+    [MessageMethod(M.WM_ERASEBKGND)]
     protected internal virtual void WMEraseBkgnd(ref TWMEraseBkgnd Message) { Message.Result = 1; }
     internal virtual void PaintHandler(ref TWMPaint Message) => PaintWindow(Message.DC);
-    [MessageMethod(Msgs.WM_GETDLGCODE)]
+    [MessageMethod(M.WM_GETDLGCODE)]
     protected internal virtual void WMGetDlgCode(ref TWMNoParams Message) { }
-    [MessageMethod(Msgs.WM_COMMAND)]
+    [MessageMethod(M.WM_COMMAND)]
     protected internal virtual void WMCommand(ref TWMCommand Message) { }
-    [MessageMethod(Msgs.WM_TIMER)]
+    [MessageMethod(M.WM_TIMER)]
     protected internal virtual void WMTimer(ref TWMTimer Message) { }
-    [MessageMethod(Msgs.WM_HSCROLL)]
+    [MessageMethod(M.WM_HSCROLL)]
     protected internal virtual void WMHScroll(ref TWMScroll Message) { }
-    [MessageMethod(Msgs.WM_VSCROLL)]
+    [MessageMethod(M.WM_VSCROLL)]
     protected internal virtual void WMVScroll(ref TWMScroll Message) { }
 
     // ---- keyboard ----
     /// <summary>A key before it reaches the control: menu shortcuts, then dialog keys.</summary>
-    [MessageMethod(Msgs.CN_KEYDOWN)]
+    [MessageMethod(M.CN_KEYDOWN)]
     protected internal virtual void CNKeyDown(ref TWMKey Message)
     {
       Message.Result = 1;
@@ -1109,14 +1137,14 @@ namespace Borland.Vcl.Controls
           case Windows.Unit.VK_LEFT: case Windows.Unit.VK_RIGHT: case Windows.Unit.VK_UP: case Windows.Unit.VK_DOWN: mask = 1; break;
           case Windows.Unit.VK_RETURN: case Windows.Unit.VK_EXECUTE: case Windows.Unit.VK_ESCAPE: case Windows.Unit.VK_CANCEL: mask = 4; break;
         }
-        if (mask != 0 && (Perform(Msgs.CM_WANTSPECIALKEY, Message.CharCode, Message.KeyData) == 0)
-            && (Perform(Msgs.WM_GETDLGCODE, 0, 0) & mask) == 0
-            && GetParentForm(this) is TWinControl form && form.Perform(Msgs.CM_DIALOGKEY, Message.CharCode, Message.KeyData) != 0)
+        if (mask != 0 && (Perform(M.CM_WANTSPECIALKEY, Message.CharCode, Message.KeyData) == 0)
+            && (Perform(M.WM_GETDLGCODE, 0, 0) & mask) == 0
+            && GetParentForm(this) is TWinControl form && form.Perform(M.CM_DIALOGKEY, Message.CharCode, Message.KeyData) != 0)
           return;
       }
       Message.Result = 0;
     }
-    [MessageMethod(Msgs.CN_CHAR)]
+    [MessageMethod(M.CN_CHAR)]
     protected internal virtual void CNChar(ref TWMKey Message)
     {
       if (Message.CharCode < 32 && !"\r\t\b\x1B".Contains((char)Message.CharCode)) { Message.Result = 0; return; }
@@ -1125,7 +1153,7 @@ namespace Borland.Vcl.Controls
     bool GetParentChildKey(TWMKey Message)
     {
       for (TWinControl p = FParent; p != null; p = p.FParent)
-        if (p.Perform(Msgs.CM_CHILDKEY, Message.CharCode, 0) != 0) return true;
+        if (p.Perform(M.CM_CHILDKEY, Message.CharCode, 0) != 0) return true;
       return false;
     }
     static TControl GetParentForm(TControl c) => c.ParentForm();
@@ -1138,21 +1166,21 @@ namespace Borland.Vcl.Controls
       return f != null && f.IsShortCut(Message);
     }
 
-    [MessageMethod(Msgs.WM_KEYDOWN)]
+    [MessageMethod(M.WM_KEYDOWN)]
     protected internal virtual void WMKeyDown(ref TWMKey Message)
     {
-      if (!DoKeyDown(Message)) { }
+      DoKeyDown(Message);
     }
-    [MessageMethod(Msgs.WM_SYSKEYDOWN)]
+    [MessageMethod(M.WM_SYSKEYDOWN)]
     protected internal virtual void WMSysKeyDown(ref TWMKey Message) => DoKeyDown(Message);
-    [MessageMethod(Msgs.WM_KEYUP)]
+    [MessageMethod(M.WM_KEYUP)]
     protected internal virtual void WMKeyUp(ref TWMKey Message) => DoKeyUp(Message);
-    [MessageMethod(Msgs.WM_SYSKEYUP)]
+    [MessageMethod(M.WM_SYSKEYUP)]
     protected internal virtual void WMSysKeyUp(ref TWMKey Message) => DoKeyUp(Message);
-    [MessageMethod(Msgs.WM_CHAR)]
+    [MessageMethod(M.WM_CHAR)]
     protected internal virtual void WMChar(ref TWMKey Message)
     {
-      if (!DoKeyPress(Message)) { }
+      DoKeyPress(Message);
     }
 
     internal bool DoKeyDown(TWMKey Message)
@@ -1208,9 +1236,9 @@ namespace Borland.Vcl.Controls
       if (Message is TMessage m)
         switch (m.Msg)
         {
-          case Msgs.WM_GETDLGCODE: m.Result = 0; return;
-          case Msgs.WM_SETFOCUS:
-          case Msgs.WM_KILLFOCUS:
+          case M.WM_GETDLGCODE: m.Result = 0; return;
+          case M.WM_SETFOCUS:
+          case M.WM_KILLFOCUS:
             return;
         }
       base.DefaultHandler(ref Message);
@@ -1255,7 +1283,7 @@ namespace Borland.Vcl.Controls
     }
     public TCanvas Canvas => FCanvas;
     protected internal virtual void Paint() { }
-    [MessageMethod(Msgs.WM_PAINT)]
+    [MessageMethod(M.WM_PAINT)]
     protected internal virtual void WMPaint(ref TWMPaint Message)
     {
       FCanvas.BeginPaint(ClientRect);
@@ -1267,7 +1295,7 @@ namespace Borland.Vcl.Controls
       }
       finally { FCanvas.EndPaint(); }
     }
-    public override void Update() { if (FInvalid && FVisible) { FInvalid = false; Perform(Msgs.WM_PAINT, 0, 0); } }
+    public override void Update() { if (FInvalid && FVisible) { FInvalid = false; Perform(M.WM_PAINT, 0, 0); } }
   }
 
   /// <summary>The canvas of a control: it draws in the control's client coordinates.</summary>
@@ -1291,7 +1319,7 @@ namespace Borland.Vcl.Controls
     {
       string[] lines = (AHint ?? "").Replace("\r\n", "\n").Split('\n');
       int w = 0;
-      foreach (string l in lines) w = Math.Max(w, Canvas.TextWidth(l));
+      foreach (string l in lines) w = System.Math.Max(w, Canvas.TextWidth(l));
       if (MaxWidth > 0 && w > MaxWidth) w = MaxWidth;
       return new TRect(0, 0, w + 6, lines.Length * Canvas.TextHeight("W") + 4);
     }
@@ -1303,31 +1331,137 @@ namespace Borland.Vcl.Controls
       HandleNeeded();
       Invalidate();
     }
-    public virtual void ActivateHintData(TRect Rect, string AHint, object AData) => ActivateHint(Rect, AHint);
-    public void ReleaseHandle() { FVisible = false; DestroyHandle(); }
     protected internal override void Paint()
     {
       Canvas.TextOut(2, 2, Caption);
     }
   }
 
-  /// <summary>The unit's routines and state: capture, focus, the mouse.</summary>
-  public class Msgs : Borland.Vcl.Messages.Msgs { }
+  /// <summary>The control messages under the name some callers use.</summary>
+  public partial class Msgs : Unit { }
 
-  public class Unit : Msgs
+  /// <summary>The unit's routines and state: capture, focus, the mouse.</summary>
+  public partial class Unit
   {
+    public const int CM_BASE = Borland.Vcl.Messages.Unit.CM_BASE;
+    public const int CM_ACTIVATE = Borland.Vcl.Messages.Unit.CM_ACTIVATE;
+    public const int CM_DEACTIVATE = Borland.Vcl.Messages.Unit.CM_DEACTIVATE;
+    public const int CM_GOTFOCUS = Borland.Vcl.Messages.Unit.CM_GOTFOCUS;
+    public const int CM_LOSTFOCUS = Borland.Vcl.Messages.Unit.CM_LOSTFOCUS;
+    public const int CM_CANCELMODE = Borland.Vcl.Messages.Unit.CM_CANCELMODE;
+    public const int CM_DIALOGKEY = Borland.Vcl.Messages.Unit.CM_DIALOGKEY;
+    public const int CM_DIALOGCHAR = Borland.Vcl.Messages.Unit.CM_DIALOGCHAR;
+    public const int CM_FOCUSCHANGED = Borland.Vcl.Messages.Unit.CM_FOCUSCHANGED;
+    public const int CM_PARENTFONTCHANGED = Borland.Vcl.Messages.Unit.CM_PARENTFONTCHANGED;
+    public const int CM_PARENTCOLORCHANGED = Borland.Vcl.Messages.Unit.CM_PARENTCOLORCHANGED;
+    public const int CM_HITTEST = Borland.Vcl.Messages.Unit.CM_HITTEST;
+    public const int CM_VISIBLECHANGED = Borland.Vcl.Messages.Unit.CM_VISIBLECHANGED;
+    public const int CM_ENABLEDCHANGED = Borland.Vcl.Messages.Unit.CM_ENABLEDCHANGED;
+    public const int CM_COLORCHANGED = Borland.Vcl.Messages.Unit.CM_COLORCHANGED;
+    public const int CM_FONTCHANGED = Borland.Vcl.Messages.Unit.CM_FONTCHANGED;
+    public const int CM_CURSORCHANGED = Borland.Vcl.Messages.Unit.CM_CURSORCHANGED;
+    public const int CM_CTL3DCHANGED = Borland.Vcl.Messages.Unit.CM_CTL3DCHANGED;
+    public const int CM_PARENTCTL3DCHANGED = Borland.Vcl.Messages.Unit.CM_PARENTCTL3DCHANGED;
+    public const int CM_TEXTCHANGED = Borland.Vcl.Messages.Unit.CM_TEXTCHANGED;
+    public const int CM_MOUSEENTER = Borland.Vcl.Messages.Unit.CM_MOUSEENTER;
+    public const int CM_MOUSELEAVE = Borland.Vcl.Messages.Unit.CM_MOUSELEAVE;
+    public const int CM_MENUCHANGED = Borland.Vcl.Messages.Unit.CM_MENUCHANGED;
+    public const int CM_APPKEYDOWN = Borland.Vcl.Messages.Unit.CM_APPKEYDOWN;
+    public const int CM_APPSYSCOMMAND = Borland.Vcl.Messages.Unit.CM_APPSYSCOMMAND;
+    public const int CM_BUTTONPRESSED = Borland.Vcl.Messages.Unit.CM_BUTTONPRESSED;
+    public const int CM_SHOWINGCHANGED = Borland.Vcl.Messages.Unit.CM_SHOWINGCHANGED;
+    public const int CM_ENTER = Borland.Vcl.Messages.Unit.CM_ENTER;
+    public const int CM_EXIT = Borland.Vcl.Messages.Unit.CM_EXIT;
+    public const int CM_DESIGNHITTEST = Borland.Vcl.Messages.Unit.CM_DESIGNHITTEST;
+    public const int CM_ICONCHANGED = Borland.Vcl.Messages.Unit.CM_ICONCHANGED;
+    public const int CM_WANTSPECIALKEY = Borland.Vcl.Messages.Unit.CM_WANTSPECIALKEY;
+    public const int CM_INVOKEHELP = Borland.Vcl.Messages.Unit.CM_INVOKEHELP;
+    public const int CM_WINDOWHOOK = Borland.Vcl.Messages.Unit.CM_WINDOWHOOK;
+    public const int CM_RELEASE = Borland.Vcl.Messages.Unit.CM_RELEASE;
+    public const int CM_SHOWHINTCHANGED = Borland.Vcl.Messages.Unit.CM_SHOWHINTCHANGED;
+    public const int CM_PARENTSHOWHINTCHANGED = Borland.Vcl.Messages.Unit.CM_PARENTSHOWHINTCHANGED;
+    public const int CM_SYSCOLORCHANGE = Borland.Vcl.Messages.Unit.CM_SYSCOLORCHANGE;
+    public const int CM_WININICHANGE = Borland.Vcl.Messages.Unit.CM_WININICHANGE;
+    public const int CM_FONTCHANGE = Borland.Vcl.Messages.Unit.CM_FONTCHANGE;
+    public const int CM_TIMECHANGE = Borland.Vcl.Messages.Unit.CM_TIMECHANGE;
+    public const int CM_TABSTOPCHANGED = Borland.Vcl.Messages.Unit.CM_TABSTOPCHANGED;
+    public const int CM_UIACTIVATE = Borland.Vcl.Messages.Unit.CM_UIACTIVATE;
+    public const int CM_UIDEACTIVATE = Borland.Vcl.Messages.Unit.CM_UIDEACTIVATE;
+    public const int CM_DOCWINDOWACTIVATE = Borland.Vcl.Messages.Unit.CM_DOCWINDOWACTIVATE;
+    public const int CM_CONTROLLISTCHANGE = Borland.Vcl.Messages.Unit.CM_CONTROLLISTCHANGE;
+    public const int CM_GETDATALINK = Borland.Vcl.Messages.Unit.CM_GETDATALINK;
+    public const int CM_CHILDKEY = Borland.Vcl.Messages.Unit.CM_CHILDKEY;
+    public const int CM_DRAG = Borland.Vcl.Messages.Unit.CM_DRAG;
+    public const int CM_HINTSHOW = Borland.Vcl.Messages.Unit.CM_HINTSHOW;
+    public const int CM_DIALOGHANDLE = Borland.Vcl.Messages.Unit.CM_DIALOGHANDLE;
+    public const int CM_ISTOOLCONTROL = Borland.Vcl.Messages.Unit.CM_ISTOOLCONTROL;
+    public const int CM_RECREATEWND = Borland.Vcl.Messages.Unit.CM_RECREATEWND;
+    public const int CM_INVALIDATE = Borland.Vcl.Messages.Unit.CM_INVALIDATE;
+    public const int CM_SYSFONTCHANGED = Borland.Vcl.Messages.Unit.CM_SYSFONTCHANGED;
+    public const int CM_CONTROLCHANGE = Borland.Vcl.Messages.Unit.CM_CONTROLCHANGE;
+    public const int CM_CHANGED = Borland.Vcl.Messages.Unit.CM_CHANGED;
+    public const int CM_DOCKCLIENT = Borland.Vcl.Messages.Unit.CM_DOCKCLIENT;
+    public const int CM_UNDOCKCLIENT = Borland.Vcl.Messages.Unit.CM_UNDOCKCLIENT;
+    public const int CM_FLOAT = Borland.Vcl.Messages.Unit.CM_FLOAT;
+    public const int CM_BORDERCHANGED = Borland.Vcl.Messages.Unit.CM_BORDERCHANGED;
+    public const int CM_BIDIMODECHANGED = Borland.Vcl.Messages.Unit.CM_BIDIMODECHANGED;
+    public const int CM_PARENTBIDIMODECHANGED = Borland.Vcl.Messages.Unit.CM_PARENTBIDIMODECHANGED;
+    public const int CM_ALLCHILDRENFLIPPED = Borland.Vcl.Messages.Unit.CM_ALLCHILDRENFLIPPED;
+    public const int CM_ACTIONUPDATE = Borland.Vcl.Messages.Unit.CM_ACTIONUPDATE;
+    public const int CM_ACTIONEXECUTE = Borland.Vcl.Messages.Unit.CM_ACTIONEXECUTE;
+    public const int CM_HINTSHOWPAUSE = Borland.Vcl.Messages.Unit.CM_HINTSHOWPAUSE;
+    public const int CM_DOCKNOTIFICATION = Borland.Vcl.Messages.Unit.CM_DOCKNOTIFICATION;
+    public const int CM_MOUSEWHEEL = Borland.Vcl.Messages.Unit.CM_MOUSEWHEEL;
+    public const int CM_ISSHORTCUT = Borland.Vcl.Messages.Unit.CM_ISSHORTCUT;
+    public const int CN_BASE = Borland.Vcl.Messages.Unit.CN_BASE;
+    public const int CN_COMMAND = Borland.Vcl.Messages.Unit.CN_COMMAND;
+    public const int CN_KEYDOWN = Borland.Vcl.Messages.Unit.CN_KEYDOWN;
+    public const int CN_KEYUP = Borland.Vcl.Messages.Unit.CN_KEYUP;
+    public const int CN_CHAR = Borland.Vcl.Messages.Unit.CN_CHAR;
+    public const int CN_SYSKEYDOWN = Borland.Vcl.Messages.Unit.CN_SYSKEYDOWN;
+    public const int CN_SYSCHAR = Borland.Vcl.Messages.Unit.CN_SYSCHAR;
+    public const int CN_HSCROLL = Borland.Vcl.Messages.Unit.CN_HSCROLL;
+    public const int CN_VSCROLL = Borland.Vcl.Messages.Unit.CN_VSCROLL;
+
+    public const TCursor crDefault = TCursor.crDefault, crNone = TCursor.crNone, crArrow = TCursor.crArrow, crCross = TCursor.crCross,
+      crIBeam = TCursor.crIBeam, crSize = TCursor.crSize, crSizeNESW = TCursor.crSizeNESW, crSizeNS = TCursor.crSizeNS,
+      crSizeNWSE = TCursor.crSizeNWSE, crSizeWE = TCursor.crSizeWE, crUpArrow = TCursor.crUpArrow, crHourGlass = TCursor.crHourGlass,
+      crDrag = TCursor.crDrag, crNoDrop = TCursor.crNoDrop, crHSplit = TCursor.crHSplit, crVSplit = TCursor.crVSplit,
+      crMultiDrag = TCursor.crMultiDrag, crSQLWait = TCursor.crSQLWait, crNo = TCursor.crNo, crAppStart = TCursor.crAppStart,
+      crHelp = TCursor.crHelp, crHandPoint = TCursor.crHandPoint, crSizeAll = TCursor.crSizeAll;
+    /// <summary>Edit styles of the alignments (left, right, centre), left-to-right and right-to-left.</summary>
+    public static readonly uint[,] AlignStyle = { { 0, 2, 1 }, { 2, 0, 1 } };
+    /// <summary>Right-to-left reading swaps left and right alignment.</summary>
+    public static void ChangeBiDiModeAlignment(ref TAlignment Alignment)
+    {
+      if (Alignment == TAlignment.taLeftJustify) Alignment = TAlignment.taRightJustify;
+      else if (Alignment == TAlignment.taRightJustify) Alignment = TAlignment.taLeftJustify;
+    }
     public const int mrNone = 0, mrOk = 1, mrCancel = 2, mrAbort = 3, mrRetry = 4, mrIgnore = 5, mrYes = 6, mrNo = 7, mrAll = 8, mrNoToAll = 9, mrYesToAll = 10;
     public static readonly TMouse Mouse = new TMouse();
     public static bool NewStyleControls = true;
     internal static TControl CaptureControl;
     internal static TWinControl FFocusedControl;
 
-    public static TControl GetCaptureControl() => CaptureControl;
-    public static void SetCaptureControl(TControl Control) => CaptureControl = Control;
+    static readonly System.Collections.Concurrent.ConcurrentDictionary<(Type, int), System.Reflection.MethodInfo> FMessageMethods =
+      new System.Collections.Concurrent.ConcurrentDictionary<(Type, int), System.Reflection.MethodInfo>();
+    /// <summary>The method of the type (or of the nearest base) marked with the message number, found once.</summary>
+    internal static System.Reflection.MethodInfo MessageMethod(Type T, int Msg) => FMessageMethods.GetOrAdd((T, Msg), key =>
+    {
+      const System.Reflection.BindingFlags all = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public |
+        System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly;
+      for (Type t = key.Item1; t != null; t = t.BaseType)
+        foreach (System.Reflection.MethodInfo m in t.GetMethods(all))
+        {
+          if (m.GetParameters().Length != 1) continue;
+          foreach (object a in m.GetCustomAttributes(typeof(MessageMethodAttribute), false))
+            if (((MessageMethodAttribute)a).Message == key.Item2) return m;
+        }
+      return null;
+    });
+
 
     public static TWinControl FindControl(uint Handle) => THandles.Find(Handle);
-    public static TControl FindVCLWindow(TPoint Pos) => null;
-    public static TControl FindDragTarget(TPoint Pos, bool AllowDisabled) => null;
 
     /// <summary>Moves the focus: the old control hears CM_EXIT and WM_KILLFOCUS, the new one WM_SETFOCUS and CM_ENTER.</summary>
     internal static void FocusWindow(TWinControl Control)
@@ -1337,16 +1471,16 @@ namespace Borland.Vcl.Controls
       uint newHandle = Control == null ? 0 : Control.Handle;
       if (old != null)
       {
-        old.Perform(Msgs.CM_EXIT, 0, 0);
+        old.Perform(M.CM_EXIT, 0, 0);
         Windows.Unit.FFocus = 0;
-        old.Perform(Msgs.WM_KILLFOCUS, (int)newHandle, 0);
+        old.Perform(M.WM_KILLFOCUS, (int)newHandle, 0);
       }
       Windows.Unit.FFocus = newHandle;
       FFocusedControl = Control;
       if (Control != null)
       {
-        Control.Perform(Msgs.WM_SETFOCUS, (int)(old?.FHandle ?? 0), 0);
-        Control.Perform(Msgs.CM_ENTER, 0, 0);
+        Control.Perform(M.WM_SETFOCUS, (int)(old?.FHandle ?? 0), 0);
+        Control.Perform(M.CM_ENTER, 0, 0);
       }
     }
 
@@ -1370,7 +1504,6 @@ namespace Borland.Vcl.Controls
       if (Windows.Unit.GetKeyState(Windows.Unit.VK_MENU) < 0) s |= TShiftState.ssAlt;
       return s;
     }
-    public static TShiftState KeyboardStateToShiftState() => KeyDataToShiftState(0);
   }
 
 }

@@ -322,4 +322,24 @@ namespace Borland.Delphi
     public TUnitNameAttribute(string Name) { this.Name = Name; }
     public string Name { get; }
   }
+
+  /// <summary>The Delphi name a constructor had (CreateObj, CreateNew, ...).</summary>
+  [AttributeUsage(AttributeTargets.All)]
+  public class TIdentifierAttribute : Attribute
+  {
+    public TIdentifierAttribute(string Name) { this.Name = Name; }
+    public string Name { get; }
+  }
+
+  /// <summary>Marks a class method and its kind.</summary>
+  [AttributeUsage(AttributeTargets.All)]
+  public class TMethodAttribute : Attribute
+  {
+    public TMethodAttribute(uint Kind) { this.Kind = Kind; }
+    public uint Kind { get; }
+  }
+
+  /// <summary>Marks a parameter that holds an interface.</summary>
+  [AttributeUsage(AttributeTargets.All)]
+  public class IInterfaceAttribute : Attribute { }
 }

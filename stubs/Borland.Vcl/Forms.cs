@@ -23,9 +23,7 @@ namespace Borland.Vcl.Forms
   public enum TWindowState { wsNormal, wsMinimized, wsMaximized }
   public enum TCloseAction { caNone, caHide, caFree, caMinimize }
   [Flags] public enum TBorderIcons { biSystemMenu = 1, biMinimize = 2, biMaximize = 4, biHelp = 8 }
-  public enum TBorderIcon { biSystemMenu, biMinimize, biMaximize, biHelp }
   public enum TScrollBarKind { sbHorizontal, sbVertical }
-  public enum TShowAction { saIgnore, saRestore, saMinimize, saMaximize }
   [Flags] public enum TFormState { fsCreating = 1, fsVisible = 2, fsShowing = 4, fsModal = 8, fsCreatedMDIChild = 16, fsActivated = 32 }
 
   public delegate void TCloseEvent(object Sender, ref TCloseAction Action);
@@ -33,9 +31,8 @@ namespace Borland.Vcl.Forms
   public delegate void TShortCutEvent(ref TWMKey Msg, ref bool Handled);
   public delegate void TExceptionEvent(object Sender, Exception E);
   public delegate void TIdleEvent(object Sender, ref bool Done);
-  public delegate void THelpEvent(object Sender);
 
-  public class EOutOfResources : Exception { public EOutOfResources(string Msg) : base(Msg) { } }
+  public partial class EOutOfResources : Exception { public EOutOfResources(string Msg) : base(Msg) { } }
 
   /// <summary>A scroll bar of a scrolling control; position and range are kept.</summary>
   public partial class TControlScrollBar : TPersistent
@@ -60,7 +57,6 @@ namespace Borland.Vcl.Forms
     public TControlScrollBar HorzScrollBar { get; }
     public TControlScrollBar VertScrollBar { get; }
     public bool AutoScroll { get; set; }
-    public void ScrollInView(TControl AControl) { }
   }
 
   /// <summary>A form: a top-level control that owns its components, has an active control and may be shown modally.</summary>
@@ -73,7 +69,7 @@ namespace Borland.Vcl.Forms
     internal TFormBorderStyle FBorderStyle = TFormBorderStyle.bsSizeable;
 
     /// <summary>The class reference of forms: creates one for an owner, with or without its layout.</summary>
-    public class CustomFormClass : ControlClass
+    public partial class CustomFormClass : ControlClass
     {
       public static new CustomFormClass instance = new CustomFormClass();
       public CustomFormClass() { FInstanceTypeHandle = typeof(TCustomForm).TypeHandle; FClassParent = ControlClass.instance; }
@@ -104,6 +100,11 @@ namespace Borland.Vcl.Forms
         DoCreate();
       }
       finally { FFormState &= ~TFormState.fsCreating; }
+      if ((FFormState & TFormState.fsVisible) != 0)
+      {
+        FFormState &= ~TFormState.fsVisible;
+        Visible = true;
+      }
     }
 
     public TNotifyEvent OnCreate { get; set; }
@@ -127,7 +128,6 @@ namespace Borland.Vcl.Forms
     public bool Scaled { get; set; } = true;
     public bool OldCreateOrder { get; set; }
     public int TextHeight { get; set; } = 13;
-    public TFormState FormState => FFormState;
     public TMainMenu Menu { get => FMenu; set { FMenu = value; if (value != null) TComponentHelper.FreeNotification(value, this); } }
     public TModalResult ModalResult { get => FModalResult; set => FModalResult = value; }
     public bool Active => Unit.Screen.ActiveForm == this;
@@ -165,6 +165,12 @@ namespace Borland.Vcl.Forms
 
     protected internal override void SetVisible(bool Value)
     {
+      // while the layout streams in, a visible form is only marked; it shows once it is created
+      if ((ComponentState & TComponentState.csLoading) != 0 || (FFormState & TFormState.fsCreating) != 0)
+      {
+        if (Value) FFormState |= TFormState.fsVisible; else FFormState &= ~TFormState.fsVisible;
+        return;
+      }
       if (FVisible == Value) return;
       if (Value)
       {
@@ -187,25 +193,16 @@ namespace Borland.Vcl.Forms
     public new void BringToFront() => Unit.Screen.SetActiveForm(this);
     public void Release() => Unit.Application.FReleased.Add(this);
 
-    /// <summary>Gives the focus to a control of this form.</summary>
+    /// <summary>Makes the control the form's active one; it gets the keyboard when the form is the active form.</summary>
     public virtual void FocusControl(TWinControl Control)
     {
       FActiveControl = Control;
-      if (Control != null && Visible && Control.CanFocus()) Borland.Vcl.Controls.Unit.FocusWindow(Control);
-      Unit.Screen.FActiveControl = Control;
-    }
-    public virtual bool SetFocusedControl(TWinControl Control)
-    {
-      FActiveControl = Control;
-      return true;
+      if (Control != null && Visible && Control.CanFocus() && (Unit.Screen.ActiveForm == this || Unit.Screen.ActiveForm == null))
+        Borland.Vcl.Controls.Unit.FocusWindow(Control);
     }
     internal void ControlRemoving(TWinControl AControl)
     {
       if (FActiveControl != null && (FActiveControl == AControl || AControl.ContainsControl(FActiveControl))) FActiveControl = null;
-    }
-    public void DefocusControl(TWinControl Control, bool Removing)
-    {
-      if (FActiveControl != null && Control.ContainsControl(FActiveControl)) FActiveControl = Removing ? null : Control.FParent;
     }
 
     /// <summary>Whether the key is a shortcut of the form's menu or of one of its action lists; if so it is run.</summary>
@@ -222,15 +219,17 @@ namespace Borland.Vcl.Forms
       return false;
     }
 
-    public TCloseAction CloseAction;
     public bool CloseQuery()
     {
       bool canClose = true;
       OnCloseQuery?.Invoke(this, ref canClose);
       return canClose;
     }
+    /// <summary>A modal form closes by taking mrCancel (its modal loop then asks OnCloseQuery and OnClose);
+    /// another form asks them now, and the main form's closing ends the application.</summary>
     public void Close()
     {
+      if ((FFormState & TFormState.fsModal) != 0) { FModalResult = TModalResult.mrCancel; return; }
       if (!CloseQuery()) return;
       TCloseAction action = (FFormState & TFormState.fsModal) != 0 ? TCloseAction.caHide : (this == Unit.Application.MainForm ? TCloseAction.caFree : TCloseAction.caHide);
       DoClose(ref action);
@@ -317,6 +316,18 @@ namespace Borland.Vcl.Forms
 
     internal override void ShowControl(TControl AControl) { }
 
+    /// <summary>The components a form writes: those it owns that have no other parent, then its controls.</summary>
+    protected internal override void GetChildren(TGetChildProc Proc, Component Root)
+    {
+      for (int i = 0; i < ComponentCount; i++)
+      {
+        Component c = get_Components(i);
+        if (c is TControl || c is TMenuItem || (c is Borland.Vcl.ActnList.TContainedAction a && a.ActionList != null)) continue;
+        Proc(c);
+      }
+      base.GetChildren(Proc, Root);
+    }
+
     /// <summary>Lets the actions of the form's action lists and menus update (as the application does when idle).</summary>
     public void UpdateActions()
     {
@@ -346,7 +357,7 @@ namespace Borland.Vcl.Forms
 
   public partial class TForm : TCustomForm
   {
-    public class FormClass : CustomFormClass
+    public partial class FormClass : CustomFormClass
     {
       public static new FormClass instance = new FormClass();
       public FormClass() { FInstanceTypeHandle = typeof(TForm).TypeHandle; FClassParent = CustomFormClass.instance; }
@@ -390,7 +401,6 @@ namespace Borland.Vcl.Forms
     public TNotifyEvent OnCreate { get; set; }
     public TNotifyEvent OnDestroy { get; set; }
     public bool OldCreateOrder { get; set; }
-    public int DesignSize { get; set; }
 
     protected internal virtual void GetChildren(TGetChildProc Proc, Component Root)
     {
@@ -437,41 +447,18 @@ namespace Borland.Vcl.Forms
     internal readonly List<TCustomForm> FForms = new List<TCustomForm>();
     internal readonly List<TCustomForm> FModalForms = new List<TCustomForm>();
     internal TCustomForm FActiveForm;
-    internal TWinControl FActiveControl;
 
     public TCursor Cursor { get; set; } = TCursor.crDefault;
     /// <summary>A cursor handle: the cursor's number, as no cursors are loaded.</summary>
     public uint get_Cursors(int Index) => (uint)(Index & 0xFFFF) | 0x10000;
-    public void set_Cursors(int Index, uint Value) { }
-    public int FormCount => FForms.Count;
-    public TCustomForm get_Forms(int Index) => FForms[Index];
     public IReadOnlyList<TCustomForm> Forms => FForms;
-    public int CustomFormCount => FForms.Count;
-    public TCustomForm get_CustomForms(int Index) => FForms[Index];
     public TCustomForm ActiveForm => FActiveForm;
-    public TCustomForm ActiveCustomForm => FActiveForm;
     public TWinControl ActiveControl => FActiveForm?.FActiveControl;
     public int Width { get; set; } = 1024;
     public int Height { get; set; } = 768;
     public int PixelsPerInch { get; set; } = 96;
-    public TStrings Fonts { get; } = MakeFonts();
-    public TNotifyEvent OnActiveControlChange { get; set; }
     public TNotifyEvent OnActiveFormChange { get; set; }
-    public TFont HintFont { get; } = new TFont();
-    public TFont MenuFont { get; } = new TFont();
-    public TFont IconFont { get; } = new TFont();
-    public TRect WorkAreaRect => new TRect(0, 0, Width, Height);
-    public int WorkAreaWidth => Width;
-    public int WorkAreaHeight => Height;
-    public int DesktopWidth => Width;
-    public int DesktopHeight => Height;
 
-    static TStrings MakeFonts()
-    {
-      TStringList l = new TStringList();
-      foreach (string f in new[] { "Arial", "Courier New", "Lucida Console", "MS Sans Serif", "Tahoma", "Times New Roman", "Verdana" }) l.Add(f);
-      return l;
-    }
 
     internal void AddForm(TCustomForm Form) { if (!FForms.Contains(Form)) FForms.Add(Form); }
     internal void RemoveForm(TCustomForm Form)
@@ -486,6 +473,12 @@ namespace Borland.Vcl.Forms
       FActiveForm = Form;
       FForms.Remove(Form); FForms.Insert(0, Form);
       old?.Deactivate();
+      if (Form != null && Form.Visible)
+      {
+        // the form's active control gets the keyboard back
+        if (Form.FActiveControl != null && Form.FActiveControl.CanFocus()) Borland.Vcl.Controls.Unit.FocusWindow(Form.FActiveControl);
+        else if (Form.HandleAllocated()) Borland.Vcl.Controls.Unit.FocusWindow(Form);
+      }
       Form?.Activate();
       OnActiveFormChange?.Invoke(this);
     }
@@ -497,7 +490,7 @@ namespace Borland.Vcl.Forms
     }
   }
 
-  public class Unit
+  public partial class Unit
   {
     public static readonly TScreen Screen = new TScreen();
     public static readonly TApplication Application = new TApplication(null);
@@ -507,28 +500,46 @@ namespace Borland.Vcl.Forms
       while (Control.Parent != null) Control = Control.Parent;
       return Control as TCustomForm;
     }
-    public static TCustomForm ValidParentForm(TControl Control)
-    {
-      TCustomForm f = GetParentForm(Control);
-      if (f == null) throw new EInvalidOperation("Control '" + Control.Name + "' has no parent window");
-      return f;
-    }
-    public static bool IsAccel(ushort VK, string Str)
-    {
-      string s = Borland.Vcl.Menus.Unit.GetHotkey(Str);
-      return s != "" && char.ToUpperInvariant(s[0]) == char.ToUpperInvariant((char)VK);
-    }
-    public static bool ForegroundTask() => true;
 
-    /// <summary>Streams a form's or frame's layout in through the component streaming of Borland.Vcl.Classes
-    /// (Unit.InitInheritedComponent), found when it is there; without it the form starts empty.</summary>
+    /// <summary>Streams a form's, frame's or data module's layout in: Borland.Vcl.Classes.Unit.InitInheritedComponent
+    /// when the Classes unit has it, else the layout resource of each class from the one after RootAncestor
+    /// down to the instance's own (a text or binary form resource named after the class) is read into it.
+    /// Answers whether a layout was found.</summary>
     internal static bool InitResource(Component Instance, Type RootAncestor)
     {
       Type u = typeof(TPersistent).Assembly.GetType("Borland.Vcl.Classes.Unit");
-      System.Reflection.MethodInfo m = u?.GetMethod("InitInheritedComponent", new[] { typeof(Component), typeof(Type) });
-      if (m == null) return true;
-      try { return (bool)m.Invoke(null, new object[] { Instance, RootAncestor }); }
-      catch (System.Reflection.TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+      System.Reflection.MethodInfo m = null;
+      if (u != null)
+        foreach (System.Reflection.MethodInfo mi in u.GetMethods(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+          if (mi.Name == "InitInheritedComponent" && mi.GetParameters().Length == 2) { m = mi; break; }
+      if (m != null)
+      {
+        object ancestor = m.GetParameters()[1].ParameterType == typeof(Type) ? RootAncestor : (object)new ClassReference(RootAncestor);
+        try { object r = m.Invoke(null, new object[] { Instance, ancestor }); return !(r is bool b) || b; }
+        catch (System.Reflection.TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
+      }
+      List<Type> chain = new List<Type>();
+      for (Type t = Instance.GetType(); t != null && t != RootAncestor && t != typeof(TForm) && t != typeof(TFrame); t = t.BaseType) chain.Insert(0, t);
+      bool found = false;
+      foreach (Type t in chain)
+      {
+        TStream res;
+        try { res = new TResourceStream(0, t.Name, "RT_RCDATA"); }
+        catch (EResNotFound) { continue; }
+        found = true;
+        TStream bin = res;
+        byte[] head = new byte[4];
+        int n = res.Read(ref head, 0, 4);
+        res.Position = 0;
+        if (!(n == 4 && head[0] == (byte)'T' && head[1] == (byte)'P' && head[2] == (byte)'F' && head[3] == (byte)'0'))
+        {
+          bin = new TMemoryStream();
+          Borland.Vcl.Classes.Unit.ObjectTextToBinary(res, bin);
+          bin.Position = 0;
+        }
+        new TReader(bin).ReadRootComponent(Instance);
+      }
+      return found;
     }
   }
 }

@@ -28,9 +28,7 @@ namespace Borland.Vcl.Graphics
     clNone = 0x1FFFFFFF, clDefault = 0x20000000
   }
 
-  public enum TFontStyle { fsBold, fsItalic, fsUnderline, fsStrikeOut }
   [Flags] public enum TFontStyles : byte { fsBold = 1, fsItalic = 2, fsUnderline = 4, fsStrikeOut = 8 }
-  public enum TFontPitch { fpDefault, fpVariable, fpFixed }
   public enum TFontCharset : byte
   {
     ANSI_CHARSET = 0, DEFAULT_CHARSET = 1, SYMBOL_CHARSET = 2, MAC_CHARSET = 77, SHIFTJIS_CHARSET = 128, HANGEUL_CHARSET = 129,
@@ -41,15 +39,11 @@ namespace Borland.Vcl.Graphics
   public enum TBrushStyle { bsSolid, bsClear, bsHorizontal, bsVertical, bsFDiagonal, bsBDiagonal, bsCross, bsDiagCross }
   public enum TPenStyle { psSolid, psDash, psDot, psDashDot, psDashDotDot, psClear, psInsideFrame }
   public enum TPenMode { pmBlack, pmWhite, pmNop, pmNot, pmCopy, pmNotCopy, pmMergePenNot, pmMaskPenNot, pmMergeNotPen, pmMaskNotPen, pmMerge, pmNotMerge, pmMask, pmNotMask, pmXor, pmNotXor }
-  public enum TCopyMode : int { }
-  public enum TFillStyle { fsSurface, fsBorder }
-  public enum TPixelFormat { pfDevice, pf1bit, pf4bit, pf8bit, pf15bit, pf16bit, pf24bit, pf32bit, pfCustom }
-  public enum TTransparentMode { tmAuto, tmFixed }
   [Flags] public enum TCanvasStates { csHandleValid = 1, csFontValid = 2, csPenValid = 4, csBrushValid = 8 }
   public enum TTextLayout { tlTop, tlCenter, tlBottom }
 
   /// <summary>Handles of fonts and canvases: a number that maps to its object.</summary>
-  public static class TGdiHandles
+  public static partial class TGdiHandles
   {
     static readonly Dictionary<uint, object> FMap = new Dictionary<uint, object>();
     static uint FNext = 0x40000;
@@ -59,21 +53,20 @@ namespace Borland.Vcl.Graphics
   }
 
   /// <summary>A graphics object that tells its owner when it changes.</summary>
-  public class TGraphicsObject : TPersistent
+  public partial class TGraphicsObject : TPersistent
   {
     public void Free() { }
     public TNotifyEvent OnChange { get; set; }
     protected internal virtual void Changed() => OnChange?.Invoke(this);
   }
 
-  public class TFont : TGraphicsObject
+  public partial class TFont : TGraphicsObject
   {
     string FName = "MS Sans Serif";
     int FHeight = -11;
     TColor FColor = TColor.clWindowText;
     TFontStyles FStyle;
     TFontCharset FCharset = TFontCharset.DEFAULT_CHARSET;
-    TFontPitch FPitch;
     uint FHandle;
 
     public TFont() { }
@@ -89,7 +82,6 @@ namespace Borland.Vcl.Graphics
     public TColor Color { get => FColor; set { if (FColor != value) { FColor = value; Changed(); } } }
     public TFontStyles Style { get => FStyle; set { if (FStyle != value) { FStyle = value; Changed(); } } }
     public TFontCharset Charset { get => FCharset; set { if (FCharset != value) { FCharset = value; Changed(); } } }
-    public TFontPitch Pitch { get => FPitch; set { if (FPitch != value) { FPitch = value; Changed(); } } }
     /// <summary>A font handle: a number that maps back to this font.</summary>
     public uint Handle
     {
@@ -98,14 +90,14 @@ namespace Borland.Vcl.Graphics
     }
 
     /// <summary>Fixed-pitch metrics: a cell is 0.6 of the pixel height wide (bold a pixel wider) and the height plus 2 high.</summary>
-    public int CharHeight => Math.Max(1, Math.Abs(FHeight)) + 2;
-    public int CharWidth => Math.Max(1, (Math.Max(1, Math.Abs(FHeight)) * 6 + 5) / 10 + ((FStyle & TFontStyles.fsBold) != 0 ? 1 : 0));
+    public int CharHeight => System.Math.Max(1, System.Math.Abs(FHeight)) + 2;
+    public int CharWidth => System.Math.Max(1, (System.Math.Max(1, System.Math.Abs(FHeight)) * 6 + 5) / 10 + ((FStyle & TFontStyles.fsBold) != 0 ? 1 : 0));
 
     public override void Assign(MarshalByRefObject Source)
     {
       if (Source is TFont f)
       {
-        FName = f.FName; FHeight = f.FHeight; FColor = f.FColor; FStyle = f.FStyle; FCharset = f.FCharset; FPitch = f.FPitch;
+        FName = f.FName; FHeight = f.FHeight; FColor = f.FColor; FStyle = f.FStyle; FCharset = f.FCharset;
         PixelsPerInch = f.PixelsPerInch;
         Changed();
       }
@@ -113,7 +105,7 @@ namespace Borland.Vcl.Graphics
     }
   }
 
-  public class TPen : TGraphicsObject
+  public partial class TPen : TGraphicsObject
   {
     TColor FColor = TColor.clBlack;
     int FWidth = 1;
@@ -132,7 +124,7 @@ namespace Borland.Vcl.Graphics
     }
   }
 
-  public class TBrush : TGraphicsObject
+  public partial class TBrush : TGraphicsObject
   {
     TColor FColor = TColor.clWhite;
     TBrushStyle FStyle;
@@ -153,7 +145,7 @@ namespace Borland.Vcl.Graphics
   }
 
   /// <summary>One thing drawn on a canvas: a text run, a filled rectangle, a frame or a line.</summary>
-  public class TTextRecord
+  public partial class TTextRecord
   {
     public enum TKind { Text, Fill, Frame, Line }
     public TKind Kind;
@@ -177,7 +169,6 @@ namespace Borland.Vcl.Graphics
     uint FHandle;
     TPoint FPenPos;
     TRect FClipRect = new TRect(0, 0, 32767, 32767);
-    int FLockCount;
 
     /// <summary>What was drawn, in order.</summary>
     public readonly List<TTextRecord> Texts = new List<TTextRecord>();
@@ -193,12 +184,8 @@ namespace Borland.Vcl.Graphics
     public TFont Font { get => FFont; set => FFont.Assign(value); }
     public TPen Pen { get => FPen; set => FPen.Assign(value); }
     public TBrush Brush { get => FBrush; set => FBrush.Assign(value); }
-    public TPoint PenPos { get => FPenPos; set => FPenPos = value; }
-    public TCopyMode CopyMode { get; set; } = (TCopyMode)0x00CC0020;
     public TCanvasStates State => FHandle != 0 ? TCanvasStates.csHandleValid | TCanvasStates.csFontValid | TCanvasStates.csPenValid | TCanvasStates.csBrushValid : 0;
     public TRect ClipRect { get => FClipRect; set => FClipRect = value; }
-    public int LockCount => FLockCount;
-    public int TextFlags { get; set; }
 
     /// <summary>A device context handle: a number that maps back to this canvas.</summary>
     public uint Handle
@@ -219,8 +206,6 @@ namespace Borland.Vcl.Graphics
     /// <summary>The clip of the paint under way (what selecting no clip region goes back to).</summary>
     public TRect FullClip { get; private set; } = new TRect(0, 0, 32767, 32767);
     public void EndPaint() { }
-    public void Lock() => FLockCount++;
-    public void Unlock() { if (FLockCount > 0) FLockCount--; }
     protected internal virtual void Changing() => OnChanging?.Invoke(this);
     protected internal virtual void Changed() => OnChange?.Invoke(this);
 
@@ -237,10 +222,10 @@ namespace Borland.Vcl.Graphics
       TRect r = new TRect(X, Y, X + Text.Length * FFont.CharWidth, Y + FFont.CharHeight);
       {
         TRect c = FClipRect;
-        if (Clip.HasValue) c = new TRect(Math.Max(c.Left, Clip.Value.Left), Math.Max(c.Top, Clip.Value.Top), Math.Min(c.Right, Clip.Value.Right), Math.Min(c.Bottom, Clip.Value.Bottom));
+        if (Clip.HasValue) c = new TRect(System.Math.Max(c.Left, Clip.Value.Left), System.Math.Max(c.Top, Clip.Value.Top), System.Math.Min(c.Right, Clip.Value.Right), System.Math.Min(c.Bottom, Clip.Value.Bottom));
         // only the characters that fall inside the clip are seen
-        int first = Math.Max(0, (c.Left - X + FFont.CharWidth - 1) / FFont.CharWidth);
-        int last = Math.Min(Text.Length, (c.Right - X) / FFont.CharWidth);
+        int first = System.Math.Max(0, (c.Left - X + FFont.CharWidth - 1) / FFont.CharWidth);
+        int last = System.Math.Min(Text.Length, (c.Right - X) / FFont.CharWidth);
         if (last <= first || r.Bottom <= c.Top || r.Top >= c.Bottom) { Changed(); return; }
         if (first > 0 || last < Text.Length) { X += first * FFont.CharWidth; Text = Text.Substring(first, last - first); r = new TRect(X, Y, X + Text.Length * FFont.CharWidth, Y + FFont.CharHeight); }
       }
@@ -256,7 +241,7 @@ namespace Borland.Vcl.Graphics
     internal void AddFill(TRect Rect, TColor Color)
     {
       TRect c = FClipRect;
-      Rect = new TRect(Math.Max(c.Left, Rect.Left), Math.Max(c.Top, Rect.Top), Math.Min(c.Right, Rect.Right), Math.Min(c.Bottom, Rect.Bottom));
+      Rect = new TRect(System.Math.Max(c.Left, Rect.Left), System.Math.Max(c.Top, Rect.Top), System.Math.Min(c.Right, Rect.Right), System.Math.Min(c.Bottom, Rect.Bottom));
       if (Rect.Right <= Rect.Left || Rect.Bottom <= Rect.Top) return;
       Changing();
       Texts.Add(new TTextRecord { Kind = TTextRecord.TKind.Fill, X = Rect.Left, Y = Rect.Top, Rect = Rect, BrushColor = Color, Color = Color });
@@ -298,7 +283,7 @@ namespace Borland.Vcl.Graphics
         Texts.Add(new TTextRecord
         {
           Kind = TTextRecord.TKind.Line, X = FPenPos.X, Y = FPenPos.Y,
-          Rect = new TRect(Math.Min(FPenPos.X, X), Math.Min(FPenPos.Y, Y), Math.Max(FPenPos.X, X), Math.Max(FPenPos.Y, Y)),
+          Rect = new TRect(System.Math.Min(FPenPos.X, X), System.Math.Min(FPenPos.Y, Y), System.Math.Max(FPenPos.X, X), System.Math.Max(FPenPos.Y, Y)),
           Color = FPen.Color, BrushColor = TColor.clNone
         });
       FPenPos = new TPoint(X, Y);
@@ -307,14 +292,8 @@ namespace Borland.Vcl.Graphics
     {
       if (Points == null || Points.Length == 0) return;
       int l = int.MaxValue, t = int.MaxValue, r = int.MinValue, b = int.MinValue;
-      foreach (TPoint p in Points) { l = Math.Min(l, p.X); t = Math.Min(t, p.Y); r = Math.Max(r, p.X); b = Math.Max(b, p.Y); }
+      foreach (TPoint p in Points) { l = System.Math.Min(l, p.X); t = System.Math.Min(t, p.Y); r = System.Math.Max(r, p.X); b = System.Math.Max(b, p.Y); }
       Texts.Add(new TTextRecord { Kind = TTextRecord.TKind.Frame, X = l, Y = t, Rect = new TRect(l, t, r, b), Color = FPen.Color, BrushColor = FBrush.Style == TBrushStyle.bsClear ? TColor.clNone : FBrush.Color });
-    }
-    public void Polyline(TPoint[] Points)
-    {
-      if (Points == null || Points.Length == 0) return;
-      MoveTo(Points[0].X, Points[0].Y);
-      for (int i = 1; i < Points.Length; i++) LineTo(Points[i].X, Points[i].Y);
     }
     public void Draw(int X, int Y, TGraphic Graphic)
     {
@@ -348,55 +327,57 @@ namespace Borland.Vcl.Graphics
       }
       return TColor.clWhite;
     }
-    public void set_Pixels(int X, int Y, TColor Value) => AddFill(new TRect(X, Y, X + 1, Y + 1), Value);
     public void Refresh() { }
 
-    /// <summary>The text of what was drawn: the runs laid on a grid of character cells, one line a row;
-    /// later fills and runs cover earlier ones.</summary>
+    /// <summary>The text of what was drawn: the characters laid on a grid, one line for each row of
+    /// text (rows are the distinct tops of the runs, top to bottom); later fills and runs cover earlier ones.</summary>
     public string RenderText()
     {
-      int cw = FFont.CharWidth, ch = FFont.CharHeight;
-      foreach (TTextRecord t in Texts) if (t.Kind == TTextRecord.TKind.Text && t.CharWidth > 0) { cw = t.CharWidth; ch = t.CharHeight; break; }
-      SortedDictionary<int, SortedDictionary<int, char>> rows = new SortedDictionary<int, SortedDictionary<int, char>>();
+      int cw = 0;
+      // the rows of cells by their top pixel, each cell by its left pixel; a later character at the
+      // same place replaces an earlier one
+      SortedDictionary<int, SortedDictionary<int, (char C, int W, int H)>> rows = new SortedDictionary<int, SortedDictionary<int, (char, int, int)>>();
       foreach (TTextRecord t in Texts)
       {
         if (t.Kind == TTextRecord.TKind.Fill)
         {
           foreach (var row in rows)
           {
-            if (row.Key * ch + ch / 2 < t.Rect.Top || row.Key * ch + ch / 2 >= t.Rect.Bottom) continue;
-            List<int> gone = new List<int>();
-            foreach (int col in row.Value.Keys) if (col * cw + cw / 2 >= t.Rect.Left && col * cw + cw / 2 < t.Rect.Right) gone.Add(col);
-            foreach (int col in gone) row.Value.Remove(col);
+            List<int> gone = null;
+            foreach (var c in row.Value)
+            {
+              int cx = c.Key + c.Value.W / 2, cy = row.Key + c.Value.H / 2;
+              if (cx >= t.Rect.Left && cx < t.Rect.Right && cy >= t.Rect.Top && cy < t.Rect.Bottom) (gone ??= new List<int>()).Add(c.Key);
+            }
+            if (gone != null) foreach (int g in gone) row.Value.Remove(g);
           }
         }
         else if (t.Kind == TTextRecord.TKind.Text && !string.IsNullOrEmpty(t.Text))
         {
-          int r = (t.Y + ch / 2) / Math.Max(1, ch);
-          if (t.Y < 0 && t.Y + ch / 2 < 0) continue;
-          if (!rows.TryGetValue(r, out var cells)) rows[r] = cells = new SortedDictionary<int, char>();
-          for (int i = 0; i < t.Text.Length; i++)
-          {
-            int x = t.X + i * Math.Max(1, t.CharWidth);
-            if (x < 0) continue;
-            cells[(x + cw / 2) / Math.Max(1, cw)] = t.Text[i] < ' ' ? ' ' : t.Text[i];
-          }
+          int w = System.Math.Max(1, t.CharWidth), h = System.Math.Max(1, t.CharHeight);
+          if (cw == 0) cw = w;
+          if (!rows.TryGetValue(t.Y, out var row)) rows[t.Y] = row = new SortedDictionary<int, (char, int, int)>();
+          int left = t.X, right = t.X + t.Text.Length * w;
+          // what the run is drawn over is hidden
+          List<int> under = null;
+          foreach (var c in row) if (c.Key < right && c.Key + c.Value.W > left) (under ??= new List<int>()).Add(c.Key);
+          if (under != null) foreach (int u in under) row.Remove(u);
+          for (int i = 0; i < t.Text.Length; i++) row[t.X + i * w] = (t.Text[i] < ' ' ? ' ' : t.Text[i], w, h);
         }
       }
+      if (cw == 0) cw = FFont.CharWidth;
       StringBuilder sb = new StringBuilder();
-      int prev = -1;
       foreach (var row in rows)
       {
-        if (row.Value.Count == 0) continue;
-        if (prev >= 0) for (int i = prev + 1; i < row.Key && i - prev < 3; i++) sb.Append('\n');
-        prev = row.Key;
         StringBuilder line = new StringBuilder();
         foreach (var c in row.Value)
         {
-          while (line.Length < c.Key) line.Append(' ');
-          if (line.Length == c.Key) line.Append(c.Value); else line[c.Key] = c.Value;
+          int col = (int)System.Math.Round(System.Math.Max(0, c.Key) / (double)cw);
+          while (line.Length < col) line.Append(' ');
+          if (line.Length == col) line.Append(c.Value.C); else line[col] = c.Value.C;
         }
-        sb.Append(line.ToString().TrimEnd()).Append('\n');
+        string l = line.ToString().TrimEnd();
+        if (l != "") sb.Append(l).Append('\n');
       }
       return sb.ToString();
     }
@@ -424,13 +405,7 @@ namespace Borland.Vcl.Graphics
     TCanvas FCanvas;
     public TBitmap() { }
     public TCanvas Canvas => FCanvas ??= new TCanvas();
-    public TPixelFormat PixelFormat { get; set; } = TPixelFormat.pfDevice;
-    public TColor TransparentColor { get; set; } = TColor.clDefault;
-    public TTransparentMode TransparentMode { get; set; }
-    public bool Monochrome { get; set; }
     public uint Handle { get; set; }
-    public void Dormant() { }
-    public void FreeImage() { }
     public void LoadFromResourceName(int Instance, string ResName) { FWidth = 16; FHeight = 16; }
     public override void Assign(MarshalByRefObject Source)
     {
@@ -470,7 +445,7 @@ namespace Borland.Vcl.Graphics
   }
 
   /// <summary>The colour constants.</summary>
-  public class TColors
+  public partial class TColors
   {
     public const TColor clNone = TColor.clNone, clDefault = TColor.clDefault;
     public const TColor clBlack = TColor.clBlack, clMaroon = TColor.clMaroon, clGreen = TColor.clGreen, clOlive = TColor.clOlive,
@@ -489,7 +464,7 @@ namespace Borland.Vcl.Graphics
       clMenuHighlight = TColor.clMenuHighlight, clMenuBar = TColor.clMenuBar;
   }
 
-  public class Unit
+  public partial class Unit
   {
     public const TColor clNone = TColor.clNone, clDefault = TColor.clDefault;
     public const TColor clBlack = TColor.clBlack, clMaroon = TColor.clMaroon, clGreen = TColor.clGreen, clOlive = TColor.clOlive,
@@ -555,12 +530,6 @@ namespace Borland.Vcl.Graphics
       Color = 0;
       return false;
     }
-    public static bool ColorToIdent(int Color, out string Ident)
-    {
-      foreach (var (c, n) in FColorNames) if ((int)c == Color) { Ident = n; return true; }
-      Ident = "";
-      return false;
-    }
     public static TColor StringToColor(string S)
     {
       if (IdentToColor(S, out int c)) return (TColor)c;
@@ -568,11 +537,6 @@ namespace Borland.Vcl.Graphics
       if (S.StartsWith("$")) return (TColor)Convert.ToInt32(S.Substring(1), 16);
       if (S.StartsWith("0x", StringComparison.OrdinalIgnoreCase)) return (TColor)Convert.ToInt32(S.Substring(2), 16);
       return (TColor)int.Parse(S);
-    }
-    public delegate void TGetStrProc(string S);
-    public static void GetColorValues(TGetStrProc Proc)
-    {
-      foreach (var (_, n) in FColorNames) Proc(n);
     }
   }
 }

@@ -9,22 +9,12 @@ using Borland.Vcl.Types;
 
 namespace Borland.Vcl.ImgList
 {
-  public enum TDrawingStyle { dsFocus, dsSelected, dsNormal, dsTransparent }
-  public enum TImageType { itImage, itMask }
 
-  /// <summary>Tells a client that the image list changed.</summary>
-  public partial class TChangeLink
-  {
-    public TCustomImageList Sender { get; set; }
-    public TNotifyEvent OnChange { get; set; }
-    public virtual void Change() => OnChange?.Invoke(Sender);
-  }
 
   public partial class TCustomImageList : Component, IComponentEvents, IPersistent
   {
     int FWidth = 16, FHeight = 16;
     readonly List<TBitmap> FImages = new List<TBitmap>();
-    readonly List<TChangeLink> FLinks = new List<TChangeLink>();
 
     public TCustomImageList() : this(null) { }
     public TCustomImageList(Component AOwner) { TComponentHelper.Create(this, AOwner); }
@@ -40,22 +30,14 @@ namespace Borland.Vcl.ImgList
     public int Height { get => FHeight; set { if (FHeight != value) { FHeight = value; Clear(); } } }
     public int Count => FImages.Count;
     public TColor BkColor { get; set; } = TColor.clNone;
-    public TColor BlendColor { get; set; } = TColor.clNone;
-    public TDrawingStyle DrawingStyle { get; set; } = TDrawingStyle.dsNormal;
-    public TImageType ImageType { get; set; }
     public bool Masked { get; set; } = true;
-    public bool ShareImages { get; set; }
-    public int AllocBy { get; set; } = 4;
     public TNotifyEvent OnChange { get; set; }
     public uint Handle => (uint)(GetHashCode() & 0x7FFFFFFF);
 
     protected internal virtual void Change()
     {
       OnChange?.Invoke(this);
-      foreach (TChangeLink l in FLinks.ToArray()) l.Change();
     }
-    public void RegisterChanges(TChangeLink Value) { Value.Sender = this; if (!FLinks.Contains(Value)) FLinks.Add(Value); }
-    public void UnRegisterChanges(TChangeLink Value) => FLinks.Remove(Value);
 
     TBitmap Copy(TBitmap Image)
     {
@@ -63,20 +45,6 @@ namespace Borland.Vcl.ImgList
       return b;
     }
     public int Add(TBitmap Image, TBitmap Mask) { FImages.Add(Copy(Image)); Change(); return FImages.Count - 1; }
-    public int AddMasked(TBitmap Image, TColor MaskColor)
-    {
-      int n = Image == null || Image.Width < FWidth ? 1 : Math.Max(1, Image.Width / FWidth);
-      for (int i = 0; i < n; i++) FImages.Add(Copy(Image));
-      Change();
-      return FImages.Count - n;
-    }
-    public int AddIcon(TIcon Image) { FImages.Add(Copy(null)); Change(); return FImages.Count - 1; }
-    public void AddImages(TCustomImageList Value)
-    {
-      if (Value == null) return;
-      for (int i = 0; i < Value.Count; i++) FImages.Add(Copy(null));
-      Change();
-    }
     public void Insert(int Index, TBitmap Image, TBitmap Mask) { FImages.Insert(Index, Copy(Image)); Change(); }
     public void Replace(int Index, TBitmap Image, TBitmap Mask) { FImages[Index] = Copy(Image); Change(); }
     public void Delete(int Index)
@@ -94,13 +62,6 @@ namespace Borland.Vcl.ImgList
       Change();
     }
     public void Clear() { FImages.Clear(); Change(); }
-    public bool GetBitmap(int Index, TBitmap Image)
-    {
-      if (Index < 0 || Index >= FImages.Count || Image == null) return false;
-      Image.Width = FWidth; Image.Height = FHeight;
-      return true;
-    }
-    public void GetIcon(int Index, TIcon Image) { }
 
     /// <summary>Drawing an image records a frame of the image's size on the canvas.</summary>
     public void Draw(TCanvas Canvas, int X, int Y, int Index, bool Enabled = true)
@@ -112,10 +73,8 @@ namespace Borland.Vcl.ImgList
         Text = "", Color = TColor.clNone, BrushColor = TColor.clNone, CharWidth = Index
       });
     }
-    public void DrawOverlay(TCanvas Canvas, int X, int Y, int ImageIndex, int Overlay, bool Enabled = true) => Draw(Canvas, X, Y, ImageIndex, Enabled);
 
     public void LoadFromResourceName(int Instance, string ResName) { FImages.Add(Copy(null)); Change(); }
-    public bool ResourceLoad(int ResType, string Name, TColor MaskColor) { FImages.Add(Copy(null)); Change(); return true; }
 
     public virtual void Assign(MarshalByRefObject Source)
     {
@@ -155,7 +114,7 @@ namespace Borland.Vcl.ImgList
 
 namespace Borland.Vcl.ImgList
 {
-  public class Unit { }
+  public partial class Unit { }
 }
 
 namespace Borland.Vcl.Controls

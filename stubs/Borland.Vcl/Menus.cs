@@ -13,15 +13,14 @@ using Borland.Vcl.Types;
 namespace Borland.Vcl.Menus
 {
   public enum TPopupAlignment { paLeft, paRight, paCenter }
-  public enum TTrackButton { tbRightButton, tbLeftButton }
   public enum TMenuAutoFlag { maAutomatic, maManual, maParent }
   public enum TMenuBreak { mbNone, mbBreak, mbBarBreak }
   public delegate void TMenuChangeEvent(object Sender, TMenuItem Source, bool Rebuild);
 
-  public class EMenuError : Exception { public EMenuError(string Msg) : base(Msg) { } }
+  public partial class EMenuError : Exception { public EMenuError(string Msg) : base(Msg) { } }
 
   /// <summary>A component of the menus unit: the component model through TComponentHelper.</summary>
-  public class TMenuComponent : Component, IComponentEvents
+  public partial class TMenuComponent : Component, IComponentEvents
   {
     public TMenuComponent() { }
     public TMenuComponent(Component AOwner) { TComponentHelper.Create(this, AOwner); }
@@ -77,7 +76,6 @@ namespace Borland.Vcl.Menus
     public TNotifyEvent OnClick { get; set; }
     public TNotifyEvent OnMeasureItem { get; set; }
     public TNotifyEvent OnDrawItem { get; set; }
-    public TNotifyEvent OnAdvancedDrawItem { get; set; }
 
     public string Caption { get => FCaption; set { FCaption = value ?? ""; Changed(); } }
     public TShortCut ShortCut { get => FShortCut; set { FShortCut = value; Changed(); } }
@@ -105,7 +103,6 @@ namespace Borland.Vcl.Menus
     public TMenuAutoFlag AutoHotkeys { get; set; }
     public TMenuAutoFlag AutoLineReduction { get; set; }
     public Borland.Vcl.Graphics.TBitmap Bitmap { get; set; }
-    public Borland.Vcl.ImgList.TCustomImageList SubMenuImages { get; set; }
     public int Command => GetHashCode() & 0xFFFF;
     public uint Handle => (uint)(GetHashCode() & 0x7FFFFFFF);
 
@@ -119,7 +116,8 @@ namespace Borland.Vcl.Menus
         {
           TComponentHelper.FreeNotification(value, this);
           if (value is TCustomAction a) a.RegisterClient(this);
-          ActionChange(value, false);
+          // while a layout streams in, the action only fills what the item leaves at its defaults
+          ActionChange(value, ((TComponentHelper.get_ComponentState(this) | TComponentHelper.get_ComponentState(value)) & TComponentState.csLoading) != 0);
         }
       }
     }
@@ -175,17 +173,6 @@ namespace Borland.Vcl.Menus
     }
     public IEnumerator<TMenuItem> GetEnumerator() => new List<TMenuItem>(FItems).GetEnumerator();
     public TMenuItem Parent => FParent;
-    public int MenuIndex
-    {
-      get => FParent == null ? -1 : FParent.FItems.IndexOf(this);
-      set
-      {
-        if (FParent == null) return;
-        TMenuItem p = FParent;
-        p.FItems.Remove(this);
-        p.FItems.Insert(Math.Max(0, Math.Min(value, p.FItems.Count)), this);
-      }
-    }
 
     public void Add(TMenuItem Item) => Insert(FItems.Count, Item);
     public void Add(TMenuItem[] AItems) { foreach (TMenuItem i in AItems) Add(i); }
@@ -227,18 +214,6 @@ namespace Borland.Vcl.Menus
       foreach (TMenuItem i in FItems) if (string.Equals(Unit.StripHotkey(i.FCaption), s, StringComparison.OrdinalIgnoreCase)) return i;
       return null;
     }
-    public bool IsLine() => FCaption == "-";
-    public TMenu GetParentMenu()
-    {
-      TMenuItem i = this;
-      while (i.FParent != null) i = i.FParent;
-      return i.FMenu;
-    }
-    public TMenuItem GetParentComponentItem() => FParent;
-    public int InsertNewLineAfter(TMenuItem AItem) { TMenuItem l = Unit.NewLine(); Insert(IndexOf(AItem) + 1, l); return IndexOf(l); }
-    public int InsertNewLineBefore(TMenuItem AItem) { TMenuItem l = Unit.NewLine(); Insert(Math.Max(0, IndexOf(AItem)), l); return IndexOf(l); }
-    public bool RethinkHotkeys() => false;
-    public bool RethinkLines() => false;
     public void InitiateAction() { if (FAction is TCustomAction a) a.Update(); }
 
     void IComponentParent.SetParentComponent(Component Value)
@@ -296,14 +271,12 @@ namespace Borland.Vcl.Menus
 
     public TMenuItem Items => FItems;
     public Borland.Vcl.ImgList.TCustomImageList Images { get; set; }
-    public bool OwnerDraw { get; set; }
     public TMenuAutoFlag AutoHotkeys { get; set; }
     public TMenuAutoFlag AutoLineReduction { get; set; }
     public TBiDiMode BiDiMode { get; set; }
     public bool ParentBiDiMode { get; set; } = true;
     public TMenuChangeEvent OnChange { get; set; }
     public uint Handle => (uint)(GetHashCode() & 0x7FFFFFFF);
-    public uint WindowHandle { get; set; }
 
     /// <summary>Runs the item with this key's shortcut; answers whether there was one.</summary>
     public virtual bool IsShortCut(TWMKey Message)
@@ -314,11 +287,6 @@ namespace Borland.Vcl.Menus
       if (i == null) return false;
       i.Click();
       return true;
-    }
-    public TMenuItem FindItem(int Value, int Kind)
-    {
-      foreach (TMenuItem i in AllItems(FItems)) if (i.Command == Value || (uint)i.Handle == (uint)Value) return i;
-      return null;
     }
     internal static IEnumerable<TMenuItem> AllItems(TMenuItem Root)
     {
@@ -349,9 +317,6 @@ namespace Borland.Vcl.Menus
   {
     public TMainMenu() : this(null) { }
     public TMainMenu(Component AOwner) : base(AOwner) { }
-    public bool AutoMerge { get; set; }
-    public void Merge(TMainMenu Menu) { }
-    public void Unmerge(TMainMenu Menu) { }
   }
 
   /// <summary>A popup menu; Popup records where it was shown and runs OnPopup.</summary>
@@ -363,10 +328,8 @@ namespace Borland.Vcl.Menus
     public TNotifyEvent OnClose { get; set; }
     public bool AutoPopup { get; set; } = true;
     public TPopupAlignment Alignment { get; set; }
-    public TTrackButton TrackButton { get; set; }
     public Component PopupComponent { get; set; }
     public TPoint PopupPoint { get; internal set; } = new TPoint(-1, -1);
-    public bool MenuAnimation { get; set; }
     /// <summary>The popup menu on show, if one is.</summary>
     public static TPopupMenu Shown { get; internal set; }
 
@@ -381,9 +344,9 @@ namespace Borland.Vcl.Menus
     public void CloseMenu() { if (Shown == this) { Shown = null; OnClose?.Invoke(this); } }
   }
 
-  public class Unit
+  public partial class Unit
   {
-    public const int scShift = 0x2000, scCtrl = 0x4000, scAlt = 0x8000, scNone = 0;
+    public const int scShift = 0x2000, scCtrl = 0x4000, scAlt = 0x8000;
 
     public static TShortCut ShortCut(ushort Key, TShiftState Shift)
     {
@@ -394,15 +357,6 @@ namespace Borland.Vcl.Menus
       if ((Shift & TShiftState.ssCtrl) != 0) r += scCtrl;
       if ((Shift & TShiftState.ssAlt) != 0) r += scAlt;
       return (TShortCut)r;
-    }
-    public static void ShortCutToKey(TShortCut ShortCut, out ushort Key, out TShiftState Shift)
-    {
-      int s = (int)ShortCut;
-      Key = (ushort)(s & ~(scShift | scCtrl | scAlt));
-      Shift = 0;
-      if ((s & scShift) != 0) Shift |= TShiftState.ssShift;
-      if ((s & scCtrl) != 0) Shift |= TShiftState.ssCtrl;
-      if ((s & scAlt) != 0) Shift |= TShiftState.ssAlt;
     }
     /// <summary>The shortcut of a key message with the modifiers the keyboard state holds.</summary>
     public static TShortCut ShortCutFromMessage(TWMKey Message) =>
@@ -452,25 +406,10 @@ namespace Borland.Vcl.Menus
     }
 
     public static string StripHotkey(string Text) => (Text ?? "").Replace("&&", "\u0001").Replace("&", "").Replace("\u0001", "&");
-    public static string GetHotkey(string Text)
-    {
-      string s = Text ?? "";
-      for (int i = 0; i < s.Length - 1; i++)
-        if (s[i] == '&') { if (s[i + 1] == '&') i++; else return s[i + 1].ToString(); }
-      return "";
-    }
-    public static TMenuItem NewLine() => new TMenuItem(null) { Caption = "-" };
     public static TMenuItem NewItem(string ACaption, TShortCut AShortCut, bool AChecked, bool AEnabled, TNotifyEvent AOnClick, int hCtx, string AName)
     {
       TMenuItem i = new TMenuItem(null) { Caption = ACaption, ShortCut = AShortCut, OnClick = AOnClick, HelpContext = hCtx, Checked = AChecked, Enabled = AEnabled };
       if (!string.IsNullOrEmpty(AName)) i.Name = AName;
-      return i;
-    }
-    public static TMenuItem NewSubMenu(string ACaption, int hCtx, string AName, TMenuItem[] Items, bool AEnabled = true)
-    {
-      TMenuItem i = new TMenuItem(null) { Caption = ACaption, HelpContext = hCtx, Enabled = AEnabled };
-      if (!string.IsNullOrEmpty(AName)) i.Name = AName;
-      if (Items != null) foreach (TMenuItem c in Items) i.Add(c);
       return i;
     }
   }

@@ -4,12 +4,12 @@
 namespace Borland.Vcl.Messages
 {
   /// <summary>The data one message carries; shared by every view made of it.</summary>
-  public class TMessageData
+  public partial class TMessageData
   {
     public int Msg, WParam, LParam, Result;
   }
 
-  public class TMessage
+  public partial class TMessage
   {
     internal TMessageData FData;
 
@@ -26,43 +26,41 @@ namespace Borland.Vcl.Messages
     public ushort WParamHi { get => (ushort)((uint)WParam >> 16); set => WParam = (int)(((uint)WParam & 0xFFFF) | ((uint)value << 16)); }
     public ushort LParamLo { get => (ushort)LParam; set => LParam = (int)(((uint)LParam & 0xFFFF0000) | value); }
     public ushort LParamHi { get => (ushort)((uint)LParam >> 16); set => LParam = (int)(((uint)LParam & 0xFFFF) | ((uint)value << 16)); }
-    public ushort ResultLo { get => (ushort)Result; set => Result = (int)(((uint)Result & 0xFFFF0000) | value); }
-    public ushort ResultHi { get => (ushort)((uint)Result >> 16); set => Result = (int)(((uint)Result & 0xFFFF) | ((uint)value << 16)); }
 
     /// <summary>A fresh message of the given number.</summary>
     public static TMessage Create(int AMsg, int AWParam = 0, int ALParam = 0) => new TMessage(AMsg, AWParam, ALParam);
   }
 
-  public class TWMNoParams : TMessage
+  public partial class TWMNoParams : TMessage
   {
     public TWMNoParams() { }
     public TWMNoParams(TMessage Source) : base(Source) { }
   }
 
-  public class TWMKey : TMessage
+  public partial class TWMKey : TMessage
   {
     public TWMKey() { }
     public TWMKey(TMessage Source) : base(Source) { }
     public ushort CharCode { get => (ushort)WParam; set => WParam = value; }
     public int KeyData { get => LParam; set => LParam = value; }
   }
-  public class TWMChar : TWMKey
+  public partial class TWMChar : TWMKey
   {
     public TWMChar() { }
     public TWMChar(TMessage Source) : base(Source) { }
   }
-  public class TWMKeyDown : TWMKey
+  public partial class TWMKeyDown : TWMKey
   {
     public TWMKeyDown() { }
     public TWMKeyDown(TMessage Source) : base(Source) { }
   }
-  public class TWMKeyUp : TWMKey
+  public partial class TWMKeyUp : TWMKey
   {
     public TWMKeyUp() { }
     public TWMKeyUp(TMessage Source) : base(Source) { }
   }
 
-  public class TWMMouse : TMessage
+  public partial class TWMMouse : TMessage
   {
     public TWMMouse() { }
     public TWMMouse(TMessage Source) : base(Source) { }
@@ -75,33 +73,33 @@ namespace Borland.Vcl.Messages
       set { XPos = (short)value.X; YPos = (short)value.Y; }
     }
   }
-  public class TWMMouseMove : TWMMouse
+  public partial class TWMMouseMove : TWMMouse
   {
     public TWMMouseMove() { }
     public TWMMouseMove(TMessage Source) : base(Source) { }
   }
-  public class TWMLButtonDown : TWMMouse
+  public partial class TWMLButtonDown : TWMMouse
   {
     public TWMLButtonDown() { }
     public TWMLButtonDown(TMessage Source) : base(Source) { }
   }
-  public class TWMLButtonUp : TWMMouse
+  public partial class TWMLButtonUp : TWMMouse
   {
     public TWMLButtonUp() { }
     public TWMLButtonUp(TMessage Source) : base(Source) { }
   }
-  public class TWMLButtonDblClk : TWMMouse
+  public partial class TWMLButtonDblClk : TWMMouse
   {
     public TWMLButtonDblClk() { }
     public TWMLButtonDblClk(TMessage Source) : base(Source) { }
   }
-  public class TWMRButtonDown : TWMMouse
+  public partial class TWMRButtonDown : TWMMouse
   {
     public TWMRButtonDown() { }
     public TWMRButtonDown(TMessage Source) : base(Source) { }
   }
 
-  public class TWMMouseWheel : TMessage
+  public partial class TWMMouseWheel : TMessage
   {
     public TWMMouseWheel() { }
     public TWMMouseWheel(TMessage Source) : base(Source) { }
@@ -111,7 +109,7 @@ namespace Borland.Vcl.Messages
     public short YPos { get => (short)LParamHi; set => LParamHi = (ushort)value; }
   }
 
-  public class TWMScroll : TMessage
+  public partial class TWMScroll : TMessage
   {
     public TWMScroll() { }
     public TWMScroll(TMessage Source) : base(Source) { }
@@ -119,147 +117,128 @@ namespace Borland.Vcl.Messages
     public short Pos { get => (short)WParamHi; set => WParamHi = (ushort)value; }
     public int ScrollBar { get => LParam; set => LParam = value; }
   }
-  public class TWMHScroll : TWMScroll
+  public partial class TWMHScroll : TWMScroll
   {
     public TWMHScroll() { }
     public TWMHScroll(TMessage Source) : base(Source) { }
   }
-  public class TWMVScroll : TWMScroll
+  public partial class TWMVScroll : TWMScroll
   {
     public TWMVScroll() { }
     public TWMVScroll(TMessage Source) : base(Source) { }
   }
 
-  public class TWMSetFocus : TMessage
+  public partial class TWMSetFocus : TMessage
   {
     public TWMSetFocus() { }
     public TWMSetFocus(TMessage Source) : base(Source) { }
     public int FocusedWnd { get => WParam; set => WParam = value; }
   }
-  public class TWMKillFocus : TMessage
+  public partial class TWMKillFocus : TMessage
   {
     public TWMKillFocus() { }
     public TWMKillFocus(TMessage Source) : base(Source) { }
     public int FocusedWnd { get => WParam; set => WParam = value; }
   }
 
-  public class TWMEraseBkgnd : TMessage
+  public partial class TWMEraseBkgnd : TMessage
   {
     public TWMEraseBkgnd() { }
     public TWMEraseBkgnd(TMessage Source) : base(Source) { }
     public int DC { get => WParam; set => WParam = value; }
   }
 
-  public class TWMPaint : TMessage
+  public partial class TWMPaint : TMessage
   {
     public TWMPaint() { }
     public TWMPaint(TMessage Source) : base(Source) { }
     public int DC { get => WParam; set => WParam = value; }
   }
 
-  public class TWMSize : TMessage
+  public partial class TWMSize : TMessage
   {
     public TWMSize() { }
     public TWMSize(TMessage Source) : base(Source) { }
-    public int SizeType { get => WParam; set => WParam = value; }
     public short Width { get => (short)LParamLo; set => LParamLo = (ushort)value; }
     public short Height { get => (short)LParamHi; set => LParamHi = (ushort)value; }
   }
 
-  public class TWMCommand : TMessage
+  public partial class TWMCommand : TMessage
   {
     public TWMCommand() { }
     public TWMCommand(TMessage Source) : base(Source) { }
-    public ushort ItemID { get => WParamLo; set => WParamLo = value; }
     public ushort NotifyCode { get => WParamHi; set => WParamHi = value; }
-    public int Ctl { get => LParam; set => LParam = value; }
   }
 
-  public class TWMTimer : TMessage
+  public partial class TWMTimer : TMessage
   {
     public TWMTimer() { }
     public TWMTimer(TMessage Source) : base(Source) { }
-    public int TimerID { get => WParam; set => WParam = value; }
   }
 
-  public class TWMSetText : TMessage
+  public partial class TWMSetText : TMessage
   {
     public TWMSetText() { }
     public TWMSetText(TMessage Source) : base(Source) { }
   }
 
   /// <summary>The position record a window-position message points to.</summary>
-  public class TWindowPos
+  public partial class TWindowPos
   {
     public int hwnd, hwndInsertAfter, x, y, cx, cy;
     public uint flags;
   }
 
-  public class TWMWindowPosMsg : TMessage
+  public partial class TWMWindowPosMsg : TMessage
   {
     public TWMWindowPosMsg() { }
     public TWMWindowPosMsg(TMessage Source) : base(Source) { }
     public TWindowPos WindowPos { get; set; } = new TWindowPos();
   }
-  public class TWMWindowPosChanging : TWMWindowPosMsg
+  public partial class TWMWindowPosChanging : TWMWindowPosMsg
   {
     public TWMWindowPosChanging() { }
     public TWMWindowPosChanging(TMessage Source) : base(Source) { }
   }
-  public class TWMWindowPosChanged : TWMWindowPosMsg
+  public partial class TWMWindowPosChanged : TWMWindowPosMsg
   {
     public TWMWindowPosChanged() { }
     public TWMWindowPosChanged(TMessage Source) : base(Source) { }
   }
 
-  public class TWMMouseActivate : TMessage
+  public partial class TWMMouseActivate : TMessage
   {
     public TWMMouseActivate() { }
     public TWMMouseActivate(TMessage Source) : base(Source) { }
   }
 
-  public class TWMCancelMode : TWMNoParams
+  public partial class TWMCancelMode : TWMNoParams
   {
     public TWMCancelMode() { }
     public TWMCancelMode(TMessage Source) : base(Source) { }
   }
 
+  /// <summary>Message numbers under the name some callers use.</summary>
+  public partial class Msgs : Unit { }
+
   /// <summary>Message numbers (the Windows ones and VCL's control messages).</summary>
-  public class Msgs
+  public partial class Unit
   {
-    public const int WM_NULL = 0x0000;
     public const int WM_CREATE = 0x0001;
     public const int WM_DESTROY = 0x0002;
-    public const int WM_MOVE = 0x0003;
     public const int WM_SIZE = 0x0005;
-    public const int WM_ACTIVATE = 0x0006;
     public const int WM_SETFOCUS = 0x0007;
     public const int WM_KILLFOCUS = 0x0008;
-    public const int WM_ENABLE = 0x000A;
     public const int WM_SETREDRAW = 0x000B;
     public const int WM_SETTEXT = 0x000C;
-    public const int WM_GETTEXT = 0x000D;
     public const int WM_GETTEXTLENGTH = 0x000E;
     public const int WM_PAINT = 0x000F;
-    public const int WM_CLOSE = 0x0010;
-    public const int WM_QUIT = 0x0012;
     public const int WM_ERASEBKGND = 0x0014;
-    public const int WM_SHOWWINDOW = 0x0018;
-    public const int WM_ACTIVATEAPP = 0x001C;
     public const int WM_CANCELMODE = 0x001F;
-    public const int WM_SETCURSOR = 0x0020;
-    public const int WM_MOUSEACTIVATE = 0x0021;
-    public const int WM_SETFONT = 0x0030;
-    public const int WM_GETFONT = 0x0031;
     public const int WM_WINDOWPOSCHANGING = 0x0046;
     public const int WM_WINDOWPOSCHANGED = 0x0047;
     public const int WM_CONTEXTMENU = 0x007B;
-    public const int WM_NCCREATE = 0x0081;
-    public const int WM_NCDESTROY = 0x0082;
-    public const int WM_NCHITTEST = 0x0084;
-    public const int WM_NCPAINT = 0x0085;
     public const int WM_GETDLGCODE = 0x0087;
-    public const int WM_NCMOUSEMOVE = 0x00A0;
     public const int WM_NCLBUTTONDOWN = 0x00A1;
     public const int WM_NCRBUTTONDOWN = 0x00A4;
     public const int WM_NCMBUTTONDOWN = 0x00A7;
@@ -267,23 +246,14 @@ namespace Borland.Vcl.Messages
     public const int WM_KEYDOWN = 0x0100;
     public const int WM_KEYUP = 0x0101;
     public const int WM_CHAR = 0x0102;
-    public const int WM_DEADCHAR = 0x0103;
     public const int WM_SYSKEYDOWN = 0x0104;
     public const int WM_SYSKEYUP = 0x0105;
     public const int WM_SYSCHAR = 0x0106;
     public const int WM_KEYLAST = 0x0108;
-    public const int WM_IME_STARTCOMPOSITION = 0x010D;
-    public const int WM_IME_ENDCOMPOSITION = 0x010E;
-    public const int WM_IME_COMPOSITION = 0x010F;
-    public const int WM_INITDIALOG = 0x0110;
     public const int WM_COMMAND = 0x0111;
-    public const int WM_SYSCOMMAND = 0x0112;
     public const int WM_TIMER = 0x0113;
     public const int WM_HSCROLL = 0x0114;
     public const int WM_VSCROLL = 0x0115;
-    public const int WM_INITMENU = 0x0116;
-    public const int WM_INITMENUPOPUP = 0x0117;
-    public const int WM_MOUSEFIRST = 0x0200;
     public const int WM_MOUSEMOVE = 0x0200;
     public const int WM_LBUTTONDOWN = 0x0201;
     public const int WM_LBUTTONUP = 0x0202;
@@ -293,17 +263,13 @@ namespace Borland.Vcl.Messages
     public const int WM_RBUTTONDBLCLK = 0x0206;
     public const int WM_MBUTTONDOWN = 0x0207;
     public const int WM_MBUTTONUP = 0x0208;
-    public const int WM_MBUTTONDBLCLK = 0x0209;
     public const int WM_MOUSEWHEEL = 0x020A;
-    public const int WM_MOUSELAST = 0x020A;
     public const int WM_CAPTURECHANGED = 0x0215;
     public const int WM_CUT = 0x0300;
     public const int WM_COPY = 0x0301;
     public const int WM_PASTE = 0x0302;
     public const int WM_CLEAR = 0x0303;
     public const int WM_UNDO = 0x0304;
-    public const int WM_USER = 0x0400;
-    public const int WM_APP = 0x8000;
 
     public const int CM_BASE = 0xB000;
     public const int CM_ACTIVATE = CM_BASE + 0;
@@ -387,8 +353,4 @@ namespace Borland.Vcl.Messages
     public const int CN_VSCROLL = CN_BASE + WM_VSCROLL;
   }
 
-  /// <summary>The unit's routines and constants.</summary>
-  public class Unit : Msgs
-  {
-  }
 }

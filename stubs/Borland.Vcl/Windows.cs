@@ -9,7 +9,7 @@ using Borland.Vcl.Messages;
 
 namespace Borland.Vcl.Windows
 {
-  public partial class Unit : Consts
+  public partial class Unit
   {
     public const uint GMEM_MOVEABLE = 0x0002;
     public const uint GMEM_DDESHARE = 0x2000;
@@ -27,7 +27,7 @@ namespace Borland.Vcl.Windows
       if (cchCount1 >= 0 && cchCount1 < a.Length) a = a.Substring(0, cchCount1);
       if (cchCount2 >= 0 && cchCount2 < b.Length) b = b.Substring(0, cchCount2);
       int c = string.Compare(a, b, CultureInfo.InvariantCulture, (dwCmpFlags & NORM_IGNORECASE) != 0 ? CompareOptions.IgnoreCase : CompareOptions.None);
-      return Math.Sign(c) + 2;
+      return System.Math.Sign(c) + 2;
     }
 
     public static int CompareString(uint Locale, uint dwCmpFlags, string lpString1, int cchCount1, string lpString2, int cchCount2) =>
@@ -57,26 +57,11 @@ namespace Borland.Vcl.Windows
       pt.X >= lprc.Left && pt.X < lprc.Right && pt.Y >= lprc.Top && pt.Y < lprc.Bottom;
     public static bool EqualRect(Borland.Vcl.Types.TRect lprc1, Borland.Vcl.Types.TRect lprc2) =>
       lprc1.Left == lprc2.Left && lprc1.Top == lprc2.Top && lprc1.Right == lprc2.Right && lprc1.Bottom == lprc2.Bottom;
-    public static bool IntersectRect(out Borland.Vcl.Types.TRect lprcDst, Borland.Vcl.Types.TRect lprcSrc1, Borland.Vcl.Types.TRect lprcSrc2)
-    {
-      lprcDst = new Borland.Vcl.Types.TRect(Math.Max(lprcSrc1.Left, lprcSrc2.Left), Math.Max(lprcSrc1.Top, lprcSrc2.Top),
-        Math.Min(lprcSrc1.Right, lprcSrc2.Right), Math.Min(lprcSrc1.Bottom, lprcSrc2.Bottom));
-      if (IsRectEmpty(lprcDst)) { lprcDst = new Borland.Vcl.Types.TRect(0, 0, 0, 0); return false; }
-      return true;
-    }
-    public static bool UnionRect(out Borland.Vcl.Types.TRect lprcDst, Borland.Vcl.Types.TRect lprcSrc1, Borland.Vcl.Types.TRect lprcSrc2)
-    {
-      if (IsRectEmpty(lprcSrc1)) { lprcDst = lprcSrc2; return !IsRectEmpty(lprcSrc2); }
-      if (IsRectEmpty(lprcSrc2)) { lprcDst = lprcSrc1; return true; }
-      lprcDst = new Borland.Vcl.Types.TRect(Math.Min(lprcSrc1.Left, lprcSrc2.Left), Math.Min(lprcSrc1.Top, lprcSrc2.Top),
-        Math.Max(lprcSrc1.Right, lprcSrc2.Right), Math.Max(lprcSrc1.Bottom, lprcSrc2.Bottom));
-      return true;
-    }
 
     public static int MulDiv(int nNumber, int nNumerator, int nDenominator)
     {
       if (nDenominator == 0) return -1;
-      return (int)Math.Round((long)nNumber * nNumerator / (double)nDenominator, MidpointRounding.AwayFromZero);
+      return (int)System.Math.Round((long)nNumber * nNumerator / (double)nDenominator, MidpointRounding.AwayFromZero);
     }
 
     public static uint GetTickCount() => (uint)Environment.TickCount;
@@ -87,7 +72,7 @@ namespace Borland.Vcl.Windows
 
     public static int GlobalAlloc(uint uFlags, uint dwBytes)
     {
-      IntPtr p = Marshal.AllocHGlobal((int)Math.Max(dwBytes, 1));
+      IntPtr p = Marshal.AllocHGlobal((int)System.Math.Max(dwBytes, 1));
       int h = ++FNextHandle;
       FGlobals[h] = (p, dwBytes);
       return h;
@@ -110,18 +95,49 @@ namespace Borland.Vcl.Windows
       if (!FFormats.TryGetValue(lpszFormat, out uint f)) FFormats[lpszFormat] = f = (uint)(0xC000 + FFormats.Count);
       return f;
     }
-    public static int GetClipboardData(uint uFormat) => FClipboard.TryGetValue(uFormat, out int h) ? h : 0;
+    public const ushort CF_OEMTEXT = 7;
+    static readonly HashSet<uint> FSynthesized = new HashSet<uint>();
+    static bool IsText(uint f) => f == CF_TEXT || f == CF_OEMTEXT || f == CF_UNICODETEXT;
+    /// <summary>The data of a format; an 8-bit text format missing is made from the UTF-16 text and the other way round.</summary>
+    public static int GetClipboardData(uint uFormat)
+    {
+      if (FClipboard.TryGetValue(uFormat, out int h)) return h;
+      if (!IsText(uFormat)) return 0;
+      foreach (uint f in new uint[] { CF_UNICODETEXT, CF_TEXT, CF_OEMTEXT })
+        if (FClipboard.TryGetValue(f, out int src))
+        {
+          IntPtr p = GlobalLock(src);
+          int size = (int)GlobalSize(src);
+          string s = f == CF_UNICODETEXT ? Marshal.PtrToStringUni(p, size / 2) : Marshal.PtrToStringAnsi(p, size);
+          int z = s.IndexOf('\0');
+          if (z >= 0) s = s.Substring(0, z);
+          byte[] b = uFormat == CF_UNICODETEXT ? System.Text.Encoding.Unicode.GetBytes(s + "\0") : System.Text.Encoding.Latin1.GetBytes(s + "\0");
+          int nh = GlobalAlloc(GMEM_MOVEABLE, (uint)b.Length);
+          Marshal.Copy(b, 0, GlobalLock(nh), b.Length);
+          FClipboard[uFormat] = nh;
+          FSynthesized.Add(uFormat);
+          return nh;
+        }
+      return 0;
+    }
     public static int SetClipboardData(uint uFormat, int hMem)
     {
+      // text set in one format makes the made-up copies in the others stale
+      if (IsText(uFormat))
+        foreach (uint f in new uint[] { CF_UNICODETEXT, CF_TEXT, CF_OEMTEXT })
+          if (f != uFormat && FSynthesized.Remove(f) && FClipboard.TryGetValue(f, out int stale)) { FClipboard.Remove(f); GlobalFree(stale); }
+      FSynthesized.Remove(uFormat);
       if (FClipboard.TryGetValue(uFormat, out int old) && old != hMem) GlobalFree(old);
       FClipboard[uFormat] = hMem;
       return hMem;
     }
-    public static bool IsClipboardFormatAvailable(uint format) => FClipboard.ContainsKey(format);
+    public static bool IsClipboardFormatAvailable(uint format) =>
+      FClipboard.ContainsKey(format) || (IsText(format) && (FClipboard.ContainsKey(CF_TEXT) || FClipboard.ContainsKey(CF_OEMTEXT) || FClipboard.ContainsKey(CF_UNICODETEXT)));
     public static bool EmptyClipboard()
     {
       foreach (int h in FClipboard.Values) GlobalFree(h);
       FClipboard.Clear();
+      FSynthesized.Clear();
       return true;
     }
   }
@@ -129,6 +145,10 @@ namespace Borland.Vcl.Windows
 
 namespace Borland.Vcl.Windows
 {
+  /// <summary>Marks a number that is a window handle.</summary>
+  [AttributeUsage(AttributeTargets.All)]
+  public partial class HWNDAttribute : Attribute { }
+
   /// <summary>A window procedure.</summary>
   public delegate int TFNWndProc(uint hWnd, uint Msg, int wParam, int lParam);
   public delegate void TFNTimerProc(uint hWnd, uint uMsg, uint idEvent, uint dwTime);
@@ -185,72 +205,54 @@ namespace Borland.Vcl.Windows
     public uint flags;
   }
 
-  /// <summary>Win32 constants, the unsigned window styles among them.</summary>
-  public class Consts
-  {
-    public const uint WS_OVERLAPPED = 0, WS_POPUP = 0x80000000, WS_CHILD = 0x40000000, WS_MINIMIZE = 0x20000000, WS_VISIBLE = 0x10000000,
-      WS_DISABLED = 0x08000000, WS_CLIPSIBLINGS = 0x04000000, WS_CLIPCHILDREN = 0x02000000, WS_MAXIMIZE = 0x01000000,
-      WS_CAPTION = 0x00C00000, WS_BORDER = 0x00800000, WS_DLGFRAME = 0x00400000, WS_VSCROLL = 0x00200000, WS_HSCROLL = 0x00100000,
-      WS_SYSMENU = 0x00080000, WS_THICKFRAME = 0x00040000, WS_GROUP = 0x00020000, WS_TABSTOP = 0x00010000;
-    public const uint WS_EX_TOPMOST = 0x8, WS_EX_TRANSPARENT = 0x20, WS_EX_TOOLWINDOW = 0x80, WS_EX_WINDOWEDGE = 0x100,
-      WS_EX_CLIENTEDGE = 0x200, WS_EX_STATICEDGE = 0x20000;
-    public const uint CS_VREDRAW = 1, CS_HREDRAW = 2, CS_DBLCLKS = 8, CS_SAVEBITS = 0x800, CS_DROPSHADOW = 0x20000;
+  /// <summary>Win32 constants under the name some callers use.</summary>
+  public partial class Consts : Unit { }
 
-    public const int SB_HORZ = 0, SB_VERT = 1, SB_CTL = 2, SB_BOTH = 3;
-    public const int SB_LINEUP = 0, SB_LINELEFT = 0, SB_LINEDOWN = 1, SB_LINERIGHT = 1, SB_PAGEUP = 2, SB_PAGELEFT = 2,
-      SB_PAGEDOWN = 3, SB_PAGERIGHT = 3, SB_THUMBPOSITION = 4, SB_THUMBTRACK = 5, SB_TOP = 6, SB_LEFT = 6, SB_BOTTOM = 7,
-      SB_RIGHT = 7, SB_ENDSCROLL = 8;
+  /// <summary>Win32 constants, the unsigned window styles among them.</summary>
+  public partial class Unit
+  {
+    public const uint WS_POPUP = 0x80000000, WS_CLIPCHILDREN = 0x02000000, WS_CAPTION = 0x00C00000, WS_BORDER = 0x00800000,
+      WS_VSCROLL = 0x00200000, WS_HSCROLL = 0x00100000, WS_THICKFRAME = 0x00040000;
+    public const uint WS_EX_CLIENTEDGE = 0x200;
+    public const uint CS_SAVEBITS = 0x800;
+
+    public const int SB_HORZ = 0, SB_VERT = 1, SB_BOTH = 3;
+    public const int SB_LINEUP = 0, SB_LINEDOWN = 1, SB_PAGEUP = 2, SB_PAGEDOWN = 3, SB_THUMBPOSITION = 4, SB_THUMBTRACK = 5,
+      SB_TOP = 6, SB_BOTTOM = 7;
     public const int SIF_RANGE = 1, SIF_PAGE = 2, SIF_POS = 4, SIF_DISABLENOSCROLL = 8, SIF_TRACKPOS = 16, SIF_ALL = 23;
 
-    public const int DLGC_WANTARROWS = 1, DLGC_WANTTAB = 2, DLGC_WANTALLKEYS = 4, DLGC_WANTMESSAGE = 4, DLGC_HASSETSEL = 8,
-      DLGC_DEFPUSHBUTTON = 0x10, DLGC_UNDEFPUSHBUTTON = 0x20, DLGC_RADIOBUTTON = 0x40, DLGC_WANTCHARS = 0x80,
-      DLGC_STATIC = 0x100, DLGC_BUTTON = 0x2000;
+    public const int DLGC_WANTARROWS = 1, DLGC_WANTALLKEYS = 4, DLGC_WANTCHARS = 0x80;
 
-    public const int VK_LBUTTON = 1, VK_RBUTTON = 2, VK_CANCEL = 3, VK_MBUTTON = 4, VK_BACK = 8, VK_TAB = 9, VK_CLEAR = 12,
-      VK_RETURN = 13, VK_SHIFT = 16, VK_CONTROL = 17, VK_MENU = 18, VK_PAUSE = 19, VK_CAPITAL = 20, VK_ESCAPE = 27,
-      VK_SPACE = 32, VK_PRIOR = 33, VK_NEXT = 34, VK_END = 35, VK_HOME = 36, VK_LEFT = 37, VK_UP = 38, VK_RIGHT = 39,
-      VK_DOWN = 40, VK_SELECT = 41, VK_PRINT = 42, VK_EXECUTE = 43, VK_SNAPSHOT = 44, VK_INSERT = 45, VK_DELETE = 46,
-      VK_HELP = 47, VK_LWIN = 91, VK_RWIN = 92, VK_APPS = 93, VK_NUMPAD0 = 96, VK_NUMPAD1 = 97, VK_NUMPAD2 = 98,
-      VK_NUMPAD3 = 99, VK_NUMPAD4 = 100, VK_NUMPAD5 = 101, VK_NUMPAD6 = 102, VK_NUMPAD7 = 103, VK_NUMPAD8 = 104,
-      VK_NUMPAD9 = 105, VK_MULTIPLY = 106, VK_ADD = 107, VK_SEPARATOR = 108, VK_SUBTRACT = 109, VK_DECIMAL = 110,
-      VK_DIVIDE = 111, VK_F1 = 112, VK_F2 = 113, VK_F3 = 114, VK_F4 = 115, VK_F5 = 116, VK_F6 = 117, VK_F7 = 118,
-      VK_F8 = 119, VK_F9 = 120, VK_F10 = 121, VK_F11 = 122, VK_F12 = 123, VK_NUMLOCK = 144, VK_SCROLL = 145,
-      VK_LSHIFT = 160, VK_RSHIFT = 161, VK_LCONTROL = 162, VK_RCONTROL = 163, VK_LMENU = 164, VK_RMENU = 165;
+    public const int VK_CANCEL = 3, VK_BACK = 8, VK_TAB = 9, VK_RETURN = 13, VK_SHIFT = 16, VK_CONTROL = 17, VK_MENU = 18,
+      VK_ESCAPE = 27, VK_SPACE = 32, VK_PRIOR = 33, VK_NEXT = 34, VK_END = 35, VK_HOME = 36, VK_LEFT = 37, VK_UP = 38,
+      VK_RIGHT = 39, VK_DOWN = 40, VK_EXECUTE = 43, VK_INSERT = 45, VK_DELETE = 46, VK_APPS = 93, VK_MULTIPLY = 106,
+      VK_ADD = 107, VK_SUBTRACT = 109, VK_DIVIDE = 111, VK_F1 = 112;
 
     public const uint HKEY_CLASSES_ROOT = 0x80000000, HKEY_CURRENT_USER = 0x80000001, HKEY_LOCAL_MACHINE = 0x80000002,
-      HKEY_USERS = 0x80000003, HKEY_PERFORMANCE_DATA = 0x80000004, HKEY_CURRENT_CONFIG = 0x80000005, HKEY_DYN_DATA = 0x80000006;
-    public const int MM_TEXT = 1, MM_ISOTROPIC = 7, MM_ANISOTROPIC = 8;
-    public const int GWL_WNDPROC = -4, GWL_STYLE = -16, GWL_EXSTYLE = -20, GWL_ID = -12;
+      HKEY_USERS = 0x80000003, HKEY_CURRENT_CONFIG = 0x80000005, HKEY_DYN_DATA = 0x80000006;
+    public const int MM_TEXT = 1, MM_ANISOTROPIC = 8;
+    public const int GWL_WNDPROC = -4, GWL_STYLE = -16;
     public const int PM_NOREMOVE = 0, PM_REMOVE = 1;
-    public const uint HWND_TOP = 0, HWND_BOTTOM = 1, HWND_TOPMOST = 0xFFFFFFFF, HWND_NOTOPMOST = 0xFFFFFFFE;
-    public const uint SWP_NOSIZE = 1, SWP_NOMOVE = 2, SWP_NOZORDER = 4, SWP_NOREDRAW = 8, SWP_NOACTIVATE = 0x10,
-      SWP_FRAMECHANGED = 0x20, SWP_SHOWWINDOW = 0x40, SWP_HIDEWINDOW = 0x80;
-    public const int SW_HIDE = 0, SW_SHOWNORMAL = 1, SW_SHOWMINIMIZED = 2, SW_SHOWMAXIMIZED = 3, SW_SHOWNOACTIVATE = 4,
-      SW_SHOW = 5, SW_MINIMIZE = 6, SW_SHOWNA = 8, SW_RESTORE = 9;
-    public const uint RDW_INVALIDATE = 1, RDW_INTERNALPAINT = 2, RDW_ERASE = 4, RDW_VALIDATE = 8, RDW_NOINTERNALPAINT = 0x10,
-      RDW_NOERASE = 0x20, RDW_NOCHILDREN = 0x40, RDW_ALLCHILDREN = 0x80, RDW_UPDATENOW = 0x100, RDW_ERASENOW = 0x200,
-      RDW_FRAME = 0x400, RDW_NOFRAME = 0x800;
-    public const uint DT_TOP = 0, DT_LEFT = 0, DT_CENTER = 1, DT_RIGHT = 2, DT_VCENTER = 4, DT_BOTTOM = 8, DT_WORDBREAK = 0x10,
-      DT_SINGLELINE = 0x20, DT_EXPANDTABS = 0x40, DT_NOCLIP = 0x100, DT_CALCRECT = 0x400, DT_NOPREFIX = 0x800,
-      DT_END_ELLIPSIS = 0x8000, DT_PATH_ELLIPSIS = 0x4000;
+    public const uint HWND_TOP = 0, HWND_TOPMOST = 0xFFFFFFFF;
+    public const uint SWP_NOSIZE = 1, SWP_NOMOVE = 2, SWP_NOZORDER = 4, SWP_NOACTIVATE = 0x10, SWP_SHOWWINDOW = 0x40,
+      SWP_HIDEWINDOW = 0x80;
+    public const int SW_HIDE = 0;
+    public const uint RDW_INVALIDATE = 1, RDW_ERASE = 4, RDW_UPDATENOW = 0x100, RDW_FRAME = 0x400;
+    public const uint DT_CENTER = 1, DT_RIGHT = 2, DT_VCENTER = 4, DT_BOTTOM = 8, DT_SINGLELINE = 0x20, DT_NOCLIP = 0x100,
+      DT_CALCRECT = 0x400, DT_NOPREFIX = 0x800;
     public const int LOGPIXELSX = 88, LOGPIXELSY = 90, HORZRES = 8, VERTRES = 10, PHYSICALWIDTH = 110, PHYSICALHEIGHT = 111,
       PHYSICALOFFSETX = 112, PHYSICALOFFSETY = 113, BITSPIXEL = 12, PLANES = 14;
-    public const int MB_OK = 0, MB_OKCANCEL = 1, MB_ABORTRETRYIGNORE = 2, MB_YESNOCANCEL = 3, MB_YESNO = 4, MB_RETRYCANCEL = 5,
-      MB_ICONHAND = 0x10, MB_ICONERROR = 0x10, MB_ICONQUESTION = 0x20, MB_ICONEXCLAMATION = 0x30, MB_ICONWARNING = 0x30,
-      MB_ICONASTERISK = 0x40, MB_ICONINFORMATION = 0x40;
+    public const int MB_OKCANCEL = 1, MB_ABORTRETRYIGNORE = 2, MB_YESNOCANCEL = 3, MB_YESNO = 4, MB_RETRYCANCEL = 5,
+      MB_ICONEXCLAMATION = 0x30;
     public const int IDOK = 1, IDCANCEL = 2, IDABORT = 3, IDRETRY = 4, IDIGNORE = 5, IDYES = 6, IDNO = 7;
-    public const int ETO_OPAQUE = 2, ETO_CLIPPED = 4;
-    public const int TRANSPARENT = 1, OPAQUE = 2;
-    public const int NULLREGION = 1, SIMPLEREGION = 2, COMPLEXREGION = 3, ERROR = 0;
-    public const int RGN_AND = 1, RGN_OR = 2, RGN_XOR = 3, RGN_DIFF = 4, RGN_COPY = 5;
-    public const int GW_HWNDFIRST = 0, GW_HWNDLAST = 1, GW_HWNDNEXT = 2, GW_HWNDPREV = 3, GW_OWNER = 4, GW_CHILD = 5;
-    public const int MK_LBUTTON = 1, MK_RBUTTON = 2, MK_SHIFT = 4, MK_CONTROL = 8, MK_MBUTTON = 0x10;
+    public const int SIMPLEREGION = 2, COMPLEXREGION = 3, ERROR = 0;
+    public const int GW_CHILD = 5;
     public const int SM_CXSCREEN = 0, SM_CYSCREEN = 1, SM_CXVSCROLL = 2, SM_CYHSCROLL = 3, SM_CYCAPTION = 4, SM_CXBORDER = 5,
       SM_CYBORDER = 6, SM_CXDOUBLECLK = 36, SM_CYDOUBLECLK = 37, SM_CXEDGE = 45, SM_CYEDGE = 46;
   }
 
   /// <summary>What a window keeps beside its control: style, procedure, scroll bars, visibility.</summary>
-  internal class TWindowData
+  internal partial class TWindowData
   {
     public uint Style;
     public TFNWndProc Proc;
@@ -301,7 +303,6 @@ namespace Borland.Vcl.Windows
       FPosted.RemoveAll(m => m.hwnd == hWnd);
       foreach (var t in new List<(uint, uint)>(FTimers.Keys)) if (t.Item1 == hWnd) FTimers.Remove(t);
     }
-    public static bool IsWindow(uint hWnd) => FWindows.ContainsKey(hWnd);
 
     /// <summary>Delivers a message to the window's current procedure and answers its result.</summary>
     public static int SendMessage(uint hWnd, uint Msg, int wParam, int lParam)
@@ -337,13 +338,6 @@ namespace Borland.Vcl.Windows
       PeekMessage(out lpMsg, hWnd, (uint)wMsgFilterMin, (uint)wMsgFilterMax, (uint)wRemoveMsg);
     public static int DispatchMessage(ref tagMSG lpMsg) => SendMessage(lpMsg.hwnd, lpMsg.message, lpMsg.wParam, lpMsg.lParam);
     public static bool TranslateMessage(ref tagMSG lpMsg) => false;
-    /// <summary>Delivers the queued messages; answers whether there were any.</summary>
-    public static bool DeliverPosted()
-    {
-      bool any = false;
-      while (PeekMessage(out tagMSG m, 0, 0u, 0u, (uint)PM_REMOVE)) { any = true; DispatchMessage(ref m); }
-      return any;
-    }
 
     // ---- window procedures ----
     public static int GetWindowLong(uint hWnd, int nIndex)
@@ -384,7 +378,6 @@ namespace Borland.Vcl.Windows
       FProcs.TryGetValue((int)lpPrevWndFunc, out TFNWndProc p) ? p(hWnd, Msg, wParam, lParam) : 0;
     public static int CallWindowProc(TFNWndProc lpPrevWndFunc, uint hWnd, uint Msg, int wParam, int lParam) =>
       lpPrevWndFunc == null ? 0 : lpPrevWndFunc(hWnd, Msg, wParam, lParam);
-    public static int DefWindowProc(uint hWnd, uint Msg, int wParam, int lParam) => 0;
 
     // ---- focus and keyboard ----
     internal static uint FFocus;
@@ -396,23 +389,15 @@ namespace Borland.Vcl.Windows
       if (c != null) c.SetFocus(); else FFocus = hWnd;
       return old;
     }
-    public static uint GetActiveWindow() => Borland.Vcl.Forms.Unit.Screen.ActiveForm is Borland.Vcl.Forms.TCustomForm f && f.HandleAllocated() ? f.Handle : 0;
-    public static uint GetForegroundWindow() => GetActiveWindow();
-    public static uint GetCapture() => Borland.Vcl.Controls.Unit.Mouse.Capture;
-    public static uint SetCapture(uint hWnd) { uint old = GetCapture(); Borland.Vcl.Controls.Unit.Mouse.Capture = hWnd; return old; }
-    public static bool ReleaseCapture() { Borland.Vcl.Controls.Unit.Mouse.Capture = 0; return true; }
 
     static readonly byte[] FKeyState = new byte[256];
     /// <summary>The high bit is set while the key is down.</summary>
     public static short GetKeyState(int nVirtKey) => (short)((FKeyState[nVirtKey & 0xFF] & 0x80) != 0 ? unchecked((short)0xFF80) : (FKeyState[nVirtKey & 0xFF] & 1));
-    public static short GetAsyncKeyState(int vKey) => GetKeyState(vKey);
     /// <summary>The input loop presses and releases keys here.</summary>
     public static void SetKeyDown(int nVirtKey, bool Down)
     {
       if (Down) FKeyState[nVirtKey & 0xFF] |= 0x80; else FKeyState[nVirtKey & 0xFF] &= 0x7F;
     }
-    public static bool GetKeyboardState(byte[] lpKeyState) { Array.Copy(FKeyState, lpKeyState, Math.Min(256, lpKeyState.Length)); return true; }
-    public static bool SetKeyboardState(byte[] lpKeyState) { Array.Copy(lpKeyState, FKeyState, Math.Min(256, lpKeyState.Length)); return true; }
     public static short VkKeyScan(char ch)
     {
       if (ch >= 'a' && ch <= 'z') return (short)(ch - 32);
@@ -421,7 +406,6 @@ namespace Borland.Vcl.Windows
       if (ch == ' ') return VK_SPACE;
       return -1;
     }
-    public static uint MapVirtualKey(uint uCode, uint uMapType) => uCode;
 
     // ---- the caret ----
     internal static uint FCaretOwner;
@@ -436,8 +420,6 @@ namespace Borland.Vcl.Windows
     public static bool ShowCaret(uint hWnd) { if (FCaretOwner != 0 && FCaretHide > 0) FCaretHide--; return FCaretOwner != 0; }
     public static bool HideCaret(uint hWnd) { if (FCaretOwner != 0) FCaretHide++; return FCaretOwner != 0; }
     public static bool SetCaretPos(int X, int Y) { FCaretPos = new Borland.Vcl.Types.TPoint(X, Y); return FCaretOwner != 0; }
-    public static bool GetCaretPos(out Borland.Vcl.Types.TPoint lpPoint) { lpPoint = FCaretPos; return FCaretOwner != 0; }
-    public static uint GetCaretBlinkTime() => 530;
     /// <summary>Whether the caret is shown, and where (for reading back what the user sees).</summary>
     public static bool CaretVisible => FCaretOwner != 0 && FCaretHide == 0;
     public static uint CaretOwner => FCaretOwner;
@@ -453,7 +435,7 @@ namespace Borland.Vcl.Windows
       if ((lpsi.fMask & SIF_PAGE) != 0) s.nPage = lpsi.nPage;
       if ((lpsi.fMask & SIF_POS) != 0) s.nPos = lpsi.nPos;
       // the position stays inside the range the page leaves
-      int max = s.nMax - Math.Max((int)s.nPage - 1, 0);
+      int max = s.nMax - System.Math.Max((int)s.nPage - 1, 0);
       if (s.nPos > max) s.nPos = max;
       if (s.nPos < s.nMin) s.nPos = s.nMin;
       bool needed = s.nMax > s.nMin && (s.nPage == 0 || s.nPage <= (uint)(s.nMax - s.nMin));
@@ -471,27 +453,6 @@ namespace Borland.Vcl.Windows
       if ((lpsi.fMask & SIF_TRACKPOS) != 0) lpsi.nTrackPos = s.nPos;
       return true;
     }
-    public static int SetScrollPos(uint hWnd, int nBar, int nPos, bool bRedraw)
-    {
-      tagSCROLLINFO si = new tagSCROLLINFO { fMask = SIF_POS, nPos = nPos };
-      int old = GetScrollPos(hWnd, nBar);
-      SetScrollInfo(hWnd, nBar, ref si, bRedraw);
-      return old;
-    }
-    public static int GetScrollPos(uint hWnd, int nBar) => Window(hWnd) is TWindowData w && nBar <= SB_VERT ? w.Scroll[Bar(nBar)].nPos : 0;
-    public static bool SetScrollRange(uint hWnd, int nBar, int nMinPos, int nMaxPos, bool bRedraw)
-    {
-      tagSCROLLINFO si = new tagSCROLLINFO { fMask = SIF_RANGE, nMin = nMinPos, nMax = nMaxPos };
-      SetScrollInfo(hWnd, nBar, ref si, bRedraw);
-      return true;
-    }
-    public static bool GetScrollRange(uint hWnd, int nBar, out int lpMinPos, out int lpMaxPos)
-    {
-      lpMinPos = lpMaxPos = 0;
-      if (!(Window(hWnd) is TWindowData w) || nBar > SB_VERT) return false;
-      lpMinPos = w.Scroll[Bar(nBar)].nMin; lpMaxPos = w.Scroll[Bar(nBar)].nMax;
-      return true;
-    }
     public static bool ShowScrollBar(uint hWnd, int wBar, bool bShow)
     {
       TWindowData w = Window(hWnd);
@@ -500,7 +461,6 @@ namespace Borland.Vcl.Windows
       if (wBar == SB_VERT || wBar == SB_BOTH) w.ScrollShown[1] = bShow;
       return true;
     }
-    public static bool EnableScrollBar(uint hWnd, uint wSBflags, uint wArrows) => true;
     /// <summary>Whether the window shows the scroll bar (for reading back what the user sees).</summary>
     public static bool ScrollBarShown(uint hWnd, int nBar) => Window(hWnd) is TWindowData w && nBar <= SB_VERT && w.ScrollShown[Bar(nBar)];
 
@@ -528,9 +488,6 @@ namespace Borland.Vcl.Windows
       return was;
     }
     public static bool IsWindowVisible(uint hWnd) => Control(hWnd) is Borland.Vcl.Controls.TWinControl c && c.Showing;
-    public static bool IsWindowEnabled(uint hWnd) => Control(hWnd) is Borland.Vcl.Controls.TWinControl c && c.Enabled;
-    public static bool EnableWindow(uint hWnd, bool bEnable) { if (Control(hWnd) is Borland.Vcl.Controls.TWinControl c) c.Enabled = bEnable; return true; }
-    public static uint GetParent(uint hWnd) => Control(hWnd)?.Parent is Borland.Vcl.Controls.TWinControl p && p.HandleAllocated() ? p.Handle : 0;
     public static uint GetWindow(uint hWnd, uint uCmd)
     {
       Borland.Vcl.Controls.TWinControl c = Control(hWnd);
@@ -545,14 +502,6 @@ namespace Borland.Vcl.Windows
       Borland.Vcl.Controls.TWinControl c = Control(hWnd);
       lpRect = c == null ? default : c.ClientRect;
       return c != null;
-    }
-    public static bool GetWindowRect(uint hWnd, out Borland.Vcl.Types.TRect lpRect)
-    {
-      Borland.Vcl.Controls.TWinControl c = Control(hWnd);
-      if (c == null) { lpRect = default; return false; }
-      Borland.Vcl.Types.TPoint p = c.Parent == null ? new Borland.Vcl.Types.TPoint(c.Left, c.Top) : c.Parent.ClientToScreen(new Borland.Vcl.Types.TPoint(c.Left, c.Top));
-      lpRect = new Borland.Vcl.Types.TRect(p.X, p.Y, p.X + c.Width, p.Y + c.Height);
-      return true;
     }
     public static int MapWindowPoints(uint hWndFrom, uint hWndTo, Borland.Vcl.Types.TPoint[] lpPoints, uint cPoints)
     {
@@ -572,18 +521,12 @@ namespace Borland.Vcl.Windows
       lpPoint.X -= o.X; lpPoint.Y -= o.Y;
       return true;
     }
-    public static bool GetCursorPos(out Borland.Vcl.Types.TPoint lpPoint) { lpPoint = Borland.Vcl.Controls.Unit.Mouse.CursorPos; return true; }
-    public static bool SetCursorPos(int X, int Y) { Borland.Vcl.Controls.Unit.Mouse.CursorPos = new Borland.Vcl.Types.TPoint(X, Y); return true; }
-    public static uint WindowFromPoint(Borland.Vcl.Types.TPoint Point) => 0;
     public static uint SetCursor(uint hCursor) => 0;
     public static uint SetCursor(int hCursor) => 0;
     public static bool MessageBeep(uint uType) => true;
-    public static bool Beep(uint dwFreq, uint dwDuration) => true;
 
     public static bool InvalidateRect(uint hWnd, ref Borland.Vcl.Types.TRect lpRect, bool bErase) { Control(hWnd)?.Invalidate(); return true; }
     public static bool InvalidateRect(uint hWnd, IntPtr lpRect, bool bErase) { Control(hWnd)?.Invalidate(); return true; }
-    public static bool ValidateRect(uint hWnd, IntPtr lpRect) => true;
-    public static bool UpdateWindow(uint hWnd) { Control(hWnd)?.Update(); return true; }
     public static bool RedrawWindow(uint hWnd, IntPtr lprcUpdate, uint hrgnUpdate, uint flags)
     {
       Borland.Vcl.Controls.TWinControl c = Control(hWnd);
@@ -626,7 +569,6 @@ namespace Borland.Vcl.Windows
         default: return 0;
       }
     }
-    public static uint GetDoubleClickTime() => 500;
 
     // ---- device contexts: a DC is a canvas handle ----
     static readonly Dictionary<uint, uint> FWindowDCs = new Dictionary<uint, uint>();
@@ -639,8 +581,6 @@ namespace Borland.Vcl.Windows
     }
     public static uint GetWindowDC(uint hWnd) => GetDC(hWnd);
     public static int ReleaseDC(uint hWnd, uint hDC) => 1;
-    public static uint CreateCompatibleDC(uint hDC) => new Borland.Vcl.Graphics.TCanvas().Handle;
-    public static bool DeleteDC(uint hDC) { Borland.Vcl.Graphics.TGdiHandles.Release(hDC); return true; }
     static Borland.Vcl.Graphics.TCanvas Canvas(uint DC) => Borland.Vcl.Graphics.TCanvas.FromHandle(DC);
 
     /// <summary>Selecting a font into a DC sets the canvas's font; answers the handle of the one it had.</summary>
@@ -651,14 +591,18 @@ namespace Borland.Vcl.Windows
       if (c == null) return 0;
       if (o is Borland.Vcl.Graphics.TFont f)
       {
+        // the font the DC had comes back as a handle of its own, let go when it is selected again
         Borland.Vcl.Graphics.TFont old = new Borland.Vcl.Graphics.TFont();
         old.Assign(c.Font);
         uint h = old.Handle;
+        FSavedFonts.Add(h);
         c.Font.Assign(f);
+        if (FSavedFonts.Remove(p2)) Borland.Vcl.Graphics.TGdiHandles.Release(p2);
         return h;
       }
       return 0;
     }
+    static readonly HashSet<uint> FSavedFonts = new HashSet<uint>();
     public static bool DeleteObject(uint p1) { Borland.Vcl.Graphics.TGdiHandles.Release(p1); return true; }
     public static bool GetTextMetrics(uint DC, out tagTEXTMETRIC TM)
     {
@@ -671,12 +615,6 @@ namespace Borland.Vcl.Windows
         tmFirstChar = ' ', tmLastChar = '\uFFFF', tmDefaultChar = '?', tmBreakChar = ' ', tmPitchAndFamily = 0x31,
         tmItalic = (byte)((f.Style & Borland.Vcl.Graphics.TFontStyles.fsItalic) != 0 ? 1 : 0), tmCharSet = (byte)f.Charset
       };
-      return true;
-    }
-    public static bool GetTextExtentPoint32(uint DC, string Str, int Count, out Borland.Vcl.Types.TSize Size)
-    {
-      Borland.Vcl.Graphics.TCanvas c = Canvas(DC) ?? new Borland.Vcl.Graphics.TCanvas();
-      Size = c.TextExtent(Count >= 0 && Count < (Str?.Length ?? 0) ? Str.Substring(0, Count) : Str);
       return true;
     }
     public static int GetDeviceCaps(uint DC, int Index)
@@ -700,7 +638,7 @@ namespace Borland.Vcl.Windows
       if ((uFormat & DT_NOPREFIX) == 0) s = s.Replace("&&", "\u0001").Replace("&", "").Replace("\u0001", "&");
       string[] lines = (uFormat & DT_SINGLELINE) != 0 ? new[] { s.Replace("\r", "").Replace("\n", " ") } : s.Replace("\r\n", "\n").Split('\n');
       int lh = c.TextHeight("W"), w = 0;
-      foreach (string l in lines) w = Math.Max(w, c.TextWidth(l));
+      foreach (string l in lines) w = System.Math.Max(w, c.TextWidth(l));
       int h = lines.Length * lh;
       if ((uFormat & DT_CALCRECT) != 0)
       {
@@ -729,39 +667,6 @@ namespace Borland.Vcl.Windows
       c.AddText(X, Y, Count >= 0 && Count < (Str?.Length ?? 0) ? Str.Substring(0, Count) : Str);
       return true;
     }
-    public static bool ExtTextOut(uint DC, int X, int Y, int Options, ref Borland.Vcl.Types.TRect Rect, string Str, int Count, IntPtr Dx)
-    {
-      Borland.Vcl.Graphics.TCanvas c = Canvas(DC);
-      if (c == null) return false;
-      if ((Options & ETO_OPAQUE) != 0) c.AddFill(Rect, c.Brush.Color);
-      string s = Count >= 0 && Count < (Str?.Length ?? 0) ? Str.Substring(0, Count) : Str;
-      if ((Options & ETO_CLIPPED) != 0) c.AddText(X, Y, s, Rect); else c.AddText(X, Y, s);
-      return true;
-    }
-    public static int SetTextColor(uint DC, int Color)
-    {
-      Borland.Vcl.Graphics.TCanvas c = Canvas(DC);
-      if (c == null) return 0;
-      int old = (int)c.Font.Color;
-      c.Font.Color = (Borland.Vcl.Graphics.TColor)Color;
-      return old;
-    }
-    public static int SetBkColor(uint DC, int Color)
-    {
-      Borland.Vcl.Graphics.TCanvas c = Canvas(DC);
-      if (c == null) return 0;
-      int old = (int)c.Brush.Color;
-      c.Brush.Color = (Borland.Vcl.Graphics.TColor)Color;
-      return old;
-    }
-    public static int SetBkMode(uint DC, int BkMode)
-    {
-      Borland.Vcl.Graphics.TCanvas c = Canvas(DC);
-      if (c == null) return 0;
-      int old = c.Brush.Style == Borland.Vcl.Graphics.TBrushStyle.bsClear ? TRANSPARENT : OPAQUE;
-      c.Brush.Style = BkMode == TRANSPARENT ? Borland.Vcl.Graphics.TBrushStyle.bsClear : Borland.Vcl.Graphics.TBrushStyle.bsSolid;
-      return old;
-    }
     public static int FillRect(uint hDC, ref Borland.Vcl.Types.TRect lprc, uint hbr)
     {
       Canvas(hDC)?.FillRect(lprc);
@@ -770,14 +675,6 @@ namespace Borland.Vcl.Windows
     public static bool DrawFocusRect(uint hDC, ref Borland.Vcl.Types.TRect lprc)
     {
       Canvas(hDC)?.DrawFocusRect(lprc);
-      return true;
-    }
-    public static bool PatBlt(uint DC, int X, int Y, int Width, int Height, uint Rop) => true;
-    public static bool BitBlt(uint DestDC, int X, int Y, int Width, int Height, uint SrcDC, int XSrc, int YSrc, uint Rop)
-    {
-      Borland.Vcl.Graphics.TCanvas d = Canvas(DestDC), s = Canvas(SrcDC);
-      if (d != null && s != null && d != s)
-        d.CopyRect(new Borland.Vcl.Types.TRect(X, Y, X + Width, Y + Height), s, new Borland.Vcl.Types.TRect(XSrc, YSrc, XSrc + Width, YSrc + Height));
       return true;
     }
 
@@ -790,7 +687,6 @@ namespace Borland.Vcl.Windows
       FRegions[h] = new Borland.Vcl.Types.TRect(p1, p2, p3, p4);
       return h;
     }
-    public static uint CreateRectRgnIndirect(ref Borland.Vcl.Types.TRect p1) => CreateRectRgn(p1.Left, p1.Top, p1.Right, p1.Bottom);
     public static int GetClipRgn(uint DC, uint rgn)
     {
       Borland.Vcl.Graphics.TCanvas c = Canvas(DC);
@@ -812,15 +708,10 @@ namespace Borland.Vcl.Windows
       Borland.Vcl.Graphics.TCanvas c = Canvas(DC);
       if (c == null) return ERROR;
       Borland.Vcl.Types.TRect r = c.ClipRect;
-      c.ClipRect = new Borland.Vcl.Types.TRect(Math.Max(r.Left, X1), Math.Max(r.Top, Y1), Math.Min(r.Right, X2), Math.Min(r.Bottom, Y2));
+      c.ClipRect = new Borland.Vcl.Types.TRect(System.Math.Max(r.Left, X1), System.Math.Max(r.Top, Y1), System.Math.Min(r.Right, X2), System.Math.Min(r.Bottom, Y2));
       return SIMPLEREGION;
     }
     public static int ExcludeClipRect(uint DC, int X1, int Y1, int X2, int Y2) => Canvas(DC) == null ? ERROR : COMPLEXREGION;
-    public static int CombineRgn(uint p1, uint p2, uint p3, int p4)
-    {
-      if (FRegions.TryGetValue(p2, out var a)) FRegions[p1] = a;
-      return SIMPLEREGION;
-    }
     public static bool RectVisible(uint DC, ref Borland.Vcl.Types.TRect Rect)
     {
       Borland.Vcl.Graphics.TCanvas c = Canvas(DC);
@@ -836,11 +727,11 @@ namespace Borland.Vcl.Windows
     public static bool SetViewportOrgEx(uint DC, int X, int Y, IntPtr Point) => true;
 
     // ---- timers: due ones become WM_TIMER messages (or calls) when the application processes messages ----
-    internal class TTimerData { public uint Interval; public uint Due; public TFNTimerProc Proc; }
+    internal partial class TTimerData { public uint Interval; public uint Due; public TFNTimerProc Proc; }
     static readonly Dictionary<(uint, uint), TTimerData> FTimers = new Dictionary<(uint, uint), TTimerData>();
     public static uint SetTimer(uint hWnd, uint nIDEvent, uint uElapse, TFNTimerProc lpTimerFunc)
     {
-      FTimers[(hWnd, nIDEvent)] = new TTimerData { Interval = Math.Max(uElapse, 1), Due = GetTickCount() + Math.Max(uElapse, 1), Proc = lpTimerFunc };
+      FTimers[(hWnd, nIDEvent)] = new TTimerData { Interval = System.Math.Max(uElapse, 1), Due = GetTickCount() + System.Math.Max(uElapse, 1), Proc = lpTimerFunc };
       return nIDEvent == 0 ? 1 : nIDEvent;
     }
     public static bool KillTimer(uint hWnd, uint uIDEvent) => FTimers.Remove((hWnd, uIDEvent));
@@ -868,7 +759,7 @@ namespace Borland.Vcl.WinUtils
 {
   public delegate void TWndMethod(ref Borland.Vcl.Messages.TMessage Message);
 
-  public class Unit
+  public partial class Unit
   {
     /// <summary>A window procedure that hands each message to the method.</summary>
     public static Borland.Vcl.Windows.TFNWndProc MakeObjectInstance(TWndMethod Method) => (h, m, wp, lp) =>
@@ -884,14 +775,12 @@ namespace Borland.Vcl.WinUtils
 namespace Borland.Vcl.FlatSB
 {
   /// <summary>Flat scroll bars: the window's own scroll bars, as there is nothing to draw.</summary>
-  public class Unit
+  public partial class Unit
   {
     public static bool InitializeFlatSB(uint hWnd) => true;
     public static void UninitializeFlatSB(uint hWnd) { }
     public static int FlatSB_SetScrollInfo(uint hWnd, int BarFlag, ref Borland.Vcl.Windows.tagSCROLLINFO ScrollInfo, bool Redraw) =>
       Borland.Vcl.Windows.Unit.SetScrollInfo(hWnd, BarFlag, ref ScrollInfo, Redraw);
-    public static bool FlatSB_GetScrollInfo(uint hWnd, int BarFlag, ref Borland.Vcl.Windows.tagSCROLLINFO ScrollInfo) =>
-      Borland.Vcl.Windows.Unit.GetScrollInfo(hWnd, BarFlag, ref ScrollInfo);
     public static bool FlatSB_ShowScrollBar(uint hWnd, int wBar, bool bShow) => Borland.Vcl.Windows.Unit.ShowScrollBar(hWnd, wBar, bShow);
   }
 }
@@ -899,7 +788,7 @@ namespace Borland.Vcl.FlatSB
 namespace Borland.Vcl.ShellAPI
 {
   /// <summary>The shell: nothing is launched; what was asked is kept so a run can read it.</summary>
-  public class Unit
+  public partial class Unit
   {
     public static readonly List<string> Executed = new List<string>();
     public static int ShellExecute(uint hWnd, string Operation, string FileName, string Parameters, string Directory, int ShowCmd)

@@ -11,7 +11,7 @@ namespace ecKeyMap
 	using Borland.Vcl.Classes;
 	using Borland.Vcl.Contnrs;
 	using Borland.Vcl.Dialogs;
-	using Borland.Vcl.Design.DesignIntf;
+	using Borland.Vcl.Variants;
 	using System.Runtime.InteropServices;
 
 	

@@ -147,7 +147,7 @@ namespace ecsnStyleEdit
 			FStyle.Hidden = CheckBox1.Checked;
 		}
 		
-		public void ComboBox3DrawItem(TWinControl Control, int Index, TRect Rect, TOwnerDrawState State)
+		public void ComboBox3DrawItem(TWinControl Control, int Index, TRect Rect, Borland.Vcl.Windows.TOwnerDrawState State)
 		{
 			// The border sample line is drawn at the vertical middle of the item, inset 2 pixels
 			// on each side.

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Borland.Vcl;
-using Borland.Vcl.Design;
 using ecLists;
 using ixteLio;
 using lorvoRo;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using Borland.Vcl;
-using Borland.Vcl.Design;
 using ecLists;
 using ixteLio;
 using lorvoRo;
@@ -45,7 +44,7 @@ namespace ecExtHighlight {
 				instance = new CollectionClass();
 				RuntimeHelpers.RunClassConstructor(typeof(THyperlinkRuleCollection).TypeHandle);
 			}
-			public override object CreateInstance(Component AOwner) {
+			public virtual object CreateInstance(Component AOwner) {
 				return new THyperlinkRuleCollection(AOwner); }
 		}
 	}

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
+using Borland.Vcl.Classes;
 using Borland.Vcl.Controls;
 using Borland.Vcl.ExtCtrls;
 using ecLists;

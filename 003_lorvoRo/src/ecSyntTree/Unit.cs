@@ -9,7 +9,6 @@ using Borland.Vcl.Forms;
 using Borland.Vcl.Graphics;
 using Borland.Vcl.Menus;
 using Borland.Vcl.Messages;
-using Borland.Vcl.Sorts;
 using Borland.Vcl.SysUtils;
 using Borland.Vcl.Windows;
 using ecLists;

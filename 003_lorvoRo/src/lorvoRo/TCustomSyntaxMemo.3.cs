@@ -5,7 +5,6 @@ using Borland.Vcl.Contnrs;
 using Borland.Delphi;
 using Borland.Vcl.StdCtrls;
 using Borland.Delphi.System;
-using Borland.Vcl.FileCtrl;
 using Borland.Vcl.SysUtils;
 using Borland.Vcl.Controls;
 using Borland.Vcl.Types;

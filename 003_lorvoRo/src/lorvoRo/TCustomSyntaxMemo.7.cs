@@ -5,6 +5,7 @@ using Borland.Delphi;
 using Borland.Vcl.Types;
 using Borland.Vcl.Classes;
 using Borland.Vcl.Controls;
+using Borland.Vcl.Forms;
 using Borland.Vcl.Graphics;
 using Borland.Vcl.Messages;
 using Borland.Vcl.ExtCtrls;

@@ -22,7 +22,7 @@ namespace lorvoRo
 			base[Index].Assign(Value);
 		}
 		
-		protected override void Update(TCollectionItem Item)
+		protected internal override void Update(TCollectionItem Item)
 		{
 			// The owner is always the TGutter given at construction, so this cast relies on the
 			// collection being created only by TGutter.

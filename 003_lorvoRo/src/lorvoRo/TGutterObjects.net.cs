@@ -22,7 +22,7 @@ namespace lorvoRo
 			this[Index].Assign(Value);
 		}
 		
-		protected override void Update(TCollectionItem Item)
+		protected internal override void Update(TCollectionItem Item)
 		{
 			// The cast assumes the collection is owned by a TGutter.
 			TCustomSyntaxMemo b = ((TGutter)GetOwner()).Owner;

@@ -4,7 +4,6 @@ using Microsoft.Win32;
 using System.Runtime.InteropServices;
 using Borland.Delphi;
 using Borland.Delphi.System;
-using Borland.Vcl.SysInit;
 using System.ComponentModel.Design;
 using Borland.Vcl;
 using Borland.Vcl.Classes;

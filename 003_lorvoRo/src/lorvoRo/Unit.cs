@@ -988,7 +988,7 @@ namespace lorvoRo
 
         internal TCustomSyntaxMemo FOwner;
         internal TBookmark GetItem(int Index) => base.get_Items(Index) as TBookmark;
-        protected override System.MarshalByRefObject GetOwner() => FOwner;
+        protected internal override System.MarshalByRefObject GetOwner() => FOwner;
         public TBookmarks(TCustomSyntaxMemo AOwner) : base(TBookmark.BookmarkFactory.rx) => FOwner = AOwner;
         public TBookmark Add() => base.Add() as TBookmark;
         [System.Runtime.CompilerServices.IndexerName("Items")]

@@ -20,7 +20,6 @@ using Borland.Vcl.Forms;
 using Borland.Vcl.Messages;
 using Borland.Vcl.Types;
 using Borland.Vcl.Windows;
-using Borland.Vcl.Dlg;
 
 using evriLin;
 using ecLists;
@@ -357,7 +356,6 @@ using System.Runtime.InteropServices;
 
 using Borland.Vcl.Classes;
 using Borland.Vcl.Controls;
-using Borland.Vcl.Dlg;
 using Borland.Vcl.Graphics;
 using Borland.Vcl.StdCtrls;
 using Borland.Vcl.Forms;

@@ -12,8 +12,6 @@ namespace selnoRo
   using System.ComponentModel;
   using Borland.Delphi;
   using Borland.Delphi.System;
-  using Borland.Delphi.Classes;
-  using Borland.Delphi.Controls;
   using ixteLio;
 
   /// <summary>
