@@ -131,6 +131,20 @@ namespace Borland.Vcl.Classes
     }
 
     public virtual void Dispose() => Clear();
+    public void Free() => Dispose();
+
+    public TListEnumerator GetEnumerator() => new TListEnumerator(this);
+  }
+
+  /// <summary>Walks a list's items by index, as they stand when each is reached.</summary>
+  public partial class TListEnumerator
+  {
+    int FIndex = -1;
+    readonly TList FList;
+    public TListEnumerator(TList AList) { FList = AList; }
+    public object Current => FList[FIndex];
+    public object GetCurrent() => Current;
+    public bool MoveNext() => ++FIndex < FList.Count;
   }
 
   /// <summary>Base of objects that can be assigned and streamed.</summary>
@@ -149,6 +163,9 @@ namespace Borland.Vcl.Classes
   /// <summary>An abstract list of strings with associated objects.</summary>
   public abstract partial class TStrings : TPersistent
   {
+    /// <summary>Frees the list: disposes it when its class is disposable.</summary>
+    public void Free() => TObjectHelper.Free(this);
+
     /// <summary>The class reference of string lists.</summary>
     public partial class __ndff25befea2e956425b51f52 : ClassReference
     {
@@ -690,6 +707,7 @@ namespace Borland.Vcl.Classes
     }
 
     public virtual void Dispose() { }
+    public void Free() => Dispose();
   }
 
   /// <summary>A stream over a .NET stream.</summary>

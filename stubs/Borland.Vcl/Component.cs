@@ -312,7 +312,7 @@ namespace Borland.Vcl.Classes
   }
 
   /// <summary>Walks the components a component owns.</summary>
-  public class TComponentEnumerator
+  public class TComponentEnumerator : System.Collections.Generic.IEnumerator<Component>
   {
     int FIndex = -1;
     readonly Component FComponent;
@@ -320,6 +320,9 @@ namespace Borland.Vcl.Classes
     public Component Current => TComponentHelper.get_Components(FComponent, FIndex);
     public Component GetCurrent() => Current;
     public bool MoveNext() => ++FIndex < TComponentHelper.get_ComponentCount(FComponent);
+    public void Reset() => FIndex = -1;
+    object System.Collections.IEnumerator.Current => Current;
+    void IDisposable.Dispose() { }
   }
 
   /// <summary>A component that has a parent (a control) can be given one while streaming.</summary>

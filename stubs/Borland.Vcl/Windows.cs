@@ -245,6 +245,10 @@ namespace Borland.Vcl.Windows
     public const int MB_OKCANCEL = 1, MB_ABORTRETRYIGNORE = 2, MB_YESNOCANCEL = 3, MB_YESNO = 4, MB_RETRYCANCEL = 5,
       MB_ICONEXCLAMATION = 0x30;
     public const int IDOK = 1, IDCANCEL = 2, IDABORT = 3, IDRETRY = 4, IDIGNORE = 5, IDYES = 6, IDNO = 7;
+
+    /// <summary>Shows the message on the application's output; the answer is the user's next input line.</summary>
+    public static int MessageBox(uint hWnd, string lpText, string lpCaption, uint uType) =>
+      Borland.Vcl.Forms.Unit.Application.MessageBox(lpText, lpCaption, (int)uType);
     public const int SIMPLEREGION = 2, COMPLEXREGION = 3, ERROR = 0;
     public const int GW_CHILD = 5;
     public const int SM_CXSCREEN = 0, SM_CYSCREEN = 1, SM_CXVSCROLL = 2, SM_CYHSCROLL = 3, SM_CYCAPTION = 4, SM_CXBORDER = 5,
@@ -779,7 +783,7 @@ namespace Borland.Vcl.FlatSB
   {
     public static bool InitializeFlatSB(uint hWnd) => true;
     public static void UninitializeFlatSB(uint hWnd) { }
-    public static int FlatSB_SetScrollInfo(uint hWnd, int BarFlag, ref Borland.Vcl.Windows.tagSCROLLINFO ScrollInfo, bool Redraw) =>
+    public static int FlatSB_SetScrollInfo(uint hWnd, int BarFlag, Borland.Vcl.Windows.tagSCROLLINFO ScrollInfo, bool Redraw) =>
       Borland.Vcl.Windows.Unit.SetScrollInfo(hWnd, BarFlag, ref ScrollInfo, Redraw);
     public static bool FlatSB_ShowScrollBar(uint hWnd, int wBar, bool bShow) => Borland.Vcl.Windows.Unit.ShowScrollBar(hWnd, wBar, bShow);
   }

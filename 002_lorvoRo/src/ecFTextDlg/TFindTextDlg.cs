@@ -30,7 +30,7 @@ namespace ecFTextDlg
 		{
 			// Throwing in OnClose with OK chosen stops the form closing while the search text is
 			// empty.
-			if((ModalResult == Controls.mrOk) && string.IsNullOrEmpty(ComboBox1.Text))
+			if((ModalResult == Borland.Vcl.Controls.TModalResult.mrOk) && string.IsNullOrEmpty(ComboBox1.Text))
 			{
 				throw new System.Exception("The search string can not be blanck.");
 			}

@@ -18,6 +18,9 @@ namespace ecKeyMap
 	[Borland.Delphi.TUnitNameAttribute("ecKeyMap")]
 	public partial class TSyntKeyMapping : Component, System.IDisposable, IComponentEvents, IPersistent
 	{
+		internal TObjectList FKeys;
+		protected internal bool Disposed_;
+
 		/// <summary>
 		/// Reads the "KeyInfo" list written by WriteData as a flat run of integers, three per
 		/// override: command, first key, second key. A new override is built on field 0 and added

@@ -245,7 +245,7 @@ namespace ecLexLibDlg
 
 		public void actClearExecute(object Sender)
 		{
-			if(Dialogs.MessageDlg("Do you really want to remove all lexers from th library?", TMsgDlgType.mtConfirmation, TMsgDlgButtons.mbYes | TMsgDlgButtons.mbNo, 0) == Controls.mrYes)
+			if(Dialogs.MessageDlg("Do you really want to remove all lexers from th library?", TMsgDlgType.mtConfirmation, TMsgDlgButtons.mbYes | TMsgDlgButtons.mbNo, 0) == Borland.Vcl.Controls.Unit.mrYes)
 			{
 				// The rows are cleared before the library frees its analyzers, so no row keeps
 				// pointing at a freed object.

@@ -725,17 +725,6 @@ namespace ecPrint
 				SetZoomMode(value);
 			}
 		}
-		[MethodImpl(MethodImplOptions.Synchronized)]
-		public TNotifyEvent get_OnZoomChanged()
-		{
-			TNotifyEvent result = FOnZoomChanged;
-			return result;
-		}
-		[MethodImpl(MethodImplOptions.Synchronized)]
-		public void set_OnZoomChanged(TNotifyEvent Value)
-		{
-			FOnZoomChanged = Value;
-		}
 		/// <summary>
 		/// Only one handler is held; adding replaces any previous one, and removing clears it only
 		/// if it is the current one.
@@ -757,17 +746,6 @@ namespace ecPrint
 					set_OnZoomChanged(null);
 				}
 			}
-		}
-		[MethodImpl(MethodImplOptions.Synchronized)]
-		public TNotifyEvent get_OnPageChanged()
-		{
-			TNotifyEvent result = FOnPageChanged;
-			return result;
-		}
-		[MethodImpl(MethodImplOptions.Synchronized)]
-		public void set_OnPageChanged(TNotifyEvent Value)
-		{
-			FOnPageChanged = Value;
 		}
 		[Browsable(false)]
 		public event TNotifyEvent OnPageChanged

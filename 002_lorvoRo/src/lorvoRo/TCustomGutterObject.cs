@@ -232,7 +232,7 @@ public partial class TCustomGutterObject : Borland.Vcl.Classes.TCollectionItem
             // store in image list link and notify it on free ...
             if ((this.FImageList != null) && (this.Collection != null))
             {
-                this.FImageList.FreeNotification((System.ComponentModel.Component) ((TGutter) this.Collection.Owner()).FOwner);
+                this.FImageList.FreeNotification((System.ComponentModel.Component) ((TGutter) this.Collection.Owner).FOwner);
             }
             
             Changed(false);
@@ -388,7 +388,7 @@ public partial class TCustomGutterObject : Borland.Vcl.Classes.TCollectionItem
         // of the gutter that owns this collection.
         if (this.Collection != null)
         {
-            System.ComponentModel.Component ow = ((TGutter) (this.Collection as Borland.Vcl.IPersistentHost).GetOwner()).Owner;
+            System.ComponentModel.Component ow = ((TGutter) (this.Collection as Borland.Vcl.Classes.IPersistent).GetOwner()).Owner;
             if (Value != null)
             {
                 Borland.Vcl.Classes.TComponentHelper.FreeNotification(ow, Value);
@@ -422,11 +422,11 @@ public partial class TCustomGutterObject : Borland.Vcl.Classes.TCollectionItem
     
     public override void Assign(System.MarshalByRefObject Source)
     {
-        // Only a TGutterObject source is copied, and any other source type is ignored. Band,
+        // Only a gutter object source is copied, and any other source type is ignored. Band,
         // PopupMenu, bounds and handlers are not copied, and Changed is not raised.
-        if (Source is TGutterObject)
+        if (Source is TCustomGutterObject)
         {
-            TGutterObject swed = (TGutterObject) Source;
+            TCustomGutterObject swed = (TCustomGutterObject) Source;
             this.FLine = swed.FLine;
             this.FImageIndex = swed.FImageIndex;
             this.FMargin = swed.FMargin;

@@ -249,7 +249,7 @@ namespace ecExtHighlight {
 		public void AddHltRange(int AStart, int AEnd) {
 			// Empty ranges are never stored.
 			if (AEnd != AStart)
-				FRanges.Add(new THltRange(AStart, AEnd));
+				FRanges.Add(new TRange(AStart, AEnd));
 		}
 		[return: TComponentName]
 		protected internal string GetName() { return TComponentHelper.GetName(this); }

@@ -32,6 +32,7 @@ namespace ecExtHighlight {
 		/// </summary>
 		protected internal TRangeList FRanges;
 		internal TTimer FTimer;
+		protected internal bool Disposed_;
 
 		protected internal virtual void UpdateCursor(int X, int Y, TShiftState Shift, ref TCursor Cursor) {
 		}

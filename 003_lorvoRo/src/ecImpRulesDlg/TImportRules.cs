@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using Borland.Delphi.System;
 using Borland.Vcl.Classes;
 using Borland.Vcl.Controls;
 using Borland.Vcl.Forms;

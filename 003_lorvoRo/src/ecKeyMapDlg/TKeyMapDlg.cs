@@ -19,6 +19,23 @@ using Borland.Vcl.Menus;
 namespace ecKeyMapDlg {
 
   public partial class TKeyMapDlg: TForm {
+    public TKeyMapGrid KeyMapGrid1;
+    public TButton Button1;
+    public TButton Button2;
+    public ecKeyMap.TSyntKeyMapping SyntKeyMapping1;
+    /// <summary>
+    /// Set when the dialog only shows the key mapping; SyntKeyMapping1 is then not filled and
+    /// nothing is written back.
+    /// </summary>
+    internal bool FReadOnly;
+
+    public TKeyMapDlg(Component AOwner): base(AOwner) {
+    }
+
+    public TKeyMapDlg(Component AOwner, [DefaultParameterValue(0)] int Dummy,
+    [In] [DefaultParameterValue(default(FormCreateOptions))] FormCreateOptions b): base(AOwner, Dummy, b) {
+    }
+
     #region class TKeyMapDlg Class Autoregistraion
 
     [ComVisible(false)]

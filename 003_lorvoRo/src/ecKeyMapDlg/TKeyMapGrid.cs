@@ -14,6 +14,9 @@ using Borland.Vcl.Clipbrd;
 
 namespace ecKeyMapDlg {
   public partial class TKeyMapGrid: TDrawGrid {
+    public TKeyMapGrid(Component AOwner): base(AOwner) {
+    }
+
     #region class TKeyMapGrid Class Autoregistraion
 
     [ComVisible(false)]

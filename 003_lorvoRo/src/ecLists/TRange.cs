@@ -18,6 +18,8 @@ namespace ecLists
 
     public int StartPos { get { return FStartPos; } }
     public int EndPos { get { return FEndPos; } }
+    /// <summary>Length of the range in characters.</summary>
+    public int Size { get { return FEndPos - FStartPos; } }
 
     #region class TRange Class Autoregistraion
 

@@ -584,6 +584,30 @@ namespace ecPrint
 
     // events
 
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+    public Borland.Vcl.Classes.TNotifyEvent get_OnZoomChanged()
+    {
+      Borland.Vcl.Classes.TNotifyEvent result = FOnZoomChanged;
+      return result;
+    }
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+    public void set_OnZoomChanged(Borland.Vcl.Classes.TNotifyEvent Value)
+    {
+      FOnZoomChanged = Value;
+    }
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+    public Borland.Vcl.Classes.TNotifyEvent get_OnPageChanged()
+    {
+      Borland.Vcl.Classes.TNotifyEvent result = FOnPageChanged;
+      return result;
+    }
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+    public void set_OnPageChanged(Borland.Vcl.Classes.TNotifyEvent Value)
+    {
+      FOnPageChanged = Value;
+    }
+
+
     [System.ComponentModel.Browsable(false)]
     public event Borland.Vcl.Classes.TNotifyEvent OnZoomChanged
     {

@@ -738,7 +738,7 @@ namespace ecSyntLexFm {
 			} else {
 				for (int I = 0, loopEnd = SyntaxMemo9.SyntObj.TagCount; I < loopEnd; I++) {
 					if (SyntaxMemo9.SyntObj.get_Tags(I).Rule is TTagBlockCondition)
-						List.Add(SyntaxMemo9.SyntObj[I]);
+						List.Add(SyntaxMemo9.SyntObj.get_TagStr(I));
 				}
 			}
 		}

@@ -31,6 +31,7 @@ namespace ixteLio {
     internal bool FSkipSpaces = true;
     internal bool FRestartFromLineStart;
     internal bool FParseEndOfLine;
+    internal bool FInternal;
     internal TSyntaxFormat FMarkedBlock;
     internal TSyntaxFormat FSearchMatch;
     internal TSyntaxFormat FCurrentLine;
@@ -369,6 +370,11 @@ namespace ixteLio {
     [Browsable(true)]
     [DefaultValue(false)]
     public bool ParseEndOfLine { get { return FParseEndOfLine; } [param: In] set { SetParseEndOfLine(value); } }
+
+    /// <summary>A lexer of a library that the library dialog lists unchecked (hidden from users).</summary>
+    [Browsable(true)]
+    [DefaultValue(false)]
+    public bool Internal { get { return FInternal; } set { FInternal = value; } }
 
     [Browsable(false)]
     public TSyntaxFormat MarkedBlock { get { return FMarkedBlock; } set { FMarkedBlock = value; FormatChanged(); } }

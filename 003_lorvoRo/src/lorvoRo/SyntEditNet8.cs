@@ -18,6 +18,14 @@ namespace lorvoRo
 {
   public partial class TNonPrinted : MarshalByRefObject, IDisposable, Borland.Vcl.Classes.IPersistent
   {
+    internal TCustomSyntaxMemo FOwner;
+    internal Borland.Vcl.Graphics.TFont FFont;
+    internal char FSpaceChar;
+    internal char FTabChar;
+    internal char FLineBreakChar;
+    internal bool FVisible;
+    internal bool FUseFont;
+    protected internal bool Disposed_;
     /// <summary>
     /// The colour is kept in the font, so Color and Font.Color are the same value.
     /// </summary>
@@ -338,6 +346,18 @@ namespace lorvoRo
 
   public partial class TLineNumbers : MarshalByRefObject, IDisposable, Borland.Vcl.Classes.IPersistent
   {
+    internal TCustomSyntaxMemo FOwner;
+    internal bool FVisible;
+    internal Borland.Vcl.Graphics.TColor FUnderColor;
+    internal Borland.Vcl.Graphics.TFont FFont;
+    internal int FMargin;
+    internal Borland.Vcl.Classes.TAlignment FAlignment;
+    internal ixteLio.TVertAlignment FVertAlignment;
+    internal int FBand;
+    internal int FFirstLineNumber;
+    internal int FNumberingStart;
+    internal int FNumberingEnd;
+    protected internal bool Disposed_;
     /// <summary>
     /// Repaints the gutter only while the numbers are shown. Every property setter goes through
     /// here.
@@ -729,6 +749,18 @@ namespace lorvoRo
 
   public partial class TSyntAnimation : MarshalByRefObject, IDisposable, Borland.Vcl.Classes.IPersistent
   {
+    internal TCustomSyntaxMemo FOwner;
+    internal TTimer FTimer;
+    internal bool FEnabled;
+    internal int FRadius;
+    internal int FStep;
+    internal TAnimationType FMarkerAnim;
+    internal TAnimationType FBookmarkAnim;
+    internal TPoint FPoint;
+    internal int FSize;
+    internal bool FHaveDrawn;
+    internal TAnimationType FAnimType;
+    protected internal bool Disposed_;
     /// <summary>
     /// Draws the animation shape with a NotXor pen and a clear brush, so drawing the same shape
     /// twice at the same point and size erases it and restores the pixels beneath. DoTimer and
@@ -765,8 +797,8 @@ namespace lorvoRo
         // current size on every erase call and every draw call, so it must draw something that
         // cancels out when drawn twice.
         case TAnimationType.atCustom:
-          if ( FOwner.OnAnimate != null )
-            FOwner.OnAnimate(FOwner, FPoint, FSize);
+          if ( FOwner.FOnAnimate != null )
+            FOwner.FOnAnimate(FOwner, FPoint, FSize);
           break;
         case TAnimationType.atNone:
           break;

@@ -1,5 +1,6 @@
 using System;
 using Borland.Vcl.Classes;
+using Borland.Delphi.System;
 using ecLists;
 
 namespace lorvoRo

@@ -1,4 +1,5 @@
 using System;
+using Borland.Delphi.System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using Borland.Vcl;
@@ -40,6 +41,66 @@ namespace lorvoRo {
 		internal void VisDetect ( int Line, TLineInfo Info, ref int Param1, ref int Param2, ref bool Stop )
 		{
 			Stop = true;
+		}
+
+		/// <summary>
+		/// Finds the line at a vertical offset: Param1 is the offset still to cover. It stops at the
+		/// first line taller than what is left, leaving in Param1 the offset inside that line.
+		/// </summary>
+		internal void IsLineAtPos ( int Line, TLineInfo Info, ref int Param1, ref int Param2, ref bool Stop )
+		{
+			int H;
+			if ( Info == null )
+				H = DefTextExt ().cy;
+			else
+				H = Info.Height;
+			if ( Param1 < H )
+				Stop = true;
+			else
+				Param1 -= H;
+		}
+
+		/// <summary>
+		/// Adds each line's visual sub-line count to Param1; a line with no info counts as one.
+		/// </summary>
+		internal void CountLines ( int Line, TLineInfo Info, ref int Param1, ref int Param2, ref bool Stop )
+		{
+			if ( Info == null )
+				Param1 += 1;
+			else
+				Param1 += Info.LineCount;
+		}
+
+		/// <summary>
+		/// Adds each line's height to Param1 up to and including line Param2; a line with no info
+		/// counts as one default text row.
+		/// </summary>
+		internal void CountHeight ( int Line, TLineInfo Info, ref int Param1, ref int Param2, ref bool Stop )
+		{
+			if ( Line > Param2 )
+				{
+					Stop = true;
+					return;
+				}
+			if ( Info == null )
+				Param1 += DefTextExt ().cy;
+			else
+				Param1 += Info.Height;
+			Stop = Line >= Param2;
+		}
+
+		/// <summary>
+		/// Counts in Param2 the sub-lines that fit whole into the height Param1, taking their
+		/// heights off Param1; stops at the first that does not fit.
+		/// </summary>
+		internal void CountLogLines ( int Line, TLineInfo Info, ref int Param1, ref int Param2, ref bool Stop )
+		{
+			int i;
+			if ( Info == null )
+				SkipVisibleLine ( ref Param2, ref Stop, ref Param1, DefTextExt ().cy );
+			else
+				for ( i = 0; i < Info.LineCount && ! Stop; i++ )
+					SkipVisibleLine ( ref Param2, ref Stop, ref Param1, Info [ i ] );
 		}
 
 		internal void SetSyncEditing ( [ In() ] TSyntSyncEdit Value )
@@ -370,6 +431,40 @@ namespace lorvoRo {
 		{ TextChanged ( Sender, Pos, Count, LineChange ); }
 
 		/// <summary>
+		/// Keeps the line descriptions in step with an edit on line Caret.Y: LineChange lines were
+		/// added after it (positive) or removed after it (negative). The edited line is measured
+		/// again and marked modified; added lines are marked new.
+		/// </summary>
+		private void UpdateLineInfosAfterEdit ( TPoint Caret, int LineChange )
+		{
+			int i;
+			TLineInfo Info;
+			if ( Caret.Y < 0 || Caret.Y >= FLinesDesc.Count )
+				return;
+			if ( LineChange > 0 )
+				for ( i = 1; i <= LineChange; i++ )
+					{
+						Info = new TLineInfo ();
+						Info.State = TLineState.lsNew;
+						FLinesDesc.Insert ( Caret.Y + i, Info );
+					}
+			else if ( LineChange < 0 )
+				for ( i = 1; i <= -LineChange && Caret.Y + 1 < FLinesDesc.Count; i++ )
+					FLinesDesc.Delete ( Caret.Y + 1 );
+			Info = FLinesDesc [ Caret.Y ] as TLineInfo;
+			if ( Info == null )
+				{
+					Info = new TLineInfo ();
+					FLinesDesc [ Caret.Y ] = Info;
+				}
+			Info.FInvalid = true;
+			if ( Info.State == TLineState.lsNormal )
+				Info.State = TLineState.lsModified;
+			if ( LineChange != 0 )
+				CalcLineCount ();
+		}
+
+		/// <summary>
 		/// A format change can alter line heights, so all heights are reset before repainting and
 		/// clients are notified.
 		/// </summary>
@@ -632,6 +727,17 @@ namespace lorvoRo {
 			if ( FFlatScrollBars )
 				Borland.Vcl.FlatSB.Unit.UninitializeFlatSB ( Handle );
 			base.DestroyWnd ();
+		}
+
+		/// <summary>
+		/// Window styles of the border styles and of the scroll bar choices, in enum order.
+		/// </summary>
+		internal static class SyntaxMemoWindowStyles
+		{
+			internal static readonly uint[] BorderStyles = { 0, Borland.Vcl.Windows.Unit.WS_BORDER };
+
+			internal static readonly uint[] ScrollBar = { 0, Borland.Vcl.Windows.Unit.WS_HSCROLL, Borland.Vcl.Windows.Unit.WS_VSCROLL,
+				Borland.Vcl.Windows.Unit.WS_HSCROLL | Borland.Vcl.Windows.Unit.WS_VSCROLL };
 		}
 
 		protected internal override void CreateParams ( ref Borland.Vcl.Controls.TCreateParams Params )

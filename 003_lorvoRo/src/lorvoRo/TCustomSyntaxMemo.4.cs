@@ -1,6 +1,7 @@
 #pragma warning disable 109
 
 using System;
+using Borland.Delphi.System;
 using System.Runtime.InteropServices;
 using Borland.Vcl.Classes;
 using Borland.Vcl.Controls;

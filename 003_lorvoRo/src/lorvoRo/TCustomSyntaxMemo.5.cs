@@ -1,4 +1,5 @@
 using System;
+using Borland.Delphi.System;
 using Borland.Vcl.Types;
 using Borland.Vcl.Classes;
 using Borland.Vcl.Controls;
@@ -400,7 +401,7 @@ namespace lorvoRo
                 if (evriLin.Unit.GetClipboardBlockType() != 2)
                 {
                     InsertText(text);
-                    if (TabMode != TTabMode.tmNone)
+                    if (TabMode != TTabMode.tmTabChar)
                     {
                         // Only the pasted span is converted to spaces. The one-based start matches
                         // ConvertTabs' indexing of Lines.
@@ -424,7 +425,7 @@ namespace lorvoRo
                             CaretPos.Y + lst.Count - 1);
                         int n = InsertTextBlock(lst, CaretPos);
                         CaretPos = np;
-                        if (TabMode != TTabMode.tmNone)
+                        if (TabMode != TTabMode.tmTabChar)
                         {
                             // n is the end of the inserted block; the tab conversion covers from
                             // the paste start up to that end.
@@ -478,7 +479,7 @@ namespace lorvoRo
                 res = StrPosToCaretPos(Lines.TextLength());
             else
                 res.X = ProcessLine(Canvas, GetLineInfo(res.Y), res.Y, 
-                    TParseOperation.OpMouse, GetLineRect(res.Y), 
+                    3, GetLineRect(res.Y), 
                     Borland.Vcl.Types.Unit.Point(X, Y)).X;
             return res;
         }
@@ -489,7 +490,7 @@ namespace lorvoRo
             int rY2 = default;
             LineBound(cY, ref res.Y, ref rY2);
             tmp = ProcessLine(Canvas, GetLineInfo(cY), cY, 
-                TParseOperation.OpCaret, GetLineRect(cY),
+                4, GetLineRect(cY),
                 Borland.Vcl.Types.Unit.Point(cX, 0));
             res.X = tmp.X;
             // Column 0 is reported at the left margin, so the caret never sits on top of a gutter.

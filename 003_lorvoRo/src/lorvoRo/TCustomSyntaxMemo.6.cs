@@ -530,6 +530,22 @@ namespace lorvoRo
       return posBuf[count].CaretPos;
     }
 
+    private static TPoint GetCachedPixelPos([In] TCustomSyntaxMemo Self, [In] ref PaintState b, int APos)
+    {
+      // The same cache as GetCachedCaretPos; the client-area point of an entry is computed from
+      // its caret position the first time it is asked for.
+      TCustomSyntaxMemo.GetCachedCaretPos(Self, ref b, APos);
+      int index = 0;
+      while (b.PosBuf[index].Pos != APos)
+        ++index;
+      if (!b.PosBuf[index].MouseCalc)
+      {
+        b.PosBuf[index].MousePos = Self.CaretToMouse(b.PosBuf[index].CaretPos.X, b.PosBuf[index].CaretPos.Y);
+        b.PosBuf[index].MouseCalc = true;
+      }
+      return b.PosBuf[index].MousePos;
+    }
+
     private static void DrawStyleBorders(
       [In] TCustomSyntaxMemo Self,
       [In] ref PaintState b,

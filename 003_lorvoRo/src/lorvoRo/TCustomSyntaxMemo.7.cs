@@ -1,4 +1,6 @@
 using System;
+using Borland.Delphi.System;
+using Borland.Vcl.Variants;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using Borland.Delphi;
@@ -397,6 +399,44 @@ namespace lorvoRo
             return CaretPosToStrPos(FCaretPos);
         }
 
+        /// <summary>
+        /// Moves the caret to Value, kept inside the text: the line is cut to the existing lines
+        /// and a negative column to 0; with soKeepCaretInText the column is also cut to the line's
+        /// length. The view scrolls to the caret, and when it really moved the clients and
+        /// OnCaretPosChanged are told.
+        /// </summary>
+        internal void SetCaretPos([In] TPoint Value)
+        {
+            if (Value.Y > Lines.Count - 1)
+                Value.Y = Lines.Count - 1;
+            if (Value.Y < 0)
+                Value.Y = 0;
+            if (Value.X < 0)
+                Value.X = 0;
+            if ((FOptions & TSyntaxMemoOptions.soKeepCaretInText) != 0)
+                if (Value.Y < Lines.Count)
+                {
+                    if (Value.X > Lines.LineLength(Value.Y))
+                        Value.X = Lines.LineLength(Value.Y);
+                }
+                else
+                    Value.X = 0;
+            bool lineChanged = Value.Y != FCaretPos.Y;
+            bool moved = lineChanged || Value.X != FCaretPos.X;
+            FCaretPos = Value;
+            ScrollCaret();
+            UpdateCaretPos();
+            if (moved)
+            {
+                // The focus frame of the current line follows the caret.
+                if (lineChanged && (FOptions & TSyntaxMemoOptions.soDrawCurLineFocus) != 0)
+                    this.Invalidate();
+                CaretPosChanged();
+                if (FOnCaretPosChanged != null)
+                    FOnCaretPosChanged(this);
+            }
+        }
+
         internal void SetCaretStrPos([In] int Value)
         {
             CaretPos = StrPosToCaretPos(Value);
@@ -434,8 +474,8 @@ namespace lorvoRo
         {
             int startLine = 0, finishLine = 0;
             SyntObj.GetStapleLines(Staple, ref startLine, ref finishLine);
-            var num = pr(this, startLine);
-            var num2 = pr(this, finishLine);
+            var num = GetLineIndentWidth(this, startLine);
+            var num2 = GetLineIndentWidth(this, finishLine);
             SetCanvasAtPos(Canvas, CaretPosToStrPos(Borland.Vcl.Types.Unit.Point(startLine, 0)));
             // The staple's X is the lesser indent of its two lines times the width of a space,
             // plus the horizontal scroll in pixels.
@@ -676,7 +716,7 @@ namespace lorvoRo
             TPoint tPoint, tPoint2;
             TRect sense = default;
             flag = false;
-            if (CollapseStyle != TCollapseStyle.csNone)
+            if (CollapseStyle != TCollapseStyle.csLineSeparator)
             {
                 line = LineAtPos(ref Y);
                 if ((line >= 0) && (line <= (Lines.Count - 1)))
@@ -724,7 +764,7 @@ namespace lorvoRo
         {
             TCollapsedRange collapsed;
             var str = "";
-            if (CollapseStyle != TCollapseStyle.csNone)
+            if (CollapseStyle != TCollapseStyle.csLineSeparator)
             {
                 collapsed = FCollapsed.GetCollapsed(Line);
                 if (collapsed != null)

@@ -1,4 +1,6 @@
 using System;
+using Borland.Delphi.System;
+using Borland.Vcl.Variants;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using Borland.Delphi;
@@ -184,9 +186,9 @@ namespace lorvoRo
 
                             // A left click on an object without OnClick falls through to the
                             // following objects and then to the general gutter handling.
-                            if (O.OnClick != null)
+                            if (O.get_OnClick() != null)
                             {
-                                O.OnClick(O, Line, Shift);
+                                O.get_OnClick()(O, Line, Shift);
                                 return;
                             }
 
@@ -474,6 +476,105 @@ namespace lorvoRo
             FHintTimer.Tag = 1;
         }
 
+        /// <summary>
+        /// Handler of the hint timer. Tag 1 means a hint has been shown for its time, so it is
+        /// hidden. Otherwise the mouse has rested long enough and the hint of what lies under it
+        /// is shown, as far as ShowHints allows: over the gutter the text of a collapsed line
+        /// (shCollapsed) or a gutter object's hint (shGutter); over the text the collapsed-text
+        /// icon's lines (shCollapsed), an in-text image's hint (shGutter) or the hint of the token
+        /// (shTokens). FHintSense is the area the mouse may move in without the hint being reset.
+        /// </summary>
+        internal void HintTimer(object Sender)
+        {
+            FHintTimer.Enabled = false;
+            if ((int)VariantHelper.op_Implicit(FHintTimer.Tag) == 1)
+            {
+                ResetHint();
+                return;
+            }
+
+            var P = ScreenToClient(Borland.Vcl.Controls.Unit.Mouse.CursorPos);
+            if (!Borland.Vcl.Types.Unit.PtInRect(ClientRect, P) || Lines.Count == 0)
+                return;
+            var Y = P.Y;
+            var Line = LineAtPos(ref Y);
+            string S;
+            Borland.Vcl.Types.TPoint SP;
+            Borland.Vcl.Types.TRect R;
+
+            if (P.X < FMargine.Left - FTextMargin)
+            {
+                if (Line < 0 || Line > Lines.Count - 1)
+                    return;
+                if ((FHintProps.ShowHints & TSyntShowHints.shGutter) != 0)
+                {
+                    GetLineInfos(Line);
+                    try
+                    {
+                        for (int I = 0, loopTo = FLineInfos.Count - 1; I <= loopTo; I++)
+                        {
+                            var O = FLineInfos[I] as TCustomGutterObject;
+                            if (!Borland.Vcl.Types.Unit.IsRectEmpty(O.FBounds) && Borland.Vcl.Types.Unit.PtInRect(O.FBounds, P) &&
+                                !string.IsNullOrEmpty(O.Hint))
+                            {
+                                FHintSense = O.FBounds;
+                                SP = ClientToScreen(Borland.Vcl.Types.Unit.Point(O.FBounds.Left, O.FBounds.Bottom));
+                                R = FHint.CalcHintRect(Borland.Vcl.Forms.Unit.Screen.Width - SP.X, O.Hint, null);
+                                Borland.Vcl.Types.Unit.OffsetRect(ref R, SP.X, SP.Y);
+                                ShowHintWnd(O.Hint, R, FHintProps.TimeGutter);
+                                return;
+                            }
+                        }
+                    }
+                    finally
+                    {
+                        ClearLineInfos();
+                    }
+                }
+
+                if ((FHintProps.ShowHints & TSyntShowHints.shCollapsed) != 0 && FCollapsed.GetCollapsed(Line) != null)
+                {
+                    R = GetLineRect(Line);
+                    R.Left = 0;
+                    R.Right = FMargine.Left;
+                    ShowCollapsedHint(Line, R);
+                }
+
+                return;
+            }
+
+            if ((FHintProps.ShowHints & TSyntShowHints.shCollapsed) != 0 && CollapsedTextIconHint(P.X, P.Y))
+                return;
+            if ((FHintProps.ShowHints & TSyntShowHints.shGutter) != 0 && InTextImageHint(P.X, P.Y))
+                return;
+
+            if ((FHintProps.ShowHints & TSyntShowHints.shTokens) != 0 && SyntObj != null)
+            {
+                var Token = TokenAtPos(P);
+                if (Token != -1)
+                {
+                    S = "";
+                    GetTokenHint(Token, ref S);
+                    if (!string.IsNullOrEmpty(S))
+                    {
+                        var T = SyntObj.get_Tags(Token);
+                        var CS = StrPosToCaretPos(T.StartPos);
+                        var CE = StrPosToCaretPos(T.EndPos);
+                        FHintSense.TopLeft = CaretToMouse(CS.X, CS.Y);
+                        if (CE.Y == CS.Y)
+                            FHintSense.Right = CaretToMouse(CE.X, CE.Y).X;
+                        else
+                            FHintSense.Right = ClientWidth;
+                        FHintSense.Bottom = FHintSense.Top + SingleLineHeight(CS.Y);
+                        SP = ClientToScreen(Borland.Vcl.Types.Unit.Point(P.X, FHintSense.Bottom));
+                        R = FHint.CalcHintRect(Borland.Vcl.Forms.Unit.Screen.Width - SP.X, S, null);
+                        Borland.Vcl.Types.Unit.OffsetRect(ref R, SP.X, SP.Y);
+                        ShowHintWnd(S, R, FHintProps.TimeTokens);
+                    }
+                }
+            }
+        }
+
         protected internal virtual void GetTokenHint(int TokenIndex, ref string HintText)
         {
 
@@ -628,7 +729,7 @@ namespace lorvoRo
 
         protected internal Borland.Vcl.Menus.TPopupMenu CreateStdPopup()
         {
-            var Pick = default(MenuPick);
+            var Pick = default(PopupMenuHolder);
             Pick.Result = new Borland.Vcl.Menus.TPopupMenu(this);
             BuildPopupItem(this, ref Pick, 304);
             BuildPopupItem(this, ref Pick, 305);
@@ -907,7 +1008,7 @@ namespace lorvoRo
             FLinesDesc = new Borland.Vcl.Contnrs.TObjectList();
             FDefaultLineDesc = new TLineInfo();
             FLines = new evriLin.TSyntMemoStrings();
-            FLines.OnChange = new evriLin.TTextChangedEvent(TextChanged);
+            FLines.set_OnChange(new evriLin.TTextChangedEvent(TextChanged));
             FGutter = new TGutter(this);
             FNonPrinted = new TNonPrinted(this);
             FLineNumbers = new TLineNumbers(this);

@@ -195,6 +195,32 @@ namespace lorvoRo
 
         internal TCanSyncEditEvent FOnCanSyncEdit;
 
+        internal ixteLio.TClientSyntAnalyzer FSyntRanges;
+
+        internal ixteLio.TSyntTextSource FTextSource;
+
+        internal TTabList FTabList;
+
+        internal TNonPrinted FNonPrinted;
+
+        internal TLineNumbers FLineNumbers;
+
+        internal TGutter FGutter;
+
+        internal THintProps FHintProps;
+
+        internal ecKeyMap.TSyntKeyMapping FKeyMapping;
+
+        internal ixteLio.TSyntStyles FUserStyles;
+
+        internal TSyntAnimation FAnimation;
+
+        internal TDefaultStyles FDefaultStyles;
+
+        internal TLineStateDisplay FLineStateDisplay;
+
+        internal TSyntSyncEdit FSyncEditing;
+
         [Borland.Delphi.System.MessageMethod(277)]
         internal virtual void WMVScroll(ref TWMScroll Message)
         {

@@ -14,6 +14,13 @@ using Borland.Vcl.Graphics;
   /// </summary>
   public partial class TDefaultStyles : System.MarshalByRefObject, System.IDisposable, Borland.Vcl.Classes.IPersistent
   {
+    internal TCustomSyntaxMemo FOwner;
+    internal TSyntaxFormat FCurrentLine;
+    internal TSyntaxFormat FSearchMark;
+    internal TSyntaxFormat FSelectioMark;
+    internal TSyntaxFormat FCollapseMark;
+    protected internal bool Disposed_;
+
     /// <summary>
     /// Each setter copies the value into the owned format rather than keeping the reference, so the
     /// caller keeps ownership of Value.

@@ -16,6 +16,23 @@ namespace lorvoRo
 {
 	public partial class TGutter : MarshalByRefObject, IDisposable, IPersistent
 	{
+		internal TCustomSyntaxMemo FOwner;
+		internal bool FVisible;
+		internal int FWidth;
+		internal TColor FColor;
+		internal TImageList FImages;
+		internal TBitmap FExpandButtons;
+		internal TGutterBands FBands;
+		internal TGutterObjects FObjects;
+		internal int FExpBtnBand;
+		internal bool FShowSeparator;
+		internal TPen FCollapsePen;
+		internal bool FShowCollapseLine;
+		internal TBitmap FBuffer;
+		internal TPopupMenu FPopupMenu;
+		internal TColor FSeparatorColor;
+		protected internal bool Disposed_;
+		
 		[System.Runtime.InteropServices.ComVisible(false)]
 		[CLSCompliant(false)]
 		public class GutterClass : ClassReference

@@ -6,6 +6,14 @@ using Borland.Delphi;
 
   public partial class THintProps : System.MarshalByRefObject, Borland.Vcl.Classes.IPersistent
   {
+    internal TCustomSyntaxMemo FOwner;
+    internal TSyntShowHints FShowHints;
+    internal Int32 FDelayBefore;
+    internal Int32 FTimeCollapsed;
+    internal Int32 FTimeGutter;
+    internal Int32 FTimeTokens;
+    internal Int32 FCollapsedLines;
+
     internal Borland.Vcl.Graphics.TColor GetColor()
     {
       return FOwner.FHint.Color;
@@ -354,6 +362,8 @@ using Borland.Delphi;
     [ComVisible(false), CLSCompliantAttribute(false)]
     public partial class HintPropsClass : Borland.Delphi.System.ClassReference
     {
+      static HintPropsClass HintPropsClassObject;
+
       public HintPropsClass() : base()
       {
         FInstanceTypeHandle = typeof(THintProps).TypeHandle;

@@ -2,6 +2,7 @@ namespace lorvoRo
 {
 using ecLists;
 using ixteLio;
+using Borland.Delphi.System;
 using Borland.Vcl;
 using Borland.Vcl.Classes;
 using Borland.Vcl.Controls;
@@ -15,6 +16,15 @@ using Borland.Vcl.Types;
   /// </summary>
   public partial class TSyntSyncEdit : System.MarshalByRefObject, System.IDisposable, Borland.Vcl.Classes.IPersistent
   {
+    internal TCustomSyntaxMemo FOwner;
+    internal TRangeList FSyncList;
+    internal TPoint FActiveCoord;
+    internal TSyntaxFormat FSyncRangeStyle;
+    internal TSyntaxFormat FActiveWordsStyle;
+    internal TSyntaxFormat FInactiveWordsStyle;
+    internal bool FEnabled;
+    protected internal bool Disposed_;
+
     internal void SetActiveWordsStyle(TSyntaxFormat Value)
     {
       FActiveWordsStyle.Assign(Value);
@@ -50,7 +60,7 @@ using Borland.Vcl.Types;
     internal TRange GetSyncRange(int Index)
     {
       if (FSyncList == null)
-        throw EListError.CreateFmt(new EListError.ListIndexError(), "List index out of bounds (%d)", new object[] { Index });
+        throw Borland.Vcl.SysUtils.ExceptionHelper.CreateFmt(Borland.Delphi.System.Unit.GetMetaFromHandle(typeof(EListError).TypeHandle), "List index out of bounds (%d)", new object[] { Index });
       return FSyncList[Index];
     }
 
@@ -446,7 +456,7 @@ using Borland.Vcl.Types;
     public void Delete(int Index)
     {
       if (FSyncList == null)
-        throw EListError.CreateFmt(new EListError.ListIndexError(), "List index out of bounds (%d)", new object[] { Index });
+        throw Borland.Vcl.SysUtils.ExceptionHelper.CreateFmt(Borland.Delphi.System.Unit.GetMetaFromHandle(typeof(EListError).TypeHandle), "List index out of bounds (%d)", new object[] { Index });
       FSyncList.Delete(Index);
       ((TWinControl)FOwner).Invalidate();
     }
@@ -609,6 +619,118 @@ using Borland.Vcl.Types;
       public virtual object CreateInstance(TCustomSyntaxMemo AOwner)
       {
         return new TSyntSyncEdit(AOwner);
+      }
+    }
+  }
+
+  // TSyncWord
+
+  /// <summary>
+  /// One occurrence of a synchronized word. Its EndPos is one past the position right after the
+  /// word, so a caret standing just after the word still falls inside it (StartPos &lt;= Pos &lt;
+  /// EndPos) and typing there extends the word.
+  /// </summary>
+  internal class TSyncWord : TRange
+  {
+    public TSyncWord(int AStartPos, int AEndPos) : base(AStartPos, AEndPos)
+    {
+    }
+  }
+
+  // TSyncRecord
+
+  /// <summary>
+  /// A sync range over [AStart, AEnd) of the text. It holds one group for each word that occurs
+  /// more than once inside the range; a group is a list of TSyncWord, one per occurrence, in text
+  /// order. Groups are kept in the order of their first occurrence.
+  /// </summary>
+  internal class TSyncRecord : TRange, System.IDisposable
+  {
+    internal TList FGroups;
+
+    /// <summary>
+    /// Words are runs of letters, digits and underscores; they are compared case-sensitively.
+    /// A word cut by either end of the range is not taken.
+    /// </summary>
+    public TSyncRecord(int AStart, int AEnd, string Text) : base(AStart, AEnd)
+    {
+      FGroups = new TList();
+      if (Text == null)
+        Text = "";
+      int last = AEnd;
+      if (last > Text.Length)
+        last = Text.Length;
+      System.Collections.Generic.Dictionary<string, TRangeList> found =
+        new System.Collections.Generic.Dictionary<string, TRangeList>(System.StringComparer.Ordinal);
+      TList order = new TList();
+      int i = AStart < 0 ? 0 : AStart;
+      // A word that starts before AStart is not a whole word of the range.
+      if (i > 0 && i < last && IsWordChar(Text[i - 1]))
+        while (i < last && IsWordChar(Text[i]))
+          i++;
+      while (i < last)
+      {
+        if (!IsWordChar(Text[i]))
+        {
+          i++;
+          continue;
+        }
+        int start = i;
+        while (i < Text.Length && IsWordChar(Text[i]))
+          i++;
+        if (i > last)
+          break;
+        string word = Text.Substring(start, i - start);
+        TRangeList group;
+        if (!found.TryGetValue(word, out group))
+        {
+          group = new TRangeList(false);
+          found.Add(word, group);
+          order.Add(group);
+        }
+        group.Add(new TSyncWord(start, i + 1));
+      }
+      for (int g = 0; g < order.Count; g++)
+      {
+        TRangeList group = (TRangeList)order[g];
+        if (group.Count > 1)
+          FGroups.Add(group);
+        else
+          group.Free();
+      }
+      order.Free();
+    }
+
+    static bool IsWordChar(char C)
+    {
+      return char.IsLetterOrDigit(C) || C == '_';
+    }
+
+    public int Count
+    {
+      get { return FGroups.Count; }
+    }
+
+    public TRangeList this[int Index]
+    {
+      get { return (TRangeList)FGroups[Index]; }
+    }
+
+    public void Delete(int Index)
+    {
+      TRangeList group = (TRangeList)FGroups[Index];
+      FGroups.Delete(Index);
+      group.Free();
+    }
+
+    public virtual void Dispose()
+    {
+      if (FGroups != null)
+      {
+        for (int i = FGroups.Count - 1; i >= 0; i--)
+          ((TRangeList)FGroups[i]).Free();
+        FGroups.Free();
+        FGroups = null;
       }
     }
   }

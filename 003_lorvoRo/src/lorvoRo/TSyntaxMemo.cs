@@ -1764,6 +1764,32 @@ namespace lorvoRo
     {
     }
 
+    /// <summary>
+    /// The class reference of TSyntaxMemo, registered on the component palette; it creates memos
+    /// for an owner.
+    /// </summary>
+    public class SyntaxMemoFactory : TControl.ControlClass
+    {
+      public static SyntaxMemoFactory Instance;
+
+      static SyntaxMemoFactory()
+      {
+        Instance = new SyntaxMemoFactory();
+        RuntimeHelpers.RunClassConstructor(typeof(TSyntaxMemo).TypeHandle);
+      }
+
+      public SyntaxMemoFactory()
+      {
+        FInstanceTypeHandle = typeof(TSyntaxMemo).TypeHandle;
+        FClassParent = TControl.ControlClass.instance;
+      }
+
+      public override object CreateInstance(Component AOwner)
+      {
+        return new TSyntaxMemo(AOwner);
+      }
+    }
+
   } // TSyntaxMemo
 
 } // lorvoRo

@@ -861,7 +861,7 @@ namespace lorvoRo
         /// An iterator callback for IterateVisibleLines. Hidden lines are skipped without calling
         /// Proc. When state.DefinedLine is set, line info that is missing or invalid is rebuilt.
         /// </summary>
-        private static bool IsLineAtPos(ref int Param2, ref int Param1, ref LineIterationState state, TCustomSyntaxMemo Self, int Line)
+        private static bool Prc(ref int Param2, ref int Param1, ref LineIterationState state, TCustomSyntaxMemo Self, int Line)
         {
             TLineInfo info;
             bool stop;
@@ -948,7 +948,7 @@ namespace lorvoRo
                 Self.UpdateEditor();
             }
         }
-        private static void AddMenuSeparator(TCustomSyntaxMemo Self, ref PopupMenuHolder holder)
+        private static void AddPopupLine(TCustomSyntaxMemo Self, ref PopupMenuHolder holder)
         {
             holder.MenuItem = new TMenuItem(Self);
             holder.MenuItem.Caption = "-";
@@ -958,7 +958,7 @@ namespace lorvoRo
         /// Adds a popup item for command cmd when that command exists. Tag keeps the command id for
         /// StdCmdPopupExec, and Enabled reflects the editor's current state.
         /// </summary>
-        private static void AddCommandMenuItem(TCustomSyntaxMemo Self, ref PopupMenuHolder holder, int cmd)
+        private static void BuildPopupItem(TCustomSyntaxMemo Self, ref PopupMenuHolder holder, int cmd)
         {
             TecCommand command;
             command = ecKeyMap.Unit.ecCommands.FindCommand(cmd);

@@ -1,4 +1,5 @@
 using System;
+using Borland.Delphi.System;
 using System.ComponentModel;
 using Borland.Vcl;
 using Borland.Vcl.Forms;
@@ -117,6 +118,102 @@ namespace lorvoRo
     public int Position { get { return FPos; } }
   }
   /// <summary>
+  /// Hint window of the memo. Besides plain hint text it can show a span of the memo's own lines,
+  /// which is how the hidden text of a collapsed range is previewed; SetLines chooses the span
+  /// and ResetLines goes back to plain text.
+  /// </summary>
+  public class TSyntHintWindow : THintWindow
+  {
+    internal TCustomSyntaxMemo FMemo;
+    internal int FFirstLine = -1;
+    internal int FLastLine = -1;
+    public TSyntHintWindow(Component AOwner) : base(AOwner)
+    {
+      FMemo = AOwner as TCustomSyntaxMemo;
+    }
+    public void SetLines(int FirstLine, int LastLine)
+    {
+      FFirstLine = FirstLine;
+      FLastLine = LastLine;
+    }
+    public void ResetLines()
+    {
+      FFirstLine = -1;
+      FLastLine = -1;
+    }
+    internal bool HasLines()
+    {
+      return FMemo != null && FFirstLine >= 0 && FFirstLine < FMemo.Lines.Count && FLastLine >= FFirstLine;
+    }
+    internal string LineText(int Line)
+    {
+      string S = FMemo.Lines.get_Strings(Line);
+      return S == null ? "" : S.Replace("\t", "    ");
+    }
+    internal int LastShownLine()
+    {
+      return Math.Min(FLastLine, FMemo.Lines.Count - 1);
+    }
+    /// <summary>
+    /// With a span of lines the window is as wide as the widest of them (at most MaxWidth) and
+    /// as high as all of them, in the memo's font.
+    /// </summary>
+    public override TRect CalcHintRect(int MaxWidth, string AHint, object AData)
+    {
+      if (!HasLines())
+        return base.CalcHintRect(MaxWidth, AHint, AData);
+      Canvas.Font.Assign(FMemo.Font);
+      int W = 0;
+      for (int I = FFirstLine; I <= LastShownLine(); I++)
+        W = Math.Max(W, Canvas.TextWidth(LineText(I)));
+      if (MaxWidth > 0 && W > MaxWidth)
+        W = MaxWidth;
+      return Borland.Vcl.Types.Unit.Rect(0, 0, W + 6, (LastShownLine() - FFirstLine + 1) * Canvas.TextHeight("W") + 4);
+    }
+    protected internal override void Paint()
+    {
+      if (!HasLines())
+      {
+        base.Paint();
+        return;
+      }
+      Canvas.Font.Assign(FMemo.Font);
+      Canvas.Brush.Color = Color;
+      int H = Canvas.TextHeight("W");
+      for (int I = FFirstLine; I <= LastShownLine(); I++)
+        Canvas.TextOut(2, 2 + (I - FFirstLine) * H, LineText(I));
+    }
+  }
+  /// <summary>
+  /// The text drawn in the bottom-right corner of the text area; none is set, so nothing shows.
+  /// </summary>
+  internal static class am
+  {
+    internal static string lb = "";
+  }
+  /// <summary>
+  /// A highlighted search match: MarkLength characters from text offset MarkPos.
+  /// </summary>
+  public class TSearchMark
+  {
+    public int MarkPos;
+    public int MarkLength;
+  }
+  /// <summary>
+  /// One step of the undo list: an insert of InsText over DelText, or a delete of DelText, at text
+  /// offset Position. Steps with the same GroupIndex are undone and redone together; CaretChanged
+  /// tells whether the caret moved past the text when the step was made.
+  /// </summary>
+  public class TUndoRec
+  {
+    public TTextOperation Operation;
+    public string InsText;
+    public string DelText;
+    public int Position;
+    public bool CaretChanged;
+    public int GroupIndex;
+  }
+  /// <summary>
   /// Collection of user ranges. Three side lists index the items by feature so the per-line and
   /// per-position queries skip ranges that do not apply. A range is kept in FFormatted while it has
   /// a non-empty Style, in FCollapsible while it is Collapsable, and in FWithSeparators while
@@ -142,7 +239,7 @@ namespace lorvoRo
     {
       base.Update(Item);
       // The owner is only invalidated at design time.
-      if ((FOwner.ComponentState & ComponentState.csDesigning) != default)
+      if ((FOwner.ComponentState & TComponentState.csDesigning) != default)
         FOwner.Invalidate();
     }
     /// <summary>
@@ -513,7 +610,7 @@ namespace lorvoRo
         if (Ranges.FFormatted.IndexOf(this) != -1)
         {TCustomSyntaxMemo ownerRef;
           ownerRef = ((TUserRanges)Collection).FOwner;
-          if ((ownerRef.ComponentState & ComponentState.csDestroying) == default) ownerRef.ResetLineHeights(false, FStartLine, -1);
+          if ((ownerRef.ComponentState & TComponentState.csDestroying) == default) ownerRef.ResetLineHeights(false, FStartLine, -1);
         }
         Ranges.FFormatted.Remove(this);
         Ranges.FCollapsible.Remove(this);
@@ -598,6 +695,22 @@ namespace lorvoRo
     {
       get { return FHighlightLines; }
       set { SetHighlightLines(value); }
+    }
+    /// <summary>
+    /// The class reference of user ranges; the collection creates its items through it.
+    /// </summary>
+    public class UserRangeFactory : TCollectionItem.__n60825413b35711fca7359582
+    {
+      public static readonly UserRangeFactory SharedUserRangeFactory = new UserRangeFactory();
+      public UserRangeFactory()
+      {
+        FInstanceTypeHandle = typeof(TUserRange).TypeHandle;
+        FClassParent = TCollectionItem.__n60825413b35711fca7359582.__nb235c1e93c71e7796b98d39c;
+      }
+      public override object CreateInstance(TCollection Collection)
+      {
+        return new TUserRange(Collection);
+      }
     }
   }
 }

@@ -37,7 +37,7 @@ namespace lorvoRo
             bool iResult = false;
             // With no collapse style there are no collapsed-text icons, so the result is always
             // false.
-            if (FCollapseStyle != TCollapseStyle.csNone)
+            if (FCollapseStyle != TCollapseStyle.csLineSeparator)
             {
                 // LineAtPos takes Y by reference and may change it. The changed Y is what is
                 // passed on.

@@ -37,7 +37,7 @@ namespace selnoRo
     {
       if (SyntMemo == null || Caret.Y < 0 || Caret.Y >= SyntMemo.Lines.Count)
         return false;
-      string s = SyntMemo.Lines[Caret.Y];
+      string s = SyntMemo.Lines.get_Strings(Caret.Y);
       int i = Caret.X;
       if (i > (s == null ? 0 : s.Length))
         i = s == null ? 0 : s.Length;

@@ -697,6 +697,8 @@ using Borland.Delphi;
     [ComVisible(false), CLSCompliantAttribute(false)]
     public partial class PopupControlClass : Borland.Delphi.System.ClassReference
     {
+      public static PopupControlClass PopupControlClassObject;
+
       public PopupControlClass() : base()
       {
         FInstanceTypeHandle = typeof(TPopupControl).TypeHandle;

@@ -69,11 +69,11 @@ namespace selnoRo
       int zDelta;
       switch (Message.Msg)
       {
-        case ecConsts.WM_KEYFIRST:
+        case Borland.Vcl.Messages.Unit.WM_KEYFIRST:
           int Key = Message.WParam;
           // Enter accepts the current item, and the return keeps the editor from also acting on
           // the key.
-          if (Key == ConstsUnit.VK_RETURN)
+          if (Key == Borland.Vcl.Windows.Unit.VK_RETURN)
           {
             CloseUp(true);
             return;
@@ -82,14 +82,14 @@ namespace selnoRo
           {
             // Only the navigation keys reach the list; every other key falls through to the base
             // handler and so to the editor.
-            if (Key == ConstsUnit.VK_PRIOR || Key == ConstsUnit.VK_NEXT || Key == ConstsUnit.VK_HOME || Key == ConstsUnit.VK_END || Key == ConstsUnit.VK_UP || Key == ConstsUnit.VK_DOWN)
+            if (Key == Borland.Vcl.Windows.Unit.VK_PRIOR || Key == Borland.Vcl.Windows.Unit.VK_NEXT || Key == Borland.Vcl.Windows.Unit.VK_HOME || Key == Borland.Vcl.Windows.Unit.VK_END || Key == Borland.Vcl.Windows.Unit.VK_UP || Key == Borland.Vcl.Windows.Unit.VK_DOWN)
             {
               PopupWndProc(ref Message);
               return;
             }
           }
           break;
-        case ecConsts.WM_MOUSEWHEEL:
+        case Borland.Vcl.Messages.Unit.WM_MOUSEWHEEL:
           // The high word arrives unsigned, so values with the top bit set are turned negative:
           // 65416 becomes -120.
           if ((Message.WParamHi & 0x8000) != 0)
