@@ -40,7 +40,7 @@ namespace evriLin
         /// </summary>
         internal static void DeleteStr(ref string S, int aPos, int Count)
         {
-            if (aPos < (S?.Length ?? 0)) Borland.Delphi.System.Unit.Delete(ref S, aPos, Count);
+            if (aPos <= (S?.Length ?? 0)) Borland.Delphi.System.Unit.Delete(ref S, aPos, Count);
         }
 
         /// <summary>
@@ -388,7 +388,7 @@ namespace evriLin
         /// Returns the byte count taken, at most Size, or 0 when the format is absent. The
         /// clipboard is always closed, and the memory is unlocked only after a successful lock.
         /// </summary>
-        public static int GetClipboardToBuffer(ushort Format, byte[] Buffer, int Size)
+        public static int GetClipboardToBuffer(ushort Format, ref byte[] Buffer, int Size)
         {
             int H;
             int k_result = 0;
@@ -433,9 +433,8 @@ namespace evriLin
                                 }
                                 Buffer = dest;
                             }
-                            // Buffer was replaced with a new local array, so the caller's array
-                            // does not receive the data.
-                            Marshal.PtrToStructure(P, Buffer);
+                            // Buffer is the caller's variable, sized to Size, and receives the data.
+                            Marshal.Copy(P, Buffer, 0, k_result);
                         }
                         finally
                         {
@@ -526,7 +525,7 @@ namespace evriLin
                 }
 
                 B = dest;
-                if (GetClipboardToBuffer(CF_BLOCKTYPE, B, 1) == 1)
+                if (GetClipboardToBuffer(CF_BLOCKTYPE, ref B, 1) == 1)
                     k_result = B[0];
                 else
                     k_result = 0;

@@ -107,7 +107,7 @@ namespace lorvoRo
             BeginUpdate();
             try
             {
-                if (AEnd == -1) AEnd = Lines.TextLength();
+                if (AEnd == -1 || AEnd > Lines.TextLength()) AEnd = Lines.TextLength();
                 // Walks backward from the end so that widening a tab into spaces never shifts the
                 // positions still to be visited; going forward would skip or revisit characters.
                 for (int p = AEnd; p >= AStart; p--)
@@ -118,7 +118,7 @@ namespace lorvoRo
                         // line are expanded, so the spaces fill exactly up to the next tab stop.
                         // For example, a tab at logical column 5 with the next stop at 8 becomes 3
                         // spaces.
-                        int x = LinesPosToLog(StrPosToCaretPos(p)).X;
+                        int x = LinesPosToLog(StrPosToCaretPos(p - 1)).X;
                         x = TabList.NextTab(x) - x;
                         // ReplaceText takes the position one before p, matching the one-based
                         // indexing used by Lines here, so the single tab character at p is the one

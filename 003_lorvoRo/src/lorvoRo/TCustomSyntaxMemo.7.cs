@@ -424,6 +424,27 @@ namespace lorvoRo
             bool lineChanged = Value.Y != FCaretPos.Y;
             bool moved = lineChanged || Value.X != FCaretPos.X;
             FCaretPos = Value;
+            // A selecting move (or a mouse drag) selects from the anchor to the caret; any other
+            // move makes the caret the anchor.
+            if (FShiftDown || FDragging)
+            {
+                int p = CaretPosToStrPos(Value);
+                if (SelectMode == TSyntSelectionMode.msColumn)
+                {
+                    TPoint a = LinesPosToLog(FDragPosCaret), c = LinesPosToLog(Value);
+                    FBlock = Borland.Vcl.Types.Unit.Rect(Math.Min(a.X, c.X), Math.Min(a.Y, c.Y), Math.Max(a.X, c.X), Math.Max(a.Y, c.Y));
+                    this.Invalidate();
+                }
+                else if (SelectMode == TSyntSelectionMode.msLine)
+                    SetLineSelection(Math.Min(FDragPos, p), Math.Abs(p - FDragPos));
+                else
+                    IntSetSelection(Math.Min(FDragPos, p), Math.Abs(p - FDragPos));
+            }
+            else
+            {
+                FDragPos = CaretPosToStrPos(Value);
+                FDragPosCaret = Value;
+            }
             ScrollCaret();
             UpdateCaretPos();
             if (moved)

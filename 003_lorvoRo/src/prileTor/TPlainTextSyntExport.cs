@@ -40,6 +40,9 @@ namespace prileTor
       switch (FExportType)
       {
         case TExportType.etSelection:
+          // A column block is its rows, each ending with a line break.
+          if (FSyntMemo.SelectMode == TSyntSelectionMode.msColumn)
+            return FSyntMemo.SelText;
           b = FSyntMemo.SelStart;
           e = b + FSyntMemo.SelLength;
           break;
@@ -98,6 +101,9 @@ namespace prileTor
     public virtual void SaveToClipboard()
     {
       Borland.Vcl.Clipbrd.Unit.Clipboard().AsText = GetFormattedText();
+      // A column block is marked so that a paste inserts it as a block.
+      if (FExportType == TExportType.etSelection && FSyntMemo != null && FSyntMemo.SelectMode == TSyntSelectionMode.msColumn)
+        evriLin.Unit.SetClipboardBlockType(2);
     }
 
     public TCustomSyntaxMemo SyntMemo
