@@ -343,7 +343,7 @@ namespace evriLin {
             Changed(Pos, -Count, FLines.Count - n);
         }
         // SubString
-        public string SubString(int Pos, int Count) => FText.Substring(Pos - 1, Count);
+        public string SubString(int Pos, int Count) => Borland.Delphi.System.Unit.Copy(FText, Pos, Count);
         // TextLength
         public int TextLength() => FText?.Length ?? 0;
         // IsNullEnd

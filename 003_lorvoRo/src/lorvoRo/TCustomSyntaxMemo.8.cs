@@ -56,7 +56,7 @@ namespace lorvoRo
                 }
                 else
                 {
-                    MoveText(P, ((int)Shift & (1 << (int)Borland.Vcl.Classes.TShiftState.ssCtrl)) != 0);
+                    MoveText(P, ((int)Shift & (int)Borland.Vcl.Classes.TShiftState.ssCtrl) != 0);
                 }
 
             }
@@ -87,7 +87,7 @@ namespace lorvoRo
                 {
                     SetCursorShape(this, Borland.Vcl.Controls.TCursor.crDefault);
                 }
-                else if (!(FReadOnly) && IsOverStaple(X, Y) != null && ((int)Shift & (1 << (int)Borland.Vcl.Classes.TShiftState.ssCtrl)) != 0)
+                else if (!(FReadOnly) && IsOverStaple(X, Y) != null && ((int)Shift & (int)Borland.Vcl.Classes.TShiftState.ssCtrl) != 0)
                 {
                     SetCursorShape(this, (Borland.Vcl.Controls.TCursor)(-14));
                 }
@@ -705,10 +705,10 @@ namespace lorvoRo
         {
             var Result = TSyntSelectionMode.msNone;
 
-            if (((int)Shift & (1 << (int)Borland.Vcl.Classes.TShiftState.ssAlt)) != 0)
+            if (((int)Shift & (int)Borland.Vcl.Classes.TShiftState.ssAlt) != 0)
             {
 
-                if (((int)Shift & (1 << (int)Borland.Vcl.Classes.TShiftState.ssCtrl)) != 0)
+                if (((int)Shift & (int)Borland.Vcl.Classes.TShiftState.ssCtrl) != 0)
                 {
                     Result = TSyntSelectionMode.msLine;
                 }
