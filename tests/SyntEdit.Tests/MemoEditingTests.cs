@@ -60,6 +60,8 @@ namespace SyntEdit.Tests
       // with a selection both remove just the selection
       Assert.Equal("x", Do("key Shift+Home", "key Back"));
       Assert.Equal("xabc", Do("key End", "type abcd", "key Shift+Left", "key Delete"));
+      // past the line end Delete pulls the next line up to the caret column
+      Assert.Equal("xabc  y", Do("key Ctrl+End", "key Enter", "type y", "key Up", "key End", "key Right", "key Right", "key Delete"));
     }
 
     [Fact]

@@ -258,7 +258,11 @@ namespace lorvoRo
 							// following delete removes the line break and pulls the next line up
 							// to the caret column. For example, caret X=10 on a 6-character line
 							// inserts 4 spaces.
-							InsertText(Borland.Delphi.System.Unit.StringOfChar(' ', FCaretPos.X - LineLength(FCaretPos.Y)));
+							// The spaces are inserted from the line end, so InsertText adds no padding
+							// of its own.
+							i = FCaretPos.X - LineLength(FCaretPos.Y);
+							FCaretPos.X -= i;
+							InsertText(Borland.Delphi.System.Unit.StringOfChar(' ', i));
 							DeleteText(1);
 						}
 						break;
