@@ -36,7 +36,7 @@ namespace evriLin
         }
 
         /// <summary>
-        /// Positions at or past the last character leave the string unchanged.
+        /// Positions past the last character leave the string unchanged.
         /// </summary>
         internal static void DeleteStr(ref string S, int aPos, int Count)
         {
