@@ -34,6 +34,9 @@ namespace SyntEdit.Tests
       Assert.Equal("begin\r\n  x := 1;\r\nend", s.Text);
       Assert.Equal((9, -6, -1), (lastPos, lastCount, lastLines));
       Assert.Equal(19, s.LineIndex(2));
+
+      s.DeleteTxt(20, 1);
+      Assert.Equal("en", s.get_Strings(2));
     }
 
     [Theory]
