@@ -172,6 +172,8 @@ namespace Borland.Vcl.Graphics
 
     /// <summary>What was drawn, in order.</summary>
     public readonly List<TTextRecord> Texts = new List<TTextRecord>();
+    /// <summary>The bitmap this canvas draws on, if any.</summary>
+    internal TBitmap FBitmap;
 
     public TCanvas()
     {
@@ -244,6 +246,15 @@ namespace Borland.Vcl.Graphics
       Rect = new TRect(System.Math.Max(c.Left, Rect.Left), System.Math.Max(c.Top, Rect.Top), System.Math.Min(c.Right, Rect.Right), System.Math.Min(c.Bottom, Rect.Bottom));
       if (Rect.Right <= Rect.Left || Rect.Bottom <= Rect.Top) return;
       Changing();
+      // what the fill hides completely is gone from the record
+      // (on a bitmap, only the part of a record inside the bitmap counts)
+      TRect f = Rect;
+      Texts.RemoveAll(t =>
+      {
+        TRect r = t.Rect;
+        if (FBitmap != null) r = new TRect(System.Math.Max(r.Left, 0), System.Math.Max(r.Top, 0), System.Math.Min(r.Right, FBitmap.Width), System.Math.Min(r.Bottom, FBitmap.Height));
+        return r.Left >= f.Left && r.Right <= f.Right && r.Top >= f.Top && r.Bottom <= f.Bottom;
+      });
       Texts.Add(new TTextRecord { Kind = TTextRecord.TKind.Fill, X = Rect.Left, Y = Rect.Top, Rect = Rect, BrushColor = Color, Color = Color });
       Changed();
     }
@@ -299,6 +310,8 @@ namespace Borland.Vcl.Graphics
     {
       if (Graphic == null || Graphic.Empty) return;
       Texts.Add(new TTextRecord { Kind = TTextRecord.TKind.Frame, X = X, Y = Y, Rect = new TRect(X, Y, X + Graphic.Width, Y + Graphic.Height), Color = TColor.clNone, BrushColor = TColor.clNone, Text = "" });
+      // a bitmap brings what was drawn on it
+      if (Graphic is TBitmap b && b.HasCanvas) CopyRect(new TRect(X, Y, X + b.Width, Y + b.Height), b.Canvas, new TRect(0, 0, b.Width, b.Height));
     }
     public void StretchDraw(TRect Rect, TGraphic Graphic)
     {
@@ -404,7 +417,8 @@ namespace Borland.Vcl.Graphics
   {
     TCanvas FCanvas;
     public TBitmap() { }
-    public TCanvas Canvas => FCanvas ??= new TCanvas();
+    public TCanvas Canvas => FCanvas ??= new TCanvas { FBitmap = this };
+    internal bool HasCanvas => FCanvas != null;
     public uint Handle { get; set; }
     public void LoadFromResourceName(int Instance, string ResName) { FWidth = 16; FHeight = 16; }
     public override void Assign(MarshalByRefObject Source)
