@@ -380,6 +380,10 @@ namespace lorvoRo {
 									}
 								while ( ! ((i1 == -1)));
 							FCollapsed.CorrectCollapsed ( Params.Pos, Params.Count, LineChange );
+							// The analysis may have finished before the folds followed the change, so
+							// the folds it touched are matched to its ranges again now.
+							if ( SyntObj != null && SyntObj.IsFinished )
+								UpdateCollapsed ();
 							// Walked from the end because ranges that collapse to zero or negative
 							// length are freed inside the loop.
 							i1 = UserRanges.Count - 1;
