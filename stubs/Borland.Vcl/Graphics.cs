@@ -251,13 +251,17 @@ namespace Borland.Vcl.Graphics
       TRect f = Rect;
       Texts.RemoveAll(t =>
       {
-        TRect r = t.Rect;
+        TRect r = Area(t);
         if (FBitmap != null) r = new TRect(System.Math.Max(r.Left, 0), System.Math.Max(r.Top, 0), System.Math.Min(r.Right, FBitmap.Width), System.Math.Min(r.Bottom, FBitmap.Height));
         return r.Left >= f.Left && r.Right <= f.Right && r.Top >= f.Top && r.Bottom <= f.Bottom;
       });
       Texts.Add(new TTextRecord { Kind = TTextRecord.TKind.Fill, X = Rect.Left, Y = Rect.Top, Rect = Rect, BrushColor = Color, Color = Color });
       Changed();
     }
+
+    /// <summary>The pixels a record covers: a line is at least one pixel wide and high.</summary>
+    static TRect Area(TTextRecord t) => t.Kind != TTextRecord.TKind.Line ? t.Rect :
+      new TRect(t.Rect.Left, t.Rect.Top, System.Math.Max(t.Rect.Right, t.Rect.Left + 1), System.Math.Max(t.Rect.Bottom, t.Rect.Top + 1));
 
     public void TextOut(int X, int Y, string Text) => AddText(X, Y, Text);
     public void TextRect(TRect Rect, int X, int Y, string Text)
@@ -324,7 +328,7 @@ namespace Borland.Vcl.Graphics
       if (Canvas == null) return;
       int dx = Dest.Left - Source.Left, dy = Dest.Top - Source.Top;
       foreach (TTextRecord t in Canvas.Texts.ToArray())
-        if (t.Rect.Left < Source.Right && t.Rect.Right > Source.Left && t.Rect.Top < Source.Bottom && t.Rect.Bottom > Source.Top)
+        if (Area(t).Left < Source.Right && Area(t).Right > Source.Left && Area(t).Top < Source.Bottom && Area(t).Bottom > Source.Top)
           Texts.Add(new TTextRecord
           {
             Kind = t.Kind, X = t.X + dx, Y = t.Y + dy, Rect = new TRect(t.Rect.Left + dx, t.Rect.Top + dy, t.Rect.Right + dx, t.Rect.Bottom + dy),
