@@ -172,6 +172,8 @@ namespace Borland.Vcl.Graphics
 
     /// <summary>What was drawn, in order.</summary>
     public readonly List<TTextRecord> Texts = new List<TTextRecord>();
+    /// <summary>The bitmap this canvas draws on, if any.</summary>
+    internal TBitmap FBitmap;
 
     public TCanvas()
     {
@@ -244,9 +246,22 @@ namespace Borland.Vcl.Graphics
       Rect = new TRect(System.Math.Max(c.Left, Rect.Left), System.Math.Max(c.Top, Rect.Top), System.Math.Min(c.Right, Rect.Right), System.Math.Min(c.Bottom, Rect.Bottom));
       if (Rect.Right <= Rect.Left || Rect.Bottom <= Rect.Top) return;
       Changing();
+      // what the fill hides completely is gone from the record
+      // (on a bitmap, only the part of a record inside the bitmap counts)
+      TRect f = Rect;
+      Texts.RemoveAll(t =>
+      {
+        TRect r = Area(t);
+        if (FBitmap != null) r = new TRect(System.Math.Max(r.Left, 0), System.Math.Max(r.Top, 0), System.Math.Min(r.Right, FBitmap.Width), System.Math.Min(r.Bottom, FBitmap.Height));
+        return r.Left >= f.Left && r.Right <= f.Right && r.Top >= f.Top && r.Bottom <= f.Bottom;
+      });
       Texts.Add(new TTextRecord { Kind = TTextRecord.TKind.Fill, X = Rect.Left, Y = Rect.Top, Rect = Rect, BrushColor = Color, Color = Color });
       Changed();
     }
+
+    /// <summary>The pixels a record covers: a line is at least one pixel wide and high.</summary>
+    static TRect Area(TTextRecord t) => t.Kind != TTextRecord.TKind.Line ? t.Rect :
+      new TRect(t.Rect.Left, t.Rect.Top, System.Math.Max(t.Rect.Right, t.Rect.Left + 1), System.Math.Max(t.Rect.Bottom, t.Rect.Top + 1));
 
     public void TextOut(int X, int Y, string Text) => AddText(X, Y, Text);
     public void TextRect(TRect Rect, int X, int Y, string Text)
@@ -299,6 +314,8 @@ namespace Borland.Vcl.Graphics
     {
       if (Graphic == null || Graphic.Empty) return;
       Texts.Add(new TTextRecord { Kind = TTextRecord.TKind.Frame, X = X, Y = Y, Rect = new TRect(X, Y, X + Graphic.Width, Y + Graphic.Height), Color = TColor.clNone, BrushColor = TColor.clNone, Text = "" });
+      // a bitmap brings what was drawn on it
+      if (Graphic is TBitmap b && b.HasCanvas) CopyRect(new TRect(X, Y, X + b.Width, Y + b.Height), b.Canvas, new TRect(0, 0, b.Width, b.Height));
     }
     public void StretchDraw(TRect Rect, TGraphic Graphic)
     {
@@ -311,7 +328,7 @@ namespace Borland.Vcl.Graphics
       if (Canvas == null) return;
       int dx = Dest.Left - Source.Left, dy = Dest.Top - Source.Top;
       foreach (TTextRecord t in Canvas.Texts.ToArray())
-        if (t.Rect.Left < Source.Right && t.Rect.Right > Source.Left && t.Rect.Top < Source.Bottom && t.Rect.Bottom > Source.Top)
+        if (Area(t).Left < Source.Right && Area(t).Right > Source.Left && Area(t).Top < Source.Bottom && Area(t).Bottom > Source.Top)
           Texts.Add(new TTextRecord
           {
             Kind = t.Kind, X = t.X + dx, Y = t.Y + dy, Rect = new TRect(t.Rect.Left + dx, t.Rect.Top + dy, t.Rect.Right + dx, t.Rect.Bottom + dy),
@@ -404,7 +421,8 @@ namespace Borland.Vcl.Graphics
   {
     TCanvas FCanvas;
     public TBitmap() { }
-    public TCanvas Canvas => FCanvas ??= new TCanvas();
+    public TCanvas Canvas => FCanvas ??= new TCanvas { FBitmap = this };
+    internal bool HasCanvas => FCanvas != null;
     public uint Handle { get; set; }
     public void LoadFromResourceName(int Instance, string ResName) { FWidth = 16; FHeight = 16; }
     public override void Assign(MarshalByRefObject Source)
