@@ -177,7 +177,7 @@ namespace SyntEdit.Tests
       M.SyntaxAnalyzer.Formats[0].Font.Color = TColor.clRed;
       Do("type begin x end");
       App.ProcessMessages();
-      TTextRecord[] runs = M.Canvas.Texts.Where(t => t.Kind == TTextRecord.TKind.Text).ToArray();
+      TTextRecord[] runs = M.Canvas.Texts.Where(t => t.Kind == TTextRecord.TKind.Text && t.X >= M.Gutter.Width).ToArray();
       Assert.Equal("begin x end", string.Join(" ", runs.Select(t => t.Text.Trim()).Where(s => s != "")));
       Assert.Equal(TColor.clRed, runs.Single(t => t.Text == "begin").Color);
       Assert.Equal(TColor.clRed, runs.Single(t => t.Text == "end").Color);

@@ -11,6 +11,7 @@ namespace SyntEdit.Tests
 {
   /// <summary>J5 folding, J6 bookmarks, markers and gutter, J19 synchronous editing: a memo on a
   /// shown form with the begin...end lexer, driven by input lines, messages and its commands.</summary>
+  [Collection("Application")]
   public class MemoFoldingGutterTests
   {
     const string Text = "begin\r\n  x := 1;\r\n  y := 2;\r\nend\r\nz := 3;";
