@@ -1317,12 +1317,12 @@ namespace Borland.Vcl.FMTBcd {
             }
             MaxSize = checked((ushort)(System.Math.Max(b1.FPrecision, b2.FPrecision)));
             MaxScale = checked((ushort)(System.Math.Max(b1.Scale(), b2.Scale())));
-            // The precision grows two digits at a time until both integer parts fit beside the
-            // largest scale. It stops at 64. For example, (4, 1) and (4, 3) need 3 integer digits
-            // plus 3 decimals, so MaxSize grows from 4 to 6 and then to 8.
+            // The precision grows two digits at a time until both integer parts, with ExtraDigits
+            // more for a carry, fit beside the largest scale. It stops at 64. For example, (4, 1)
+            // and (4, 3) need 3 integer digits plus 3 decimals, so MaxSize grows from 4 to 6.
             for (; ((MaxSize < 64) 
-                        && ((((MaxSize - MaxScale)) < (b1.FPrecision - b1.Scale())) 
-                            || (((MaxSize - MaxScale)) < (b2.FPrecision - b2.Scale())))); MaxSize = checked((ushort)((MaxSize + 2)))) {
+                        && ((((MaxSize - MaxScale)) < ((b1.FPrecision - b1.Scale()) + ExtraDigits)) 
+                            || (((MaxSize - MaxScale)) < ((b2.FPrecision - b2.Scale()) + ExtraDigits)))); MaxSize = checked((ushort)((MaxSize + 2)))) {
             }
             // After this, both outputs share the same precision and scale, so digit i of one
             // matches digit i of the other.
@@ -1415,32 +1415,18 @@ namespace Borland.Vcl.FMTBcd {
         /// <summary>Function SignificantIntDigits</summary>
         /// <returns>ushort</returns>
         private static ushort SignificantIntDigits([InAttribute()] TBcd BcdIn, ushort Digits) {
-            // This counts the integer digits after leading zero bytes are dropped. Digits is the
-            // integer-digit count of the value. It drops two per zero byte and never goes below 0,
-            // so an all-zero integer part gives 0.
+            // This counts the integer digits after leading zero digits are dropped. Digits is the
+            // integer-digit count of the value. It drops one per zero digit, nibble by nibble, so
+            // 1.25 kept as 0 1 2 5 counts one integer digit like 1.5 kept as 1 5, and never goes
+            // below 0, so an all-zero integer part gives 0.
             ushort Result;
             int Digit;
-            byte B;
             Result = Digits;
-            if ((Result > 0)) {
-                Digit = 0;
-                do {
-                    B = BcdIn.FFraction[Digit];
-                    if ((B != 0)) {
-                        break;
-                    }
-                    if ((Result > 0)) {
-                        Result = ((ushort)((Result - 1)));
-                    }
-                    if ((Result > 0)) {
-                        Result = ((ushort)((Result - 1)));
-                    }
-                    if ((Result == 0)) {
-                        break;
-                    }
-                    Digit = (Digit + 1);
-                }
-                while ((Result > 0));
+            Digit = 0;
+            while (((Result > 0) 
+                        && (GetBcdDigit(BcdIn, Digit) == 0))) {
+                Result = ((ushort)((Result - 1)));
+                Digit = (Digit + 1);
             }
             return Result;
         }
@@ -2446,7 +2432,8 @@ namespace Borland.Vcl.FMTBcd {
         static public int op_IntDivide([InAttribute()] TBcd Left, [InAttribute()] TBcd Right) {
             int Result = 0;
             long Temp;
-            Temp = ToInt64((Left / Right), false);
+            // Integer division drops the fraction of the quotient.
+            Temp = ToInt64((Left / Right), true);
             Result = checked((int)(Temp));
             return Result;
         }
@@ -2736,7 +2723,7 @@ namespace Borland.Vcl.FMTBcd {
                 Result = "";
                 for (Index = 0; (Index < this.FPrecision); Index = (Index + 1)) {
                     if ((Index == Decimals)) {
-                        if ((Index == 0)) {
+                        if ((CompareStrings(Result, "") == 0)) {
                             Result = ("0" + DecSep);
                         }
                         else {
