@@ -898,7 +898,8 @@ namespace ixteLio {
 
     /// <summary>
     /// Adds the style of the token at CurPos to List and returns where the styling changes next:
-    /// the end of that token, or the start of the next token.
+    /// the end of that token, or the start of the next token (where the analysis has got to,
+    /// while the next token is not yet found).
     /// </summary>
     public int GetTokenStyle(int CurPos, TList List) {
       TryAppend(CurPos);
@@ -909,7 +910,7 @@ namespace ixteLio {
         return T.EndPos;
       }
       int N = NextTokenAt(CurPos);
-      return N < FTagList.Count ? GetTags(N).StartPos : -1;
+      return N < FTagList.Count ? GetTags(N).StartPos : FFinished ? -1 : FPos;
     }
 
     /// <summary>

@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using Borland.Delphi.System;
 using Borland.Vcl.Classes;
+using Borland.Vcl.Graphics;
 using lorvoRo;
 
 namespace prileTor
@@ -21,6 +22,7 @@ namespace prileTor
     internal int FEndPos;
     internal string FTitle;
     internal ChangeState FState;
+    internal BackColorState FBackState;
 
     internal void SetSyntMemo([In] TCustomSyntaxMemo Value)
     {
@@ -35,14 +37,24 @@ namespace prileTor
     {
       if (FSyntMemo == null)
         return "";
+      // A column block is its rows, each ending with a line break.
+      if (FExportType == TExportType.etSelection && FSyntMemo.SelectMode == TSyntSelectionMode.msColumn)
+        return FSyntMemo.SelText;
+      int b, e;
+      string text = GetExportBounds(out b, out e);
+      return e > b ? text.Substring(b, e - b) : "";
+    }
+
+    /// <summary>
+    /// The memo text and the bounds of its exported part.
+    /// </summary>
+    internal string GetExportBounds(out int b, out int e)
+    {
       string text = FSyntMemo.Lines.Text;
-      int b = 0, e = text.Length;
+      b = 0; e = text.Length;
       switch (FExportType)
       {
         case TExportType.etSelection:
-          // A column block is its rows, each ending with a line break.
-          if (FSyntMemo.SelectMode == TSyntSelectionMode.msColumn)
-            return FSyntMemo.SelText;
           b = FSyntMemo.SelStart;
           e = b + FSyntMemo.SelLength;
           break;
@@ -53,7 +65,45 @@ namespace prileTor
       }
       if (b < 0) b = 0;
       if (e > text.Length) e = text.Length;
-      return e > b ? text.Substring(b, e - b) : "";
+      return text;
+    }
+
+    /// <summary>
+    /// Calls Run for each piece of the exported text in one style, with the font and background
+    /// the memo's styles give it there (as when printing: default style, analyzer ranges and
+    /// tokens, user ranges). FBack is the memo's own background, which formats leave implicit.
+    /// A column block has no text positions and goes as one unstyled piece.
+    /// </summary>
+    internal void ForEachStyleRun(Action<string, TFont, TColor> Run)
+    {
+      TCanvas canvas = new TCanvas();
+      FBackState.FBack = FSyntMemo == null ? Borland.Vcl.Graphics.Unit.clWhite : FSyntMemo.Color;
+      if (FSyntMemo == null || (FExportType == TExportType.etSelection && FSyntMemo.SelectMode == TSyntSelectionMode.msColumn))
+      {
+        if (FSyntMemo != null) canvas.Font = FSyntMemo.Font;
+        Run(GetExportText(), canvas.Font, FBackState.FBack);
+        return;
+      }
+      int b, e, start = -1;
+      string text = GetExportBounds(out b, out e);
+      // Neighbouring pieces that look the same go as one.
+      TFont font = new TFont();
+      TColor back = FBackState.FBack;
+      while (b < e)
+      {
+        int next = FSyntMemo.SetCanvasAtPos(canvas, b);
+        if (next <= b || next > e) next = e;
+        if (start == -1 || font.Name != canvas.Font.Name || font.Size != canvas.Font.Size || font.Color != canvas.Font.Color
+            || font.Style != canvas.Font.Style || back != canvas.Brush.Color)
+        {
+          if (start != -1) Run(text.Substring(start, b - start), font, back);
+          start = b;
+          font.Assign(canvas.Font);
+          back = canvas.Brush.Color;
+        }
+        b = next;
+      }
+      if (start != -1) Run(text.Substring(start, e - start), font, back);
     }
 
     /// <summary>
@@ -124,7 +174,8 @@ namespace prileTor
   }
 
   /// <summary>
-  /// Exports as RTF; the text is escaped and line breaks become \par.
+  /// Exports as RTF with the colours and font attributes of the memo's styles; the text is
+  /// escaped and line breaks become \par.
   /// </summary>
   public class TRTFSyntExport : TPlainTextSyntExport
   {
@@ -135,20 +186,48 @@ namespace prileTor
 
     protected internal override string GetFormattedText()
     {
-      string text = GetExportText();
-      StringBuilder sb = new StringBuilder();
-      sb.Append("{\\rtf1\\ansi\\deff0{\\fonttbl{\\f0\\fmodern Courier New;}}\\f0\\fs20 ");
-      for (int i = 0; i < text.Length; i++)
+      // Each style run sets its colours (from a colour table) and font attributes.
+      System.Collections.Generic.List<int> colors = new System.Collections.Generic.List<int>();
+      StringBuilder body = new StringBuilder();
+      ForEachStyleRun((text, font, back) =>
       {
-        char c = text[i];
-        if (c == '\r') continue;
-        if (c == '\n') sb.Append("\\par\r\n");
-        else if (c == '\\' || c == '{' || c == '}') sb.Append('\\').Append(c);
-        else if (c > 127) sb.Append("\\u").Append((int)(short)c).Append('?');
-        else sb.Append(c);
-      }
-      sb.Append('}');
+        int fc = ColorIndex(colors, font.Color), bc = ColorIndex(colors, back);
+        body.Append("{\\cf").Append(fc).Append("\\highlight").Append(bc).Append("\\cb").Append(bc);
+        if ((font.Style & TFontStyles.fsBold) != 0) body.Append("\\b");
+        if ((font.Style & TFontStyles.fsItalic) != 0) body.Append("\\i");
+        if ((font.Style & TFontStyles.fsUnderline) != 0) body.Append("\\ul");
+        if ((font.Style & TFontStyles.fsStrikeOut) != 0) body.Append("\\strike");
+        body.Append(' ');
+        for (int i = 0; i < text.Length; i++)
+        {
+          char c = text[i];
+          if (c == '\r') continue;
+          if (c == '\n') body.Append("\\par\r\n");
+          else if (c == '\\' || c == '{' || c == '}') body.Append('\\').Append(c);
+          else if (c > 127) body.Append("\\u").Append((int)(short)c).Append('?');
+          else body.Append(c);
+        }
+        body.Append('}');
+      });
+      StringBuilder sb = new StringBuilder();
+      string face = FSyntMemo != null ? FSyntMemo.Font.Name : "Courier New";
+      sb.Append("{\\rtf1\\ansi\\deff0{\\fonttbl{\\f0\\fmodern ").Append(face).Append(";}}\r\n{\\colortbl ;");
+      foreach (int rgb in colors)
+        sb.Append("\\red").Append(rgb & 0xFF).Append("\\green").Append((rgb >> 8) & 0xFF).Append("\\blue").Append((rgb >> 16) & 0xFF).Append(';');
+      sb.Append("}\r\n\\f0\\fs").Append(FSyntMemo != null ? FSyntMemo.Font.Size * 2 : 20).Append(' ');
+      sb.Append(body).Append('}');
       return sb.ToString();
+    }
+
+    /// <summary>
+    /// The 1-based colour table index of Color, added when new.
+    /// </summary>
+    static int ColorIndex(System.Collections.Generic.List<int> Colors, TColor Color)
+    {
+      int rgb = Borland.Vcl.Graphics.Unit.ColorToRGB(Color);
+      int i = Colors.IndexOf(rgb);
+      if (i == -1) { Colors.Add(rgb); i = Colors.Count - 1; }
+      return i + 1;
     }
 
     [ComVisible(false)]
@@ -164,7 +243,7 @@ namespace prileTor
   }
 
   /// <summary>
-  /// Exports as an HTML page with the text in a pre block.
+  /// Exports as an HTML page with the text in a pre block, each style run a coloured span.
   /// </summary>
   public class THTMLSyntExport : TPlainTextSyntExport
   {
@@ -175,12 +254,31 @@ namespace prileTor
 
     protected internal override string GetFormattedText()
     {
-      string text = GetExportText().Replace("\r\n", "\n");
+      // The page takes the memo's background; each style run is a span with its own colours
+      // and font attributes.
+      StringBuilder body = new StringBuilder();
+      ForEachStyleRun((text, font, back) =>
+      {
+        body.Append("<span style=\"color: ").Append(HtmlColor(font.Color));
+        if (back != FBackState.FBack) body.Append("; background-color: ").Append(HtmlColor(back));
+        if ((font.Style & TFontStyles.fsBold) != 0) body.Append("; font-weight: bold");
+        if ((font.Style & TFontStyles.fsItalic) != 0) body.Append("; font-style: italic");
+        if ((font.Style & (TFontStyles.fsUnderline | TFontStyles.fsStrikeOut)) != 0)
+          body.Append("; text-decoration:").Append((font.Style & TFontStyles.fsUnderline) != 0 ? " underline" : "").Append((font.Style & TFontStyles.fsStrikeOut) != 0 ? " line-through" : "");
+        body.Append("\">").Append(System.Net.WebUtility.HtmlEncode(text.Replace("\r\n", "\n")).Replace("\n", "\r\n")).Append("</span>");
+      });
       StringBuilder sb = new StringBuilder();
-      sb.Append("<html>\r\n<head>\r\n<title>").Append(System.Net.WebUtility.HtmlEncode(FTitle ?? "")).Append("</title>\r\n</head>\r\n<body>\r\n<pre>");
-      sb.Append(System.Net.WebUtility.HtmlEncode(text).Replace("\n", "\r\n"));
+      sb.Append("<html>\r\n<head>\r\n<title>").Append(System.Net.WebUtility.HtmlEncode(FTitle ?? "")).Append("</title>\r\n</head>\r\n");
+      sb.Append("<body style=\"background-color: ").Append(HtmlColor(FBackState.FBack)).Append("\">\r\n<pre>");
+      sb.Append(body);
       sb.Append("</pre>\r\n</body>\r\n</html>\r\n");
       return sb.ToString();
+    }
+
+    static string HtmlColor(TColor Color)
+    {
+      int rgb = Borland.Vcl.Graphics.Unit.ColorToRGB(Color);
+      return string.Format("#{0:x2}{1:x2}{2:x2}", rgb & 0xFF, (rgb >> 8) & 0xFF, (rgb >> 16) & 0xFF);
     }
 
     [ComVisible(false)]
