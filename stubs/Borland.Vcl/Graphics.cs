@@ -351,6 +351,7 @@ namespace Borland.Vcl.Graphics
     public string RenderText()
     {
       int cw = 0;
+      Dictionary<int, int> widths = new Dictionary<int, int>();
       // the rows of cells by their top pixel, each cell by its left pixel; a later character at the
       // same place replaces an earlier one
       SortedDictionary<int, SortedDictionary<int, (char C, int W, int H)>> rows = new SortedDictionary<int, SortedDictionary<int, (char, int, int)>>();
@@ -372,7 +373,9 @@ namespace Borland.Vcl.Graphics
         else if (t.Kind == TTextRecord.TKind.Text && !string.IsNullOrEmpty(t.Text))
         {
           int w = System.Math.Max(1, t.CharWidth), h = System.Math.Max(1, t.CharHeight);
-          if (cw == 0) cw = w;
+          // the column width is the width most characters are drawn in
+          widths[w] = (widths.TryGetValue(w, out int k) ? k : 0) + t.Text.Length;
+          if (widths[w] > widths.GetValueOrDefault(cw)) cw = w;
           if (!rows.TryGetValue(t.Y, out var row)) rows[t.Y] = row = new SortedDictionary<int, (char, int, int)>();
           int left = t.X, right = t.X + t.Text.Length * w;
           // what the run is drawn over is hidden

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Borland.Vcl.Controls;
 using Borland.Vcl.Forms;
 using Borland.Vcl.Graphics;
@@ -59,6 +60,42 @@ namespace SyntEdit.Tests
       var H = new THTMLSyntExport(null) { SyntMemo = M };
       H.ExportRange(0, 3);
       Assert.Contains("<pre><span style=\"color: #000000; font-weight: bold\">beg</span></pre>", H.GetFormattedText());
+    }
+
+    [Fact]
+    public void PrintingRecordsTheMemoPagesWithLineBreaksAtThePageEnd()
+    {
+      M.Lines.Clear();
+      for (int i = 0; i < 120; i++) M.Lines.Add("line " + i);
+      var P = new ecPrint.TecSyntPrinter(null) { Title = "doc" };
+      var prn = Borland.Vcl.Printers.Unit.Printer();
+      prn.Pages.Clear();
+      new ecActns.TecPrintAction(F) { Printer = P }.ExecuteTarget(M);
+      Assert.True(P.PageCount > 1);
+      Assert.Equal(P.PageCount, prn.Pages.Count);
+      Assert.Equal("doc", prn.Documents[prn.Documents.Count - 1]);
+      Assert.StartsWith("line 0", prn.Pages[0].Text.TrimStart());
+      // the next page goes on with the line after the last one of the page, under a page number footer
+      string last = prn.Pages[0].Text.Split('\n').Last(l => l.StartsWith("line "));
+      Assert.StartsWith("line " + (int.Parse(last.Substring(5)) + 1) + "\n", prn.Pages[1].Text);
+      Assert.Contains(prn.Pages[1].Records, r => r.Text == "Page 2");
+      Assert.Contains("line 119", prn.Pages[P.PageCount - 1].Text);
+      // the preview shows the printer's pages
+      var V = new ecPrint.TecSyntPreview(F) { Parent = F, SyntPrinter = P };
+      Assert.Equal(P.PageCount, V.PageCount);
+    }
+
+    [Fact]
+    public void PageSetupCopiesTheSettingsBackOnlyOnOk()
+    {
+      var P = new ecPrint.TecSyntPrinter(null) { SyntMemo = M, MarginLeft = 1.5, Options = 0 };
+      var App = Borland.Vcl.Forms.Unit.Application;
+      App.Input = new StringReader("click Button2");
+      Assert.False(ecPageSetup.Unit.SyntPageSetup(P));
+      App.Input = new StringReader("click Button1");
+      Assert.True(ecPageSetup.Unit.SyntPageSetup(P));
+      Assert.Equal((1.5, (lorvoRo.TSyntMemoPrintOptions)0), (P.MarginLeft, P.Options));
+      Assert.Same(M, P.SyntMemo);
     }
   }
 }

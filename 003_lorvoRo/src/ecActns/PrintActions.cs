@@ -74,7 +74,10 @@ namespace ecActns
 
 		public override void ExecuteTarget(object Target)
 		{
-			GetPrinter(GetControl(Target)).Print();
+			// The pages are laid out for the memo's current text before they are printed.
+			TecSyntPrinter printer = GetPrinter(GetControl(Target));
+			printer.UpdatePages();
+			printer.Print();
 		}
 
 		[ComVisible(false)]

@@ -1,0 +1,8 @@
+object SyntPreviewForm: TSyntPreviewForm
+  Caption = 'Print preview'
+  ClientHeight = 480
+  ClientWidth = 400
+  object ecSyntPreview1: TecSyntPreview
+    Align = alClient
+  end
+end
