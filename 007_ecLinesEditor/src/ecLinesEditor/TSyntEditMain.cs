@@ -17,13 +17,9 @@ using lorvoRo;
 using ecSyntDlg;
 using Borland.Vcl.ActnList;
 using ecActns;
-using ecAutoRepl;
 using Borland.Vcl.Menus;
 using Borland.Vcl.ImgList;
-using ecStyles;
 using ecStylesCombo;
-using ecKeyMapping;
-using ecActnCust;
 using Borland.Vcl.StdActns;
 
 /// <summary>
@@ -239,14 +235,14 @@ public class TSyntEditMain : TForm {
 	/// to toggle.
 	/// </summary>
 	public void Bookmark91Click(Object Sender) {
-    ((TCustomSyntaxMemo)SyntaxMemo1).ToggleBookmark(TComponentHelper.get_Tag((Component)Sender));
+    ((TCustomSyntaxMemo)SyntaxMemo1).ToggleBookmark(Borland.Vcl.Variants.VariantHelper.op_Implicit(TComponentHelper.get_Tag((Component)Sender)));
 	}
 
 	/// <summary>
 	/// Shared handler for the "go to" bookmark items; the Tag again carries the bookmark number.
 	/// </summary>
 	public void Bookmark92Click(Object Sender) {
-    ((TCustomSyntaxMemo)SyntaxMemo1).GotoBookmark(TComponentHelper.get_Tag((Component)Sender));
+    ((TCustomSyntaxMemo)SyntaxMemo1).GotoBookmark(Borland.Vcl.Variants.VariantHelper.op_Implicit(TComponentHelper.get_Tag((Component)Sender)));
 	}
 
 	/// <summary>

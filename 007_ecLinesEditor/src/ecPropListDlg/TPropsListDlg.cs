@@ -88,7 +88,7 @@ public class TPropsListDlg : TForm {
     if (SyntaxMemo1.Lines.Count == 0)
       sRow = "";
     else
-      sRow = SyntaxMemo1.Lines[Pos.Y] ?? "";
+      sRow = ((TStrings)SyntaxMemo1.Lines)[Pos.Y] ?? "";
     // Takes the text left of the caret, clamping Pos.X to 0..line length, and trims it. For
     // example "  Form1.Font." with X=13 gives "Form1.Font.".
     arr = Borland.Vcl.SysUtils.Unit.Trim(sRow.Substring(0, Math.Max(0, Math.Min(Pos.X, sRow.Length)))) ?? "";

@@ -5,7 +5,6 @@ using Borland.Vcl;
 using Borland.Vcl.Design.DesignEditors;
 using Borland.Vcl.Design.DesignIntf;
 using Borland.Vcl.Design;
-using Borland.Vcl.Design.OIForm;
 using Borland.Vcl.Classes;
 using Borland.Vcl.Controls;
 using Borland.Vcl.Forms;
