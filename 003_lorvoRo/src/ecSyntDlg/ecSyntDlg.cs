@@ -377,6 +377,9 @@ namespace ecSyntDlg
 			int StrtPos;
 			int EndPos;
 			
+			// The direction asked for becomes the finder's, so the caret lands where the next
+			// search that way starts (a match's start going back) and SearchAgain keeps it.
+			if(ToBack) FFlags |= TSearchOptions.ftBackward; else FFlags &= ~TSearchOptions.ftBackward;
 			EndPos = FControl.Lines.TextLength();
 			StrtPos = 1;
 			if(FromCur)
