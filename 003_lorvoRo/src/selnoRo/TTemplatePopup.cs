@@ -30,20 +30,26 @@ namespace selnoRo
       Items.Clear();
       DisplayItems.Clear();
       if ((FOptions & TCodeTemplateOptions.ctIncludeOwn) != 0)
+        AddTemplates(FTemplates);
+      // The templates of the memo's lexer follow the popup's own.
+      if ((FOptions & TCodeTemplateOptions.ctIncludeLexer) != 0 && SyntMemo != null && SyntMemo.SyntaxAnalyzer != null)
+        AddTemplates(SyntMemo.SyntaxAnalyzer.CodeTemplates);
+    }
+
+    internal void AddTemplates(TCodeTemplates Templates)
+    {
+      for (int i = 0; i < Templates.Count; i++)
       {
-        for (int i = 0; i < FTemplates.Count; i++)
-        {
-          TCodeTemplate t = FTemplates[i];
-          string code = t.Code.Text;
-          // The last line break of the code is not inserted.
-          if (code.EndsWith("\r\n"))
-            code = code.Substring(0, code.Length - 2);
-          Items.Add(code);
-          string disp = t.Name;
-          if ((FOptions & TCodeTemplateOptions.ctDisplayDesc) != 0 && !string.IsNullOrEmpty(t.Description))
-            disp = disp + "\t" + t.Description;
-          DisplayItems.Add(disp);
-        }
+        TCodeTemplate t = Templates[i];
+        string code = t.Code.Text;
+        // The last line break of the code is not inserted.
+        if (code.EndsWith("\r\n"))
+          code = code.Substring(0, code.Length - 2);
+        Items.Add(code);
+        string disp = t.Name;
+        if ((FOptions & TCodeTemplateOptions.ctDisplayDesc) != 0 && !string.IsNullOrEmpty(t.Description))
+          disp = disp + "\t" + t.Description;
+        DisplayItems.Add(disp);
       }
     }
 
@@ -51,6 +57,9 @@ namespace selnoRo
       : base(AOwner)
     {
       FTemplates = new TCodeTemplates(this);
+      // A template's code spans lines, so the list holding it keeps each entry whole.
+      FItems.Free();
+      FItems = new TStringList();
       FOptions = TCodeTemplateOptions.ctIncludeOwn | TCodeTemplateOptions.ctIncludeLexer | TCodeTemplateOptions.ctDisplayDesc;
       // Ctrl+J
       FShortCut = (TShortCut) 16458;
