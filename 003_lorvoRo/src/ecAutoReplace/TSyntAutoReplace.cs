@@ -13,8 +13,8 @@ using lorvoRo;
 namespace ecAutoReplace
 {
   /// <summary>
-  /// Replaces words while typing: Items holds "word=replacement" lines; when a separator is typed
-  /// after a word of the list, the word is replaced. CorrCurKey corrects the word at the caret,
+  /// Replaces words while typing: Items holds "word replacement" lines, parted by Separator; when a
+  /// character that is no letter is typed after a word of the list, the word is replaced. CorrCurKey corrects the word at the caret,
   /// CorrAllKey corrects every word of the text.
   /// </summary>
   public class TSyntAutoReplace : Component, IecTextClient, IlorvoRoPlugIn, IDisposable
@@ -59,11 +59,25 @@ namespace ecAutoReplace
       for (int i = 0; i < FItems.Count; i++)
       {
         string s = FItems[i];
-        int p = s.IndexOf('=');
+        int p = SeparatorPos(s);
         string name = p < 0 ? s : s.Substring(0, p);
         if (string.Compare(name, AWord, FIgnoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal) == 0)
           return i;
       }
+      return -1;
+    }
+
+    /// <summary>
+    /// Where the word of an item line ends: at its separator, or at its first blank when the
+    /// separator is a blank (the dialog highlights only a separator above 32).
+    /// </summary>
+    internal int SeparatorPos([In] string S)
+    {
+      if (FSeparator > ' ')
+        return S.IndexOf(FSeparator);
+      for (int i = 0; i < S.Length; i++)
+        if (S[i] <= ' ')
+          return i;
       return -1;
     }
 
@@ -74,7 +88,7 @@ namespace ecAutoReplace
     internal string GetReplace([In] string AWord, int Index)
     {
       string s = FItems[Index];
-      int p = s.IndexOf('=');
+      int p = SeparatorPos(s);
       string rep = p < 0 ? "" : s.Substring(p + 1);
       if (FMaintainCase && AWord.Length > 0 && rep.Length > 0)
       {
@@ -162,7 +176,7 @@ namespace ecAutoReplace
     }
 
     /// <summary>
-    /// A separator typed right after a word triggers the replacement of that word.
+    /// A character that is no letter, typed right after a word, triggers the replacement of that word.
     /// </summary>
     internal void TextChanged(object Sender, int Pos, int Count, int LineChange)
     {
@@ -171,9 +185,7 @@ namespace ecAutoReplace
       string text = FSyntMemo.Lines.Text;
       if (Pos < 0 || Pos >= text.Length)
         return;
-      char c = text[Pos];
-      bool isSep = FSeparator <= ' ' ? (c <= ' ') : c == FSeparator;
-      if (isSep || !evriLin.Unit.IsLetter(c) && FSeparator <= ' ' && char.IsPunctuation(c))
+      if (!evriLin.Unit.IsLetter(text[Pos]))
         ReplaceWordBefore(Pos);
     }
 
@@ -267,8 +279,8 @@ namespace ecAutoReplace
     public TShortCut CorrAllKey { get { return FCorrAllKey; } set { FCorrAllKey = value; } }
 
     /// <summary>
-    /// Character that ends a word and triggers its replacement; a space (or any code up to 32)
-    /// means any blank or punctuation character.
+    /// Character that parts the word from its replacement in an item line; a space (or any code up
+    /// to 32) means any blank.
     /// </summary>
     public char Separator { get { return FSeparator; } set { FSeparator = value; } }
 

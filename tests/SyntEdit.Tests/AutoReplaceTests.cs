@@ -1,0 +1,64 @@
+using System;
+using System.IO;
+using Borland.Vcl.Controls;
+using Borland.Vcl.Forms;
+using ecAutoReplace;
+using lorvoRo;
+using Xunit;
+
+namespace SyntEdit.Tests
+{
+  /// <summary>J9: auto-replace while typing in a shown memo.</summary>
+  [Collection("Application")]
+  public class AutoReplaceTests : IDisposable
+  {
+    readonly TForm F = new TForm(null);
+    readonly TSyntaxMemo M;
+    readonly TSyntAutoReplace R;
+
+    public AutoReplaceTests()
+    {
+      M = new TSyntaxMemo(F) { Parent = F, Align = TAlign.alClient };
+      R = new TSyntAutoReplace(F) { SyntMemo = M };
+      R.Items.Text = "teh the\r\nrecieve receive";
+      F.Show();
+      M.SetFocus();
+      App.Output = new StringWriter();
+    }
+    public void Dispose() => F.Free();
+
+    static TApplication App => Borland.Vcl.Forms.Unit.Application;
+
+    string Do(params string[] Input)
+    {
+      foreach (string l in Input) App.HandleInputLine(l);
+      return M.Lines.Text.Replace("\r\n", "|");
+    }
+
+    [Fact]
+    public void AWordOfTheListIsReplacedWhenTheWordEnds()
+    {
+      Assert.Equal("the x", Do("type teh x"));
+      // the case of the typed word is kept; letters alone replace nothing; undo takes the replacement back
+      Assert.Equal("the x The, THE.|tehx", Do("type  Teh, TEH.", "key Enter", "type tehx"));
+      Assert.Equal("the x The, THE.|tehx|teh.", Do("key Enter", "type teh.", "key Ctrl+Z"));
+      // with case kept as typed off, and a separator other than a blank in the list
+      R.MaintainCase = false;
+      R.Separator = '=';
+      R.Items.Text = "teh=the";
+      Assert.Equal("the x The, THE.|tehx|teh.|the ", Do("key End", "key Enter", "type Teh "));
+    }
+
+    [Fact]
+    public void CorrectionKeysReplaceTheCurrentWordOrAllWords()
+    {
+      R.Enabled = false;
+      R.CorrCurKey = (Borland.Vcl.Classes.TShortCut)0x4052; // Ctrl+R
+      R.CorrAllKey = (Borland.Vcl.Classes.TShortCut)0x6052; // Ctrl+Shift+R
+      Assert.Equal("teh recieve teh", Do("type teh recieve teh"));
+      Assert.Equal("teh recieve teh", Do("key Ctrl+Home", "key Right", "key Right", "key Right", "key Right", "key Right"));
+      Assert.Equal("teh receive teh", Do("key Ctrl+R"));
+      Assert.Equal("the receive the", Do("key Ctrl+Shift+R"));
+    }
+  }
+}
