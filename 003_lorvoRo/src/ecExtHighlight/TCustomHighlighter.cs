@@ -91,6 +91,9 @@ namespace ecExtHighlight {
 					// after the end of the edit, or at max.
 					while ((next < max) && !evriLin.Unit.IsSpaceChar(Editor.Lines.FText[next + 1 - 1]))
 						next++;
+					// The ranges found in the widened span are dropped, as the span is checked
+					// again (queued, rescanned from prev, or not yet reached).
+					FRanges.DeleteIntersected(prev, next);
 					// Text past FCheckPos has not been scanned yet, so only edits before it need
 					// work. If the widened span reaches FCheckPos, the scan position is pulled
 					// back to prev. Otherwise the span is queued for a separate check.

@@ -45,7 +45,8 @@ namespace ecSpell
 
     /// <summary>
     /// One word list of a TecDictionary: a sorted, case-insensitive list of words, loaded from and
-    /// saved to a plain text file (one word a line). A list that is not Active is not searched.
+    /// saved to a plain text file (one word a line). A list that is not Active is not searched; a
+    /// new list is active, and naming its file loads the file.
     /// </summary>
     public class TecDictionaryWords : IDisposable
     {
@@ -64,6 +65,7 @@ namespace ecSpell
             FWords.CaseSensitive = false;
             FWords.Sorted = true;
             FWords.Duplicates = TDuplicates.dupIgnore;
+            FActive = true;
         }
 
         /// <summary>
@@ -178,7 +180,7 @@ namespace ecSpell
 
         public string Language { get { return FLanguage; } set { FLanguage = value; } }
 
-        public string FileName { get { return FFileName; } set { FFileName = value; } }
+        public string FileName { get { return FFileName; } set { if (FFileName != value) Load(value); } }
 
         public bool Active { get { return FActive; } set { SetActive(value); } }
 
