@@ -56,11 +56,11 @@ namespace SyntEdit.Tests
     [Fact]
     public void AutoCompleteOpensByItselfAfterTheStartString()
     {
-      TAutoCompletePopup P = new TAutoCompletePopup(F) { SyntMemo = M, StartString = ".", Delay = 1 };
+      TAutoCompletePopup P = new TAutoCompletePopup(F) { SyntMemo = M, StartString = ".", Delay = 200 };
       P.Items.Text = "Length\r\nLeft";
       Do("type s.");
       Assert.False(P.Visible);
-      Do("wait 20", "wait 1");
+      Do("wait 250");
       Assert.True(P.Visible);
       Assert.Equal("s.Left", Do("key Down", "key Enter"));
     }

@@ -8,6 +8,7 @@ using ecExtHighlight;
 using ecSpell;
 using lorvoRo;
 using Xunit;
+using W = Borland.Vcl.Windows.Unit;
 
 namespace SyntEdit.Tests
 {
@@ -98,6 +99,21 @@ namespace SyntEdit.Tests
       Assert.Equal(TColor.clBlue, runs.Single(t => t.Text.Contains("www")).Color);
       Assert.Equal(TFontStyles.fsUnderline, runs.Single(t => t.Text.Contains("www")).Style);
       Assert.NotEqual(TColor.clBlue, runs.Single(t => t.Text.Contains("see")).Color);
+      // Ctrl+click on the link runs its shell command
+      // (its window is the main form's; one made here is given up afterwards so a program's first form becomes main)
+      TForm main = App.MainForm == null ? App.CreateForm<TForm>() : null;
+      Borland.Vcl.ShellAPI.Unit.Executed.Clear();
+      M.CaretStrPos = 8;
+      var p = M.CaretToMouse(8, 0);
+      W.SendMessage(M.Handle, (uint)Borland.Vcl.Messages.Unit.WM_LBUTTONDOWN, 1, (p.Y + 1) << 16 | p.X);
+      W.SendMessage(M.Handle, (uint)Borland.Vcl.Messages.Unit.WM_LBUTTONUP, 0, (p.Y + 1) << 16 | p.X);
+      Assert.Empty(Borland.Vcl.ShellAPI.Unit.Executed);
+      W.SetKeyDown(W.VK_CONTROL, true);
+      W.SendMessage(M.Handle, (uint)Borland.Vcl.Messages.Unit.WM_LBUTTONDOWN, 9, (p.Y + 1) << 16 | p.X);
+      W.SendMessage(M.Handle, (uint)Borland.Vcl.Messages.Unit.WM_LBUTTONUP, 8, (p.Y + 1) << 16 | p.X);
+      W.SetKeyDown(W.VK_CONTROL, false);
+      if (main != null) { App.Terminate(); main.Free(); }
+      Assert.Equal(new[] { "open http://www.example.com" }, Borland.Vcl.ShellAPI.Unit.Executed);
       // without highlighting the link keeps its range but is painted as plain text
       H.Highlighting = false;
       App.ProcessMessages();
