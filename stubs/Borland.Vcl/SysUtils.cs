@@ -192,6 +192,8 @@ namespace Borland.Vcl.SysUtils
     /// <summary>S between Quote characters, the quotes inside doubled.</summary>
     public static string AnsiQuotedStr(string S, char Quote) =>
       Quote + (S ?? "").Replace(Quote.ToString(), new string(Quote, 2)) + Quote;
+    /// <summary>S without its AQuote quotes and with doubled quotes made single; unquoted text as it is.</summary>
+    public static string DequotedStr(string S, char AQuote) => AnsiDequotedStr(S, AQuote);
     public static string AnsiDequotedStr(string S, char AQuote)
     {
       if (string.IsNullOrEmpty(S) || S[0] != AQuote) return S ?? "";

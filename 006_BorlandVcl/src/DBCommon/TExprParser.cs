@@ -689,17 +689,17 @@ namespace Borland.Vcl.DBCommon
             // These two checks are mirror images. With poExprRequiresAgg the root must be an
             // aggregate, so a constant-only expression fails. Without it, any aggregate at the
             // root fails, which keeps SUM and similar functions out of record filters.
-            if ((FParserOptions & TParserOptions.poExprRequiresAgg) != 0)
+            if ((FParserOptions & TParserOptions.poAggregate) != 0)
                 if (Node.FScopeKind != TExprScopeKind.skAgg)
                 {
                     DbUnit.DatabaseError(DelphiSystem.LoadResString(typeof(DBConsts), "Borland.Vcl.DBConsts:SExprNotAgg"), null);
                 }
-            if ((FParserOptions & TParserOptions.poExprRequiresAgg) == 0)
+            if ((FParserOptions & TParserOptions.poAggregate) == 0)
                 if (Node.FScopeKind == TExprScopeKind.skAgg)
                 {
                     DbUnit.DatabaseError(DelphiSystem.LoadResString(typeof(DBConsts), "Borland.Vcl.DBConsts:SExprNoAggFilter"), null);
                 }
-            if ((ParserOptions & TParserOptions.poExprNameAssign) != 0)
+            if ((ParserOptions & TParserOptions.poFieldNameGiven) != 0)
             {
                 FieldNode = FFilter.NewNode(TExprNodeKind.enField, TCANOperator.coNOTDEFINED, FFieldName,
                     null, null);
@@ -720,8 +720,8 @@ namespace Borland.Vcl.DBCommon
             }
             // A plain record filter must produce a boolean. Aggregates and assignments may yield
             // any of the types checked above.
-            if (((FParserOptions & TParserOptions.poExprRequiresAgg) == 0) && ((ParserOptions &
-                TParserOptions.poExprNameAssign) == 0))
+            if (((FParserOptions & TParserOptions.poAggregate) == 0) && ((ParserOptions &
+                TParserOptions.poFieldNameGiven) == 0))
                 if (Node.FDataType != TFieldType.ftBoolean)
                 {
                     DbUnit.DatabaseError(DelphiSystem.LoadResString(typeof(DBConsts), "Borland.Vcl.DBConsts:SExprIncorrect"), null);
@@ -749,7 +749,7 @@ namespace Borland.Vcl.DBCommon
             Borland.Delphi.System.TObjectHelper.Free(this);
         }
 
-        public Borland.Delphi.System.TClass ClassType()
+        public Borland.Delphi.System.ClassReference ClassType()
         {
             return Borland.Delphi.System.TObjectHelper.ClassType(this);
         }
@@ -764,7 +764,7 @@ namespace Borland.Vcl.DBCommon
             return Borland.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
         }
 
-        public static Borland.Delphi.System.TClass ClassParent(Borland.Delphi.System.TClass Self)
+        public static Borland.Delphi.System.ClassReference ClassParent(Borland.Delphi.System.TClass Self)
         {
             return Borland.Delphi.System.TObjectHelper.ClassParent(Self);
         }
