@@ -2,7 +2,7 @@ using System;
 
 namespace Borland.Vcl.DBCtrls
 {
-  public class TNavButton : Borland.Vcl.Buttons.TSpeedButton
+  public partial class TNavButton : Borland.Vcl.Buttons.TSpeedButton
   {
     internal TNavigateBtn FIndex;
     internal TNavButtonStyle FNavStyle;

@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Forms;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Security.Permissions;

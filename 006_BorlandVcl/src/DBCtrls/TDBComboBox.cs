@@ -278,21 +278,21 @@ namespace Borland.Vcl.DBCtrls
 		/// Edit() is called before the base change event, so handlers see the dataset in edit mode.
 		/// Modified() afterwards marks the field for writing back by UpdateData.
 		/// </summary>
-		protected override void Change()
+		protected internal override void Change()
 		{
 			FDataLink.Edit();
 			base.Change();
 			FDataLink.Modified();
 		}
 
-		protected override void Click()
+		public override void Click()
 		{
 			FDataLink.Edit();
 			base.Click();
 			FDataLink.Modified();
 		}
 
-		protected override void ComboWndProc(ref TMessage Message, [HWND] uint ComboWnd, IntPtr ComboProc)
+		protected internal override void ComboWndProc(ref TMessage Message, [HWND] uint ComboWnd, IntPtr ComboProc)
 		{
 			if ((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0)
 			{
@@ -307,7 +307,7 @@ namespace Borland.Vcl.DBCtrls
 			base.ComboWndProc(ref Message, ComboWnd, ComboProc);
 		}
 
-		protected override void CreateWnd()
+		protected internal override void CreateWnd()
 		{
 			base.CreateWnd();
 			// A new window starts writable, so read-only is applied again each time the handle is
@@ -315,9 +315,9 @@ namespace Borland.Vcl.DBCtrls
 			SetEditReadOnly();
 		}
 
-		protected override void DropDown() => base.DropDown();
+		protected internal override void DropDown() => base.DropDown();
 
-		protected override void KeyDown(ref ushort Key, TShiftState Shift)
+		protected internal override void KeyDown(ref ushort Key, TShiftState Shift)
 		{
 			base.KeyDown(ref Key, Shift);
 			// Backspace and keys 32 to 255 try to start editing. If that fails, the Up and Down
@@ -334,7 +334,7 @@ namespace Borland.Vcl.DBCtrls
 			}
 		}
 
-		protected override void KeyPress(ref char Key)
+		protected internal override void KeyPress(ref char Key)
 		{
 			base.KeyPress(ref Key);
 			// Printable characters the field rejects beep and are turned into #0. After that the
@@ -367,7 +367,7 @@ namespace Borland.Vcl.DBCtrls
 			}
 		}
 
-		protected override void Loaded()
+		protected internal override void Loaded()
 		{
 			base.Loaded();
 			// At design time the control fills its text after streaming, to show the field value
@@ -378,7 +378,7 @@ namespace Borland.Vcl.DBCtrls
 			}
 		}
 
-		protected override void Notification(Component AComponent, TOperation Operation)
+		protected internal override void Notification(Component AComponent, TOperation Operation)
 		{
 			base.Notification(AComponent, Operation);
 			if (Operation == TOperation.opRemove && FDataLink != null && object.Equals(AComponent, DataSource))
@@ -387,7 +387,7 @@ namespace Borland.Vcl.DBCtrls
 			}
 		}
 
-		protected override void SetItems(TStrings Value)
+		protected internal override void SetItems(TStrings Value)
 		{
 			base.SetItems(Value);
 			// The field text is matched again against the new items, because a value may now gain
@@ -395,7 +395,7 @@ namespace Borland.Vcl.DBCtrls
 			DataChange(this);
 		}
 
-		protected override void SetStyle(TComboBoxStyle Value)
+		protected internal override void SetStyle(TComboBoxStyle Value)
 		{
 			// A simple-style combo cannot be painted as a copy in a fixed-source panel, so that
 			// combination raises a database error before the style is applied.
@@ -406,7 +406,7 @@ namespace Borland.Vcl.DBCtrls
 			base.SetStyle(Value);
 		}
 
-		protected override void WndProc(ref TMessage Message)
+		protected internal override void WndProc(ref TMessage Message)
 		{
 			if ((TComponentHelper.get_ComponentState(this) & TComponentState.csDesigning) == 0)
 			{

@@ -18,7 +18,7 @@ namespace Borland.Vcl.DBCtrls
     using Borland.Vcl.Variants;
     using Borland.Vcl.Windows;
 
-    public class TDBLookupListBox : TDBLookupControl
+    public partial class TDBLookupListBox : TDBLookupControl
     {
         internal int FRecordIndex;
         internal int FRecordCount;
@@ -54,7 +54,7 @@ namespace Borland.Vcl.DBCtrls
             Height = Height;
         }
 
-        protected override void CreateParams(ref TCreateParams Params)
+        protected internal override void CreateParams(ref TCreateParams Params)
         {
             base.CreateParams(ref Params);
             // A single border uses the sunken client edge (extended style 512) for 3D new-style
@@ -66,7 +66,7 @@ namespace Borland.Vcl.DBCtrls
                     Params.Style = Params.Style | 8388608;
         }
 
-        protected override void CreateWnd()
+        protected internal override void CreateWnd()
         {
             base.CreateWnd();
             UpdateScrollBar();
@@ -369,7 +369,7 @@ namespace Borland.Vcl.DBCtrls
         /// The arrow keys move one row. Page Up and Page Down move one row less than a full page,
         /// so one row stays in view. Home and End use int extremes as markers for First and Last.
         /// </summary>
-        protected override void KeyDown(ref ushort Key, TShiftState Shift)
+        protected internal override void KeyDown(ref ushort Key, TShiftState Shift)
         {
             base.KeyDown(ref Key, Shift);
             if (CanModify())
@@ -425,7 +425,7 @@ namespace Borland.Vcl.DBCtrls
             }
         }
 
-        protected override void KeyPress(ref char Key)
+        protected internal override void KeyPress(ref char Key)
         {
             base.KeyPress(ref Key);
             ProcessSearchKey(Key);
@@ -435,7 +435,7 @@ namespace Borland.Vcl.DBCtrls
         /// Reposition the list onto the new key unless the change came from the list itself. When
         /// the list is active and LocateKey returns false, the list goes back to its first record.
         /// </summary>
-        protected override void KeyValueChanged()
+        protected internal override void KeyValueChanged()
         {
             if (ListActive && !(FLockPosition || LocateKey()))
                 ListLink.DataSet.First();
@@ -452,7 +452,7 @@ namespace Borland.Vcl.DBCtrls
         /// The window indices are cached for Paint and the key handling, which must not query the
         /// link while moving ActiveRecord.
         /// </summary>
-        protected override void ListLinkDataChanged()
+        protected internal override void ListLinkDataChanged()
         {
             if (ListActive)
             {
@@ -481,7 +481,7 @@ namespace Borland.Vcl.DBCtrls
         /// <summary>
         /// Searching by typing restarts on any click.
         /// </summary>
-        protected override void MouseDown(TMouseButton Button, TShiftState Shift, int X, int Y)
+        protected internal override void MouseDown(TMouseButton Button, TShiftState Shift, int X, int Y)
         {
             if (Button == TMouseButton.mbLeft)
             {
@@ -515,7 +515,7 @@ namespace Borland.Vcl.DBCtrls
             base.MouseDown(Button, Shift, X, Y);
         }
 
-        protected override void MouseMove(TShiftState Shift, int X, int Y)
+        protected internal override void MouseMove(TShiftState Shift, int X, int Y)
         {
             if (FTracking)
             {
@@ -528,7 +528,7 @@ namespace Borland.Vcl.DBCtrls
             base.MouseMove(Shift, X, Y);
         }
 
-        protected override void MouseUp(TMouseButton Button, TShiftState Shift, int X, int Y)
+        protected internal override void MouseUp(TMouseButton Button, TShiftState Shift, int X, int Y)
         {
             if (FTracking)
             {
@@ -544,7 +544,7 @@ namespace Borland.Vcl.DBCtrls
         /// Each row is drawn by switching ActiveRecord to it. The index is restored at the end, and
         /// only when there are records, because index 0 is kept otherwise.
         /// </summary>
-        protected override void Paint()
+        protected internal override void Paint()
         {
             Canvas.Font = Font;
             int SW = 0;
@@ -640,7 +640,7 @@ namespace Borland.Vcl.DBCtrls
         /// Refresh in finally so the cached state and display are updated even if rebuilding the
         /// field lists fails.
         /// </summary>
-        protected override void UpdateListFields()
+        protected internal override void UpdateListFields()
         {
             try
             {

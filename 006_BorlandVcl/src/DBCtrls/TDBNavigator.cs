@@ -525,7 +525,7 @@ namespace Borland.Vcl.DBCtrls
 		/// <summary>
 		/// Buttons are created internally, so none are handed out for streaming.
 		/// </summary>
-		public override void GetChildren(TGetChildProc Proc, System.ComponentModel.Component Root)
+		protected internal override void GetChildren(TGetChildProc Proc, System.ComponentModel.Component Root)
 		{
 		}
 

@@ -133,7 +133,7 @@ public partial class TDBRadioGroup : TCustomRadioGroup, IDataControl
     }
 
     protected internal virtual void  Change() { if (FOnChange != null) FOnChange(this); }
-    protected internal override void  Click()
+    public override void  Click()
     {
         // Clicks raised while matching a record value are skipped so loading a record never counts
         // as an edit.

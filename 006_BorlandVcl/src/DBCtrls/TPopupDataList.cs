@@ -8,11 +8,10 @@ using Borland.Vcl.StdCtrls;
 using Borland.Vcl.Grids;
 using Borland.Vcl.Messages;
 
-using SyntEditNet;
 
 namespace Borland.Vcl.DBCtrls
 {
-	public class TPopupDataList : TDBLookupListBox
+	public partial class TPopupDataList : TDBLookupListBox
 	{
 		[Borland.Delphi.System.MessageMethod(0x0021)]
 		public virtual void WMMouseActivate(ref TMessage Message)
