@@ -1065,7 +1065,7 @@ namespace ecPropManager
 		{
 			int i, j;
 			int Temp_13;
-			(Control as TControlHack).Font.Charset = Self.FCharset;
+			Control.Font.Charset = Self.FCharset;
 			if (Control is TWinControl)
 			{
 				TWinControl wc = (TWinControl)Control;

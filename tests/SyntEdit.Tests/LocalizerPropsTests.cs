@@ -1,0 +1,89 @@
+using System;
+using System.IO;
+using Borland.Vcl.Classes;
+using Borland.Vcl.Forms;
+using Borland.Vcl.Graphics;
+using Borland.Vcl.StdCtrls;
+using ecPropManager;
+using Xunit;
+
+namespace SyntEdit.Tests
+{
+  /// <summary>J21 localizer and J16 property manager, over a form with a button and a memo.</summary>
+  [Collection("Application")]
+  public class LocalizerPropsTests : IDisposable
+  {
+    readonly TForm F = new TForm(null) { Caption = "Main" };
+    readonly TButton B;
+    readonly TMemo M;
+
+    public LocalizerPropsTests()
+    {
+      B = new TButton(F) { Name = "Button1", Parent = F, Caption = "OK" };
+      M = new TMemo(F) { Name = "Memo1", Parent = F };
+    }
+    public void Dispose() => F.Free();
+
+    [Fact]
+    public void LocalizerGathersTheFormsTextsAndAppliesTranslatedOnes()
+    {
+      M.Lines.Text = "a\r\nb";
+      TStringList l = new TStringList();
+      ecPropManager.Unit.AddLocalizableProps(F, l);
+      Assert.Equal("[TForm]|TForm.Caption=Main|TForm.Button1.Caption=OK|TForm.Memo1.Lines.Text=a|b|", l.Text.Replace("\r\n", "|"));
+      TecLocalizer loc = new TecLocalizer(F) { Charset = (TFontCharset)204 };
+      loc.Properties.Text = l.Text.Replace("=OK", "=Fine").Replace("=a|b", "=x|y|").Replace("=Main", "=Haupt");
+      Assert.True(ecPropManager.Unit.LocalizeObject(F));
+      Assert.Equal(new[] { "Haupt", "Fine", "x\r\ny" }, new[] { F.Caption, B.Caption, M.Text });
+      Assert.Equal((TFontCharset)204, B.Font.Charset);
+    }
+
+    [Fact]
+    public void LocalizerMatchesClassesIgnoringCaseAndSkipsCommentsAndBadEntries()
+    {
+      TecLocalizer loc = new TecLocalizer(F);
+      loc.Properties.Text = "tbutton.Caption=x\r\nTButton.Nothing=1\r\nTBUTTON.Caption=A=B\r\nTForm.Caption";
+      // only the button's class has entries: the form itself is left as it is
+      Assert.False(loc.LocalizeObject(F));
+      Assert.Equal(new[] { "A=B", "", "Main" }, new[] { B.Caption, B.Hint, F.Caption });
+      B.Caption = "OK";
+      loc.Enabled = false;
+      Assert.False(ecPropManager.Unit.LocalizeObject(B));
+      Assert.Equal("OK", B.Caption);
+    }
+
+    [Fact]
+    public void PropsManagerKeepsObjectsInStepWithTheTemplateAndStoresIt()
+    {
+      TButton b2 = new TButton(F) { Name = "Button2", Parent = F };
+      TPropsManager pm = new TPropsManager(F) { Template = B };
+      pm.Properties.Text = "Caption\r\nFont\r\nHint";
+      B.Font.Size = 14;
+      pm.Add(b2);
+      Assert.Equal(new object[] { "OK", 14 }, new object[] { b2.Caption, b2.Font.Size });
+      B.Hint = "tip";
+      pm.UpdateAll();
+      Assert.Equal("tip", b2.Hint);
+      b2.Hint = "two";
+      pm.CopyFrom(b2);
+      Assert.Equal("two", B.Hint);
+
+      string ini = Path.GetTempFileName();
+      try
+      {
+        foreach (bool reg in new[] { false, true })
+        {
+          pm.UseRegistry = reg;
+          pm.IniFileName = ini;
+          B.Caption = "Saved"; B.Font.Size = 11; B.Font.Name = "Courier New";
+          pm.SaveProps();
+          B.Caption = "Changed"; B.Font.Size = 8; B.Font.Name = "Arial";
+          pm.LoadProps();
+          Assert.Equal(new object[] { "Saved", 11, "Courier New" }, new object[] { B.Caption, B.Font.Size, B.Font.Name });
+        }
+        Assert.Contains("[Button1]", File.ReadAllText(ini));
+      }
+      finally { File.Delete(ini); }
+    }
+  }
+}
