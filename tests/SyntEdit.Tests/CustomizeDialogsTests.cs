@@ -1,0 +1,44 @@
+using System.IO;
+using Borland.Vcl.Controls;
+using Borland.Vcl.Forms;
+using lorvoRo;
+using Xunit;
+
+namespace SyntEdit.Tests
+{
+  /// <summary>J18 the lexer and editor customizing dialogs, answered through input lines: a change
+  /// made in a dialog is applied on OK and dropped on Cancel.</summary>
+  [Collection("Application")]
+  public class CustomizeDialogsTests
+  {
+    static TApplication App => Borland.Vcl.Forms.Unit.Application;
+
+    static TSyntaxMemo MakeMemo()
+    {
+      TForm f = new TForm(null);
+      TSyntaxMemo m = new TSyntaxMemo(f) { Parent = f, Align = TAlign.alClient };
+      m.SyntaxAnalyzer = AnalyzerTests.MakeLexer();
+      return m;
+    }
+
+    static void Answer(string lines) => App.Input = new StringReader(lines);
+
+    [Fact]
+    public void CustomizeMemoWritesTheSettingsBackOnOkOnly()
+    {
+      TSyntaxMemo m = MakeMemo();
+      m.RightMargin = 80;
+      foreach (string button in new[] { "CancelBtn", "OkBtn" })
+      {
+        Answer("set Edit4.Text 40\nset ComboBox1.ItemIndex 3\nset CheckBox25.Checked True\nclick " + button);
+        Assert.Equal(button == "OkBtn", ecCustEditDlg.Unit.CustomizeSyntaxMemo(m));
+        Assert.Equal(button == "OkBtn" ? 40 : 80, m.RightMargin);
+        Assert.Equal(button == "OkBtn", m.TabMode == TTabMode.tmSmartTab);
+        Assert.Equal(button == "OkBtn", (m.Options & TSyntaxMemoOptions.soDrawCurLineFocus) != 0);
+      }
+      Answer("set Edit4.Text 5000\nclick OkBtn");
+      Assert.ThrowsAny<System.Exception>(() => ecCustEditDlg.Unit.CustomizeSyntaxMemo(m));
+      Assert.Equal(40, m.RightMargin);
+    }
+  }
+}
