@@ -40,5 +40,22 @@ namespace SyntEdit.Tests
       Assert.ThrowsAny<System.Exception>(() => ecCustEditDlg.Unit.CustomizeSyntaxMemo(m));
       Assert.Equal(40, m.RightMargin);
     }
+
+    [Fact]
+    public void LexerLibraryDialogListsTheLexersAndDeletesOrHidesThemOnTheLibrary()
+    {
+      ixteLio.TSyntaxManager lib = new ixteLio.TSyntaxManager(null);
+      foreach (string n in new[] { "Pascal", "C" }) lib.AddAnalyzer().LexerName = n;
+      App.Output = new StringWriter();
+      Answer("screen\nset LV.ItemIndex 1\nclick actDeleteLexer\nanswer no\nset LV.ItemIndex 0\nkey Space\nclick actClose");
+      Assert.True(lib.Customize());
+      Assert.Contains("[x] Pascal", App.Output.ToString());
+      Assert.Equal(2, lib.AnalyzerCount); // deleting was not confirmed
+      Assert.True(lib[0].Internal);
+      Answer("set LV.ItemIndex 1\nclick actDeleteLexer\nanswer yes\nclick actClose");
+      lib.Customize();
+      Assert.Equal(1, lib.AnalyzerCount);
+      Assert.Equal("Pascal", lib[0].LexerName);
+    }
   }
 }
