@@ -57,5 +57,20 @@ namespace SyntEdit.Tests
       Assert.Equal(1, lib.AnalyzerCount);
       Assert.Equal("Pascal", lib[0].LexerName);
     }
+
+    [Fact]
+    public void LexerPropertiesEditACopyWrittenBackOnOkOnly()
+    {
+      ixteLio.TSyntAnalyzer lexer = AnalyzerTests.MakeLexer();
+      lexer.LexerName = "Pascal";
+      foreach (string button in new[] { "Button2", "Button1" })
+      {
+        Answer("set CheckBox17.Checked " + !lexer.SkipSpaces + "\nclick " + button);
+        bool was = lexer.SkipSpaces;
+        Assert.Equal(button == "Button1", lexer.CustomizeLexer());
+        Assert.Equal(button == "Button1", lexer.SkipSpaces != was);
+        Assert.Equal(5, lexer.TokenRules.Count);
+      }
+    }
   }
 }

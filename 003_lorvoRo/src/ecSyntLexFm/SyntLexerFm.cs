@@ -228,7 +228,7 @@ namespace ecSyntLexFm {
 		public void FormShow(System.Object Sender) {
 			ComboBox32.Items.Clear();
 			System.ComponentModel.Component LexOwner = TComponentHelper.get_Owner(FEditSynt);
-			for (int I = 0, loopEnd = TComponentHelper.get_ComponentCount(LexOwner); I < loopEnd; I++) {
+			for (int I = 0, loopEnd = LexOwner == null ? 0 : TComponentHelper.get_ComponentCount(LexOwner); I < loopEnd; I++) {
 				if (TComponentHelper.get_Components(LexOwner, I) is TSyntAnalyzer) {
 					ComboBox32.Items.AddObject(((TSyntAnalyzer)TComponentHelper.get_Components(LexOwner, I)).LexerName, TComponentHelper.get_Components(LexOwner, I));
 				}
