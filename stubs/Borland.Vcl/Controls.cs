@@ -57,7 +57,7 @@ namespace Borland.Vcl.Controls
   }
 
   /// <summary>What a window is created with.</summary>
-  public struct TCreateParams
+  public partial struct TCreateParams
   {
     public string Caption;
     public uint Style;
@@ -1108,7 +1108,7 @@ namespace Borland.Vcl.Controls
     protected internal virtual void WMPaint(ref TWMPaint Message) => PaintHandler(ref Message);
     [MessageMethod(M.WM_ERASEBKGND)]
     protected internal virtual void WMEraseBkgnd(ref TWMEraseBkgnd Message) { Message.Result = 1; }
-    internal virtual void PaintHandler(ref TWMPaint Message) => PaintWindow(Message.DC);
+    internal virtual void PaintHandler(ref TWMPaint Message) => PaintWindow((int)Message.DC);
     [MessageMethod(M.WM_GETDLGCODE)]
     protected internal virtual void WMGetDlgCode(ref TWMNoParams Message) { }
     [MessageMethod(M.WM_COMMAND)]

@@ -13,6 +13,14 @@ namespace Borland.Vcl.DBConsts
     public static string SInvalidFormatType => R("SInvalidFormatType");
     public static string SFieldNotFound => R("SFieldNotFound");
     public static string SCircularDataLink => R("SCircularDataLink");
+    public static string SDataSourceChange => R("SDataSourceChange");
+    public static string SDataSetClosed => R("SDataSetClosed");
+    public static string SNotEditing => R("SNotEditing");
+    public static string SFieldReadOnly => R("SFieldReadOnly");
+    public static string SDataSetReadOnly => R("SDataSetReadOnly");
+    public static string SDataSetEmpty => R("SDataSetEmpty");
+    public static string STextTrue => R("STextTrue");
+    public static string STextFalse => R("STextFalse");
   }
 }
 

@@ -152,7 +152,7 @@ namespace Borland.Vcl.Messages
   {
     public TWMPaint() { }
     public TWMPaint(TMessage Source) : base(Source) { }
-    public int DC { get => WParam; set => WParam = value; }
+    public uint DC { get => (uint)WParam; set => WParam = (int)value; }
   }
 
   public partial class TWMSize : TMessage
@@ -182,18 +182,11 @@ namespace Borland.Vcl.Messages
     public TWMSetText(TMessage Source) : base(Source) { }
   }
 
-  /// <summary>The position record a window-position message points to.</summary>
-  public partial class TWindowPos
-  {
-    public int hwnd, hwndInsertAfter, x, y, cx, cy;
-    public uint flags;
-  }
-
   public partial class TWMWindowPosMsg : TMessage
   {
     public TWMWindowPosMsg() { }
     public TWMWindowPosMsg(TMessage Source) : base(Source) { }
-    public TWindowPos WindowPos { get; set; } = new TWindowPos();
+    public Borland.Vcl.Windows.tagWINDOWPOS WindowPos { get; set; }
   }
   public partial class TWMWindowPosChanging : TWMWindowPosMsg
   {

@@ -189,7 +189,7 @@ namespace Borland.Vcl.Windows
     public byte tmItalic, tmUnderlined, tmStruckOut, tmPitchAndFamily, tmCharSet;
   }
 
-  public struct tagPAINTSTRUCT
+  public partial struct tagPAINTSTRUCT
   {
     public uint hdc;
     public bool fErase;

@@ -22,6 +22,7 @@ namespace Borland.Vcl.DBCtrls
 	public partial class TDBRichEdit : TCustomRichEdit, IDataControl
 	{
 		#region Fields
+		internal TFieldDataLink FDataLink;
 		internal bool FAutoDisplay;
 		internal bool FFocused;
 		internal bool FMemoLoaded;

@@ -106,6 +106,13 @@ namespace Borland.Vcl.DBCtrls
     internal bool FListActive;
     internal bool FHasFocus;
     internal Borland.Vcl.Classes.TShortCut FNullValueKey;
+    internal TDataSourceLink FDataLink;
+    internal TListSourceLink FListLink;
+    internal Borland.Vcl.Db.TDataSource FLookupSource;
+    internal Borland.Vcl.Db.TField FDataField;
+    internal Borland.Vcl.Db.TField FMasterField;
+    internal Borland.Vcl.Db.TField FKeyField;
+    internal Borland.Vcl.Db.TField FListField;
 
     internal void CheckNotCircular()
     {

@@ -132,6 +132,10 @@ namespace Borland.Vcl.DBCtrls
   
   public partial class TDBLookupComboBox : TDBLookupControl 
   {
+    public TDBLookupComboBox(System.ComponentModel.Component AOwner) : base(AOwner)
+    {
+    }
+
     [CLSCompliant(false), ComVisible(false)]
     public new partial class __Class : TDBLookupControl.__Class
     {

@@ -22,6 +22,7 @@ using DBConsts = Borland.Vcl.DBConsts.Unit;
 /// Represents the Borland.Vcl.DBCtrls.TDBCheckBox class.
 /// </summary>
 public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
+    internal TFieldDataLink FDataLink;
     internal string FValueCheck;
     internal string FValueUncheck;
     internal TPaintControl FPaintControl;

@@ -20,6 +20,7 @@ namespace Borland.Vcl.DBCtrls
 	public partial class TDBComboBox : TCustomComboBox, IDataControl
 	{
 		internal TPaintControl FPaintControl;
+		internal TFieldDataLink FDataLink;
 
 		static TDBComboBox()
 		{

@@ -23,6 +23,7 @@ namespace Borland.Vcl.DBCtrls
     public partial class TDBEdit : Borland.Vcl.Mask.TCustomMaskEdit, IDataControl
     {
         internal Borland.Vcl.Controls.TControlCanvas FCanvas;
+        internal Borland.Vcl.Db.TFieldDataLink FDataLink;
         internal Borland.Vcl.Classes.TAlignment FAlignment;
         internal bool FFocused;
 

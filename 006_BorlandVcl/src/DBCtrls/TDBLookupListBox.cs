@@ -598,7 +598,7 @@ namespace Borland.Vcl.DBCtrls
                         O = 2;
                         A = F.Alignment;
                         if (UseRightToLeftAlignment())
-                            Controls.Unit.ChangeBiDiModeAlignment(ref A);
+                            Borland.Vcl.Controls.Unit.ChangeBiDiModeAlignment(ref A);
                         // Right-aligned text keeps a 3-pixel gap from the separator, and
                         // left-aligned text starts 2 pixels in.
                         if (A == Classes.TAlignment.taRightJustify)

@@ -26,6 +26,7 @@ namespace Borland.Vcl.DBCtrls
 		/// row is drawn through this control.
 		/// </summary>
 		internal TPaintControl FPaintControl;
+		internal Borland.Vcl.Db.TFieldDataLink FDataLink;
 		
 		/// <summary>
 		/// Called by the data link when the record or field changes. It rebuilds Text and
@@ -450,7 +451,7 @@ namespace Borland.Vcl.DBCtrls
 			// csPaintCopy path in WMPaint.
 			base.ControlStyle = base.ControlStyle | Borland.Vcl.Controls.TControlStyle.csReplicatable;
 			FAutoDisplay = true;
-			FDataLink = new TFieldDataLink();
+			FDataLink = new Borland.Vcl.Db.TFieldDataLink();
 			FDataLink.Control = this;
 			FDataLink.set_OnDataChange(new Classes.TNotifyEvent(DataChange));
 			FDataLink.set_OnEditingChange(new Classes.TNotifyEvent(EditingChange));

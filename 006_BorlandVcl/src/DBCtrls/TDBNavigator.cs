@@ -25,6 +25,7 @@ namespace Borland.Vcl.DBCtrls
 	public partial class TDBNavigator : TCustomPanel
 	{
 		internal TButtonSet FVisibleButtons;
+		internal TNavDataLink FDataLink;
 		internal TStrings FHints;
 		internal TStrings FDefHints;
 		internal int ButtonWidth;

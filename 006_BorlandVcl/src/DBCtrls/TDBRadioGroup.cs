@@ -18,6 +18,7 @@ public partial class TDBRadioGroup : TCustomRadioGroup, IDataControl
     /// </summary>
     internal String FValue;
     internal TStrings FValues;
+    internal TFieldDataLink FDataLink;
     internal Boolean FInSetValue;
     internal TNotifyEvent FOnChange;
 
