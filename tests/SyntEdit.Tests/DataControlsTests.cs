@@ -134,5 +134,29 @@ namespace SyntEdit.Tests
       N.BtnClick(TNavigateBtn.nbCancel);
       Assert.Equal("Ann,Di,Cy,", Names());
     }
+  
+    /// <summary>J24: the data-aware syntax memo shows a field's text, edits it in edit mode and writes it on leaving.</summary>
+    [Fact]
+    public void ADataAwareSyntaxMemoShowsAndEditsTheFieldText()
+    {
+      ecDBSyntMemo.Units.ecDBSyntMemo.Register();
+      var M = (ecDBSyntMemo.TDBSyntaxMemo)((lorvoRo.TCustomSyntaxMemo.__Class)Borland.Vcl.Classes.Unit.GetClass("TDBSyntaxMemo")).Create(F);
+      M.Parent = F; M.DataSource = S; M.DataField = "Name";
+      TDBEdit E = new TDBEdit(F) { Parent = F, DataSource = S, DataField = "Color" };
+      D.Next();
+      Assert.Equal(("Bob", TDataSetState.dsBrowse), (M.Lines.Text.TrimEnd(), D.State));
+      M.SetFocus();
+      Do("key Ctrl+End", "type !", "key Enter", "type x");
+      Assert.Equal(TDataSetState.dsEdit, D.State);
+      E.SetFocus();
+      Assert.Equal("Bob!\r\nx", D.FieldByName("Name").AsString.TrimEnd());
+      D.Cancel();
+      Assert.Equal("Bob", M.Lines.Text.TrimEnd());
+      D.FieldByName("Name").ReadOnly = true;
+      D.Next();
+      M.SetFocus();
+      Do("type z");
+      Assert.Equal(("Cy", TDataSetState.dsBrowse), (M.Lines.Text.TrimEnd(), D.State));
+    }
   }
 }
