@@ -6,11 +6,14 @@ object KeyMapDlg: TKeyMapDlg
   ClientHeight = 360
   ClientWidth = 480
   Position = poScreenCenter
+  ActiveControl = KeyMapGrid1
   object KeyMapGrid1: TKeyMapGrid
     Left = 8
     Top = 8
     Width = 464
     Height = 304
+    KeyMapping = SyntKeyMapping1
+    TabOrder = 0
   end
   object Button1: TButton
     Left = 312
