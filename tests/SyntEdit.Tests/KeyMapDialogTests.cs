@@ -71,3 +71,34 @@ namespace SyntEdit.Tests
     }
   }
 }
+
+namespace SyntEdit.Tests
+{
+  /// <summary>J18 the import rules dialog: rules ticked from another lexer are copied on OK only.</summary>
+  [Collection("Application")]
+  public class ImportRulesDialogTests
+  {
+    [Fact]
+    public void RulesTickedFromAnotherLexerAreImportedOnOkOnly()
+    {
+      TForm owner = new TForm(null);
+      ixteLio.TSyntAnalyzer source = new ixteLio.TSyntAnalyzer(owner) { LexerName = "Pascal" }, target = new ixteLio.TSyntAnalyzer(owner);
+      new ixteLio.TSyntAnalyzer(owner).LexerName = "Empty";
+      foreach (string n in new[] { "Keyword", "Comment" }) source.Formats.Add().DisplayName = n;
+      foreach (string button in new[] { "Button2", "Button1" })
+      {
+        ecImpRulesDlg.TImportRules dlg = new ecImpRulesDlg.TImportRules(null) { LexOwner = owner };
+        dlg.Collection = target.Formats;
+        // only lexers with rules of that kind are offered; OK waits for a ticked rule
+        Assert.Equal("Pascal", dlg.LList.Items.Text.Trim());
+        Borland.Vcl.Forms.Unit.Application.Input = new StringReader("click Button1\nset RuleList.ItemIndex 1\nkey Space\nclick RuleList\nclick " + button);
+        Assert.Equal(button == "Button1", dlg.ShowModal() == Borland.Vcl.Controls.Unit.mrOk);
+        dlg.Free();
+        Assert.Equal(button == "Button1" ? 1 : 0, target.Formats.Count);
+      }
+      Assert.Equal("Comment", target.Formats[0].DisplayName);
+      Assert.Equal(2, source.Formats.Count);
+      owner.Free();
+    }
+  }
+}
