@@ -59,7 +59,6 @@ namespace Borland.Vcl.Forms
     public string Hint { get; set; } = "";
     public bool ShowHint { get; set; } = true;
     public bool ShowMainForm { get; set; } = true;
-    public bool Terminated => FTerminated;
     public bool Active => true;
     public uint Handle { get; set; } = 0xA0000;
     public TCustomForm MainForm => FMainForm;
@@ -298,7 +297,6 @@ namespace Borland.Vcl.Forms
       return l;
     }
     /// <summary>The button named by the next input line when it is "answer BUTTON" (the line is taken), else null.</summary>
-    public string ReadAnswer() => PeekAnswer();
     string PeekAnswer()
     {
       if (InputEnded) return null;

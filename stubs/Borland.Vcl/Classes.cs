@@ -276,7 +276,6 @@ namespace Borland.Vcl.Classes
 
     public char Delimiter { get => FDelimiter; set => FDelimiter = value; }
     public char QuoteChar { get => FQuoteChar; set => FQuoteChar = value; }
-    public char NameValueSeparator { get => FNameValueSeparator; set => FNameValueSeparator = value; }
 
     public virtual int Add(string S)
     {
@@ -781,6 +780,5 @@ namespace Borland.Vcl.Classes
   public partial class TStringStream : TCLRStreamWrapper
   {
     public TStringStream(string AString) : base(new MemoryStream(Encoding.Default.GetBytes(AString ?? ""))) { }
-    public string DataString => Encoding.Default.GetString(((MemoryStream)FHandle).ToArray());
   }
 }

@@ -128,7 +128,6 @@ namespace Borland.Vcl.Classes
 
     public TCollectionItem.__n60825413b35711fca7359582 ItemClass => FItemClass;
     public int Count => FItems.Count;
-    public int UpdateCount => FUpdateCount;
     public MarshalByRefObject Owner => GetOwner();
 
     public TCollectionItem this[int Index] { get => get_Items(Index); set => set_Items(Index, value); }

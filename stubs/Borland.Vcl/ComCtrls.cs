@@ -87,9 +87,6 @@ namespace Borland.Vcl.ComCtrls
     public TNotifyEvent OnShow { get; set; }
     public TNotifyEvent OnHide { get; set; }
 
-    public TPageControl PageControl { get => FPageControl; set => SetPageControl(value); }
-    public bool TabVisible { get => FTabVisible; set { FTabVisible = value; FPageControl?.Invalidate(); } }
-    public bool Highlighted { get => FHighlighted; set => FHighlighted = value; }
     public int ImageIndex { get => FImageIndex; set => FImageIndex = value; }
     public int PageIndex
     {
@@ -141,7 +138,6 @@ namespace Borland.Vcl.ComCtrls
   {
     internal readonly List<TTabSheet> FPages = new List<TTabSheet>();
     internal TTabSheet FActivePage;
-    internal TTabPosition FTabPosition;
     internal TTabStyle FStyle;
     internal bool FMultiLine, FHotTrack;
     internal TCustomImageList FImages;
@@ -158,7 +154,6 @@ namespace Borland.Vcl.ComCtrls
     public TTabChangingEvent OnChanging { get; set; }
 
     public int PageCount => FPages.Count;
-    public TTabSheet get_Pages(int Index) => FPages[Index];
     public IndexedPages Pages => new IndexedPages(this);
     public struct IndexedPages
     {
@@ -166,7 +161,6 @@ namespace Borland.Vcl.ComCtrls
       internal IndexedPages(TPageControl AOwner) { FOwner = AOwner; }
       public TTabSheet this[int Index] => FOwner.FPages[Index];
     }
-    public TTabSheet ActivePage { get => FActivePage; set => SetActivePage(value); }
     public int ActivePageIndex
     {
       get => FActivePage == null ? -1 : FPages.IndexOf(FActivePage);
@@ -181,9 +175,7 @@ namespace Borland.Vcl.ComCtrls
         foreach (TTabSheet p in FPages) if (p.FTabVisible) { if (n == value) { SetActivePage(p); return; } n++; }
       }
     }
-    public TTabPosition TabPosition { get => FTabPosition; set => FTabPosition = value; }
     public TTabStyle Style { get => FStyle; set => FStyle = value; }
-    public bool MultiLine { get => FMultiLine; set => FMultiLine = value; }
     public bool HotTrack { get => FHotTrack; set => FHotTrack = value; }
     public TCustomImageList Images { get => FImages; set => FImages = value; }
 
@@ -309,7 +301,6 @@ namespace Borland.Vcl.ComCtrls
     public int StateIndex { get => FStateIndex; set => FStateIndex = value; }
     public int OverlayIndex { get => FOverlayIndex; set => FOverlayIndex = value; }
     public bool Cut { get => FCut; set => FCut = value; }
-    public bool DropTarget { get => FDropTarget; set => FDropTarget = value; }
     public int Count => FItems.Count;
     public TTreeNode get_Item(int Index) => FItems[Index];
     [System.Runtime.CompilerServices.IndexerName("Nodes")]
@@ -317,8 +308,6 @@ namespace Borland.Vcl.ComCtrls
     public bool HasChildren { get => FHasChildren || FItems.Count > 0; set => FHasChildren = value; }
     public int Level { get { int n = 0; for (TTreeNode p = FParent; p != null; p = p.FParent) n++; return n; } }
     public int Index => Siblings().IndexOf(this);
-    public int AbsoluteIndex => FOwner == null ? -1 : FOwner.AllNodes().IndexOf(this);
-    public bool Expanded { get => FExpanded; set { if (value) Expand(false); else Collapse(false); } }
     public bool Selected
     {
       get => TreeView != null && TreeView.FSelected == this;
@@ -337,14 +326,8 @@ namespace Borland.Vcl.ComCtrls
     internal List<TTreeNode> Siblings() => FParent != null ? FParent.FItems : FOwner.FRoots;
 
     public TTreeNode GetFirstChild() => FItems.Count > 0 ? FItems[0] : null;
-    public TTreeNode GetLastChild() => FItems.Count > 0 ? FItems[FItems.Count - 1] : null;
-    public TTreeNode getFirstChild() => GetFirstChild();
     public TTreeNode GetNextSibling() { List<TTreeNode> s = Siblings(); int i = s.IndexOf(this); return i >= 0 && i + 1 < s.Count ? s[i + 1] : null; }
     public TTreeNode GetPrevSibling() { List<TTreeNode> s = Siblings(); int i = s.IndexOf(this); return i > 0 ? s[i - 1] : null; }
-    public TTreeNode getNextSibling() => GetNextSibling();
-    public TTreeNode getPrevSibling() => GetPrevSibling();
-    public TTreeNode GetNextChild(TTreeNode Value) => Value?.GetNextSibling();
-    public TTreeNode GetPrevChild(TTreeNode Value) => Value?.GetPrevSibling();
     /// <summary>The next node in the whole tree, depth first.</summary>
     public TTreeNode GetNext()
     {
@@ -400,7 +383,6 @@ namespace Borland.Vcl.ComCtrls
       for (TTreeNode p = FParent; p != null; p = p.FParent) p.FExpanded = true;
     }
     public void EditText() { }
-    public void EndEdit(bool Cancel) { }
     public TRect DisplayRect(bool TextOnly)
     {
       TCustomTreeView tv = TreeView;
@@ -515,12 +497,8 @@ namespace Borland.Vcl.ComCtrls
 
     public TTreeNode Add(TTreeNode Sibling, string S) => Attach(NewNode(S, null), Sibling, TNodeAttachMode.naAdd);
     public TTreeNode AddObject(TTreeNode Sibling, string S, object Ptr) => Attach(NewNode(S, Ptr), Sibling, TNodeAttachMode.naAdd);
-    public TTreeNode AddFirst(TTreeNode Sibling, string S) => Attach(NewNode(S, null), Sibling, TNodeAttachMode.naAddFirst);
-    public TTreeNode AddObjectFirst(TTreeNode Sibling, string S, object Ptr) => Attach(NewNode(S, Ptr), Sibling, TNodeAttachMode.naAddFirst);
     public TTreeNode AddChild(TTreeNode Parent, string S) => Attach(NewNode(S, null), Parent, TNodeAttachMode.naAddChild);
     public TTreeNode AddChildObject(TTreeNode Parent, string S, object Ptr) => Attach(NewNode(S, Ptr), Parent, TNodeAttachMode.naAddChild);
-    public TTreeNode AddChildFirst(TTreeNode Parent, string S) => Attach(NewNode(S, null), Parent, TNodeAttachMode.naAddChildFirst);
-    public TTreeNode AddChildObjectFirst(TTreeNode Parent, string S, object Ptr) => Attach(NewNode(S, Ptr), Parent, TNodeAttachMode.naAddChildFirst);
     public TTreeNode Insert(TTreeNode Sibling, string S) => Attach(NewNode(S, null), Sibling, TNodeAttachMode.naInsert);
     public TTreeNode InsertObject(TTreeNode Sibling, string S, object Ptr) => Attach(NewNode(S, Ptr), Sibling, TNodeAttachMode.naInsert);
     public TTreeNode GetFirstNode() => FRoots.Count > 0 ? FRoots[0] : null;
@@ -592,8 +570,6 @@ namespace Borland.Vcl.ComCtrls
     public TTVExpandingEvent OnCollapsing { get; set; }
     public TTVExpandedEvent OnDeletion { get; set; }
     public TTVExpandedEvent OnAddition { get; set; }
-    public TTVExpandedEvent OnGetImageIndex { get; set; }
-    public TTVExpandedEvent OnGetSelectedIndex { get; set; }
     public TTVCustomDrawItemEvent OnCustomDrawItem { get; set; }
 
     public TTreeNodes Items { get => FTreeNodes; set => FTreeNodes.Assign(value); }
@@ -605,15 +581,9 @@ namespace Borland.Vcl.ComCtrls
     public int Indent { get => FIndent; set => FIndent = value; }
     public bool ReadOnly { get => FReadOnly; set => FReadOnly = value; }
     public bool HideSelection { get => FHideSelection; set => FHideSelection = value; }
-    public bool ShowLines { get => FShowLines; set => FShowLines = value; }
-    public bool ShowRoot { get => FShowRoot; set => FShowRoot = value; }
-    public bool ShowButtons { get => FShowButtons; set => FShowButtons = value; }
     public bool RowSelect { get => FRowSelect; set => FRowSelect = value; }
-    public bool AutoExpand { get => FAutoExpand; set => FAutoExpand = value; }
     public bool HotTrack { get => FHotTrack; set => FHotTrack = value; }
-    public bool RightClickSelect { get => FRightClickSelect; set => FRightClickSelect = value; }
     public bool MultiSelect { get => FMultiSelect; set => FMultiSelect = value; }
-    public bool ToolTips { get => FToolTips; set => FToolTips = value; }
     public TBorderStyle BorderStyle { get => FBorderStyle; set => FBorderStyle = value; }
     internal int RowHeight => System.Math.Max(16, FCanvas.TextHeight("Wg"));
 
@@ -668,7 +638,6 @@ namespace Borland.Vcl.ComCtrls
       int i = Y < 0 ? -1 : Y / RowHeight;
       return i >= 0 && i < v.Count ? v[i] : null;
     }
-    public bool IsEditing() => false;
     public void AlphaSort() => SortNodes(FTreeNodes.FRoots);
     void SortNodes(List<TTreeNode> L)
     {
@@ -919,10 +888,6 @@ namespace Borland.Vcl.ComCtrls
     public bool ReadOnly { get => FReadOnly; set => FReadOnly = value; }
     public bool RowSelect { get => FRowSelect; set => FRowSelect = value; }
     public bool HideSelection { get => FHideSelection; set => FHideSelection = value; }
-    public bool GridLines { get => FGridLines; set => FGridLines = value; }
-    public bool ShowColumnHeaders { get => FShowColumnHeaders; set => FShowColumnHeaders = value; }
-    public TCustomImageList LargeImages { get => FLargeImages; set => FLargeImages = value; }
-    public TCustomImageList SmallImages { get => FSmallImages; set => FSmallImages = value; }
     public TCustomImageList StateImages { get => FStateImages; set => FStateImages = value; }
     internal int RowHeight => System.Math.Max(16, FCanvas.TextHeight("Wg"));
 
@@ -1058,10 +1023,6 @@ namespace Borland.Vcl.ComCtrls
     public TStatusPanels Panels { get => FPanels; set => FPanels.Assign(value); }
     public TCanvas Canvas => FCanvas;
     public bool SimplePanel { get => FSimplePanel; set { FSimplePanel = value; Invalidate(); } }
-    public string SimpleText { get => FSimpleText; set { FSimpleText = value ?? ""; Invalidate(); } }
-    public bool SizeGrip { get => FSizeGrip; set => FSizeGrip = value; }
-    public bool AutoHint { get => FAutoHint; set => FAutoHint = value; }
-    public bool UseSystemFont { get => FUseSystemFont; set => FUseSystemFont = value; }
 
     protected internal virtual void DrawPanel(TStatusPanel Panel, TRect Rect) => OnDrawPanel?.Invoke(this, Panel, Rect);
 
@@ -1109,10 +1070,7 @@ namespace Borland.Vcl.ComCtrls
         Invalidate();
       }
     }
-    public bool Grouped { get => FGrouped; set => FGrouped = value; }
     public bool AllowAllUp { get => FAllowAllUp; set => FAllowAllUp = value; }
-    public bool Marked { get => FMarked; set => FMarked = value; }
-    public bool Indeterminate { get => FIndeterminate; set => FIndeterminate = value; }
     public bool Wrap { get => FWrap; set => FWrap = value; }
     public bool AutoSize { get => FAutoSize; set => FAutoSize = value; }
     public TPopupMenu DropdownMenu
@@ -1194,8 +1152,6 @@ namespace Borland.Vcl.ComCtrls
         TControlStyle.csDoubleClicks | TControlStyle.csMenuEvents | TControlStyle.csSetCaption;
     }
 
-    public int ButtonCount => FButtons.Count;
-    public TToolButton get_Buttons(int Index) => FButtons[Index];
     public IndexedButtons Buttons => new IndexedButtons(this);
     public struct IndexedButtons
     {
@@ -1204,16 +1160,11 @@ namespace Borland.Vcl.ComCtrls
       public TToolButton this[int Index] => FOwner.FButtons[Index];
     }
     public TCustomImageList Images { get => FImages; set { FImages = value; if (value != null) TComponentHelper.FreeNotification(value, this); } }
-    public TCustomImageList DisabledImages { get => FDisabledImages; set => FDisabledImages = value; }
-    public TCustomImageList HotImages { get => FHotImages; set => FHotImages = value; }
-    public bool ShowCaptions { get => FShowCaptions; set => FShowCaptions = value; }
     public bool Flat { get => FFlat; set => FFlat = value; }
     public bool List { get => FList; set => FList = value; }
     public bool Transparent { get => FTransparent; set => FTransparent = value; }
-    public bool Wrapable { get => FWrapable; set => FWrapable = value; }
     public bool AutoSize { get => FAutoSize; set => FAutoSize = value; }
     public int ButtonWidth { get => FButtonWidth; set => FButtonWidth = value; }
-    public int ButtonHeight { get => FButtonHeight; set => FButtonHeight = value; }
     public int Indent { get => FIndent; set => FIndent = value; }
 
     protected internal override void Notification(Component AComponent, TOperation Operation)
@@ -1246,7 +1197,6 @@ namespace Borland.Vcl.ComCtrls
   {
     internal TShortCut FHotKey;
     internal THKModifiers FModifiers = THKModifiers.hkAlt;
-    internal THKInvalidKeys FInvalidKeys = THKInvalidKeys.hcNone | THKInvalidKeys.hcShift;
     internal bool FAutoSize = true;
 
     public TCustomHotKey() : this(null) { }
@@ -1260,7 +1210,6 @@ namespace Borland.Vcl.ComCtrls
 
     public TShortCut HotKey { get => FHotKey; set { FHotKey = value; Invalidate(); } }
     public THKModifiers Modifiers { get => FModifiers; set => FModifiers = value; }
-    public THKInvalidKeys InvalidKeys { get => FInvalidKeys; set => FInvalidKeys = value; }
     public bool AutoSize { get => FAutoSize; set => FAutoSize = value; }
 
     [MessageMethod(Msgs.WM_KEYDOWN)]
@@ -1299,7 +1248,6 @@ namespace Borland.Vcl.ComCtrls
     internal TWinControl FAssociate;
     internal bool FWrap, FThousands = true, FArrowKeys = true;
     internal TUDOrientation FOrientation = TUDOrientation.udVertical;
-    internal TUDAlignButton FAlignButton = TUDAlignButton.udRight;
 
     public TCustomUpDown() : this(null) { }
     public TCustomUpDown(Component AOwner) : base(AOwner) { FWidth = 17; FHeight = 25; }
@@ -1310,10 +1258,7 @@ namespace Borland.Vcl.ComCtrls
     public int Max { get => FMax; set => FMax = value; }
     public int Increment { get => FIncrement; set => FIncrement = value; }
     public bool Wrap { get => FWrap; set => FWrap = value; }
-    public bool Thousands { get => FThousands; set => FThousands = value; }
-    public bool ArrowKeys { get => FArrowKeys; set => FArrowKeys = value; }
     public TUDOrientation Orientation { get => FOrientation; set => FOrientation = value; }
-    public TUDAlignButton AlignButton { get => FAlignButton; set => FAlignButton = value; }
     public TWinControl Associate
     {
       get => FAssociate;
@@ -1364,8 +1309,6 @@ namespace Borland.Vcl.ComCtrls
     public TNotifyEvent OnChange { get; set; }
     public int Min { get => FMin; set { FMin = value; if (FPosition < value) Position = value; } }
     public int Max { get => FMax; set { FMax = value; if (FPosition > value) Position = value; } }
-    public int Frequency { get => FFrequency; set => FFrequency = value; }
-    public int LineSize { get => FLineSize; set => FLineSize = value; }
     public int PageSize { get => FPageSize; set => FPageSize = value; }
     public TTrackBarOrientation Orientation { get => FOrientation; set => FOrientation = value; }
     public int Position
@@ -1387,7 +1330,6 @@ namespace Borland.Vcl.ComCtrls
   {
     internal int FMin, FMax = 100, FPosition, FStep = 10;
     internal TProgressBarOrientation FOrientation;
-    internal bool FSmooth;
 
     public TProgressBar() : this(null) { }
     public TProgressBar(Component AOwner) : base(AOwner) { FWidth = 150; FHeight = 16; }
@@ -1396,10 +1338,7 @@ namespace Borland.Vcl.ComCtrls
     public int Max { get => FMax; set => FMax = value; }
     public int Position { get => FPosition; set => FPosition = System.Math.Max(FMin, System.Math.Min(FMax, value)); }
     public int Step { get => FStep; set => FStep = value; }
-    public bool Smooth { get => FSmooth; set => FSmooth = value; }
     public TProgressBarOrientation Orientation { get => FOrientation; set => FOrientation = value; }
-    public void StepIt() { int p = FPosition + FStep; if (p > FMax) p = FMin + (p - FMax); Position = p; }
-    public void StepBy(int Delta) => Position = FPosition + Delta;
     protected internal override void AppendScreenText(StringBuilder Sb) => ScreenLines.Add(Sb, this, "progress", FPosition + "/" + FMax);
   }
 

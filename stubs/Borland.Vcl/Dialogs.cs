@@ -113,23 +113,17 @@ namespace Borland.Vcl.Dialogs
   {
     internal string FFileName = "";
     internal TStrings FFiles = new TStringList();
-    internal TStrings FHistoryList = new TStringList();
 
     public TOpenDialog() : this(null) { }
     public TOpenDialog(Component AOwner) : base(AOwner) { }
 
     public string FileName { get => FFileName; set => FFileName = value ?? ""; }
-    public TStrings Files => FFiles;
-    public TStrings HistoryList { get => FHistoryList; set => FHistoryList.Assign(value); }
     public string Filter { get; set; } = "";
-    public int FilterIndex { get; set; } = 1;
     public string DefaultExt { get; set; } = "";
     public string InitialDir { get; set; } = "";
     public string Title { get; set; } = "";
     public TOpenOptions Options { get; set; } = TOpenOptions.ofHideReadOnly | TOpenOptions.ofEnableSizing;
     public TNotifyEvent OnSelectionChange { get; set; }
-    public TNotifyEvent OnFolderChange { get; set; }
-    public TNotifyEvent OnTypeChange { get; set; }
 
     protected internal override bool Accept(string Command, string Argument)
     {
@@ -161,10 +155,6 @@ namespace Borland.Vcl.Dialogs
 
     public TFont Font { get => FFont; set => FFont.Assign(value); }
     public TFontDialogOptions Options { get; set; } = TFontDialogOptions.fdEffects;
-    public TFontDialogDevice Device { get; set; }
-    public int MinFontSize { get; set; }
-    public int MaxFontSize { get; set; }
-    public TNotifyEvent OnApply { get; set; }
 
     protected internal override bool Accept(string Command, string Argument)
     {

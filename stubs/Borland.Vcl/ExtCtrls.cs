@@ -114,7 +114,6 @@ namespace Borland.Vcl.ExtCtrls
     public TBorderStyle BorderStyle { get => FBorderStyle; set { FBorderStyle = value; Invalidate(); } }
     public bool FullRepaint { get => FFullRepaint; set => FFullRepaint = value; }
     public bool Locked { get => FLocked; set => FLocked = value; }
-    public bool ParentBackground { get => FParentBackground; set => FParentBackground = value; }
 
     protected internal override void Paint()
     {
@@ -143,7 +142,6 @@ namespace Borland.Vcl.ExtCtrls
   {
     internal int FMinSize = 30;
     internal bool FAutoSnap = true, FBeveled;
-    internal TResizeStyle FResizeStyle = TResizeStyle.rsPattern;
 
     public TSplitter() : this(null) { }
     public TSplitter(Component AOwner) : base(AOwner)
@@ -154,10 +152,6 @@ namespace Borland.Vcl.ExtCtrls
     }
 
     public int MinSize { get => FMinSize; set => FMinSize = value; }
-    public bool AutoSnap { get => FAutoSnap; set => FAutoSnap = value; }
-    public bool Beveled { get => FBeveled; set => FBeveled = value; }
-    public TResizeStyle ResizeStyle { get => FResizeStyle; set => FResizeStyle = value; }
-    public TNotifyEvent OnMoved { get; set; }
     public TNotifyEvent OnPaint { get; set; }
 
     protected internal override void Paint() => OnPaint?.Invoke(this);
@@ -178,13 +172,9 @@ namespace Borland.Vcl.ExtCtrls
       FPicture.OnChange = PictureChanged;
     }
 
-    public TPicture Picture { get => FPicture; set => FPicture.Assign(value); }
     public bool AutoSize { get => FAutoSize; set => FAutoSize = value; }
     public bool Center { get => FCenter; set { FCenter = value; Invalidate(); } }
-    public bool Stretch { get => FStretch; set { FStretch = value; Invalidate(); } }
     public bool Transparent { get => FTransparent; set { FTransparent = value; Invalidate(); } }
-    public bool Proportional { get => FProportional; set { FProportional = value; Invalidate(); } }
-    public bool IncrementalDisplay { get => FIncrementalDisplay; set => FIncrementalDisplay = value; }
 
     void PictureChanged(object Sender)
     {
@@ -340,11 +330,6 @@ namespace Borland.Vcl.ExtCtrls
 
     public TGetColorsEvent OnGetColors { get; set; }
     public new TColorBoxStyle Style { get => FColorStyle; set { if (FColorStyle != value) { FColorStyle = value; PopulateList(); } } }
-    public TColor DefaultColorColor { get => FDefaultColorColor; set => FDefaultColorColor = value; }
-    public TColor NoneColorColor { get => FNoneColorColor; set => FNoneColorColor = value; }
-    public int ColorCount => FItems.Count;
-    public TColor get_Colors(int Index) => ToColor(FItems.get_Objects(Index));
-    public string get_ColorNames(int Index) => FItems.get_Strings(Index);
 
     internal static TColor ToColor(object O)
     {

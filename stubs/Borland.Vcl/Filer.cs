@@ -112,7 +112,6 @@ namespace Borland.Vcl.Classes
         default: throw new EReadError("Invalid property value");
       }
     }
-    public string ReadWideString() => ReadString();
 
     public int ReadInteger()
     {
@@ -235,7 +234,6 @@ namespace Borland.Vcl.Classes
         Write(Encoding.Latin1.GetBytes(Value));
       }
     }
-    public void WriteWideString(string Value) => WriteString(Value);
     public void WriteInteger(int Value)
     {
       if (Value >= sbyte.MinValue && Value <= sbyte.MaxValue) { WriteValue(TValueType.vaInt8); FStream.Write((byte)(sbyte)Value); }
@@ -248,7 +246,6 @@ namespace Borland.Vcl.Classes
       else { WriteValue(TValueType.vaInt64); Write(BitConverter.GetBytes(Value)); }
     }
     public void WriteBoolean(bool Value) => WriteValue(Value ? TValueType.vaTrue : TValueType.vaFalse);
-    public void WriteChar(char Value) => WriteString(Value.ToString());
     public void WriteIdent(string Ident)
     {
       if (string.Equals(Ident, "False", StringComparison.OrdinalIgnoreCase)) WriteValue(TValueType.vaFalse);

@@ -56,7 +56,6 @@ namespace Borland.Vcl.Forms
     }
     public TControlScrollBar HorzScrollBar { get; }
     public TControlScrollBar VertScrollBar { get; }
-    public bool AutoScroll { get; set; }
   }
 
   /// <summary>A form: a top-level control that owns its components, has an active control and may be shown modally.</summary>
@@ -119,13 +118,9 @@ namespace Borland.Vcl.Forms
     public TShortCutEvent OnShortCut { get; set; }
 
     public bool KeyPreview { get; set; }
-    public TFormStyle FormStyle { get; set; }
     public TPosition Position { get; set; }
-    public TWindowState WindowState { get; set; }
-    public TBorderIcons BorderIcons { get; set; } = TBorderIcons.biSystemMenu | TBorderIcons.biMinimize | TBorderIcons.biMaximize;
     public TFormBorderStyle BorderStyle { get => FBorderStyle; set => FBorderStyle = value; }
     public int PixelsPerInch { get; set; } = 96;
-    public bool Scaled { get; set; } = true;
     public bool OldCreateOrder { get; set; }
     public int TextHeight { get; set; } = 13;
     public TMainMenu Menu { get => FMenu; set { FMenu = value; if (value != null) TComponentHelper.FreeNotification(value, this); } }

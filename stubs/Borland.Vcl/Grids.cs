@@ -48,14 +48,8 @@ namespace Borland.Vcl.Grids
 
     public int ColCount { get => FColCount; set { FColCount = System.Math.Max(1, value); if (FCol >= FColCount) FCol = FColCount - 1; Invalidate(); } }
     public int RowCount { get => FRowCount; set { FRowCount = System.Math.Max(1, value); if (FRow >= FRowCount) FRow = FRowCount - 1; Invalidate(); } }
-    public int FixedCols { get => FFixedCols; set { FFixedCols = System.Math.Max(0, value); Invalidate(); } }
-    public int FixedRows { get => FFixedRows; set { FFixedRows = System.Math.Max(0, value); Invalidate(); } }
-    public int DefaultColWidth { get => FDefaultColWidth; set { FDefaultColWidth = value; FColWidths.Clear(); Invalidate(); } }
-    public int DefaultRowHeight { get => FDefaultRowHeight; set { FDefaultRowHeight = value; FRowHeights.Clear(); Invalidate(); } }
     public TGridOptions Options { get => FOptions; set { FOptions = value; Invalidate(); } }
     public Borland.Vcl.StdCtrls.TScrollStyle ScrollBars { get => FScrollBars; set => FScrollBars = value; }
-    public int TopRow { get => FTopRow; set => FTopRow = System.Math.Max(FFixedRows, System.Math.Min(value, FRowCount - 1)); }
-    public int LeftCol { get => FLeftCol; set => FLeftCol = System.Math.Max(FFixedCols, System.Math.Min(value, FColCount - 1)); }
     public int VisibleRowCount
     {
       get
@@ -72,7 +66,6 @@ namespace Borland.Vcl.Grids
     public int get_ColWidths(int Index) => FColWidths.TryGetValue(Index, out int w) ? w : FDefaultColWidth;
     public void set_ColWidths(int Index, int Value) { FColWidths[Index] = Value; Invalidate(); }
     public int get_RowHeights(int Index) => FRowHeights.TryGetValue(Index, out int h) ? h : FDefaultRowHeight;
-    public void set_RowHeights(int Index, int Value) { FRowHeights[Index] = Value; Invalidate(); }
 
     void MoveCurrent(int ACol, int ARow)
     {

@@ -19,9 +19,6 @@ namespace Borland.Vcl.Math
     public static int IfThen(bool AValue, int ATrue, int AFalse) => AValue ? ATrue : AFalse;
     public static int IfThen(bool AValue, int ATrue) => AValue ? ATrue : 0;
     public static double IfThen(bool AValue, double ATrue, double AFalse) => AValue ? ATrue : AFalse;
-    public static bool InRange(int AValue, int AMin, int AMax) => AValue >= AMin && AValue <= AMax;
-    public static int EnsureRange(int AValue, int AMin, int AMax) => AValue < AMin ? AMin : AValue > AMax ? AMax : AValue;
     public static int Sign(double AValue) => System.Math.Sign(AValue);
-    public static double Power(double Base, double Exponent) => System.Math.Pow(Base, Exponent);
   }
 }

@@ -92,7 +92,6 @@ namespace Borland.Vcl.Menus
     }
     public bool Enabled { get => FEnabled; set { FEnabled = value; Changed(); } }
     public bool Visible { get => FVisible; set { FVisible = value; Changed(); } }
-    public bool RadioItem { get => FRadioItem; set { FRadioItem = value; if (value && FChecked) TurnSiblingsOff(); } }
     public bool AutoCheck { get => FAutoCheck; set => FAutoCheck = value; }
     public bool Default { get => FDefault; set => FDefault = value; }
     public byte GroupIndex { get => FGroupIndex; set { FGroupIndex = value; if (FRadioItem && FChecked) TurnSiblingsOff(); } }

@@ -42,7 +42,6 @@ namespace Borland.Vcl.Printers
     internal int FPageNumber;
     internal TPrinterOrientation FOrientation = TPrinterOrientation.poPortrait;
     internal readonly TStrings FPrinters = new TStringList();
-    internal int FPrinterIndex;
 
     /// <summary>The pages of the documents printed so far, and of the one under way.</summary>
     public readonly List<TPrintedPage> Pages = new List<TPrintedPage>();
@@ -55,7 +54,6 @@ namespace Borland.Vcl.Printers
     }
 
     public TStrings Printers => FPrinters;
-    public int PrinterIndex { get => FPrinterIndex; set => FPrinterIndex = value < 0 ? 0 : System.Math.Min(value, FPrinters.Count - 1); }
     public string Title { get; set; } = "";
     public int Copies { get; set; } = 1;
     public TPrinterCapabilities Capabilities => TPrinterCapabilities.pcCopies | TPrinterCapabilities.pcOrientation | TPrinterCapabilities.pcCollation;
@@ -69,8 +67,6 @@ namespace Borland.Vcl.Printers
       }
     }
     public bool Printing => FPrinting;
-    public bool Aborted => FAborted;
-    public int PageNumber => FPageNumber;
     public int PageWidth => FOrientation == TPrinterOrientation.poPortrait ? PaperWidth - 2 * Margin : PaperHeight - 2 * Margin;
     public int PageHeight => FOrientation == TPrinterOrientation.poPortrait ? PaperHeight - 2 * Margin : PaperWidth - 2 * Margin;
 

@@ -35,14 +35,12 @@ namespace Borland.Vcl.Registry
     public TRegistry(uint AAccess) { Access = AAccess; }
 
     public uint Access { get; set; }
-    public bool LazyWrite { get; set; } = true;
     public uint RootKey
     {
       get => FRootKey;
       set { if (FRootKey != value) { CloseKey(); FRootKey = value; } }
     }
     public string CurrentPath => FCurrentPath;
-    public uint CurrentKey => FCurrent == null ? 0u : 1u;
 
     static string[] Split(string Key) => (Key ?? "").Split(new[] { '\\' }, StringSplitOptions.RemoveEmptyEntries);
 
@@ -79,14 +77,11 @@ namespace Borland.Vcl.Registry
       FCurrentPath = full;
       return true;
     }
-    public bool OpenKeyReadOnly(string Key) => OpenKey(Key, false);
     public void CloseKey()
     {
       FCurrent = null;
       FCurrentPath = "";
     }
-    public bool CreateKey(string Key) => Resolve(Key, true, out string _) != null;
-    public bool KeyExists(string Key) => Resolve(Key, false, out string _) != null;
     public bool DeleteKey(string Key)
     {
       string[] parts = Split(Key);
@@ -137,7 +132,6 @@ namespace Borland.Vcl.Registry
     }
 
     public void WriteString(string Name, string Value) => Put(Name, Value ?? "");
-    public void WriteExpandString(string Name, string Value) => Put(Name, Value ?? "");
     /// <summary>A missing value reads as the empty string.</summary>
     public string ReadString(string Name)
     {

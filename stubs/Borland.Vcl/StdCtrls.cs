@@ -166,7 +166,6 @@ namespace Borland.Vcl.StdCtrls
     public bool AutoSelect { get => FAutoSelect; set => FAutoSelect = value; }
     public bool AutoSize { get => FAutoSize; set => FAutoSize = value; }
     public bool HideSelection { get => FHideSelection; set => FHideSelection = value; }
-    public bool OEMConvert { get => FOEMConvert; set => FOEMConvert = value; }
     public TBorderStyle BorderStyle { get => FBorderStyle; set => FBorderStyle = value; }
     public TEditCharCase CharCase
     {
@@ -797,7 +796,6 @@ namespace Borland.Vcl.StdCtrls
     public TCanvas Canvas => FCanvas;
     public TListBoxStyle Style { get => FStyle; set { FStyle = value; RecreateWnd(); } }
     public bool MultiSelect { get => FMultiSelect; set => FMultiSelect = value; }
-    public bool ExtendedSelect { get => FExtendedSelect; set => FExtendedSelect = value; }
     public bool IntegralHeight { get => FIntegralHeight; set => FIntegralHeight = value; }
     public bool Sorted
     {
@@ -1060,8 +1058,6 @@ namespace Borland.Vcl.StdCtrls
     public int Max { get => FMax; set => SetParams(FPosition, FMin, value); }
     public int Position { get => FPosition; set => SetParams(value, FMin, FMax); }
     public int PageSize { get => FPageSize; set => FPageSize = value; }
-    public int SmallChange { get => FSmallChange; set => FSmallChange = value; }
-    public int LargeChange { get => FLargeChange; set => FLargeChange = value; }
 
     public void SetParams(int APosition, int AMin, int AMax)
     {

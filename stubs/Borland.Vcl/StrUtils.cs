@@ -22,18 +22,10 @@ namespace Borland.Vcl.StrUtils
       if (ACount <= 0) return "";
       return ACount >= AText.Length ? AText : AText.Substring(AText.Length - ACount);
     }
-    public static string MidStr(string AText, int AStart, int ACount) => Borland.Delphi.System.Unit.Copy(AText, AStart, ACount);
     public static string ReplaceStr(string AText, string AFromText, string AToText) =>
       string.IsNullOrEmpty(AFromText) ? AText ?? "" : (AText ?? "").Replace(AFromText, AToText ?? "", StringComparison.Ordinal);
     public static string ReplaceText(string AText, string AFromText, string AToText) =>
       string.IsNullOrEmpty(AFromText) ? AText ?? "" : (AText ?? "").Replace(AFromText, AToText ?? "", StringComparison.OrdinalIgnoreCase);
-    public static string AnsiReplaceStr(string AText, string AFromText, string AToText) => ReplaceStr(AText, AFromText, AToText);
-    public static string AnsiReplaceText(string AText, string AFromText, string AToText) => ReplaceText(AText, AFromText, AToText);
-    public static bool AnsiStartsText(string ASubText, string AText) => (AText ?? "").StartsWith(ASubText ?? "", StringComparison.CurrentCultureIgnoreCase);
-    public static bool AnsiStartsStr(string ASubText, string AText) => (AText ?? "").StartsWith(ASubText ?? "", StringComparison.CurrentCulture);
-    public static bool AnsiEndsText(string ASubText, string AText) => (AText ?? "").EndsWith(ASubText ?? "", StringComparison.CurrentCultureIgnoreCase);
-    public static bool AnsiContainsText(string AText, string ASubText) => (AText ?? "").IndexOf(ASubText ?? "", StringComparison.CurrentCultureIgnoreCase) >= 0;
-    public static bool AnsiContainsStr(string AText, string ASubText) => (AText ?? "").IndexOf(ASubText ?? "", StringComparison.CurrentCulture) >= 0;
     public static string DupeString(string AText, int ACount)
     {
       StringBuilder sb = new StringBuilder();

@@ -718,6 +718,5 @@ namespace Borland.Vcl.Classes
       WriteListEnd();
     }
 
-    public void WriteVariant(object Value) => WriteValueOf(Value, typeof(object));
   }
 }

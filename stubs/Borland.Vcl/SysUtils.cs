@@ -153,7 +153,6 @@ namespace Borland.Vcl.SysUtils
         default: return Value.ToString("G" + (Precision <= 0 ? 15 : Precision), n);
       }
     }
-    public static string FormatFloat(string Format, double Value) => Value.ToString(Format.Replace("'", "\""), Nfi());
 
     public static bool StrToBool(string S)
     {
@@ -163,11 +162,8 @@ namespace Borland.Vcl.SysUtils
       if (TryStrToFloat(S, ref d)) return d != 0;
       throw new EConvertError("'" + S + "' is not a valid boolean value");
     }
-    public static string BoolToStr(bool B, bool UseBoolStrs) => UseBoolStrs ? (B ? "True" : "False") : (B ? "-1" : "0");
 
     public static string Trim(string S) => (S ?? "").Trim(TrimChars());
-    public static string TrimLeft(string S) => (S ?? "").TrimStart(TrimChars());
-    public static string TrimRight(string S) => (S ?? "").TrimEnd(TrimChars());
     static char[] TrimChars()
     {
       char[] c = new char[33];
@@ -176,19 +172,12 @@ namespace Borland.Vcl.SysUtils
     }
     public static string UpperCase(string S) => (S ?? "").ToUpperInvariant();
     public static string LowerCase(string S) => (S ?? "").ToLowerInvariant();
-    public static string AnsiUpperCase(string S) => (S ?? "").ToUpper();
-    public static string AnsiLowerCase(string S) => (S ?? "").ToLower();
     public static int CompareText(string S1, string S2) => string.Compare(S1 ?? "", S2 ?? "", StringComparison.OrdinalIgnoreCase);
     public static int CompareStr(string S1, string S2) => string.CompareOrdinal(S1 ?? "", S2 ?? "");
     public static bool SameText(string S1, string S2) => CompareText(S1, S2) == 0;
-    public static bool SameStr(string S1, string S2) => CompareStr(S1, S2) == 0;
     public static int AnsiCompareText(string S1, string S2) => string.Compare(S1, S2, StringComparison.CurrentCultureIgnoreCase);
     public static int AnsiCompareStr(string S1, string S2) => string.Compare(S1, S2, StringComparison.CurrentCulture);
-    public static bool AnsiSameText(string S1, string S2) => AnsiCompareText(S1, S2) == 0;
-    public static bool AnsiSameStr(string S1, string S2) => AnsiCompareStr(S1, S2) == 0;
-    public static int AnsiPos(string Substr, string S) => Borland.Delphi.System.Unit.Pos(Substr, S);
 
-    public static string QuotedStr(string S) => AnsiQuotedStr(S, '\'');
     /// <summary>S between Quote characters, the quotes inside doubled.</summary>
     public static string AnsiQuotedStr(string S, char Quote) =>
       Quote + (S ?? "").Replace(Quote.ToString(), new string(Quote, 2)) + Quote;
@@ -404,8 +393,6 @@ namespace Borland.Vcl.SysUtils
     /// <summary>Ends the current operation silently.</summary>
     public static void Abort() => throw new EAbort("Operation aborted");
 
-    public static bool FileExists(string FileName) => File.Exists(FileName);
-    public static bool DirectoryExists(string Directory) => System.IO.Directory.Exists(Directory);
     public static bool ForceDirectories(string Dir)
     {
       System.IO.Directory.CreateDirectory(Dir);
@@ -447,27 +434,20 @@ namespace Borland.Vcl.SysUtils
       int i = FileName.LastIndexOf('.');
       return (i > d ? FileName.Substring(0, i) : FileName) + (Extension ?? "");
     }
-    public static string ExpandFileName(string FileName) => Path.GetFullPath(FileName);
     public static string IncludeTrailingPathDelimiter(string S)
     {
       S ??= "";
       return S.EndsWith("\\") || S.EndsWith("/") ? S : S + Path.DirectorySeparatorChar;
     }
-    public static string IncludeTrailingBackslash(string S) => IncludeTrailingPathDelimiter(S);
     public static string ExcludeTrailingPathDelimiter(string S)
     {
       S ??= "";
       return S.Length > 1 && (S.EndsWith("\\") || S.EndsWith("/")) ? S.Substring(0, S.Length - 1) : S;
     }
-    public static string ExcludeTrailingBackslash(string S) => ExcludeTrailingPathDelimiter(S);
-    public static string GetCurrentDir() => System.IO.Directory.GetCurrentDirectory();
 
     public static DateTime Now() => DateTime.Now;
-    public static DateTime Date() => DateTime.Today;
     public static DateTime Time() => new DateTime(1899, 12, 30) + DateTime.Now.TimeOfDay;
-    public static string DateTimeToStr(DateTime DateTime) => DateTime.ToString(CultureInfo.InvariantCulture);
     public static string DateToStr(DateTime DateTime) => DateTime.ToString("d", CultureInfo.InvariantCulture);
-    public static string TimeToStr(DateTime DateTime) => DateTime.ToString("T", CultureInfo.InvariantCulture);
 
     public static bool IsValidIdent(string Ident) => Borland.Vcl.Classes.TComponentHelper.IsValidIdent(Ident);
     public static int LastDelimiter(string Delimiters, string S)

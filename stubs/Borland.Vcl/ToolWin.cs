@@ -13,15 +13,11 @@ namespace Borland.Vcl.ToolWin
   /// <summary>A windowed control with edges, the base of tool bars.</summary>
   public partial class TToolWindow : TWinControl
   {
-    internal TEdgeBorders FEdgeBorders = TEdgeBorders.ebTop;
     internal TEdgeStyle FEdgeInner = TEdgeStyle.esRaised, FEdgeOuter = TEdgeStyle.esLowered;
 
     public TToolWindow() : this(null) { }
     public TToolWindow(Component AOwner) : base(AOwner) { }
 
-    public TEdgeBorders EdgeBorders { get => FEdgeBorders; set { FEdgeBorders = value; Invalidate(); } }
-    public TEdgeStyle EdgeInner { get => FEdgeInner; set { FEdgeInner = value; Invalidate(); } }
-    public TEdgeStyle EdgeOuter { get => FEdgeOuter; set { FEdgeOuter = value; Invalidate(); } }
   }
 
   public class Unit

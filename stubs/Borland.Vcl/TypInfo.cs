@@ -92,7 +92,6 @@ namespace Borland.Vcl.TypInfo
 
     public static TTypeKind PropType(object Instance, string PropName) => TTypeInfoHelper.Kind(Prop(Instance, PropName).PropertyType);
     public static TTypeKind PropType(object Instance, MemberInfo PropInfo) => TTypeInfoHelper.Kind(TPropInfoHelper.PropType(PropInfo));
-    public static bool IsPublishedProp(object Instance, string PropName) => GetPropInfo(Instance, PropName) != null;
     public static bool IsStoredProp(object Instance, MemberInfo PropInfo) => TPublished.IsStored(Instance, Prop(Instance, PropInfo));
 
     /// <summary>The type's own description; equal types give equal data.</summary>
@@ -126,7 +125,6 @@ namespace Borland.Vcl.TypInfo
       return null;
     }
     public static object GetObjectProp(object Instance, MemberInfo PropInfo) => GetObjectProp(Instance, PropInfo, null);
-    public static void SetObjectProp(object Instance, MemberInfo PropInfo, object Value) => Prop(Instance, PropInfo).SetValue(Instance, Value);
 
     /// <summary>The value of a property as a variant: enums and sets as their names.</summary>
     public static object GetPropValue(object Instance, string PropName) => GetPropValue(Instance, PropName, true);
@@ -169,7 +167,6 @@ namespace Borland.Vcl.TypInfo
     }
     public static void SetPropValue(object Instance, MemberInfo PropInfo, object Value) => SetPropValue(Instance, PropInfo.Name, Value);
 
-    public static string GetEnumName(Type TypeInfo, int Value) => Enum.GetName(TypeInfo, Enum.ToObject(TypeInfo, Value)) ?? Value.ToString(CultureInfo.InvariantCulture);
     public static int GetEnumValue(Type TypeInfo, string Name)
     {
       try { return Convert.ToInt32(Enum.Parse(TypeInfo, Name, true), CultureInfo.InvariantCulture); }

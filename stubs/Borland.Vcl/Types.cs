@@ -37,6 +37,5 @@ namespace Borland.Vcl.Types
       return true;
     }
     public static bool EqualRect(TRect R1, TRect R2) => R1.Left == R2.Left && R1.Top == R2.Top && R1.Right == R2.Right && R1.Bottom == R2.Bottom;
-    public static TPoint CenterPoint(TRect Rect) => new TPoint((Rect.Left + Rect.Right) / 2, (Rect.Top + Rect.Bottom) / 2);
   }
 }

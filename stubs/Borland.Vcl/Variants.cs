@@ -45,7 +45,6 @@ namespace Borland.Vcl.Variants
 
     public static bool VarIsNull(object V) => V is DBNull;
     public static bool VarIsEmpty(object V) => V == null || V is DBNull;
-    public static bool VarIsArray(object V) => V is Array;
 
     public static string VarToStr(object V)
     {

@@ -18,7 +18,6 @@ namespace Borland.Vcl.Windows
     public const ushort CF_UNICODETEXT = 13;
 
     public static bool IsCharAlphaW(char ch) => char.IsLetter(ch);
-    public static bool IsCharAlphaNumericW(char ch) => char.IsLetterOrDigit(ch);
 
     /// <summary>Compares cch1/cch2 characters (-1: the whole string); answers 1 (less), 2 (equal) or 3 (greater).</summary>
     public static int CompareStringW(int Locale, uint dwCmpFlags, string lpString1, int cchCount1, string lpString2, int cchCount2)
@@ -422,11 +421,8 @@ namespace Borland.Vcl.Windows
     }
     public static bool DestroyCaret() { FCaretOwner = 0; FCaretHide = 1; return true; }
     public static bool ShowCaret(uint hWnd) { if (FCaretOwner != 0 && FCaretHide > 0) FCaretHide--; return FCaretOwner != 0; }
-    public static bool HideCaret(uint hWnd) { if (FCaretOwner != 0) FCaretHide++; return FCaretOwner != 0; }
     public static bool SetCaretPos(int X, int Y) { FCaretPos = new Borland.Vcl.Types.TPoint(X, Y); return FCaretOwner != 0; }
     /// <summary>Whether the caret is shown, and where (for reading back what the user sees).</summary>
-    public static bool CaretVisible => FCaretOwner != 0 && FCaretHide == 0;
-    public static uint CaretOwner => FCaretOwner;
 
     // ---- scroll bars: kept per window ----
     static int Bar(int nBar) => nBar == SB_HORZ ? 0 : 1;
@@ -466,7 +462,6 @@ namespace Borland.Vcl.Windows
       return true;
     }
     /// <summary>Whether the window shows the scroll bar (for reading back what the user sees).</summary>
-    public static bool ScrollBarShown(uint hWnd, int nBar) => Window(hWnd) is TWindowData w && nBar <= SB_VERT && w.ScrollShown[Bar(nBar)];
 
     // ---- window placement and painting ----
     public static bool SetWindowPos(uint hWnd, uint hWndInsertAfter, int X, int Y, int cx, int cy, uint uFlags)
@@ -583,7 +578,6 @@ namespace Borland.Vcl.Windows
       if (!FWindowDCs.TryGetValue(hWnd, out uint dc)) FWindowDCs[hWnd] = dc = new Borland.Vcl.Graphics.TCanvas().Handle;
       return dc;
     }
-    public static uint GetWindowDC(uint hWnd) => GetDC(hWnd);
     public static int ReleaseDC(uint hWnd, uint hDC) => 1;
     static Borland.Vcl.Graphics.TCanvas Canvas(uint DC) => Borland.Vcl.Graphics.TCanvas.FromHandle(DC);
 
