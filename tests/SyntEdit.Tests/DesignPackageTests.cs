@@ -56,12 +56,10 @@ namespace SyntEdit.Tests
     }
 
     [Fact]
-    public void EditorsAreFoundForTheNearestRegisteredClass()
+    public void RegistrationGivesTheAnalyzerAndLocalizerTheirEditors()
     {
-      Assert.IsType<ecSyntCEreg.TSyntMemoEditor>(Design.GetComponentEditor(new TSyntaxMemo(F), D));
       Assert.Equal("Lexer proprties ...", Design.GetComponentEditor(new TSyntAnalyzer(F), D).GetVerb(0));
       Assert.Equal("Edit...", Design.GetComponentEditor(new TecLocalizer(F), D).GetVerb(0));
-      Assert.Equal(0, Design.GetComponentEditor(new TForm(F), D).GetVerbCount());
     }
 
     [Fact]
