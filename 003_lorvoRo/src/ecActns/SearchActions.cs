@@ -17,6 +17,7 @@ namespace ecActns
 	{
 		internal TSyntFindDialog FFindDialog;
 		internal static TSyntFindDialog FDefaultFindDialog;
+		internal bool FNeedsFindText;
 
 		public TecSearchAction(Component AOwner) : base(AOwner)
 		{
@@ -58,6 +59,37 @@ namespace ecActns
 		{
 			string s = GetDialog(Memo).FindText;
 			return s != null && s != "";
+		}
+
+		/// <summary>
+		/// Whether the action may work on the memo at all; a replace action needs one that may be
+		/// changed.
+		/// </summary>
+		protected internal virtual bool CanWorkOn(TCustomSyntaxMemo Memo)
+		{
+			return true;
+		}
+
+		/// <summary>
+		/// The actions that go to a match (FNeedsFindText) are enabled only when there is a text
+		/// to search for.
+		/// </summary>
+		public override void UpdateTarget(object Target)
+		{
+			TCustomSyntaxMemo memo = GetControl(Target);
+			Enabled = CanWorkOn(memo) && (!FNeedsFindText || HasFindText(memo));
+		}
+
+		/// <summary>
+		/// Repeats the last search; with no text searched for yet, the dialog asks for one.
+		/// </summary>
+		protected internal void SearchAgainTarget(object Target)
+		{
+			TCustomSyntaxMemo memo = GetControl(Target);
+			if (HasFindText(memo))
+				GetDialog(memo).SearchAgain();
+			else
+				GetDialog(memo).Execute();
 		}
 
 		[Browsable(true)]
@@ -107,9 +139,9 @@ namespace ecActns
 			return result;
 		}
 
-		public override void UpdateTarget(object Target)
+		protected internal override bool CanWorkOn(TCustomSyntaxMemo Memo)
 		{
-			Enabled = !GetControl(Target).ReadOnly;
+			return !Memo.ReadOnly;
 		}
 
 		[Browsable(true)]
@@ -155,16 +187,9 @@ namespace ecActns
 		{
 		}
 
-		/// <summary>
-		/// With no text searched for yet, the dialog asks for one.
-		/// </summary>
 		public override void ExecuteTarget(object Target)
 		{
-			TCustomSyntaxMemo memo = GetControl(Target);
-			if (HasFindText(memo))
-				GetDialog(memo).SearchAgain();
-			else
-				GetDialog(memo).Execute();
+			SearchAgainTarget(Target);
 		}
 
 		[ComVisible(false)]
@@ -186,11 +211,7 @@ namespace ecActns
 	{
 		public TecSearchNext(Component AOwner) : base(AOwner)
 		{
-		}
-
-		public override void UpdateTarget(object Target)
-		{
-			Enabled = HasFindText(GetControl(Target));
+			FNeedsFindText = true;
 		}
 
 		public override void ExecuteTarget(object Target)
@@ -217,11 +238,7 @@ namespace ecActns
 	{
 		public TecSearchPrior(Component AOwner) : base(AOwner)
 		{
-		}
-
-		public override void UpdateTarget(object Target)
-		{
-			Enabled = HasFindText(GetControl(Target));
+			FNeedsFindText = true;
 		}
 
 		public override void ExecuteTarget(object Target)
@@ -248,11 +265,7 @@ namespace ecActns
 	{
 		public TecSearchAll(Component AOwner) : base(AOwner)
 		{
-		}
-
-		public override void UpdateTarget(object Target)
-		{
-			Enabled = HasFindText(GetControl(Target));
+			FNeedsFindText = true;
 		}
 
 		public override void ExecuteTarget(object Target)
@@ -279,11 +292,7 @@ namespace ecActns
 	{
 		public TecSearchFirst(Component AOwner) : base(AOwner)
 		{
-		}
-
-		public override void UpdateTarget(object Target)
-		{
-			Enabled = HasFindText(GetControl(Target));
+			FNeedsFindText = true;
 		}
 
 		public override void ExecuteTarget(object Target)
@@ -310,11 +319,7 @@ namespace ecActns
 	{
 		public TecSearchLast(Component AOwner) : base(AOwner)
 		{
-		}
-
-		public override void UpdateTarget(object Target)
-		{
-			Enabled = HasFindText(GetControl(Target));
+			FNeedsFindText = true;
 		}
 
 		public override void ExecuteTarget(object Target)
@@ -369,16 +374,9 @@ namespace ecActns
 		{
 		}
 
-		/// <summary>
-		/// With no text searched for yet, the dialog asks for one.
-		/// </summary>
 		public override void ExecuteTarget(object Target)
 		{
-			TCustomSyntaxMemo memo = GetControl(Target);
-			if (HasFindText(memo))
-				GetDialog(memo).SearchAgain();
-			else
-				GetDialog(memo).Execute();
+			SearchAgainTarget(Target);
 		}
 
 		[ComVisible(false)]
@@ -400,11 +398,7 @@ namespace ecActns
 	{
 		public TecReplaceNext(Component AOwner) : base(AOwner)
 		{
-		}
-
-		public override void UpdateTarget(object Target)
-		{
-			Enabled = !GetControl(Target).ReadOnly && HasFindText(GetControl(Target));
+			FNeedsFindText = true;
 		}
 
 		public override void ExecuteTarget(object Target)
@@ -431,11 +425,7 @@ namespace ecActns
 	{
 		public TecReplacePrior(Component AOwner) : base(AOwner)
 		{
-		}
-
-		public override void UpdateTarget(object Target)
-		{
-			Enabled = !GetControl(Target).ReadOnly && HasFindText(GetControl(Target));
+			FNeedsFindText = true;
 		}
 
 		public override void ExecuteTarget(object Target)
@@ -462,11 +452,7 @@ namespace ecActns
 	{
 		public TecReplaceAll(Component AOwner) : base(AOwner)
 		{
-		}
-
-		public override void UpdateTarget(object Target)
-		{
-			Enabled = !GetControl(Target).ReadOnly && HasFindText(GetControl(Target));
+			FNeedsFindText = true;
 		}
 
 		public override void ExecuteTarget(object Target)
@@ -493,11 +479,7 @@ namespace ecActns
 	{
 		public TecReplaceFirst(Component AOwner) : base(AOwner)
 		{
-		}
-
-		public override void UpdateTarget(object Target)
-		{
-			Enabled = !GetControl(Target).ReadOnly && HasFindText(GetControl(Target));
+			FNeedsFindText = true;
 		}
 
 		public override void ExecuteTarget(object Target)
@@ -524,11 +506,7 @@ namespace ecActns
 	{
 		public TecReplaceLast(Component AOwner) : base(AOwner)
 		{
-		}
-
-		public override void UpdateTarget(object Target)
-		{
-			Enabled = !GetControl(Target).ReadOnly && HasFindText(GetControl(Target));
+			FNeedsFindText = true;
 		}
 
 		public override void ExecuteTarget(object Target)
