@@ -262,20 +262,8 @@ namespace Borland.Vcl.ActnList
       if (Child is TContainedAction a && FActions.Remove(a)) FActions.Insert(System.Math.Max(0, System.Math.Min(Order, FActions.Count)), a);
     }
     void IComponentEvents.GetChildren(TGetChildProc Proc, Component Root) => GetChildren(Proc, Root);
-    Component IComponentEvents.GetChildOwner() => TComponentHelper.GetChildOwner(this);
-    Component IComponentEvents.GetChildParent() => TComponentHelper.GetChildParent(this);
-    void IComponentEvents.Loaded() => TComponentHelper.Loaded(this);
     void IComponentEvents.Notification(Component AComponent, TOperation Operation) => Notification(AComponent, Operation);
-    void IComponentEvents.PaletteCreated() { }
-    void IComponentEvents.ReadState(TReader Reader) => TComponentHelper.ReadState(this, Reader);
     void IComponentEvents.SetChildOrder(Component Child, int Order) => SetChildOrder(Child, Order);
-    void IComponentEvents.SetName(string NewName) => TComponentHelper.SetName(this, NewName);
-    void IComponentEvents.Updating() => TComponentHelper.Updating(this);
-    void IComponentEvents.Updated() => TComponentHelper.Updated(this);
-    void IComponentEvents.ValidateRename(Component AComponent, string CurName, string NewName) => TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
-    void IComponentEvents.ValidateContainer(Component AComponent) => TComponentHelper.ValidateContainer(this, AComponent);
-    void IComponentEvents.ValidateInsert(Component AComponent) => TComponentHelper.ValidateInsert(this, AComponent);
-    void IComponentEvents.WriteState(TWriter Writer) => TComponentHelper.WriteState(this, Writer);
   }
 
   public partial class TActionList : TCustomActionList

@@ -688,24 +688,10 @@ namespace Borland.Vcl.Forms
     }
 
     // ---- component overridables ----
-    void IComponentEvents.GetChildren(TGetChildProc Proc, Component Root) { }
-    Component IComponentEvents.GetChildOwner() => null;
-    Component IComponentEvents.GetChildParent() => this;
-    void IComponentEvents.Loaded() => TComponentHelper.Loaded(this);
     void IComponentEvents.Notification(Component AComponent, TOperation Operation)
     {
       TComponentHelper.Notification(this, AComponent, Operation);
       if (Operation == TOperation.opRemove && AComponent == FMainForm) FMainForm = null;
     }
-    void IComponentEvents.PaletteCreated() { }
-    void IComponentEvents.ReadState(TReader Reader) => TComponentHelper.ReadState(this, Reader);
-    void IComponentEvents.SetChildOrder(Component Child, int Order) { }
-    void IComponentEvents.SetName(string NewName) => TComponentHelper.SetName(this, NewName);
-    void IComponentEvents.Updating() => TComponentHelper.Updating(this);
-    void IComponentEvents.Updated() => TComponentHelper.Updated(this);
-    void IComponentEvents.ValidateRename(Component AComponent, string CurName, string NewName) => TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
-    void IComponentEvents.ValidateContainer(Component AComponent) => TComponentHelper.ValidateContainer(this, AComponent);
-    void IComponentEvents.ValidateInsert(Component AComponent) => TComponentHelper.ValidateInsert(this, AComponent);
-    void IComponentEvents.WriteState(TWriter Writer) => TComponentHelper.WriteState(this, Writer);
   }
 }

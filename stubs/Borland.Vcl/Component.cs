@@ -24,24 +24,25 @@ namespace Borland.Vcl.Classes
 
   public delegate void TGetChildProc(Component Child);
 
-  /// <summary>The overridable methods of a component, called by TComponentHelper.</summary>
+  /// <summary>The overridable methods of a component, called by TComponentHelper; a component
+  /// that does not override one gets TComponentHelper's own.</summary>
   public interface IComponentEvents
   {
-    void GetChildren(TGetChildProc Proc, Component Root);
-    Component GetChildOwner();
-    Component GetChildParent();
-    void Loaded();
-    void Notification(Component AComponent, TOperation Operation);
-    void PaletteCreated();
-    void ReadState(TReader Reader);
-    void SetChildOrder(Component Child, int Order);
-    void SetName(string NewName);
-    void Updating();
-    void Updated();
-    void ValidateRename(Component AComponent, string CurName, string NewName);
-    void ValidateContainer(Component AComponent);
-    void ValidateInsert(Component AComponent);
-    void WriteState(TWriter Writer);
+    void GetChildren(TGetChildProc Proc, Component Root) => TComponentHelper.GetChildren((Component)this, Proc, Root);
+    Component GetChildOwner() => TComponentHelper.GetChildOwner((Component)this);
+    Component GetChildParent() => TComponentHelper.GetChildParent((Component)this);
+    void Loaded() => TComponentHelper.Loaded((Component)this);
+    void Notification(Component AComponent, TOperation Operation) => TComponentHelper.Notification((Component)this, AComponent, Operation);
+    void PaletteCreated() { }
+    void ReadState(TReader Reader) => TComponentHelper.ReadState((Component)this, Reader);
+    void SetChildOrder(Component Child, int Order) { }
+    void SetName(string NewName) => TComponentHelper.SetName((Component)this, NewName);
+    void Updating() => TComponentHelper.Updating((Component)this);
+    void Updated() => TComponentHelper.Updated((Component)this);
+    void ValidateRename(Component AComponent, string CurName, string NewName) => TComponentHelper.ValidateRename((Component)this, AComponent, CurName, NewName);
+    void ValidateContainer(Component AComponent) => TComponentHelper.ValidateContainer((Component)this, AComponent);
+    void ValidateInsert(Component AComponent) => TComponentHelper.ValidateInsert((Component)this, AComponent);
+    void WriteState(TWriter Writer) => TComponentHelper.WriteState((Component)this, Writer);
   }
 
   /// <summary>The overridable methods of a persistent object, called by TPersistentHelper.</summary>
@@ -414,15 +415,8 @@ namespace Borland.Vcl.Classes
     Component IComponentEvents.GetChildParent() => GetChildParent();
     void IComponentEvents.Loaded() => Loaded();
     void IComponentEvents.Notification(Component AComponent, TOperation Operation) => Notification(AComponent, Operation);
-    void IComponentEvents.PaletteCreated() { }
     void IComponentEvents.ReadState(TReader Reader) => ReadState(Reader);
-    void IComponentEvents.SetChildOrder(Component Child, int Order) { }
     void IComponentEvents.SetName(string NewName) => SetName(NewName);
-    void IComponentEvents.Updating() => TComponentHelper.Updating(this);
-    void IComponentEvents.Updated() => TComponentHelper.Updated(this);
-    void IComponentEvents.ValidateRename(Component AComponent, string CurName, string NewName) => TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
-    void IComponentEvents.ValidateContainer(Component AComponent) => TComponentHelper.ValidateContainer(this, AComponent);
-    void IComponentEvents.ValidateInsert(Component AComponent) => TComponentHelper.ValidateInsert(this, AComponent);
     void IComponentEvents.WriteState(TWriter Writer) => WriteState(Writer);
   }
 }

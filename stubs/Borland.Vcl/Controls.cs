@@ -266,12 +266,9 @@ namespace Borland.Vcl.Controls
     Component IComponentEvents.GetChildParent() => GetChildParent();
     void IComponentEvents.Loaded() => Loaded();
     void IComponentEvents.Notification(Component AComponent, TOperation Operation) => Notification(AComponent, Operation);
-    void IComponentEvents.PaletteCreated() { }
     void IComponentEvents.ReadState(TReader Reader) => ReadState(Reader);
     void IComponentEvents.SetChildOrder(Component Child, int Order) => SetChildOrder(Child, Order);
     void IComponentEvents.SetName(string NewName) => SetName(NewName);
-    void IComponentEvents.Updating() => TComponentHelper.Updating(this);
-    void IComponentEvents.Updated() => TComponentHelper.Updated(this);
     void IComponentEvents.ValidateRename(Component AComponent, string CurName, string NewName) => ValidateRename(AComponent, CurName, NewName);
     void IComponentEvents.ValidateContainer(Component AComponent) => ValidateContainer(AComponent);
     void IComponentEvents.ValidateInsert(Component AComponent) => ValidateInsert(AComponent);

@@ -414,19 +414,8 @@ namespace Borland.Vcl.Forms
     protected internal virtual void Loaded() => TComponentHelper.Loaded(this);
     void IComponentEvents.GetChildren(TGetChildProc Proc, Component Root) => GetChildren(Proc, Root);
     Component IComponentEvents.GetChildOwner() => this;
-    Component IComponentEvents.GetChildParent() => this;
     void IComponentEvents.Loaded() => Loaded();
     void IComponentEvents.Notification(Component AComponent, TOperation Operation) => Notification(AComponent, Operation);
-    void IComponentEvents.PaletteCreated() { }
-    void IComponentEvents.ReadState(TReader Reader) => TComponentHelper.ReadState(this, Reader);
-    void IComponentEvents.SetChildOrder(Component Child, int Order) { }
-    void IComponentEvents.SetName(string NewName) => TComponentHelper.SetName(this, NewName);
-    void IComponentEvents.Updating() => TComponentHelper.Updating(this);
-    void IComponentEvents.Updated() => TComponentHelper.Updated(this);
-    void IComponentEvents.ValidateRename(Component AComponent, string CurName, string NewName) => TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
-    void IComponentEvents.ValidateContainer(Component AComponent) => TComponentHelper.ValidateContainer(this, AComponent);
-    void IComponentEvents.ValidateInsert(Component AComponent) => TComponentHelper.ValidateInsert(this, AComponent);
-    void IComponentEvents.WriteState(TWriter Writer) => TComponentHelper.WriteState(this, Writer);
     protected override void Dispose(bool disposing)
     {
       if (disposing && (TComponentHelper.get_ComponentState(this) & TComponentState.csDestroying) == 0) { try { OnDestroy?.Invoke(this); } catch { } }

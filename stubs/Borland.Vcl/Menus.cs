@@ -46,15 +46,9 @@ namespace Borland.Vcl.Menus
     Component IComponentEvents.GetChildParent() => GetChildParent();
     void IComponentEvents.Loaded() => Loaded();
     void IComponentEvents.Notification(Component AComponent, TOperation Operation) => Notification(AComponent, Operation);
-    void IComponentEvents.PaletteCreated() { }
     void IComponentEvents.ReadState(TReader Reader) => ReadState(Reader);
     void IComponentEvents.SetChildOrder(Component Child, int Order) => SetChildOrder(Child, Order);
     void IComponentEvents.SetName(string NewName) => SetName(NewName);
-    void IComponentEvents.Updating() => TComponentHelper.Updating(this);
-    void IComponentEvents.Updated() => TComponentHelper.Updated(this);
-    void IComponentEvents.ValidateRename(Component AComponent, string CurName, string NewName) => TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
-    void IComponentEvents.ValidateContainer(Component AComponent) => TComponentHelper.ValidateContainer(this, AComponent);
-    void IComponentEvents.ValidateInsert(Component AComponent) => TComponentHelper.ValidateInsert(this, AComponent);
     void IComponentEvents.WriteState(TWriter Writer) => WriteState(Writer);
   }
 
