@@ -1180,48 +1180,38 @@ namespace Borland.Vcl.Controls
       DoKeyPress(Message);
     }
 
-    internal bool DoKeyDown(TWMKey Message)
+    internal bool DoKeyDown(TWMKey Message) => DoKey(Message, true);
+    internal bool DoKeyUp(TWMKey Message) => DoKey(Message, false);
+    /// <summary>A key going down or up: the parent form's key preview first, then the control's own
+    /// handler unless it has no standard events; true when one of them took the key.</summary>
+    bool DoKey(TWMKey Message, bool Down)
     {
-      ushort key = Message.CharCode;
-      TShiftState shift = Unit.KeyDataToShiftState(Message.KeyData);
       Borland.Vcl.Forms.TCustomForm f = ParentForm();
-      if (f != null && f != this && f.KeyPreview && f.DoKeyDown(new TWMKey(Message))) return true;
-      key = Message.CharCode;
-      if ((FControlStyle & TControlStyle.csNoStdEvents) == 0)
-      {
-        KeyDown(ref key, shift);
-        Message.CharCode = key;
-        if (key == 0) return true;
-      }
-      return false;
-    }
-    internal bool DoKeyUp(TWMKey Message)
-    {
-      ushort key = Message.CharCode;
-      TShiftState shift = Unit.KeyDataToShiftState(Message.KeyData);
-      Borland.Vcl.Forms.TCustomForm f = ParentForm();
-      if (f != null && f != this && f.KeyPreview && f.DoKeyUp(new TWMKey(Message))) return true;
-      key = Message.CharCode;
-      if ((FControlStyle & TControlStyle.csNoStdEvents) == 0)
-      {
-        KeyUp(ref key, shift);
-        Message.CharCode = key;
-        if (key == 0) return true;
-      }
-      return false;
+      if (f != null && f != this && f.KeyPreview && f.HandleKey(new TWMKey(Message), Down)) return true;
+      return (FControlStyle & TControlStyle.csNoStdEvents) == 0 && HandleKey(Message, Down);
     }
     internal bool DoKeyPress(TWMKey Message)
     {
       Borland.Vcl.Forms.TCustomForm f = ParentForm();
-      if (f != null && f != this && f.KeyPreview && f.DoKeyPress(new TWMKey(Message))) return true;
+      if (f != null && f != this && f.KeyPreview && f.HandleKeyPress(new TWMKey(Message))) return true;
+      return (FControlStyle & TControlStyle.csNoStdEvents) == 0 && HandleKeyPress(Message);
+    }
+    /// <summary>The control's own KeyDown or KeyUp for the message's key; true when it cleared the key.</summary>
+    internal bool HandleKey(TWMKey Message, bool Down)
+    {
+      ushort key = Message.CharCode;
+      TShiftState shift = Unit.KeyDataToShiftState(Message.KeyData);
+      if (Down) KeyDown(ref key, shift); else KeyUp(ref key, shift);
+      Message.CharCode = key;
+      return key == 0;
+    }
+    /// <summary>The control's own KeyPress for the message's character; true when it cleared it.</summary>
+    internal bool HandleKeyPress(TWMKey Message)
+    {
       char ch = (char)Message.CharCode;
-      if ((FControlStyle & TControlStyle.csNoStdEvents) == 0)
-      {
-        KeyPress(ref ch);
-        Message.CharCode = ch;
-        if (ch == '\0') return true;
-      }
-      return false;
+      KeyPress(ref ch);
+      Message.CharCode = ch;
+      return ch == '\0';
     }
     protected internal virtual void KeyDown(ref ushort Key, TShiftState Shift) => OnKeyDown?.Invoke(this, ref Key, Shift);
     protected internal virtual void KeyUp(ref ushort Key, TShiftState Shift) => OnKeyUp?.Invoke(this, ref Key, Shift);

@@ -292,28 +292,6 @@ namespace Borland.Vcl.Forms
       }
     }
 
-    internal bool DoKeyDown(TWMKey Message)
-    {
-      ushort key = Message.CharCode;
-      KeyDown(ref key, Borland.Vcl.Controls.Unit.KeyDataToShiftState(Message.KeyData));
-      Message.CharCode = key;
-      return key == 0;
-    }
-    internal bool DoKeyUp(TWMKey Message)
-    {
-      ushort key = Message.CharCode;
-      KeyUp(ref key, Borland.Vcl.Controls.Unit.KeyDataToShiftState(Message.KeyData));
-      Message.CharCode = key;
-      return key == 0;
-    }
-    internal bool DoKeyPress(TWMKey Message)
-    {
-      char ch = (char)Message.CharCode;
-      KeyPress(ref ch);
-      Message.CharCode = ch;
-      return ch == '\0';
-    }
-
     internal override void ShowControl(TControl AControl) { }
 
     /// <summary>The components a form writes: those it owns that have no other parent, then its controls.</summary>
