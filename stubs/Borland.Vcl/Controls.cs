@@ -350,6 +350,18 @@ namespace Borland.Vcl.Controls
     }
     public virtual TRect ClientRect => new TRect(0, 0, FWidth, FHeight);
     public TRect GetClientRect() => ClientRect;
+    /// <summary>Paints the control on its canvas, which starts with the control's font and colour.</summary>
+    internal void PaintOn(TCanvas Canvas, Action Paint)
+    {
+      Canvas.BeginPaint(ClientRect);
+      try
+      {
+        Canvas.Font.Assign(Font);
+        Canvas.Brush.Color = Color;
+        Paint();
+      }
+      finally { Canvas.EndPaint(); }
+    }
     public bool Visible { get => FVisible; set => SetVisible(value); }
     public bool Enabled { get => GetEnabled(); set => SetEnabled(value); }
     public TFont Font { get => FFont; set => FFont.Assign(value); }
@@ -1244,17 +1256,7 @@ namespace Borland.Vcl.Controls
     }
     public TCanvas Canvas => FCanvas;
     protected internal virtual void Paint() { }
-    internal override void PaintHandler(ref TWMPaint Message)
-    {
-      FCanvas.BeginPaint(ClientRect);
-      try
-      {
-        FCanvas.Font.Assign(Font);
-        FCanvas.Brush.Color = Color;
-        Paint();
-      }
-      finally { FCanvas.EndPaint(); }
-    }
+    internal override void PaintHandler(ref TWMPaint Message) => PaintOn(FCanvas, Paint);
     protected internal override void PaintWindow(int DC) => Paint();
   }
 
@@ -1271,17 +1273,7 @@ namespace Borland.Vcl.Controls
     public TCanvas Canvas => FCanvas;
     protected internal virtual void Paint() { }
     [MessageMethod(M.WM_PAINT)]
-    protected internal virtual void WMPaint(ref TWMPaint Message)
-    {
-      FCanvas.BeginPaint(ClientRect);
-      try
-      {
-        FCanvas.Font.Assign(Font);
-        FCanvas.Brush.Color = Color;
-        Paint();
-      }
-      finally { FCanvas.EndPaint(); }
-    }
+    protected internal virtual void WMPaint(ref TWMPaint Message) => PaintOn(FCanvas, Paint);
     public override void Update() { if (FInvalid && FVisible) { FInvalid = false; Perform(M.WM_PAINT, 0, 0); } }
   }
 
