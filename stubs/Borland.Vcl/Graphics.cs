@@ -465,24 +465,9 @@ namespace Borland.Vcl.Graphics
     }
   }
 
-  /// <summary>The colour constants.</summary>
-  public partial class TColors
+  /// <summary>The colour constants: the unit's own.</summary>
+  public partial class TColors : Unit
   {
-    public const TColor clNone = TColor.clNone, clDefault = TColor.clDefault;
-    public const TColor clBlack = TColor.clBlack, clMaroon = TColor.clMaroon, clGreen = TColor.clGreen, clOlive = TColor.clOlive,
-      clNavy = TColor.clNavy, clPurple = TColor.clPurple, clTeal = TColor.clTeal, clGray = TColor.clGray, clSilver = TColor.clSilver,
-      clRed = TColor.clRed, clLime = TColor.clLime, clYellow = TColor.clYellow, clBlue = TColor.clBlue, clFuchsia = TColor.clFuchsia,
-      clAqua = TColor.clAqua, clLtGray = TColor.clLtGray, clDkGray = TColor.clDkGray, clWhite = TColor.clWhite,
-      clMoneyGreen = TColor.clMoneyGreen, clSkyBlue = TColor.clSkyBlue, clCream = TColor.clCream, clMedGray = TColor.clMedGray;
-    public const TColor clScrollBar = TColor.clScrollBar, clBackground = TColor.clBackground, clActiveCaption = TColor.clActiveCaption,
-      clInactiveCaption = TColor.clInactiveCaption, clMenu = TColor.clMenu, clWindow = TColor.clWindow, clWindowFrame = TColor.clWindowFrame,
-      clMenuText = TColor.clMenuText, clWindowText = TColor.clWindowText, clCaptionText = TColor.clCaptionText,
-      clActiveBorder = TColor.clActiveBorder, clInactiveBorder = TColor.clInactiveBorder, clAppWorkSpace = TColor.clAppWorkSpace,
-      clHighlight = TColor.clHighlight, clHighlightText = TColor.clHighlightText, clBtnFace = TColor.clBtnFace,
-      clBtnShadow = TColor.clBtnShadow, clGrayText = TColor.clGrayText, clBtnText = TColor.clBtnText,
-      clInactiveCaptionText = TColor.clInactiveCaptionText, clBtnHighlight = TColor.clBtnHighlight, cl3DDkShadow = TColor.cl3DDkShadow,
-      cl3DLight = TColor.cl3DLight, clInfoText = TColor.clInfoText, clInfoBk = TColor.clInfoBk, clHotLight = TColor.clHotLight,
-      clMenuHighlight = TColor.clMenuHighlight, clMenuBar = TColor.clMenuBar;
   }
 
   public partial class Unit
