@@ -19,11 +19,6 @@ namespace ecActns
 		{
 		}
 
-		public override void UpdateTarget(object Target)
-		{
-			Enabled = true;
-		}
-
 		public override void ExecuteTarget(object Target)
 		{
 			ecCustEditDlg.Unit.CustomizeSyntaxMemo(GetControl(Target));
@@ -114,11 +109,6 @@ namespace ecActns
 	{
 		public TecCustomizeKeyMappingAction(Component AOwner) : base(AOwner)
 		{
-		}
-
-		public override void UpdateTarget(object Target)
-		{
-			Enabled = true;
 		}
 
 		public override void ExecuteTarget(object Target)
