@@ -266,12 +266,9 @@ namespace Borland.Vcl.Controls
     Component IComponentEvents.GetChildParent() => GetChildParent();
     void IComponentEvents.Loaded() => Loaded();
     void IComponentEvents.Notification(Component AComponent, TOperation Operation) => Notification(AComponent, Operation);
-    void IComponentEvents.PaletteCreated() { }
     void IComponentEvents.ReadState(TReader Reader) => ReadState(Reader);
     void IComponentEvents.SetChildOrder(Component Child, int Order) => SetChildOrder(Child, Order);
     void IComponentEvents.SetName(string NewName) => SetName(NewName);
-    void IComponentEvents.Updating() => TComponentHelper.Updating(this);
-    void IComponentEvents.Updated() => TComponentHelper.Updated(this);
     void IComponentEvents.ValidateRename(Component AComponent, string CurName, string NewName) => ValidateRename(AComponent, CurName, NewName);
     void IComponentEvents.ValidateContainer(Component AComponent) => ValidateContainer(AComponent);
     void IComponentEvents.ValidateInsert(Component AComponent) => ValidateInsert(AComponent);
@@ -353,6 +350,18 @@ namespace Borland.Vcl.Controls
     }
     public virtual TRect ClientRect => new TRect(0, 0, FWidth, FHeight);
     public TRect GetClientRect() => ClientRect;
+    /// <summary>Paints the control on its canvas, which starts with the control's font and colour.</summary>
+    internal void PaintOn(TCanvas Canvas, Action Paint)
+    {
+      Canvas.BeginPaint(ClientRect);
+      try
+      {
+        Canvas.Font.Assign(Font);
+        Canvas.Brush.Color = Color;
+        Paint();
+      }
+      finally { Canvas.EndPaint(); }
+    }
     public bool Visible { get => FVisible; set => SetVisible(value); }
     public bool Enabled { get => GetEnabled(); set => SetEnabled(value); }
     public TFont Font { get => FFont; set => FFont.Assign(value); }
@@ -1183,48 +1192,38 @@ namespace Borland.Vcl.Controls
       DoKeyPress(Message);
     }
 
-    internal bool DoKeyDown(TWMKey Message)
+    internal bool DoKeyDown(TWMKey Message) => DoKey(Message, true);
+    internal bool DoKeyUp(TWMKey Message) => DoKey(Message, false);
+    /// <summary>A key going down or up: the parent form's key preview first, then the control's own
+    /// handler unless it has no standard events; true when one of them took the key.</summary>
+    bool DoKey(TWMKey Message, bool Down)
     {
-      ushort key = Message.CharCode;
-      TShiftState shift = Unit.KeyDataToShiftState(Message.KeyData);
       Borland.Vcl.Forms.TCustomForm f = ParentForm();
-      if (f != null && f != this && f.KeyPreview && f.DoKeyDown(new TWMKey(Message))) return true;
-      key = Message.CharCode;
-      if ((FControlStyle & TControlStyle.csNoStdEvents) == 0)
-      {
-        KeyDown(ref key, shift);
-        Message.CharCode = key;
-        if (key == 0) return true;
-      }
-      return false;
-    }
-    internal bool DoKeyUp(TWMKey Message)
-    {
-      ushort key = Message.CharCode;
-      TShiftState shift = Unit.KeyDataToShiftState(Message.KeyData);
-      Borland.Vcl.Forms.TCustomForm f = ParentForm();
-      if (f != null && f != this && f.KeyPreview && f.DoKeyUp(new TWMKey(Message))) return true;
-      key = Message.CharCode;
-      if ((FControlStyle & TControlStyle.csNoStdEvents) == 0)
-      {
-        KeyUp(ref key, shift);
-        Message.CharCode = key;
-        if (key == 0) return true;
-      }
-      return false;
+      if (f != null && f != this && f.KeyPreview && f.HandleKey(new TWMKey(Message), Down)) return true;
+      return (FControlStyle & TControlStyle.csNoStdEvents) == 0 && HandleKey(Message, Down);
     }
     internal bool DoKeyPress(TWMKey Message)
     {
       Borland.Vcl.Forms.TCustomForm f = ParentForm();
-      if (f != null && f != this && f.KeyPreview && f.DoKeyPress(new TWMKey(Message))) return true;
+      if (f != null && f != this && f.KeyPreview && f.HandleKeyPress(new TWMKey(Message))) return true;
+      return (FControlStyle & TControlStyle.csNoStdEvents) == 0 && HandleKeyPress(Message);
+    }
+    /// <summary>The control's own KeyDown or KeyUp for the message's key; true when it cleared the key.</summary>
+    internal bool HandleKey(TWMKey Message, bool Down)
+    {
+      ushort key = Message.CharCode;
+      TShiftState shift = Unit.KeyDataToShiftState(Message.KeyData);
+      if (Down) KeyDown(ref key, shift); else KeyUp(ref key, shift);
+      Message.CharCode = key;
+      return key == 0;
+    }
+    /// <summary>The control's own KeyPress for the message's character; true when it cleared it.</summary>
+    internal bool HandleKeyPress(TWMKey Message)
+    {
       char ch = (char)Message.CharCode;
-      if ((FControlStyle & TControlStyle.csNoStdEvents) == 0)
-      {
-        KeyPress(ref ch);
-        Message.CharCode = ch;
-        if (ch == '\0') return true;
-      }
-      return false;
+      KeyPress(ref ch);
+      Message.CharCode = ch;
+      return ch == '\0';
     }
     protected internal virtual void KeyDown(ref ushort Key, TShiftState Shift) => OnKeyDown?.Invoke(this, ref Key, Shift);
     protected internal virtual void KeyUp(ref ushort Key, TShiftState Shift) => OnKeyUp?.Invoke(this, ref Key, Shift);
@@ -1257,17 +1256,7 @@ namespace Borland.Vcl.Controls
     }
     public TCanvas Canvas => FCanvas;
     protected internal virtual void Paint() { }
-    internal override void PaintHandler(ref TWMPaint Message)
-    {
-      FCanvas.BeginPaint(ClientRect);
-      try
-      {
-        FCanvas.Font.Assign(Font);
-        FCanvas.Brush.Color = Color;
-        Paint();
-      }
-      finally { FCanvas.EndPaint(); }
-    }
+    internal override void PaintHandler(ref TWMPaint Message) => PaintOn(FCanvas, Paint);
     protected internal override void PaintWindow(int DC) => Paint();
   }
 
@@ -1284,17 +1273,7 @@ namespace Borland.Vcl.Controls
     public TCanvas Canvas => FCanvas;
     protected internal virtual void Paint() { }
     [MessageMethod(M.WM_PAINT)]
-    protected internal virtual void WMPaint(ref TWMPaint Message)
-    {
-      FCanvas.BeginPaint(ClientRect);
-      try
-      {
-        FCanvas.Font.Assign(Font);
-        FCanvas.Brush.Color = Color;
-        Paint();
-      }
-      finally { FCanvas.EndPaint(); }
-    }
+    protected internal virtual void WMPaint(ref TWMPaint Message) => PaintOn(FCanvas, Paint);
     public override void Update() { if (FInvalid && FVisible) { FInvalid = false; Perform(M.WM_PAINT, 0, 0); } }
   }
 

@@ -287,28 +287,6 @@ namespace Borland.Vcl.Forms
       }
     }
 
-    internal bool DoKeyDown(TWMKey Message)
-    {
-      ushort key = Message.CharCode;
-      KeyDown(ref key, Borland.Vcl.Controls.Unit.KeyDataToShiftState(Message.KeyData));
-      Message.CharCode = key;
-      return key == 0;
-    }
-    internal bool DoKeyUp(TWMKey Message)
-    {
-      ushort key = Message.CharCode;
-      KeyUp(ref key, Borland.Vcl.Controls.Unit.KeyDataToShiftState(Message.KeyData));
-      Message.CharCode = key;
-      return key == 0;
-    }
-    internal bool DoKeyPress(TWMKey Message)
-    {
-      char ch = (char)Message.CharCode;
-      KeyPress(ref ch);
-      Message.CharCode = ch;
-      return ch == '\0';
-    }
-
     internal override void ShowControl(TControl AControl) { }
 
     /// <summary>The components a form writes: those it owns that have no other parent, then its controls.</summary>
@@ -409,19 +387,8 @@ namespace Borland.Vcl.Forms
     protected internal virtual void Loaded() => TComponentHelper.Loaded(this);
     void IComponentEvents.GetChildren(TGetChildProc Proc, Component Root) => GetChildren(Proc, Root);
     Component IComponentEvents.GetChildOwner() => this;
-    Component IComponentEvents.GetChildParent() => this;
     void IComponentEvents.Loaded() => Loaded();
     void IComponentEvents.Notification(Component AComponent, TOperation Operation) => Notification(AComponent, Operation);
-    void IComponentEvents.PaletteCreated() { }
-    void IComponentEvents.ReadState(TReader Reader) => TComponentHelper.ReadState(this, Reader);
-    void IComponentEvents.SetChildOrder(Component Child, int Order) { }
-    void IComponentEvents.SetName(string NewName) => TComponentHelper.SetName(this, NewName);
-    void IComponentEvents.Updating() => TComponentHelper.Updating(this);
-    void IComponentEvents.Updated() => TComponentHelper.Updated(this);
-    void IComponentEvents.ValidateRename(Component AComponent, string CurName, string NewName) => TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
-    void IComponentEvents.ValidateContainer(Component AComponent) => TComponentHelper.ValidateContainer(this, AComponent);
-    void IComponentEvents.ValidateInsert(Component AComponent) => TComponentHelper.ValidateInsert(this, AComponent);
-    void IComponentEvents.WriteState(TWriter Writer) => TComponentHelper.WriteState(this, Writer);
     protected override void Dispose(bool disposing)
     {
       if (disposing && (TComponentHelper.get_ComponentState(this) & TComponentState.csDestroying) == 0) { try { OnDestroy?.Invoke(this); } catch { } }
