@@ -376,7 +376,10 @@ namespace Borland.Vcl.Graphics
           // the column width is the width most characters are drawn in
           widths[w] = (widths.TryGetValue(w, out int k) ? k : 0) + t.Text.Length;
           if (widths[w] > widths.GetValueOrDefault(cw)) cw = w;
-          if (!rows.TryGetValue(t.Y, out var row)) rows[t.Y] = row = new SortedDictionary<int, (char, int, int)>();
+          // a run drawn a little lower or higher (a smaller font in the gutter) joins the row its middle falls in
+          int y = t.Y;
+          foreach (var r in rows) if (System.Math.Abs(r.Key - t.Y) < h / 2) { y = r.Key; break; }
+          if (!rows.TryGetValue(y, out var row)) rows[y] = row = new SortedDictionary<int, (char, int, int)>();
           int left = t.X, right = t.X + t.Text.Length * w;
           // what the run is drawn over is hidden
           List<int> under = null;
