@@ -15,7 +15,6 @@ namespace Borland.Vcl.Buttons
 {
   public enum TButtonState { bsUp, bsDisabled, bsDown, bsExclusive }
   public enum TButtonLayout { blGlyphLeft, blGlyphRight, blGlyphTop, blGlyphBottom }
-  public enum TButtonStyle { bsAutoDetect, bsWin31, bsNew }
   public enum TNumGlyphs : byte { n1 = 1, n2 = 2, n3 = 3, n4 = 4 }
   public enum TBitBtnKind { bkCustom, bkOK, bkCancel, bkHelp, bkYes, bkNo, bkClose, bkAbort, bkRetry, bkIgnore, bkAll }
 

@@ -78,14 +78,6 @@ namespace Borland.Vcl.Classes
       if (i >= 0) Delete(i);
       return i;
     }
-    public object Extract(object Item)
-    {
-      int i = IndexOf(Item);
-      if (i < 0) return null;
-      FItems.RemoveAt(i);
-      Notify(Item, TListNotification.lnExtracted);
-      return Item;
-    }
     public int IndexOf(object Item)
     {
       for (int i = 0; i < FItems.Count; i++)
@@ -367,42 +359,7 @@ namespace Borland.Vcl.Classes
       for (int i = 0; i < Count; i++) if (Equals(GetObject(i), AObject)) return i;
       return -1;
     }
-    public int IndexOfName(string Name)
-    {
-      for (int i = 0; i < Count; i++)
-      {
-        string s = Get(i);
-        int p = s.IndexOf(FNameValueSeparator);
-        if (p >= 0 && CompareStrings(s.Substring(0, p), Name) == 0) return i;
-      }
-      return -1;
-    }
     protected internal virtual int CompareStrings(string S1, string S2) => string.Compare(S1, S2, StringComparison.OrdinalIgnoreCase);
-
-    public string get_Names(int Index)
-    {
-      string s = Get(Index);
-      int p = s.IndexOf(FNameValueSeparator);
-      return p >= 0 ? s.Substring(0, p) : "";
-    }
-    public string get_Values(string Name)
-    {
-      int i = IndexOfName(Name);
-      return i >= 0 ? Get(i).Substring(Get(i).IndexOf(FNameValueSeparator) + 1) : "";
-    }
-    public void set_Values(string Name, string Value)
-    {
-      int i = IndexOfName(Name);
-      if (string.IsNullOrEmpty(Value)) { if (i >= 0) Delete(i); }
-      else if (i >= 0) Put(i, Name + FNameValueSeparator + Value);
-      else Add(Name + FNameValueSeparator + Value);
-    }
-    public string get_ValueFromIndex(int Index)
-    {
-      string s = Get(Index);
-      int p = s.IndexOf(FNameValueSeparator);
-      return p >= 0 ? s.Substring(p + 1) : "";
-    }
 
     /// <summary>Items joined by Delimiter, quoted where they hold spaces, quotes or delimiters.</summary>
     public string DelimitedText

@@ -103,11 +103,6 @@ namespace Borland.Vcl.Classes
     {
       foreach (ClassReference c in AClasses) RegisterClass(c);
     }
-    public static void UnRegisterClass(ClassReference AClass)
-    {
-      if (AClass == null) return;
-      lock (FClasses) FClasses.Remove(AClass.InstanceType.Name);
-    }
 
     /// <summary>A registered class, or a component or persistent class of that name in the loaded assemblies.</summary>
     public static ClassReference GetClass(string AClassName)
@@ -118,8 +113,6 @@ namespace Borland.Vcl.Classes
       Type t = FindType(AClassName);
       return t == null ? null : ClassReference.Of(t);
     }
-    public static ClassReference FindClass(string ClassName) =>
-      GetClass(ClassName) ?? throw new EClassNotFound("Class " + ClassName + " not found");
 
     static readonly Dictionary<string, Type> FTypeCache = new Dictionary<string, Type>(StringComparer.OrdinalIgnoreCase);
 

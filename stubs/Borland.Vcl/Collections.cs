@@ -169,11 +169,6 @@ namespace Borland.Vcl.Classes
       }
       finally { EndUpdate(); }
     }
-    public TCollectionItem FindItemID(int ID)
-    {
-      foreach (TCollectionItem i in FItems) if (i.FID == ID) return i;
-      return null;
-    }
     public void Exchange(int Index1, int Index2)
     {
       (FItems[Index1], FItems[Index2]) = (FItems[Index2], FItems[Index1]);

@@ -33,17 +33,13 @@ namespace Borland.Vcl.ComCtrls
   public enum TStatusPanelStyle { psText, psOwnerDraw }
   public enum TStatusPanelBevel { pbNone, pbLowered, pbRaised }
   public enum TToolButtonStyle { tbsButton, tbsCheck, tbsDropDown, tbsSeparator, tbsDivider }
-  public enum TTabPosition { tpTop, tpBottom, tpLeft, tpRight }
   public enum TTabStyle { tsTabs, tsButtons, tsFlatButtons }
-  public enum TUDAlignButton { udLeft, udRight }
   public enum TUDOrientation { udHorizontal, udVertical }
   public enum TUDBtnType { btNext, btPrev }
   public enum TTrackBarOrientation { trHorizontal, trVertical }
   public enum TProgressBarOrientation { pbHorizontal, pbVertical }
   [Flags]
   public enum THKModifiers { hkShift = 1, hkCtrl = 2, hkAlt = 4, hkExt = 8 }
-  [Flags]
-  public enum THKInvalidKeys { hcNone = 1, hcShift = 2, hcCtrl = 4, hcAlt = 8, hcShiftCtrl = 16, hcShiftAlt = 32, hcCtrlAlt = 64, hcShiftCtrlAlt = 128 }
 
   public delegate void TTabChangingEvent(object Sender, ref bool AllowChange);
   public delegate void TTVChangedEvent(object Sender, TTreeNode Node);
@@ -228,25 +224,6 @@ namespace Borland.Vcl.ComCtrls
       Change();
     }
 
-    public TTabSheet FindNextPage(TTabSheet CurPage, bool GoForward, bool CheckTabVisible)
-    {
-      if (FPages.Count == 0) return null;
-      int start = FPages.IndexOf(CurPage);
-      if (start < 0) start = GoForward ? FPages.Count - 1 : 0;
-      int i = start;
-      for (int n = 0; n < FPages.Count; n++)
-      {
-        i = GoForward ? (i + 1) % FPages.Count : (i + FPages.Count - 1) % FPages.Count;
-        if (!CheckTabVisible || FPages[i].FTabVisible) return FPages[i];
-      }
-      return null;
-    }
-    public void SelectNextPage(bool GoForward, bool CheckTabVisible = true)
-    {
-      TTabSheet p = FindNextPage(FActivePage, GoForward, CheckTabVisible);
-      if (p != null && p != FActivePage && CanChange()) { SetActivePage(p); Change(); }
-    }
-
     protected internal override void Loaded()
     {
       base.Loaded();
@@ -327,38 +304,7 @@ namespace Borland.Vcl.ComCtrls
 
     public TTreeNode GetFirstChild() => FItems.Count > 0 ? FItems[0] : null;
     public TTreeNode GetNextSibling() { List<TTreeNode> s = Siblings(); int i = s.IndexOf(this); return i >= 0 && i + 1 < s.Count ? s[i + 1] : null; }
-    public TTreeNode GetPrevSibling() { List<TTreeNode> s = Siblings(); int i = s.IndexOf(this); return i > 0 ? s[i - 1] : null; }
-    /// <summary>The next node in the whole tree, depth first.</summary>
-    public TTreeNode GetNext()
-    {
-      if (FItems.Count > 0) return FItems[0];
-      for (TTreeNode n = this; n != null; n = n.FParent)
-      {
-        TTreeNode s = n.GetNextSibling();
-        if (s != null) return s;
-      }
-      return null;
-    }
-    public TTreeNode GetPrev()
-    {
-      TTreeNode s = GetPrevSibling();
-      if (s == null) return FParent;
-      while (s.FItems.Count > 0) s = s.FItems[s.FItems.Count - 1];
-      return s;
-    }
-    public TTreeNode GetNextVisible()
-    {
-      TTreeNode n = FExpanded && FItems.Count > 0 ? FItems[0] : null;
-      if (n != null) return n;
-      for (TTreeNode p = this; p != null; p = p.FParent) { TTreeNode s = p.GetNextSibling(); if (s != null) return s; }
-      return null;
-    }
     public int IndexOf(TTreeNode Value) => FItems.IndexOf(Value);
-    public bool HasAsParent(TTreeNode Value)
-    {
-      for (TTreeNode p = FParent; p != null; p = p.FParent) if (p == Value) return true;
-      return false;
-    }
 
     public void Expand(bool Recurse)
     {
@@ -632,12 +578,6 @@ namespace Borland.Vcl.ComCtrls
 
     public void FullExpand() { foreach (TTreeNode n in FTreeNodes.FRoots.ToArray()) n.Expand(true); }
     public void FullCollapse() { foreach (TTreeNode n in FTreeNodes.FRoots.ToArray()) n.Collapse(true); }
-    public TTreeNode GetNodeAt(int X, int Y)
-    {
-      List<TTreeNode> v = VisibleNodes();
-      int i = Y < 0 ? -1 : Y / RowHeight;
-      return i >= 0 && i < v.Count ? v[i] : null;
-    }
     public void AlphaSort() => SortNodes(FTreeNodes.FRoots);
     void SortNodes(List<TTreeNode> L)
     {
@@ -1139,7 +1079,7 @@ namespace Borland.Vcl.ComCtrls
   public partial class TToolBar : TToolWindow
   {
     internal readonly List<TToolButton> FButtons = new List<TToolButton>();
-    internal TCustomImageList FImages, FDisabledImages, FHotImages;
+    internal TCustomImageList FImages, FDisabledImages;
     internal bool FShowCaptions, FFlat, FList, FTransparent, FWrapable = true, FAutoSize;
     internal int FButtonWidth = 23, FButtonHeight = 22, FIndent;
 
@@ -1174,7 +1114,6 @@ namespace Borland.Vcl.ComCtrls
       {
         if (AComponent == FImages) FImages = null;
         if (AComponent == FDisabledImages) FDisabledImages = null;
-        if (AComponent == FHotImages) FHotImages = null;
       }
     }
 
@@ -1278,16 +1217,6 @@ namespace Borland.Vcl.ComCtrls
       bool allow = true;
       OnChanging?.Invoke(this, ref allow);
       return allow;
-    }
-    /// <summary>A press of one of the arrows moves the position by the increment.</summary>
-    public void ClickButton(TUDBtnType Button)
-    {
-      if (!CanChange()) return;
-      int p = FPosition + (Button == TUDBtnType.btNext ? FIncrement : -FIncrement);
-      if (p > FMax) p = FWrap ? FMin : FMax;
-      if (p < FMin) p = FWrap ? FMax : FMin;
-      Position = p;
-      OnClick?.Invoke(this, Button);
     }
     protected internal override void AppendScreenText(StringBuilder Sb) { }
   }

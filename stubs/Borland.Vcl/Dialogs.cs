@@ -19,7 +19,6 @@ using Borland.Vcl.Forms;
 namespace Borland.Vcl.Dialogs
 {
   public enum TMsgDlgType { mtWarning, mtError, mtInformation, mtConfirmation, mtCustom }
-  public enum TMsgDlgBtn { mbYes, mbNo, mbOK, mbCancel, mbAbort, mbRetry, mbIgnore, mbAll, mbNoToAll, mbYesToAll, mbHelp }
   [Flags]
   public enum TMsgDlgButtons
   {
@@ -42,7 +41,6 @@ namespace Borland.Vcl.Dialogs
     fdNoOEMFonts = 0x40, fdNoSimulations = 0x80, fdNoSizeSel = 0x100, fdNoStyleSel = 0x200, fdNoVectorFonts = 0x400,
     fdShowHelp = 0x800, fdWysiwyg = 0x1000, fdLimitSize = 0x2000, fdScalableOnly = 0x4000, fdApplyButton = 0x8000
   }
-  public enum TFontDialogDevice { fdScreen, fdPrinter, fdBoth }
 
   /// <summary>The base of the common dialogs: a component whose Execute asks the user.</summary>
   public partial class TCommonDialog : Component, IComponentEvents

@@ -20,7 +20,6 @@ namespace Borland.Vcl.ExtCtrls
   public enum TBevelShape { bsBox, bsFrame, bsTopLine, bsBottomLine, bsLeftLine, bsRightLine, bsSpacer }
   public enum TBevelStyle { bsLowered, bsRaised }
   public enum TShapeType { stRectangle, stSquare, stRoundRect, stRoundSquare, stEllipse, stCircle }
-  public enum TResizeStyle { rsNone, rsLine, rsUpdate, rsPattern }
   [Flags]
   public enum TColorBoxStyle
   {
@@ -127,7 +126,6 @@ namespace Borland.Vcl.ExtCtrls
   public partial class TSplitter : TGraphicControl
   {
     internal int FMinSize = 30;
-    internal bool FAutoSnap = true, FBeveled;
 
     public TSplitter() : this(null) { }
     public TSplitter(Component AOwner) : base(AOwner)
@@ -304,8 +302,7 @@ namespace Borland.Vcl.ExtCtrls
   public partial class TCustomColorBox : TCustomComboBox
   {
     internal TColorBoxStyle FColorStyle = TColorBoxStyle.cbStandardColors | TColorBoxStyle.cbExtendedColors | TColorBoxStyle.cbSystemColors;
-    internal TColor FDefaultColorColor = TColor.clBlack, FNoneColorColor = TColor.clBlack, FSelectedColor = TColor.clBlack;
-    internal bool FPopulated;
+    internal TColor FSelectedColor = TColor.clBlack;
 
     public TCustomColorBox() : this(null) { }
     public TCustomColorBox(Component AOwner) : base(AOwner)

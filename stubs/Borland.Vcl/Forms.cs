@@ -18,9 +18,7 @@ namespace Borland.Vcl.Forms
   /// <summary>Options of the constructor that makes a form without streaming its layout.</summary>
   [Flags] public enum FormCreateOptions { }
   public enum TFormBorderStyle { bsNone, bsSingle, bsSizeable, bsDialog, bsToolWindow, bsSizeToolWin }
-  public enum TFormStyle { fsNormal, fsMDIChild, fsMDIForm, fsStayOnTop }
   public enum TPosition { poDesigned, poDefault, poDefaultPosOnly, poDefaultSizeOnly, poScreenCenter, poDesktopCenter, poMainFormCenter, poOwnerFormCenter }
-  public enum TWindowState { wsNormal, wsMinimized, wsMaximized }
   public enum TCloseAction { caNone, caHide, caFree, caMinimize }
   [Flags] public enum TBorderIcons { biSystemMenu = 1, biMinimize = 2, biMaximize = 4, biHelp = 8 }
   public enum TScrollBarKind { sbHorizontal, sbVertical }

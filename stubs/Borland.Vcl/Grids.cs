@@ -92,24 +92,6 @@ namespace Borland.Vcl.Grids
       if ((ACol >= FFixedCols && ACol < FLeftCol) || (ARow >= FFixedRows && ARow < FTopRow)) return new TRect(0, 0, 0, 0);
       return new TRect(x, y, x + get_ColWidths(ACol), y + get_RowHeights(ARow));
     }
-    public void MouseToCell(int X, int Y, out int ACol, out int ARow)
-    {
-      ACol = -1; ARow = -1;
-      int x = 0;
-      for (int c = 0; c < FColCount; c++)
-      {
-        if (c >= FFixedCols && c < FLeftCol) continue;
-        if (X >= x && X < x + get_ColWidths(c)) { ACol = c; break; }
-        x += get_ColWidths(c);
-      }
-      int y = 0;
-      for (int r = 0; r < FRowCount; r++)
-      {
-        if (r >= FFixedRows && r < FTopRow) continue;
-        if (Y >= y && Y < y + get_RowHeights(r)) { ARow = r; break; }
-        y += get_RowHeights(r);
-      }
-    }
 
     /// <summary>Paints every visible cell through DrawCell.</summary>
     protected internal override void Paint()

@@ -26,12 +26,6 @@ namespace Borland.Vcl.IniFiles
     public abstract void DeleteKey(string Section, string Ident);
     public abstract void UpdateFile();
 
-    public virtual bool SectionExists(string Section)
-    {
-      TStringList l = new TStringList();
-      ReadSection(Section, l);
-      return l.Count > 0;
-    }
     public virtual bool ValueExists(string Section, string Ident)
     {
       TStringList l = new TStringList();

@@ -21,7 +21,6 @@ namespace Borland.Vcl.Printers
   public enum TPrinterCapability { pcCopies, pcOrientation, pcCollation }
   [Flags]
   public enum TPrinterCapabilities { pcCopies = 1, pcOrientation = 2, pcCollation = 4 }
-  public enum TPrinterState { psNoHandle, psHandleIC, psHandleDC }
 
   public class EPrinter : Exception { public EPrinter(string Msg) : base(Msg) { } }
 
@@ -160,13 +159,5 @@ namespace Borland.Vcl.Printers
 
     /// <summary>The application's printer.</summary>
     public static TPrinter Printer() => FPrinter ??= new TPrinter();
-
-    /// <summary>Puts another printer in place; answers the one it replaces.</summary>
-    public static TPrinter SetPrinter(TPrinter NewPrinter)
-    {
-      TPrinter old = FPrinter;
-      FPrinter = NewPrinter;
-      return old;
-    }
   }
 }

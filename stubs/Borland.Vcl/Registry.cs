@@ -17,8 +17,6 @@ namespace Borland.Vcl.Registry
   {
     public readonly Dictionary<string, object> Values = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
     public readonly Dictionary<string, TRegNode> Keys = new Dictionary<string, TRegNode>(StringComparer.OrdinalIgnoreCase);
-    public readonly List<string> ValueOrder = new List<string>();
-    public readonly List<string> KeyOrder = new List<string>();
   }
 
   /// <summary>Keys and values under the predefined root keys.</summary>
@@ -59,7 +57,6 @@ namespace Borland.Vcl.Registry
           {
             if (!Create) { FullPath = null; return null; }
             n.Keys[part] = next = new TRegNode();
-            n.KeyOrder.Add(part);
           }
           n = next;
           path.Add(part);
@@ -92,7 +89,6 @@ namespace Borland.Vcl.Registry
       lock (FStore)
       {
         if (p == null || !p.Keys.Remove(parts[parts.Length - 1])) return false;
-        p.KeyOrder.RemoveAll(k => string.Equals(k, parts[parts.Length - 1], StringComparison.OrdinalIgnoreCase));
       }
       return true;
     }
@@ -103,21 +99,11 @@ namespace Borland.Vcl.Registry
     {
       lock (FStore) return Current.Values.ContainsKey(Name ?? "");
     }
-    public bool DeleteValue(string Name)
-    {
-      lock (FStore)
-      {
-        TRegNode n = Current;
-        n.ValueOrder.RemoveAll(k => string.Equals(k, Name ?? "", StringComparison.OrdinalIgnoreCase));
-        return n.Values.Remove(Name ?? "");
-      }
-    }
     void Put(string Name, object Value)
     {
       lock (FStore)
       {
         TRegNode n = Current;
-        if (!n.Values.ContainsKey(Name ?? "")) n.ValueOrder.Add(Name ?? "");
         n.Values[Name ?? ""] = Value;
       }
     }
@@ -155,12 +141,6 @@ namespace Borland.Vcl.Registry
       if (Get(Name) is byte[] b && b.Length == 8) return BitConverter.ToDouble(b, 0);
       throw new ERegistryException("Invalid data type for '" + Name + "'");
     }
-    public void WriteBinaryData(string Name, byte[] Buffer, int BufSize)
-    {
-      byte[] b = new byte[BufSize];
-      Array.Copy(Buffer, b, BufSize);
-      Put(Name, b);
-    }
     public int ReadBinaryData(string Name, ref byte[] Buffer, int BufSize)
     {
       if (!(Get(Name) is byte[] b)) throw new ERegistryException("Invalid data type for '" + Name + "'");
@@ -168,21 +148,6 @@ namespace Borland.Vcl.Registry
       if (Buffer == null || Buffer.Length < n) Buffer = new byte[n];
       Array.Copy(b, Buffer, n);
       return n;
-    }
-
-    public void GetKeyNames(TStrings Strings)
-    {
-      Strings.Clear();
-      lock (FStore) foreach (string k in Current.KeyOrder) Strings.Add(k);
-    }
-    public void GetValueNames(TStrings Strings)
-    {
-      Strings.Clear();
-      lock (FStore) foreach (string k in Current.ValueOrder) Strings.Add(k);
-    }
-    public bool HasSubKeys()
-    {
-      lock (FStore) return Current.Keys.Count > 0;
     }
 
     public virtual void Dispose() => CloseKey();

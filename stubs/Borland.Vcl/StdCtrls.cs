@@ -146,7 +146,6 @@ namespace Borland.Vcl.StdCtrls
     internal TEditCharCase FCharCase;
     internal char FPasswordChar;
     internal TBorderStyle FBorderStyle = TBorderStyle.bsSingle;
-    internal int FChanging;
 
     public TCustomEdit() : this(null) { }
     public TCustomEdit(Component AOwner) : base(AOwner)
@@ -899,16 +898,6 @@ namespace Borland.Vcl.StdCtrls
       for (int i = 0; i < FSelected.Count; i++) FSelected[i] = false;
       if (!FMultiSelect) FItemIndex = -1;
     }
-    public void DeleteSelected()
-    {
-      SyncSelected();
-      if (FMultiSelect)
-      {
-        for (int i = FItems.Count - 1; i >= 0; i--) if (FSelected[i]) { FItems.Delete(i); FSelected.RemoveAt(i); }
-      }
-      else if (FItemIndex >= 0) FItems.Delete(FItemIndex);
-      FItemIndex = -1;
-    }
     public void SelectAll()
     {
       if (!FMultiSelect) return;
@@ -917,11 +906,6 @@ namespace Borland.Vcl.StdCtrls
     }
     public void AddItem(string Item, object AObject) => FItems.AddObject(Item, AObject);
 
-    public TRect ItemRect(int Index)
-    {
-      int y = (Index - FTopIndex) * FItemHeight;
-      return new TRect(0, y, ClientWidth, y + FItemHeight);
-    }
     public int ItemAtPos(TPoint Pos, bool Existing)
     {
       int i = FTopIndex + (Pos.Y < 0 ? -1 : Pos.Y / System.Math.Max(1, FItemHeight));

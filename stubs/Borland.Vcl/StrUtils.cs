@@ -22,27 +22,8 @@ namespace Borland.Vcl.StrUtils
       if (ACount <= 0) return "";
       return ACount >= AText.Length ? AText : AText.Substring(AText.Length - ACount);
     }
-    public static string ReplaceStr(string AText, string AFromText, string AToText) =>
-      string.IsNullOrEmpty(AFromText) ? AText ?? "" : (AText ?? "").Replace(AFromText, AToText ?? "", StringComparison.Ordinal);
     public static string ReplaceText(string AText, string AFromText, string AToText) =>
       string.IsNullOrEmpty(AFromText) ? AText ?? "" : (AText ?? "").Replace(AFromText, AToText ?? "", StringComparison.OrdinalIgnoreCase);
-    public static string DupeString(string AText, int ACount)
-    {
-      StringBuilder sb = new StringBuilder();
-      for (int i = 0; i < ACount; i++) sb.Append(AText);
-      return sb.ToString();
-    }
-    public static string ReverseString(string AText)
-    {
-      char[] c = (AText ?? "").ToCharArray();
-      Array.Reverse(c);
-      return new string(c);
-    }
     public static string IfThen(bool AValue, string ATrue, string AFalse) => AValue ? ATrue : AFalse;
-    public static int AnsiIndexText(string AText, string[] AValues)
-    {
-      for (int i = 0; i < AValues.Length; i++) if (string.Equals(AText, AValues[i], StringComparison.CurrentCultureIgnoreCase)) return i;
-      return -1;
-    }
   }
 }

@@ -43,9 +43,6 @@ namespace Borland.Vcl.SysUtils
   {
     public const int fmOpenRead = 0x0000, fmOpenWrite = 0x0001, fmOpenReadWrite = 0x0002,
       fmShareCompat = 0x0000, fmShareExclusive = 0x0010, fmShareDenyWrite = 0x0020, fmShareDenyRead = 0x0030, fmShareDenyNone = 0x0040;
-    public const int faReadOnly = 0x01, faHidden = 0x02, faSysFile = 0x04, faVolumeID = 0x08, faDirectory = 0x10, faArchive = 0x20, faAnyFile = 0x3F;
-    public const char PathDelim = '\\';
-    public const string sLineBreak = "\r\n";
 
     // Locale settings, fixed to the invariant forms so runs are repeatable.
     public static string DecimalSeparator = ".";
@@ -54,10 +51,6 @@ namespace Borland.Vcl.SysUtils
     public static byte CurrencyFormat = 0;
     public static byte NegCurrFormat = 0;
     public static byte CurrencyDecimals = 2;
-    public static string DateSeparator = "/";
-    public static string TimeSeparator = ":";
-    public static string ShortDateFormat = "M/d/yyyy";
-    public static string LongTimeFormat = "h:nn:ss";
     public static TSysLocale SysLocale = new TSysLocale { DefaultLCID = 0x0409, PriLangID = 0x09, SubLangID = 0x01 };
 
     /// <summary>Decimal, or hexadecimal after '$' or "0x"; anything else raises EConvertError.</summary>
@@ -99,11 +92,6 @@ namespace Borland.Vcl.SysUtils
       if (!TryStrToInt64(S, ref r)) throw new EConvertError("'" + S + "' is not a valid integer value");
       return r;
     }
-    public static long StrToInt64Def(string S, long Default)
-    {
-      long r = 0;
-      return TryStrToInt64(S, ref r) ? r : Default;
-    }
     public static ulong StrToUInt64(string S)
     {
       string s = (S ?? "").Trim();
@@ -141,27 +129,6 @@ namespace Borland.Vcl.SysUtils
     }
     /// <summary>Up to 15 significant digits, as short as the value allows.</summary>
     public static string FloatToStr(double Value) => Value.ToString("G15", Nfi());
-    public static string FloatToStrF(double Value, TFloatFormat Format, int Precision, int Digits)
-    {
-      NumberFormatInfo n = Nfi();
-      switch (Format)
-      {
-        case TFloatFormat.ffExponent: return Value.ToString("E" + System.Math.Max(Precision - 1, 0), n);
-        case TFloatFormat.ffFixed: return Value.ToString("F" + Digits, n);
-        case TFloatFormat.ffNumber: return Value.ToString("N" + Digits, n);
-        case TFloatFormat.ffCurrency: return Value.ToString("C" + Digits, n);
-        default: return Value.ToString("G" + (Precision <= 0 ? 15 : Precision), n);
-      }
-    }
-
-    public static bool StrToBool(string S)
-    {
-      if (string.Equals(S, "True", StringComparison.OrdinalIgnoreCase)) return true;
-      if (string.Equals(S, "False", StringComparison.OrdinalIgnoreCase)) return false;
-      double d = 0;
-      if (TryStrToFloat(S, ref d)) return d != 0;
-      throw new EConvertError("'" + S + "' is not a valid boolean value");
-    }
 
     public static string Trim(string S) => (S ?? "").Trim(TrimChars());
     static char[] TrimChars()
@@ -176,7 +143,6 @@ namespace Borland.Vcl.SysUtils
     public static int CompareStr(string S1, string S2) => string.CompareOrdinal(S1 ?? "", S2 ?? "");
     public static bool SameText(string S1, string S2) => CompareText(S1, S2) == 0;
     public static int AnsiCompareText(string S1, string S2) => string.Compare(S1, S2, StringComparison.CurrentCultureIgnoreCase);
-    public static int AnsiCompareStr(string S1, string S2) => string.Compare(S1, S2, StringComparison.CurrentCulture);
 
     /// <summary>S between Quote characters, the quotes inside doubled.</summary>
     public static string AnsiQuotedStr(string S, char Quote) =>
@@ -393,21 +359,6 @@ namespace Borland.Vcl.SysUtils
     /// <summary>Ends the current operation silently.</summary>
     public static void Abort() => throw new EAbort("Operation aborted");
 
-    public static bool ForceDirectories(string Dir)
-    {
-      System.IO.Directory.CreateDirectory(Dir);
-      return true;
-    }
-    public static bool DeleteFile(string FileName)
-    {
-      if (!File.Exists(FileName)) return false;
-      File.Delete(FileName);
-      return true;
-    }
-    public static bool RenameFile(string OldName, string NewName)
-    {
-      try { File.Move(OldName, NewName); return true; } catch (IOException) { return false; }
-    }
     static int LastDelim(string S)
     {
       S ??= "";
@@ -434,28 +385,11 @@ namespace Borland.Vcl.SysUtils
       int i = FileName.LastIndexOf('.');
       return (i > d ? FileName.Substring(0, i) : FileName) + (Extension ?? "");
     }
-    public static string IncludeTrailingPathDelimiter(string S)
-    {
-      S ??= "";
-      return S.EndsWith("\\") || S.EndsWith("/") ? S : S + Path.DirectorySeparatorChar;
-    }
-    public static string ExcludeTrailingPathDelimiter(string S)
-    {
-      S ??= "";
-      return S.Length > 1 && (S.EndsWith("\\") || S.EndsWith("/")) ? S.Substring(0, S.Length - 1) : S;
-    }
 
     public static DateTime Now() => DateTime.Now;
     public static DateTime Time() => new DateTime(1899, 12, 30) + DateTime.Now.TimeOfDay;
     public static string DateToStr(DateTime DateTime) => DateTime.ToString("d", CultureInfo.InvariantCulture);
 
     public static bool IsValidIdent(string Ident) => Borland.Vcl.Classes.TComponentHelper.IsValidIdent(Ident);
-    public static int LastDelimiter(string Delimiters, string S)
-    {
-      for (int i = (S?.Length ?? 0) - 1; i >= 0; i--) if ((Delimiters ?? "").IndexOf(S[i]) >= 0) return i + 1;
-      return 0;
-    }
-    public static bool IsDelimiter(string Delimiters, string S, int Index) =>
-      Index >= 1 && Index <= (S?.Length ?? 0) && (Delimiters ?? "").IndexOf(S[Index - 1]) >= 0;
   }
 }

@@ -6,15 +6,9 @@ using Borland.Vcl.Controls;
 
 namespace Borland.Vcl.ToolWin
 {
-  [Flags]
-  public enum TEdgeBorders { ebLeft = 1, ebTop = 2, ebRight = 4, ebBottom = 8 }
-  public enum TEdgeStyle { esNone, esRaised, esLowered }
-
-  /// <summary>A windowed control with edges, the base of tool bars.</summary>
+  /// <summary>A windowed control, the base of tool bars.</summary>
   public partial class TToolWindow : TWinControl
   {
-    internal TEdgeStyle FEdgeInner = TEdgeStyle.esRaised, FEdgeOuter = TEdgeStyle.esLowered;
-
     public TToolWindow() : this(null) { }
     public TToolWindow(Component AOwner) : base(AOwner) { }
 

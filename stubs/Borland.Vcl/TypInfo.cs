@@ -166,11 +166,5 @@ namespace Borland.Vcl.TypInfo
       Set(Instance, p, Value);
     }
     public static void SetPropValue(object Instance, MemberInfo PropInfo, object Value) => SetPropValue(Instance, PropInfo.Name, Value);
-
-    public static int GetEnumValue(Type TypeInfo, string Name)
-    {
-      try { return Convert.ToInt32(Enum.Parse(TypeInfo, Name, true), CultureInfo.InvariantCulture); }
-      catch (ArgumentException) { return -1; }
-    }
   }
 }

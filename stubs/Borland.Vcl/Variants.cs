@@ -37,8 +37,8 @@ namespace Borland.Vcl.Variants
 
   public partial class Unit
   {
-    public const int varEmpty = 0, varNull = 1, varSmallint = 2, varInteger = 3, varSingle = 4, varDouble = 5,
-      varCurrency = 6, varDate = 7, varOleStr = 8, varBoolean = 11, varVariant = 12, varByte = 17, varInt64 = 20, varString = 0x100;
+    public const int varSmallint = 2, varInteger = 3, varSingle = 4, varDouble = 5,
+      varOleStr = 8, varBoolean = 11, varByte = 17, varInt64 = 20;
 
     public static object Null() => DBNull.Value;
     public static object Unassigned() => null;

@@ -191,10 +191,7 @@ namespace Borland.Vcl.Windows
   public partial struct tagPAINTSTRUCT
   {
     public uint hdc;
-    public bool fErase;
     public Borland.Vcl.Types.TRect rcPaint;
-    public bool fRestore;
-    public bool fIncUpdate;
   }
 
   public struct tagWINDOWPOS
@@ -250,8 +247,6 @@ namespace Borland.Vcl.Windows
       Borland.Vcl.Forms.Unit.Application.MessageBox(lpText, lpCaption, (int)uType);
     public const int SIMPLEREGION = 2, COMPLEXREGION = 3, ERROR = 0;
     public const int GW_CHILD = 5;
-    public const int SM_CXSCREEN = 0, SM_CYSCREEN = 1, SM_CXVSCROLL = 2, SM_CYHSCROLL = 3, SM_CYCAPTION = 4, SM_CXBORDER = 5,
-      SM_CYBORDER = 6, SM_CXDOUBLECLK = 36, SM_CYDOUBLECLK = 37, SM_CXEDGE = 45, SM_CYEDGE = 46;
   }
 
   /// <summary>What a window keeps beside its control: style, procedure, scroll bars, visibility.</summary>
@@ -553,20 +548,6 @@ namespace Borland.Vcl.Windows
       lpRect.Left -= b; lpRect.Top -= b; lpRect.Right += b; lpRect.Bottom += b;
       if ((dwStyle & WS_CAPTION) == WS_CAPTION) lpRect.Top -= 18;
       return true;
-    }
-    public static int GetSystemMetrics(int nIndex)
-    {
-      switch (nIndex)
-      {
-        case SM_CXSCREEN: return 1024;
-        case SM_CYSCREEN: return 768;
-        case SM_CXVSCROLL: case SM_CYHSCROLL: return 16;
-        case SM_CYCAPTION: return 18;
-        case SM_CXBORDER: case SM_CYBORDER: return 1;
-        case SM_CXEDGE: case SM_CYEDGE: return 2;
-        case SM_CXDOUBLECLK: case SM_CYDOUBLECLK: return 4;
-        default: return 0;
-      }
     }
 
     // ---- device contexts: a DC is a canvas handle ----
