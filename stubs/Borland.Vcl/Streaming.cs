@@ -14,9 +14,6 @@ namespace Borland.Vcl.Classes
   [Flags]
   public enum TFilerFlags : byte { ffInherited = 1, ffChildPos = 2, ffInline = 4 }
 
-  public delegate int TIdentToInt(string Ident, ref int Int);
-  public delegate bool TIntToIdent(int Int, ref string Ident);
-
   public static partial class TComponentHelper
   {
     /// <summary>A non-visual component keeps its design position as the defined properties Left and Top.</summary>
@@ -65,18 +62,6 @@ namespace Borland.Vcl.Classes
       if (Instance is IPersistent p) p.DefineProperties(this);
       else if (Instance is Component c) TComponentHelper.DefineProperties(c, this);
       else if (Instance is MarshalByRefObject m) TPersistentHelper.DefineProperties(m, this);
-    }
-
-    internal static readonly Dictionary<Type, (TIdentToInt IdentToInt, TIntToIdent IntToIdent)> FIntConsts =
-      new Dictionary<Type, (TIdentToInt, TIntToIdent)>();
-  }
-
-  public partial class Unit
-  {
-    /// <summary>Lets integer properties of the type be streamed as identifiers (colours, cursors).</summary>
-    public static void RegisterIntegerConsts(Type AIntegerType, TIdentToInt AIdentToInt, TIntToIdent AIntToIdent)
-    {
-      lock (TFiler.FIntConsts) TFiler.FIntConsts[AIntegerType] = (AIdentToInt, AIntToIdent);
     }
   }
 
@@ -338,21 +323,10 @@ namespace Borland.Vcl.Classes
       if (TPublished.IsSet(u) && next == TValueType.vaSet) return TPublished.SetFromNames(u, ReadSet());
       if (next == TValueType.vaIdent && !u.IsEnum && u != typeof(string) && u != typeof(bool))
       {
-        string ident = ReadIdent();
-        foreach (KeyValuePair<Type, (TIdentToInt IdentToInt, TIntToIdent IntToIdent)> k in IntConsts())
-          if (k.Key == u || k.Key.IsAssignableFrom(u))
-          {
-            int v = 0;
-            if (k.Value.IdentToInt(ident, ref v) != 0) return TPublished.ConvertTo(v, t);
-          }
+        ReadIdent();
         throw new EReadError("Invalid property value");
       }
       return TPublished.ConvertTo(ReadVariant(), t);
-    }
-
-    static List<KeyValuePair<Type, (TIdentToInt, TIntToIdent)>> IntConsts()
-    {
-      lock (FIntConsts) return new List<KeyValuePair<Type, (TIdentToInt, TIntToIdent)>>(FIntConsts);
     }
 
     /// <summary>An event handler: the method of that name on the root.</summary>
@@ -662,13 +636,6 @@ namespace Borland.Vcl.Classes
       }
       if (TPublished.TryOrdinal(Value, out long l))
       {
-        Type vt = Value.GetType();
-        foreach (KeyValuePair<Type, (TIdentToInt IdentToInt, TIntToIdent IntToIdent)> k in IntConstsOf())
-          if (k.Key == vt || k.Key == DeclaredType)
-          {
-            string ident = null;
-            if (l >= int.MinValue && l <= int.MaxValue && k.Value.IntToIdent((int)l, ref ident)) { WriteIdent(ident); return; }
-          }
         WriteInteger(l);
         return;
       }
@@ -676,22 +643,10 @@ namespace Borland.Vcl.Classes
         if ((m.Name == "op_Implicit" || m.Name == "op_Explicit") && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType == Value.GetType()
           && (m.ReturnType == typeof(int) || m.ReturnType == typeof(uint) || m.ReturnType == typeof(long)))
         {
-          long iv = Convert.ToInt64(m.Invoke(null, new[] { Value }), CultureInfo.InvariantCulture);
-          foreach (KeyValuePair<Type, (TIdentToInt IdentToInt, TIntToIdent IntToIdent)> k in IntConstsOf())
-            if (k.Key == Value.GetType())
-            {
-              string ident = null;
-              if (k.Value.IntToIdent((int)iv, ref ident)) { WriteIdent(ident); return; }
-            }
-          WriteInteger(iv);
+          WriteInteger(Convert.ToInt64(m.Invoke(null, new[] { Value }), CultureInfo.InvariantCulture));
           return;
         }
       WriteString(Convert.ToString(Value, CultureInfo.InvariantCulture));
-    }
-
-    static List<KeyValuePair<Type, (TIdentToInt, TIntToIdent)>> IntConstsOf()
-    {
-      lock (FIntConsts) return new List<KeyValuePair<Type, (TIdentToInt, TIntToIdent)>>(FIntConsts);
     }
 
     public void WriteSet(IEnumerable<string> Names)
