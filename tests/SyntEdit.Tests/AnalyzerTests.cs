@@ -191,5 +191,21 @@ namespace SyntEdit.Tests
       Assert.Contains(";:3:@13+1", d);
       Assert.Contains(";:3:String@21+1", d);
     }
+
+    [Fact]
+    public void RulesAddedToALexerInUseTakePart()
+    {
+      TSyntAnalyzer A = new TSyntAnalyzer(null);
+      AddToken(A, @"\d+", ttNumber, null);
+      var M = new lorvoRo.TSyntaxMemo(null) { SyntaxAnalyzer = A };
+      M.Lines.Text = "12 x 34";
+      AddToken(A, @"[a-z]", ttId, null);
+      TTagBlockCondition b = A.BlockRules.Add();
+      b.BlockType = TTagBlockType.btRangeStart;
+      b.ConditionList.Add().TagList.Text = "x";
+      M.SyntObj.Analyze();
+      Assert.Equal("12:5:@0+2 x:2:@3+1 34:5:@5+2", Describe(M.SyntObj));
+      Assert.Equal(1, M.SyntObj.RangeCount);
+    }
   }
 }

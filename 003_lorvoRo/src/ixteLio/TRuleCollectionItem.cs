@@ -452,13 +452,13 @@ namespace ixteLio {
 		}
 			
 		/// <summary>
-		/// A rule whose expression failed to compile reports itself as invalid, so callers can skip
-		/// it.
+		/// A rule whose expression failed to compile, or is not made yet (an analysis started while
+		/// the rule is inserted), reports itself as invalid, so callers can skip it.
 		/// </summary>
 		protected internal override bool GetIsInvalid()
 		{
 			bool Result;
-			Result = this.FRegExpr.IsInvalid;
+			Result = this.FRegExpr == null || this.FRegExpr.IsInvalid;
 			return Result;
 		}
 		

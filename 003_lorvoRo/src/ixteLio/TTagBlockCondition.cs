@@ -82,7 +82,7 @@ namespace ixteLio {
     internal bool TokenFits([In] string Text, int TokenType) {
       if (FTokenTypes != 0)
         if (TokenType < 0 || TokenType > 31 || (FTokenTypes & ((uint)1 << TokenType)) == 0) return false;
-      if (FTagList.Count == 0) return true;
+      if (FTagList == null || FTagList.Count == 0) return true;
       for (int i = 0; i < FTagList.Count; i++) {
         string Tag = FTagList.get_Strings(i);
         if (FCondType == TTagConditionType.tcMask) {
@@ -318,7 +318,7 @@ namespace ixteLio {
     }
 
     protected internal override bool GetIsInvalid() {
-      if (FConditions.Count == 0) return true;
+      if (FConditions == null || FConditions.Count == 0) return true;
       for (int i = 0; i < FConditions.Count; i++)
         if (FConditions[i].CondType != TTagConditionType.tcSkip) return false;
       return true;
