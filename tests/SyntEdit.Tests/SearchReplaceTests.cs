@@ -98,6 +98,18 @@ namespace SyntEdit.Tests
     }
 
     [Fact]
+    public void ReplacePromptNoSkipsThatMatch()
+    {
+      M.Lines.Text = "cat cat cat";
+      TSyntReplaceDialog D = new TSyntReplaceDialog(F) { Control = M, FindText = "cat", ReplaceText = "dog",
+        Flags = TSearchOptions.ftPromtOnReplace | TSearchOptions.ftEntireScope };
+      App.Input = new StringReader("answer yes\nanswer no\nanswer yes");
+      Assert.True(D.FindAll());
+      Assert.Equal("dog cat dog", M.Lines.Text.TrimEnd());
+      Assert.Equal(3, Out.ToString().Split("Replace this occurence").Length - 1);
+    }
+
+    [Fact]
     public void IncrementalSearchFollowsTheTypedCharacters()
     {
       M.Lines.Text = "abc abd abd";

@@ -542,14 +542,14 @@ namespace ecSyntDlg
 									ToAll = true;
 									break;
 								case TModalResult.mrNo:
-									// On "No" the text stays as it is. Going forward the start
-									// moves one character, so the same match is found again only
-									// if it starts later; the continue skips the range update
+									// On "No" the text stays as it is. Going forward the search
+									// goes on one character past the match's start, so that match
+									// is not found again; the continue skips the range update
 									// below.
 									if(ToBack)
 										EndPos = Start;
 									else
-										StrtPos += 1;
+										StrtPos = Start + 1;
 									continue;
 							}
 
