@@ -69,7 +69,6 @@ namespace SyntEdit.Tests
     }
 
     [Theory]
-    [InlineData(TTextCoding.tcAnsi, new byte[0])]
     [InlineData(TTextCoding.tcUnicode, new byte[] { 0xFF, 0xFE })]
     [InlineData(TTextCoding.tcSwapUnicode, new byte[] { 0xFE, 0xFF })]
     [InlineData(TTextCoding.tcUTF8, new byte[] { 0xEF, 0xBB, 0xBF })]
@@ -90,6 +89,23 @@ namespace SyntEdit.Tests
         Assert.Equal(coding, r.TextCoding);
         Assert.Equal(s.Text, r.Text);
         Assert.Equal(2, r.Count);
+      }
+      finally { File.Delete(file); }
+    }
+
+    [Fact]
+    public void AnsiFileKeepsItsBytes()
+    {
+      string file = Path.GetTempFileName();
+      try
+      {
+        byte[] bytes = { (byte)'c', (byte)'a', (byte)'f', 0xE9, (byte)' ', (byte)'n', (byte)'a', 0xEF, (byte)'v', (byte)'e' };
+        File.WriteAllBytes(file, bytes);
+        TSyntMemoStrings s = new TSyntMemoStrings();
+        s.LoadFromFile(file);
+        Assert.Equal((TTextCoding.tcAnsi, "caf\u00e9 na\u00efve"), (s.TextCoding, s.Text));
+        s.SaveToFile(file);
+        Assert.Equal(bytes, File.ReadAllBytes(file));
       }
       finally { File.Delete(file); }
     }

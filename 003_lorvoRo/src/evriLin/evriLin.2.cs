@@ -109,8 +109,8 @@ namespace evriLin
         }
 
         /// <summary>
-        /// ANSI maps to the system default code page, so the same bytes can decode differently on
-        /// another machine.
+        /// ANSI reads and writes one byte a character (Latin-1), so a file's bytes come back unchanged
+        /// on any machine.
         /// </summary>
         internal static System.Text.Encoding GetEncoding(TTextCoding TextCoding)
         {
@@ -119,7 +119,7 @@ namespace evriLin
                 case TTextCoding.tcUnicode: return System.Text.Encoding.Unicode;
                 case TTextCoding.tcSwapUnicode: return System.Text.Encoding.BigEndianUnicode;
                 case TTextCoding.tcUTF8: return System.Text.Encoding.UTF8;
-                default: return System.Text.Encoding.Default;
+                default: return System.Text.Encoding.Latin1;
             }
         }
 
