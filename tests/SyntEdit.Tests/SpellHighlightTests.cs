@@ -85,6 +85,22 @@ namespace SyntEdit.Tests
     }
 
     [Fact]
+    public void DictionariesDialogAddsTogglesAndDeletesWordLists()
+    {
+      TecDictionary D = new TecDictionary(F);
+      D.Add("English", File("en.dic", "hello\r\n"));
+      StringWriter Out = new StringWriter();
+      App.Output = Out;
+      App.Input = new StringReader(string.Join("\n", "set LV.ItemIndex 1", "click actDelete", "set LV.ItemIndex 2", "key Space",
+        "click actAdd", "file " + File("fr.dic", "bonjour\r\n"), "screen", "set LV.ItemIndex 3", "click actDelete", "click Button1"));
+      Assert.True(D.Customize());
+      Assert.Contains("actDelete is disabled", Out.ToString());
+      Assert.Contains("[x] fr | ", Out.ToString());
+      Assert.Contains("[Add...] [Delete]", Out.ToString());
+      Assert.Equal((3, "English", false), (D.Count, D[2].Title, D[2].Active));
+    }
+
+    [Fact]
     public void HyperlinksAreFoundByTheRulesAndPaintedInTheirStyle()
     {
       THyperlinkHighlighter H = new THyperlinkHighlighter(F) { Editor = M };
