@@ -39,17 +39,22 @@ namespace SyntEdit.Tests
     [Fact]
     public void MemoEditorEditsTheTextInTheSampleEditorAndWritesItBackOnOk()
     {
-      TSyntaxMemo m = new TSyntaxMemo(F) { Name = "Memo1" };
+      TSyntaxMemo m = new TSyntaxMemo(F) { Name = "Memo1", UserStyles = new TSyntStyles(F) };
+      m.UserStyles.Styles.Add().DisplayName = "Red";
       m.Lines.Text = "one";
       TComponentEditor e = Design.GetComponentEditor(m, D);
       Assert.Equal(2, e.GetVerbCount());
       Assert.Equal(new[] { "Customize...", "Edit text..." }, new[] { e.GetVerb(0), e.GetVerb(1) });
-      Verb(e, 1, "key Ctrl+End", "type  two", "click Button2");
-      Assert.Equal("one", m.Lines.Text);
-      Assert.Equal(0, D.Changes);
-      Verb(e, 1, "key Ctrl+End", "type  two", "click Button1");
-      Assert.Equal("one two", m.Lines.Text);
-      Assert.Equal(1, D.Changes);
+      // the typed word is given the style picked in the styles combo
+      string[] edit = { "key Ctrl+End", "type  two", "key Shift+Ctrl+Left", "click UserStylesCombo1", "key Down" };
+      Verb(e, 1, [.. edit, "click Button2"]);
+      Assert.Equal(("one", 0, 0), (m.Lines.Text, m.UserRanges.Count, D.Changes));
+      Verb(e, 1, [.. edit, "screen", "click Button1"]);
+      Assert.Equal(("one two", 1, 1), (m.Lines.Text, m.UserRanges.Count, D.Changes));
+      TUserRange r = (TUserRange)m.UserRanges[0];
+      Assert.Equal((4, 7, "Red"), (r.StartPos, r.EndPos, r.Style));
+      Assert.Contains("[UserStylesCombo1] combo: Red", App.Output.ToString());
+      Assert.Contains("[Button1] button: OK\n[Button2] button: Cancel", App.Output.ToString());
       // with no input left the dialog is cancelled
       Verb(e, 1);
       Assert.Equal(1, D.Changes);

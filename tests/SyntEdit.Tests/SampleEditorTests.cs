@@ -41,6 +41,9 @@ namespace SyntEdit.Tests
         Assert.Equal(3, screens.Length);
         Assert.Contains("[SB] status:   1: 1 | Modified | Insert", screens[0]);
         Assert.Contains("x", screens[0]);
+        // the editor shows its styles combo, not the OK and Cancel of the text dialog
+        Assert.Contains("[UserStylesCombo1] combo:", screens[0]);
+        Assert.DoesNotContain("[Button1]", screens[0]);
         Assert.DoesNotContain("begin", screens[1]);
         Assert.StartsWith("ValteVel syntax editor ==", screens[2]);
         Assert.Contains("begin", screens[2]);

@@ -6,6 +6,19 @@ object SyntEditMain: TSyntEditMain
   ClientWidth = 640
   Menu = MainMenu1
   ActiveControl = SyntaxMemo1
+  object ToolBar1: TToolBar
+    Left = 0
+    Top = 0
+    Width = 640
+    Height = 29
+    object UserStylesCombo1: TUserStylesCombo
+      Left = 0
+      Top = 2
+      Width = 145
+      Height = 21
+      SyntMemo = SyntaxMemo1
+    end
+  end
   object SB: TStatusBar
     Left = 0
     Top = 362
@@ -50,9 +63,9 @@ object SyntEditMain: TSyntEditMain
   end
   object SyntaxMemo1: TSyntaxMemo
     Left = 0
-    Top = 0
+    Top = 29
     Width = 640
-    Height = 322
+    Height = 293
     Align = alClient
     PopupMenu = PopupMenu1
     OnCaretPosChanged = SyntaxMemo1CaretPosChanged

@@ -57,6 +57,8 @@ namespace ecSyntCEreg
                 // The component's Name is used as the dialog caption, so the developer can see
                 // which memo is being edited.
                 frm.Caption = Memo.Name;
+                // As the dialog the form shows its OK and Cancel buttons, hidden in the editor.
+                frm.Panel1.Visible = true;
                 // A modal result of 1 is the VCL value for OK; any other way of closing the
                 // dialog, including Cancel or the close box, leaves the component untouched and
                 // returns false.
