@@ -84,6 +84,26 @@ namespace SyntEdit.Tests
     }
 
     [Fact]
+    public void LocalizerDialogTakesTheOwnersTextsAndSavesAndOpensThem()
+    {
+      F.Caption = "Main";
+      TecLocalizer l = new TecLocalizer(F);
+      string f = Path.GetTempFileName();
+      try
+      {
+        Verb(Design.GetComponentEditor(l, D), 0, "click Button4", "click ToolButton2", "file " + f,
+          "click Button3", "screen", "click ToolButton1", "file " + f, "click Button1");
+        Assert.Equal("[TForm]\r\nTForm.Caption=Main\r\n", File.ReadAllText(f));
+        Assert.Equal("[TForm]\r\nTForm.Caption=Main\r\n", l.Properties.Text);
+        string o = App.Output.ToString();
+        Assert.Contains("[ToolBar1] toolbar: [Open...] [Save...]", o);
+        // the dialogs' texts have taken the place of the owner's
+        Assert.DoesNotContain("TForm.Caption", o);
+      }
+      finally { File.Delete(f); }
+    }
+
+    [Fact]
     public void LocalizerAndPropertyListDialogsWriteBackOnlyOnOk()
     {
       TecLocalizer l = new TecLocalizer(F);

@@ -5,6 +5,7 @@ using Borland.Vcl.Forms;
 using Borland.Vcl.Graphics;
 using Borland.Vcl.StdCtrls;
 using ecPropManager;
+using ixteLio;
 using Xunit;
 
 namespace SyntEdit.Tests
@@ -50,6 +51,53 @@ namespace SyntEdit.Tests
       loc.Enabled = false;
       Assert.False(ecPropManager.Unit.LocalizeObject(B));
       Assert.Equal("OK", B.Caption);
+    }
+
+    /// <summary>Input lines that run Check on the open dialog where the line "check" stands.</summary>
+    sealed class CheckingInput : StringReader
+    {
+      readonly Action Check;
+      public CheckingInput(Action ACheck, params string[] Lines) : base(string.Join("\n", Lines)) { Check = ACheck; }
+      public override string ReadLine()
+      {
+        string l = base.ReadLine();
+        if (l != "check") return l;
+        Check();
+        return ReadLine();
+      }
+    }
+
+    [Fact]
+    public void PropertyListDialogMarksAndCompletesTheOwnersComponentsAndWritesBackOnOk()
+    {
+      TApplication app = Borland.Vcl.Forms.Unit.Application;
+      TStringList list = new TStringList();
+      list.Text = "Memo1.Lines";
+      string f = Path.GetTempFileName(), g = Path.GetTempFileName();
+      File.WriteAllText(g, "Button1.Hint\r\nx Memo1 Nothing");
+      string marked = "";
+      void Check()
+      {
+        TClientSyntAnalyzer cl = ((ecPropListDlg.TPropsListDlg)Borland.Vcl.Forms.Unit.Screen.ActiveForm).SyntaxMemo1.SyntObj;
+        for (int i = 0; i < cl.TagCount; i++)
+          if (cl.get_Tags(i).Style != null) marked += cl.get_TagStr(i) + ":" + cl.get_Tags(i).Style.DisplayName + " ";
+      }
+      try
+      {
+        app.Output = new StringWriter();
+        app.Input = new CheckingInput(Check, "click ToolButton2", "file " + f, "click ToolButton1", "file " + g, "screen", "check",
+          "key Ctrl+End", "key Enter", "type Button1.Capt", "key Ctrl+Space", "screen", "key Enter", "click Button1");
+        Assert.True(ecPropListDlg.Unit.EditPropertyList(list, F, null));
+        Assert.Equal("Memo1.Lines\r\n", File.ReadAllText(f));
+        Assert.Equal("Button1.Hint|x Memo1 Nothing|Button1.Caption|", list.Text.Replace("\r\n", "|"));
+        // only a name of the owner's components that opens a line is marked
+        Assert.Equal("Button1:Component ", marked);
+        Assert.Contains("list:\n  Caption: String\n", app.Output.ToString());
+        app.Input = new StringReader("type x\nclick Button2");
+        Assert.False(ecPropListDlg.Unit.EditPropertyList(list, F, null));
+        Assert.Equal(3, list.Count);
+      }
+      finally { File.Delete(f); File.Delete(g); }
     }
 
     [Fact]

@@ -5,6 +5,18 @@ object LocalizerEditDlg: TLocalizerEditDlg
   ClientHeight = 300
   ClientWidth = 480
   ActiveControl = SyntaxMemo1
+  object ToolBar1: TToolBar
+    Left = 0
+    Top = 0
+    Width = 480
+    Height = 29
+    object ToolButton1: TToolButton
+      Action = actOpen
+    end
+    object ToolButton2: TToolButton
+      Action = actSave
+    end
+  end
   object Panel1: TPanel
     Left = 0
     Top = 260
@@ -18,6 +30,14 @@ object LocalizerEditDlg: TLocalizerEditDlg
       Height = 25
       Caption = 'Owner texts'
       OnClick = Button4Click
+    end
+    object Button3: TButton
+      Left = 136
+      Top = 8
+      Width = 120
+      Height = 25
+      Caption = 'Dialog texts'
+      OnClick = Button3Click
     end
     object Button1: TButton
       Left = 312
@@ -40,9 +60,53 @@ object LocalizerEditDlg: TLocalizerEditDlg
   end
   object SyntaxMemo1: TSyntaxMemo
     Left = 0
-    Top = 0
+    Top = 29
     Width = 480
-    Height = 260
+    Height = 231
     Align = alClient
+    SyntaxAnalyzer = SyntAnalyzer1
+  end
+  object ActionList1: TActionList
+    object actOpen: TAction
+      Caption = 'Open...'
+      OnExecute = actOpenExecute
+    end
+    object actSave: TAction
+      Caption = 'Save...'
+      OnExecute = actSaveExecute
+    end
+  end
+  object OpenDialog1: TOpenDialog
+  end
+  object SaveDialog1: TSaveDialog
+  end
+  object SyntAnalyzer1: TSyntAnalyzer
+    Formats = <
+      item
+        DisplayName = 'Section'
+        Font.Color = clMaroon
+      end
+      item
+        DisplayName = 'Property'
+        Font.Color = clNavy
+      end>
+    TokenRules = <
+      item
+        DisplayName = 'Section'
+        StyleName = 'Section'
+        TokenType = 1
+        Expression = '\[[^\]\r\n]*\]'
+      end
+      item
+        DisplayName = 'Value'
+        TokenType = 2
+        Expression = '=[^\r\n]*'
+      end
+      item
+        DisplayName = 'Property'
+        StyleName = 'Property'
+        TokenType = 3
+        Expression = '[^=\s]+'
+      end>
   end
 end

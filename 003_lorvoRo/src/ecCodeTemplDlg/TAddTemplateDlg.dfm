@@ -1,0 +1,3 @@
+object AddTemplateDlg: TAddTemplateDlg
+  Caption = 'Add template'
+end
