@@ -617,7 +617,25 @@ namespace Borland.Vcl.Forms
         target = target.GetType().GetProperty(part, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.IgnoreCase)?.GetValue(target)
           ?? throw new Exception("No property " + part);
       if (target is TWinControl w && w.CanFocus() && w.TabStop) w.SetFocus();
-      SetValue(target, prop, value);
+      // a pick in a radio group or a combo box, and a combo box's text, go the way of the user's click
+      // or keys: the control sends the notices that a value set by code does not
+      bool index = prop.Equals("ItemIndex", StringComparison.OrdinalIgnoreCase);
+      if (index && target is Borland.Vcl.ExtCtrls.TCustomRadioGroup g) g.UserSelect(int.Parse(value.Trim()));
+      else if (target is Borland.Vcl.StdCtrls.TCustomComboBox cb && (index || prop.Equals("Text", StringComparison.OrdinalIgnoreCase)))
+      {
+        if (!index && cb.Style != Borland.Vcl.StdCtrls.TComboBoxStyle.csDropDownList)
+        {
+          cb.SelectAll();
+          foreach (char c in value == "" ? "\b" : value) cb.Perform(Msgs.WM_CHAR, c, 0);
+        }
+        else
+        {
+          cb.DroppedDown = true;
+          cb.UserSelect(index ? int.Parse(value.Trim()) : cb.Items.IndexOf(value));
+          cb.DroppedDown = false;
+        }
+      }
+      else SetValue(target, prop, value);
     }
     /// <summary>Sets a property from its text: strings as they are, numbers, booleans, enumerations and shortcuts.</summary>
     public static void SetValue(object Target, string Prop, string Value)

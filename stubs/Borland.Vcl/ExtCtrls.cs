@@ -265,14 +265,17 @@ namespace Borland.Vcl.ExtCtrls
       Invalidate();
       if (Value >= 0 && !FUpdating) ButtonClick();
     }
+    /// <summary>A button became checked: Changed and OnClick run, whoever checked it.</summary>
     void ButtonClick()
     {
       FUpdating = true;
-      try
-      {
-        if (CanModify()) { Changed(); Click(); }
-      }
+      try { Changed(); Click(); }
       finally { FUpdating = false; }
+    }
+    /// <summary>What a user's click on a button, or its key, does: only then is CanModify asked first.</summary>
+    public void UserSelect(int Index)
+    {
+      if (CanModify()) SetItemIndex(Index);
     }
     protected internal virtual bool CanModify() => true;
     protected internal virtual void Changed() { }

@@ -577,7 +577,6 @@ namespace Borland.Vcl.StdCtrls
     internal int FDropDownCount = 8, FItemHeight = 16, FMaxLength, FSelStart, FSelLength;
     internal TEditCharCase FCharCase;
     internal TCanvas FCanvas;
-    internal bool FUpdatingText;
 
     public TCustomComboBox() : this(null) { }
     public TCustomComboBox(Component AOwner) : base(AOwner)
@@ -649,9 +648,7 @@ namespace Borland.Vcl.StdCtrls
     {
       if (Value < -1 || Value >= FItems.Count) Value = -1;
       FItemIndex = Value;
-      FUpdatingText = true;
-      try { base.SetText(Value >= 0 ? FItems.get_Strings(Value) : (FStyle == TComboBoxStyle.csDropDownList ? "" : GetText())); }
-      finally { FUpdatingText = false; }
+      base.SetText(Value >= 0 ? FItems.get_Strings(Value) : (FStyle == TComboBoxStyle.csDropDownList ? "" : GetText()));
       Invalidate();
     }
     protected internal virtual void SetStyle(TComboBoxStyle Value)
@@ -667,7 +664,7 @@ namespace Borland.Vcl.StdCtrls
       if (FItemIndex >= 0 && FItems.get_Strings(FItemIndex) != GetText()) FItemIndex = FItems.IndexOf(GetText());
     }
 
-    /// <summary>Setting the text selects the item that has it; a changed text runs OnChange.</summary>
+    /// <summary>Setting the text selects the item that has it; text set by code sends no change notice.</summary>
     protected internal override void SetText(string Value)
     {
       Value ??= "";
@@ -684,7 +681,6 @@ namespace Borland.Vcl.StdCtrls
       FItemIndex = FItems.IndexOf(Value);
       FSelStart = Value.Length;
       FSelLength = 0;
-      if (!FUpdatingText && (ComponentState & TComponentState.csLoading) == 0) Change();
     }
 
     protected internal virtual void Change() => OnChange?.Invoke(this);
@@ -719,7 +715,7 @@ namespace Borland.Vcl.StdCtrls
     public void ClearSelection() => SetItemIndex(-1);
     public void SelectAll() { FSelStart = 0; FSelLength = GetText().Length; }
 
-    /// <summary>Typing edits the text (not in a drop-down list, where a letter picks the next item starting with it).</summary>
+    /// <summary>Typing edits the text and runs OnChange (not in a drop-down list, where a letter picks the next item starting with it).</summary>
     [MessageMethod(Msgs.WM_CHAR)]
     protected internal override void WMChar(ref TWMKey Message)
     {
@@ -735,12 +731,14 @@ namespace Borland.Vcl.StdCtrls
         }
         return;
       }
+      string old = GetText();
       if (c == '\b')
       {
         if (FSelLength == 0 && FSelStart > 0) { FSelStart--; FSelLength = 1; }
         SelText = "";
       }
       else if (c >= ' ') SelText = c.ToString();
+      if (GetText() != old) Change();
     }
     [MessageMethod(Msgs.WM_KEYDOWN)]
     protected internal override void WMKeyDown(ref TWMKey Message)

@@ -100,6 +100,28 @@ namespace SyntEdit.Tests
     }
 
     [Fact]
+    public void ShowingRecordsLeavesTheDataSetBrowsingAndAScrollPostsToItsOwnRecord()
+    {
+      TDBComboBox B = new TDBComboBox(F) { Parent = F, DataSource = S, DataField = "Color", Name = "B" };
+      TDBRadioGroup G = new TDBRadioGroup(F) { Parent = F, DataSource = S, DataField = "Color", Name = "G" };
+      TDBNavigator N = new TDBNavigator(F) { Parent = F, DataSource = S, Name = "N" };
+      foreach (string c in new[] { "Red", "Blue", "Green" }) { B.Items.Add(c); G.Items.Add(c); }
+      N.BtnClick(TNavigateBtn.nbNext);
+      Assert.Equal((TDataSetState.dsBrowse, true, false), (D.State, N.Buttons[(int)TNavigateBtn.nbEdit].Enabled, N.Buttons[(int)TNavigateBtn.nbPost].Enabled));
+      Do("set B.ItemIndex 0");
+      Assert.Equal((TDataSetState.dsEdit, "Red"), (D.State, B.Text));
+      N.BtnClick(TNavigateBtn.nbNext);
+      Do("set B.Text Blu");
+      Assert.Equal((TDataSetState.dsEdit, "Blu"), (D.State, B.Text));
+      N.BtnClick(TNavigateBtn.nbCancel);
+      Assert.Equal((TDataSetState.dsBrowse, "Green"), (D.State, B.Text));
+      N.BtnClick(TNavigateBtn.nbFirst);
+      Assert.Equal((TDataSetState.dsBrowse, "Red", 0), (D.State, B.Text, G.ItemIndex));
+      string r = ""; for (; !D.Eof; D.Next()) r += D.FieldByName("Name").AsString + "|" + D.FieldByName("Color").AsString + " ";
+      Assert.Equal("Ann|Red Bob|Red Cy|Green ", r);
+    }
+
+    [Fact]
     public void ALookupListBoxListsTheKeysAndPicksTheFieldValue()
     {
       TDataSet L = new TDataSet();
