@@ -1,11 +1,16 @@
 // Stand-in for Borland's VCL for .NET: the published properties of a class as the streaming system
 // and TypInfo see them, headless and written from the callers. A property is published when it is
-// public and marked [Browsable(true)], or when a class redeclares it as a public get_X/set_X pair.
+// public and marked [Browsable(true)], when a class redeclares it as a public get_X/set_X pair, or
+// when the stand-in's class is listed below as publishing it.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using System.Reflection;
+using Borland.Vcl.Controls;
+using Borland.Vcl.ExtCtrls;
+using Borland.Vcl.Forms;
+using Borland.Vcl.StdCtrls;
 
 namespace Borland.Vcl.Classes
 {
@@ -52,6 +57,28 @@ namespace Borland.Vcl.Classes
 
     static bool IsIndexed(PropertyInfo p) => p.GetIndexParameters().Length > 0;
 
+    const string FWinCommon = " Anchors Color Constraints Ctl3D Enabled Font ParentColor ParentCtl3D ParentFont ParentShowHint PopupMenu ShowHint TabOrder TabStop Visible";
+
+    /// <summary>The properties the stand-in's standard controls have from their ancestors and publish,
+    /// as the runtime's same classes do (a control's bounds, cursor and hint; an edit's text, ...).</summary>
+    static readonly Dictionary<Type, string> FPublishes = new Dictionary<Type, string>
+    {
+      { typeof(TControl), "Left Top Width Height Cursor Hint" },
+      { typeof(TForm), "Action ActiveControl Align Anchors BorderStyle Caption ClientHeight ClientWidth Color Constraints Ctl3D Enabled Font " +
+        "HorzScrollBar KeyPreview Menu OldCreateOrder ParentFont PixelsPerInch PopupMenu Position ShowHint VertScrollBar Visible" },
+      { typeof(TEdit), "AutoSelect AutoSize BorderStyle CharCase HideSelection MaxLength PasswordChar ReadOnly Text" + FWinCommon },
+      { typeof(TMemo), "Align Alignment BorderStyle HideSelection Lines MaxLength ReadOnly ScrollBars WantReturns WantTabs WordWrap" + FWinCommon },
+      { typeof(TButton), "Action Anchors Cancel Caption Constraints Default Enabled Font ModalResult ParentFont ParentShowHint PopupMenu ShowHint TabOrder TabStop Visible" },
+      { typeof(TCheckBox), "Action Alignment AllowGrayed Caption Checked State" + FWinCommon },
+      { typeof(TRadioButton), "Action Alignment Caption Checked" + FWinCommon },
+      { typeof(TLabel), "Align Alignment Anchors AutoSize Caption Color Constraints Enabled FocusControl Font Layout ParentColor ParentFont ParentShowHint PopupMenu ShowAccelChar ShowHint Transparent Visible WordWrap" },
+      { typeof(TComboBox), "AutoComplete AutoDropDown CharCase DropDownCount ItemHeight ItemIndex Items MaxLength Sorted Style Text" + FWinCommon },
+      { typeof(TListBox), "Align BorderStyle Columns IntegralHeight ItemHeight Items MultiSelect Sorted Style" + FWinCommon },
+      { typeof(TGroupBox), "Align Caption" + FWinCommon },
+      { typeof(TRadioGroup), "Align Caption Columns ItemIndex Items" + FWinCommon },
+      { typeof(TPanel), "Align Alignment BevelInner BevelOuter BevelWidth BorderStyle Caption" + FWinCommon },
+    };
+
     /// <summary>The published properties of a class, the base class's first.</summary>
     public static List<PropertyInfo> Of(Type AType)
     {
@@ -93,6 +120,15 @@ namespace Borland.Vcl.Classes
             if (byName.TryGetValue(name, out int i)) r[i] = p;
             else { byName[name] = r.Count; r.Add(p); }
           }
+          if (FPublishes.TryGetValue(t, out string listed))
+            foreach (string name in listed.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+            {
+              if (byName.ContainsKey(name)) continue;
+              PropertyInfo p = Array.Find(t.GetProperties(PublicInstance), q => q.Name == name && !IsIndexed(q));
+              if (p == null) continue;
+              byName[name] = r.Count;
+              r.Add(p);
+            }
         }
         bool component = typeof(Component).IsAssignableFrom(AType);
         r.RemoveAll(p => p == null || component && string.Equals(p.Name, "Name", StringComparison.OrdinalIgnoreCase));

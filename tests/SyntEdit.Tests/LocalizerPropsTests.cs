@@ -26,6 +26,33 @@ namespace SyntEdit.Tests
     public void Dispose() => F.Free();
 
     [Fact]
+    public void AnEditsTextAndTheFormsWidthAreStoredRestoredAndTranslated()
+    {
+      TEdit E = new TEdit(F) { Name = "Edit1", Parent = F, Text = "one" };
+      F.Width = 300;
+      TPropsManager pm = new TPropsManager(F) { Template = F };
+      pm.Properties.Text = "Width\r\nEdit1.Text";
+      string ini = Path.GetTempFileName();
+      try
+      {
+        pm.IniFileName = ini;
+        pm.SaveProps();
+        F.Width = 200; E.Text = "two";
+        pm.LoadProps();
+        Assert.Equal((300, "one"), (F.Width, E.Text));
+      }
+      finally { File.Delete(ini); }
+      TStringList l = new TStringList();
+      ecPropManager.Unit.AddLocalizableProps(F, l);
+      Assert.Contains("TForm.Edit1.Text=one", l.Text);
+      TecLocalizer loc = new TecLocalizer(F);
+      loc.Properties.Text = "TForm.Width=420\r\nTForm.Edit1.Text=eins";
+      try { Assert.True(loc.LocalizeObject(F)); }
+      finally { loc.Dispose(); }
+      Assert.Equal((420, "eins"), (F.Width, E.Text));
+    }
+
+    [Fact]
     public void LocalizerGathersTheFormsTextsAndAppliesTranslatedOnes()
     {
       M.Lines.Text = "a\r\nb";
