@@ -242,7 +242,7 @@ namespace Borland.Vcl.Classes
       {
         Component c = list[list.Count - 1];
         RemoveComponent(Self, c);
-        c.Dispose();
+        ((IDisposable)c).Dispose(); // a class that redeclares Dispose is reached through the interface
       }
     }
 
