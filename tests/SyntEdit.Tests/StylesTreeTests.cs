@@ -56,5 +56,22 @@ namespace SyntEdit.Tests
       }
       Assert.Equal("Red", S.Styles[0].DisplayName);
     }
+
+    [Fact]
+    public void LexerStylesDialogShowsTheSampleAndWritesAStyleBackOnOkOnly()
+    {
+      TSyntAnalyzer A = AnalyzerTests.MakeLexer();
+      A.SampleText.Text = "begin // note";
+      foreach (string button in new[] { "Button3", "Button2" })
+      {
+        App.Input = new StringReader("screen\nclick FormatList\nkey Down\nset CheckBox3.Checked True\nclick " + button);
+        Assert.Equal(button == "Button2", A.Customize());
+        Assert.Equal(button == "Button2", A.Formats[1].Font.Style == TFontStyles.fsItalic);
+      }
+      string screen = App.Output.ToString();
+      Assert.Contains("Keyword\n    Comment\n", screen);
+      Assert.Contains("begin // note", screen);
+      Assert.Equal(TFontStyles.fsItalic, A.Formats[1].Font.Style);
+    }
   }
 }
