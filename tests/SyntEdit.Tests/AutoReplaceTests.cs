@@ -50,6 +50,32 @@ namespace SyntEdit.Tests
     }
 
     [Fact]
+    public void TheCaretEndsAfterALongerReplacementAndALineWithoutSeparatorReplacesNothing()
+    {
+      R.Items.Text = "btw by the way\r\nnosep";
+      Assert.Equal("by the way x", Do("type btw x"));
+      Assert.Equal("by the way x nosep ", Do("type  nosep "));
+    }
+
+    [Fact]
+    public void SettingsDialogWritesTheOptionsKeysAndListBackOnOkOnly()
+    {
+      foreach (string button in new[] { "Button2", "Button1" })
+      {
+        App.Input = new StringReader("screen\nset CheckBox2.Checked False\nset HotKey1.HotKey Ctrl+R\nclick SyntaxMemo1\n"
+          + "key Ctrl+End\nkey Enter\ntype btw by the way\nclick " + button);
+        Assert.Equal(button == "Button1", ecAutoReplDlg.Unit.CustomizeAutoReplace(R));
+        Assert.Equal(button == "Button2", R.IgnoreCase);
+        Assert.Equal(button == "Button1" ? 0x4052 : 0, (int)R.CorrCurKey);
+        Assert.Equal(button == "Button1" ? 3 : 2, R.Items.Count);
+      }
+      Assert.Contains("[CheckBox2] [x] Ignore case\n[CheckBox3] [x] Maintain case\n[CheckBox4] [ ] Case consistency\n[HotKey1] hotkey: None", App.Output.ToString());
+      Assert.Equal("btw by the way", R.Items[2]);
+      M.SetFocus();
+      Assert.Equal("the by the way ", Do("type teh btw "));
+    }
+
+    [Fact]
     public void CorrectionKeysReplaceTheCurrentWordOrAllWords()
     {
       R.Enabled = false;

@@ -17,7 +17,7 @@ namespace ecAutoReplace
   /// character that is no letter is typed after a word of the list, the word is replaced. CorrCurKey corrects the word at the caret,
   /// CorrAllKey corrects every word of the text.
   /// </summary>
-  public class TSyntAutoReplace : Component, IecTextClient, IlorvoRoPlugIn, IDisposable
+  public class TSyntAutoReplace : Component, IecTextClient, IlorvoRoClient, IlorvoRoPlugIn, IDisposable
   {
     internal TCustomSyntaxMemo FSyntMemo;
     internal TStrings FItems;
@@ -29,6 +29,7 @@ namespace ecAutoReplace
     internal TShortCut FCorrAllKey;
     internal char FSeparator;
     internal bool FReplacing;
+    internal int FPending = -1;
     internal TOnAutoReplaceEvent FOnAutoReplace;
 
     internal void SetSyntMemo([In] TCustomSyntaxMemo Value)
@@ -52,7 +53,7 @@ namespace ecAutoReplace
     }
 
     /// <summary>
-    /// Index of AWord among the item names, or -1.
+    /// Index of AWord among the item names, or -1; a line without a separator names no word.
     /// </summary>
     internal int FindWord([In] string AWord)
     {
@@ -60,7 +61,9 @@ namespace ecAutoReplace
       {
         string s = FItems[i];
         int p = SeparatorPos(s);
-        string name = p < 0 ? s : s.Substring(0, p);
+        if (p < 0)
+          continue;
+        string name = s.Substring(0, p);
         if (string.Compare(name, AWord, FIgnoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal) == 0)
           return i;
       }
@@ -89,7 +92,7 @@ namespace ecAutoReplace
     {
       string s = FItems[Index];
       int p = SeparatorPos(s);
-      string rep = p < 0 ? "" : s.Substring(p + 1);
+      string rep = s.Substring(p + 1);
       if (FMaintainCase && AWord.Length > 0 && rep.Length > 0)
       {
         if (AWord.Length > 1 && AWord == AWord.ToUpper() && AWord != AWord.ToLower())
@@ -177,6 +180,9 @@ namespace ecAutoReplace
 
     /// <summary>
     /// A character that is no letter, typed right after a word, triggers the replacement of that word.
+    /// The memo is then still inside the insert of that character and sets the caret after it; the
+    /// word is replaced once the caret stands there, so the caret ends after the replacement and the
+    /// character.
     /// </summary>
     internal void TextChanged(object Sender, int Pos, int Count, int LineChange)
     {
@@ -186,7 +192,25 @@ namespace ecAutoReplace
       if (Pos < 0 || Pos >= text.Length)
         return;
       if (!evriLin.Unit.IsLetter(text[Pos]))
-        ReplaceWordBefore(Pos);
+        FPending = Pos;
+    }
+
+    internal bool CaretPosChanged()
+    {
+      int p = FPending;
+      FPending = -1;
+      if (p >= 0 && FSyntMemo.CaretStrPos == p + 1)
+      {
+        int len = FSyntMemo.Lines.Text.Length;
+        if (ReplaceWordBefore(p))
+          FSyntMemo.CaretStrPos = p + 1 + FSyntMemo.Lines.Text.Length - len;
+      }
+      return false;
+    }
+
+    bool IlorvoRoClient.CaretPosChanged()
+    {
+      return CaretPosChanged();
     }
 
     void IecTextClient.TextChanged(object Sender, int Pos, int Count, int LineChange)
