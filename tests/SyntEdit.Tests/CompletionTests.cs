@@ -107,6 +107,39 @@ namespace SyntEdit.Tests
       Assert.EndsWith("list:\n  ifb\n", Screen());
     }
 
+    [Fact]
+    public void TheTypedWordSelectsTemplatesByName()
+    {
+      M.SyntaxAnalyzer = AnalyzerTests.MakeLexer();
+      TTemplatePopup P = new TTemplatePopup(F) { SyntMemo = M };
+      foreach (string[] nc in new[] { new[] { "fori", "for i := 0 to n do" }, new[] { "whiled", "while x do" } })
+      {
+        ixteLio.TCodeTemplate t = M.SyntaxAnalyzer.CodeTemplates.Add();
+        t.Name = nc[0]; t.Code.Text = nc[1];
+      }
+      Assert.Equal("for i := 0 to n do", Do("type fori", "key Ctrl+J"));
+      Do("key Enter", "type wh", "key Ctrl+J");
+      Assert.EndsWith("list:\n  whiled\n", Screen());
+      Assert.Equal("for i := 0 to n do|while x do", Do("key Enter"));
+    }
+
+    [Fact]
+    public void TemplatesDialogEditsACopyWrittenBackOnOkOnly()
+    {
+      ixteLio.TSyntAnalyzer A = AnalyzerTests.MakeLexer();
+      A.CodeTemplates.Add().Name = "fori";
+      foreach (string button in new[] { "Button2", "Button1" })
+      {
+        App.Input = new StringReader("click AddBtn\nset Edit1.Text whiled\nset Edit2.Text while loop\nclick Button1\nclick SyntaxMemo2\n"
+          + "type while x do\nclick AddBtn\nset Edit1.Text FORI\nclick Button1\nscreen\nclick " + button);
+        Assert.Equal(button == "Button1", ecCodeTemplListDlg.Unit.EditTemplates(A.CodeTemplates, A));
+        Assert.Equal(button == "Button1" ? 2 : 1, A.CodeTemplates.Count);
+      }
+      Assert.Equal(("whiled", "while loop", "while x do"), (A.CodeTemplates[1].Name, A.CodeTemplates[1].Description, A.CodeTemplates[1].Code.Text.TrimEnd()));
+      // a name that a template already has is refused
+      Assert.Contains("[error] Template name \"FORI\" is empty or used.\n== Code templates ==\n[ListBox1] list:\n    fori\n  > whiled\n", Out.ToString());
+    }
+
     string Screen()
     {
       Out.GetStringBuilder().Clear();

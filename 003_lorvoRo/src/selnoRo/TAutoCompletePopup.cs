@@ -160,7 +160,7 @@ namespace selnoRo
           int num1 = 0;
           for (int count = this.FIntItems.Count - 1; num1 <= count; ++num1)
           {
-            string strings = this.FIntItems.get_Strings(num1);
+            string strings = this.GetFilterItem(num1);
             if ((strings?.Length ?? 0) >= (text?.Length ?? 0) && evriLin.Unit.CompStr(text, CopyStr(strings, 1, text?.Length ?? 0), true))
             {
               if (num1 < this.FIntDispItems.Count)
@@ -172,8 +172,13 @@ namespace selnoRo
         }
         if (this.ListBox.Items.Count > 0)
           this.ListBox.ItemIndex = 0;
+        // The only match is the word typed in full: it is taken, and the list is not (or no
+        // longer) shown.
         if (this.ListBox.Items.Count == 1 && evriLin.Unit.CompStr(this.GetLBItem(0), text, true))
+        {
           this.CloseUp(true);
+          result = false;
+        }
         this.FColumns = new int[0];
         int num6 = 0;
         for (int count1 = this.ListBox.Items.Count - 1; num6 <= count1; ++num6)
@@ -296,6 +301,11 @@ namespace selnoRo
       }
       return str;
     }
+
+    /// <summary>
+    /// The text of item Index that the typed word is matched against: the item itself.
+    /// </summary>
+    protected internal virtual string GetFilterItem(int Index) => this.FIntItems.get_Strings(Index);
 
     internal string GetLBItem(int Index) => Index >= 0 && Index < this.ListBox.Items.Count?this.GetItem((int) this.ListBox.Items.get_Objects(Index)):"";
 

@@ -23,7 +23,7 @@ namespace selnoRo
 
     /// <summary>
     /// Refills Items with the code of each template and DisplayItems with its name and
-    /// description, so the base list shows names and inserts code.
+    /// description, so the base list shows and filters by names and inserts code.
     /// </summary>
     internal void FillTemplates()
     {
@@ -51,6 +51,16 @@ namespace selnoRo
           disp = disp + "\t" + t.Description;
         DisplayItems.Add(disp);
       }
+    }
+
+    /// <summary>
+    /// The typed word selects the templates by name, which each display item begins with.
+    /// </summary>
+    protected internal override string GetFilterItem(int Index)
+    {
+      string disp = FIntDispItems.get_Strings(Index);
+      int p = disp.IndexOf('\t');
+      return p < 0 ? disp : disp.Substring(0, p);
     }
 
     public TTemplatePopup(Component AOwner)
