@@ -353,8 +353,8 @@ namespace Borland.Vcl.Graphics
       int cw = 0;
       Dictionary<int, int> widths = new Dictionary<int, int>();
       // the rows of cells by their top pixel, each cell by its left pixel; a later character at the
-      // same place replaces an earlier one
-      SortedDictionary<int, SortedDictionary<int, (char C, int W, int H)>> rows = new SortedDictionary<int, SortedDictionary<int, (char, int, int)>>();
+      // same place replaces an earlier one; a cell keeps where its run starts and its place in the run
+      SortedDictionary<int, SortedDictionary<int, (char C, int W, int H, int Start, int I)>> rows = new SortedDictionary<int, SortedDictionary<int, (char, int, int, int, int)>>();
       foreach (TTextRecord t in Texts)
       {
         if (t.Kind == TTextRecord.TKind.Fill)
@@ -379,13 +379,13 @@ namespace Borland.Vcl.Graphics
           // a run drawn a little lower or higher (a smaller font in the gutter) joins the row its middle falls in
           int y = t.Y;
           foreach (var r in rows) if (System.Math.Abs(r.Key - t.Y) < h / 2) { y = r.Key; break; }
-          if (!rows.TryGetValue(y, out var row)) rows[y] = row = new SortedDictionary<int, (char, int, int)>();
+          if (!rows.TryGetValue(y, out var row)) rows[y] = row = new SortedDictionary<int, (char, int, int, int, int)>();
           int left = t.X, right = t.X + t.Text.Length * w;
           // what the run is drawn over is hidden
           List<int> under = null;
           foreach (var c in row) if (c.Key < right && c.Key + c.Value.W > left) (under ??= new List<int>()).Add(c.Key);
           if (under != null) foreach (int u in under) row.Remove(u);
-          for (int i = 0; i < t.Text.Length; i++) row[t.X + i * w] = (t.Text[i] < ' ' ? ' ' : t.Text[i], w, h);
+          for (int i = 0; i < t.Text.Length; i++) row[t.X + i * w] = (t.Text[i] < ' ' ? ' ' : t.Text[i], w, h, t.X, i);
         }
       }
       if (cw == 0) cw = FFont.CharWidth;
@@ -395,7 +395,8 @@ namespace Borland.Vcl.Graphics
         StringBuilder line = new StringBuilder();
         foreach (var c in row.Value)
         {
-          int col = (int)System.Math.Round(System.Math.Max(0, c.Key) / (double)cw);
+          // a run's letters stay together from the column its start falls in
+          int col = System.Math.Max(0, (int)System.Math.Round(c.Value.Start / (double)cw) + c.Value.I);
           while (line.Length < col) line.Append(' ');
           if (line.Length == col) line.Append(c.Value.C); else line[col] = c.Value.C;
         }

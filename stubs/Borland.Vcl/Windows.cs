@@ -596,8 +596,10 @@ namespace Borland.Vcl.Windows
       };
       return true;
     }
+    /// <summary>The device's figures: a canvas of another device (the printer's) answers its own, else the screen's.</summary>
     public static int GetDeviceCaps(uint DC, int Index)
     {
+      if (Canvas(DC)?.FDeviceCaps is Func<int, int> caps) return caps(Index);
       switch (Index)
       {
         case LOGPIXELSX: case LOGPIXELSY: return 96;

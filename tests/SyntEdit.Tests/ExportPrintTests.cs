@@ -78,7 +78,9 @@ namespace SyntEdit.Tests
       // the next page goes on with the line after the last one of the page, under a page number footer
       string last = prn.Pages[0].Text.Split('\n').Last(l => l.StartsWith("line "));
       Assert.StartsWith("line " + (int.Parse(last.Substring(5)) + 1) + "\n", prn.Pages[1].Text);
-      Assert.Contains(prn.Pages[1].Records, r => r.Text == "Page 2");
+      // laid out on the printer's page: the footer closes its printable height, its letters together
+      Assert.Equal(prn.PageHeight, prn.Pages[1].Records.Last(r => r.Text == "Page 2").Rect.Bottom);
+      Assert.Contains("Page 2\n", prn.Pages[1].Text);
       Assert.Contains("line 119", prn.Pages[P.PageCount - 1].Text);
       // the preview shows the printer's pages
       var V = new ecPrint.TecSyntPreview(F) { Parent = F, SyntPrinter = P };
