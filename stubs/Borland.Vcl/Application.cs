@@ -8,6 +8,7 @@
 //                          are picked by name or caption)
 //   set NAME.PROPERTY VAL  what a user types into or picks in a control
 //   screen                 print the active form as text
+//   close                  close the active form as its close box does (a modal form ends with mrCancel)
 //   wait MS                let MS milliseconds pass (timers fall due)
 //   answer BUTTON          the reply to the message box that asks next (ok, cancel, yes, no, ...)
 // A modal form reads lines until its ModalResult is set; the end of input closes the main form.
@@ -358,6 +359,7 @@ namespace Borland.Vcl.Forms
           case "click": Click(arg.Trim()); break;
           case "set": SetProperty(arg); break;
           case "screen": Output.Write(ScreenText()); break;
+          case "close": (Unit.Screen.ActiveForm ?? FMainForm)?.Close(); break;
           case "wait":
             if (int.TryParse(arg.Trim(), out int ms) && ms > 0) Thread.Sleep(System.Math.Min(ms, 10000));
             break;

@@ -99,5 +99,22 @@ namespace SyntEdit.Tests
       Assert.Equal((1.5, (lorvoRo.TSyntMemoPrintOptions)0), (P.MarginLeft, P.Options));
       Assert.Same(M, P.SyntMemo);
     }
+
+    [Fact]
+    public void PreviewTurnsPagesByKeysAndClosesByTheCloseBox()
+    {
+      M.Lines.Clear();
+      for (int i = 0; i < 200; i++) M.Lines.Add("line " + i);
+      var P = new ecPrint.TecSyntPrinter(null);
+      var App = Borland.Vcl.Forms.Unit.Application;
+      App.Output = new StringWriter();
+      App.Input = new StringReader("key PgDn\nscreen\nkey End\nscreen\nclose\nrest");
+      new ecActns.TecPreviewAction(F) { Printer = P }.ExecuteTarget(M);
+      Assert.True(P.PageCount > 2);
+      string[] screens = App.Output.ToString().Split("== Print preview ==");
+      Assert.Contains("\nline " + ((ecPrint.TPageBreak)P.FPageLines[1]).Line + "\n", screens[1]);
+      Assert.Contains("\nline " + ((ecPrint.TPageBreak)P.FPageLines[P.PageCount - 1]).Line + "\n", screens[2]);
+      Assert.Equal("rest", App.ReadInputLine());
+    }
   }
 }

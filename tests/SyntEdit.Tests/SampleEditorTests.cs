@@ -86,5 +86,12 @@ namespace SyntEdit.Tests
         "key Ctrl+Home", "key Shift+Down", "key Shift+Down", "click CollapseSelection1", "screen");
       Assert.DoesNotContain("beta", o);
     }
+
+    [Fact]
+    public void CloseEndsTheProgramAsTheCloseBoxDoes()
+    {
+      Run(out TSyntEditMain m, "type a", "close", "type b");
+      Assert.Equal("a", m.SyntaxMemo1.Lines.Text.TrimEnd());
+    }
   }
 }

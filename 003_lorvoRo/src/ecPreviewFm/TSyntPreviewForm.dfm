@@ -1,4 +1,5 @@
 object SyntPreviewForm: TSyntPreviewForm
+  ActiveControl = ecSyntPreview1
   Caption = 'Print preview'
   ClientHeight = 480
   ClientWidth = 400
