@@ -88,15 +88,23 @@ namespace SyntEdit.Tests
     }
 
     [Fact]
-    public void PageSetupCopiesTheSettingsBackOnlyOnOk()
+    public void PageSetupShowsTheSettingsAndWritesEditsBackOnlyOnOk()
     {
-      var P = new ecPrint.TecSyntPrinter(null) { SyntMemo = M, MarginLeft = 1.5, Options = 0 };
+      var P = new ecPrint.TecSyntPrinter(null) { MarginLeft = 1.5, Options = 0 };
+      double bottom = P.MarginBottom;
+      var A = new ecActns.TecPageSetupAction(F) { Printer = P };
       var App = Borland.Vcl.Forms.Unit.Application;
-      App.Input = new StringReader("click Button2");
-      Assert.False(ecPageSetup.Unit.SyntPageSetup(P));
-      App.Input = new StringReader("click Button1");
-      Assert.True(ecPageSetup.Unit.SyntPageSetup(P));
-      Assert.Equal((1.5, (lorvoRo.TSyntMemoPrintOptions)0), (P.MarginLeft, P.Options));
+      App.Output = new StringWriter();
+      App.Input = new StringReader("screen\nset ComboBox1.ItemIndex 0\nset Edit1.Text 25.4\nset CheckBox5.Checked true\nclick Button2");
+      A.ExecuteTarget(M);
+      Assert.Equal((1.5, (TSyntMemoPrintOptions)0), (P.MarginLeft, P.Options));
+      Assert.Contains("[Edit1] edit: 1.5\n", App.Output.ToString());
+      // a negative margin is refused as the printer refuses it: shown again as kept, and OK waits
+      App.Input = new StringReader("set ComboBox1.ItemIndex 0\nset Edit1.Text 25.4\nset Edit4.Text -5\n"
+        + "set CheckBox5.Checked true\nclick Button1\nscreen\nclick Button1");
+      A.ExecuteTarget(M);
+      Assert.Equal((1.0, bottom, TSyntMemoPrintOptions.mpLineNumbers), (Math.Round(P.MarginLeft, 9), P.MarginBottom, P.Options));
+      Assert.Contains("[Edit4] edit: " + Borland.Vcl.SysUtils.Unit.FloatToStr(Math.Round(bottom * 25.4, 2)) + "\n", App.Output.ToString());
       Assert.Same(M, P.SyntMemo);
     }
 
