@@ -592,6 +592,7 @@ namespace Borland.Vcl.Forms
           break;
         case TControl ctl:
           if (!ctl.Enabled) throw new Exception(Name + " is disabled");
+          if (!IsShown(ctl, ctl.ParentForm())) throw new Exception(Name + " is hidden");
           if (ctl is TWinControl w && w.CanFocus() && w.TabStop) w.SetFocus();
           ctl.Click();
           break;

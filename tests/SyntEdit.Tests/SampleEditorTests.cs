@@ -93,5 +93,11 @@ namespace SyntEdit.Tests
       Run(out TSyntEditMain m, "type a", "close", "type b");
       Assert.Equal("a", m.SyntaxMemo1.Lines.Text.TrimEnd());
     }
+
+    [Fact]
+    public void AButtonOnAHiddenPanelIsNotClicked()
+    {
+      Assert.Contains("[error] Button1 is hidden.", Run(out _, "click Button1"));
+    }
   }
 }
