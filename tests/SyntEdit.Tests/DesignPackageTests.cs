@@ -99,6 +99,8 @@ namespace SyntEdit.Tests
         Assert.Contains("[ToolBar1] toolbar: [Open...] [Save...]", o);
         // the dialogs' texts have taken the place of the owner's
         Assert.DoesNotContain("TForm.Caption", o);
+        Assert.Contains("[TAutoReplDlg]", o);
+        Assert.Contains("[TCodeTemplatesDlg]", o);
       }
       finally { File.Delete(f); }
     }
