@@ -358,6 +358,7 @@ namespace Borland.Vcl.Forms
           case "key": PressKey(arg.Trim()); break;
           case "click": Click(arg.Trim()); break;
           case "set": SetProperty(arg); break;
+          case "drag": Drag(arg); break;
           case "screen": Output.Write(ScreenText()); break;
           case "close": (Unit.Screen.ActiveForm ?? FMainForm)?.Close(); break;
           case "wait":
@@ -603,6 +604,19 @@ namespace Borland.Vcl.Forms
           m.Invoke(c, null);
           break;
       }
+    }
+
+    /// <summary>"drag NAME X Y": the user drags from the control (an automatic drag) and drops at X,Y on it,
+    /// where its OnDragOver accepts.</summary>
+    void Drag(string Arg)
+    {
+      string[] a = Arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+      if (a.Length != 3 || !(FindNamed(a[0]) is TControl c)) throw new Exception("drag NAME X Y");
+      if (c.DragMode != TDragMode.dmAutomatic) throw new Exception(a[0] + " cannot be dragged");
+      int x = int.Parse(a[1]), y = int.Parse(a[2]);
+      bool accept = false;
+      c.DragOver(c, x, y, TDragState.dsDragMove, ref accept);
+      if (accept) c.DragDrop(c, x, y);
     }
 
     void SetProperty(string Arg)

@@ -768,6 +768,7 @@ namespace Borland.Vcl.Controls
       Accept = false;
       if (OnDragOver != null) { Accept = true; OnDragOver(this, Source, X, Y, State, ref Accept); }
     }
+    public virtual void DragDrop(object Source, int X, int Y) => OnDragDrop?.Invoke(this, Source, X, Y);
 
     /// <summary>What the control shows, as text lines for the screen print (a painted control: what it drew).</summary>
     protected internal virtual void AppendScreenText(System.Text.StringBuilder Sb)

@@ -72,5 +72,17 @@ namespace SyntEdit.Tests
         Assert.Equal(5, lexer.TokenRules.Count);
       }
     }
+
+    [Fact]
+    public void LexerLibraryReordersLexersByDragging()
+    {
+      ixteLio.TSyntaxManager lib = new ixteLio.TSyntaxManager(null);
+      foreach (string n in new[] { "Pascal", "C", "SQL" }) lib.AddAnalyzer().LexerName = n;
+      // rows sit below the column headers, one text height each: y 40 is the second row; the
+      // second drop lands on the moved lexer's own row and is refused
+      Answer("set LV.ItemIndex 0\ndrag LV 5 40\ndrag LV 5 40\nclick actClose");
+      lib.Customize();
+      Assert.Equal("C Pascal SQL", string.Join(" ", lib[0].LexerName, lib[1].LexerName, lib[2].LexerName));
+    }
   }
 }

@@ -4,6 +4,7 @@ object LexerLibraryDlg: TLexerLibraryDlg
   ClientHeight = 360
   ClientWidth = 560
   Position = poScreenCenter
+  OnActivate = FormActivate
   OnShow = FormShow
   object LV: TListView
     Left = 0
@@ -12,6 +13,7 @@ object LexerLibraryDlg: TLexerLibraryDlg
     Height = 360
     Align = alClient
     Checkboxes = True
+    DragMode = dmAutomatic
     ReadOnly = True
     RowSelect = True
     ViewStyle = vsReport
@@ -41,6 +43,8 @@ object LexerLibraryDlg: TLexerLibraryDlg
         Width = 70
       end>
     OnChange = LVChange
+    OnDragDrop = LVDragDrop
+    OnDragOver = LVDragOver
     OnKeyDown = LVKeyDown
   end
   object ActionList1: TActionList
