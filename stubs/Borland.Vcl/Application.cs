@@ -529,9 +529,12 @@ namespace Borland.Vcl.Forms
     }
 
     // ---- click and set ----
-    /// <summary>The component of that name: on the active form first (and its frames), then on every form and the application.</summary>
+    /// <summary>The component of that name: on the active form first (and its frames), then on every form and the application;
+    /// "FRAME.NAME" names one inside a frame.</summary>
     public Component FindNamed(string Name)
     {
+      int dot = Name.LastIndexOf('.');
+      if (dot > 0) return FindNamed(Name.Substring(0, dot)) is Component outer ? FindIn(outer, Name.Substring(dot + 1)) : null;
       List<Component> roots = new List<Component>();
       foreach (TCustomForm f in Unit.Screen.FModalForms) roots.Insert(0, f);
       if (Unit.Screen.ActiveForm != null) roots.Add(Unit.Screen.ActiveForm);
@@ -632,7 +635,7 @@ namespace Borland.Vcl.Forms
       if (target == null) throw new Exception("No component named " + name);
       foreach (string part in name.Split('.')[1..])
         target = target.GetType().GetProperty(part, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.IgnoreCase)?.GetValue(target)
-          ?? throw new Exception("No property " + part);
+          ?? (target is Component owner ? FindIn(owner, part) : null) ?? throw new Exception("No property " + part);
       if (target is TWinControl w && w.CanFocus() && w.TabStop) w.SetFocus();
       // a pick in a radio group or a combo box, and a combo box's text, go the way of the user's click
       // or keys: the control sends the notices that a value set by code does not

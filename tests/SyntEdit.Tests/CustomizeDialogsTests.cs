@@ -65,12 +65,51 @@ namespace SyntEdit.Tests
       lexer.LexerName = "Pascal";
       foreach (string button in new[] { "Button2", "Button1" })
       {
-        Answer("set CheckBox17.Checked " + !lexer.SkipSpaces + "\nclick " + button);
+        // the general page, the notes, and on the token rules page a rule added through the list
+        // frame, renamed, given an expression and a type, and moved up one place
+        Answer("set CheckBox17.Checked " + !lexer.SkipSpaces + "\nset Edit4.Text MiniLang\nset Edit3.Text mini\n"
+          + "click TabSheet10\nclick SyntaxMemo8\ntype some notes\nclick TabSheet3\nclick SyntColFrame2.SpeedButton1\n"
+          + "set SyntColFrame2.Edit1.Text Keywords\nclick SyntaxMemo3\ntype \\b(if|then)\\b\nset ComboBox17.ItemIndex 1\nkey Down\n"
+          + "click SyntColFrame2.SpeedButton3\nclick " + button);
         bool was = lexer.SkipSpaces;
         Assert.Equal(button == "Button1", lexer.CustomizeLexer());
         Assert.Equal(button == "Button1", lexer.SkipSpaces != was);
-        Assert.Equal(5, lexer.TokenRules.Count);
+        Assert.Equal(button == "Button1" ? "MiniLang|mini|some notes|6" : "Pascal|||5",
+          string.Join("|", lexer.LexerName, lexer.Extentions, lexer.Notes.Text.Trim(), lexer.TokenRules.Count));
       }
+      ixteLio.TTokenRule r = lexer.TokenRules[4];
+      Assert.Equal(("Keywords", @"\b(if|then)\b", AnalyzerTests.ttId), (r.DisplayName, r.Expression, r.TokenType));
+    }
+
+    [Fact]
+    public void LexerPropertiesRefuseANonNumberUntilItIsMended()
+    {
+      ixteLio.TSyntAnalyzer lexer = AnalyzerTests.MakeLexer();
+      App.Output = new StringWriter();
+      Answer("click TabSheet5\nclick TabSheet9\nset Edit1.Text x\nclick Button1\nset Edit1.Text 3\nclick Button1");
+      Assert.True(lexer.CustomizeLexer());
+      Assert.Contains("[error] 'x' is not a valid integer value.", App.Output.ToString());
+      Assert.Equal(3, lexer.BlockRules[0].IdentIndex);
+    }
+
+    [Fact]
+    public void LexerPropertiesImportRulesOfAnotherLexerAndReorderConditions()
+    {
+      TForm owner = new TForm(null);
+      ixteLio.TSyntAnalyzer lexer = new ixteLio.TSyntAnalyzer(owner) { LexerName = "Mini" }, other = new ixteLio.TSyntAnalyzer(owner);
+      other.Assign(AnalyzerTests.MakeLexer());
+      other.LexerName = "Pascal";
+      lexer.BlockRules.Add().ConditionList.Add().TagList.Text = "begin";
+      // the import dialog offers the other lexers of the owner: Pascal's second style is ticked
+      // (the dialog made the default style); then a condition is added, given a tag, and dragged
+      // onto the first row
+      Answer("click TabSheet2\nclick SyntColFrame1.SpeedButton5\nset RuleList.ItemIndex 1\nkey Space\nclick RuleList\nclick Button1\n"
+        + "click TabSheet5\nclick SpeedButton1\nclick SyntaxMemo4\ntype end\nset ListBox1.ItemIndex 1\nclick ListBox1\n"
+        + "drag ListBox1 5 3\nclick Button1");
+      Assert.True(lexer.CustomizeLexer());
+      Assert.Equal("Default Comment", lexer.Formats[0].DisplayName + " " + lexer.Formats[1].DisplayName);
+      Assert.Equal("end|begin", lexer.BlockRules[0].ConditionList[0].TagList.Text.Trim() + "|" + lexer.BlockRules[0].ConditionList[1].TagList.Text.Trim());
+      owner.Free();
     }
 
     [Fact]

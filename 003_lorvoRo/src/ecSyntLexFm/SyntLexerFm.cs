@@ -23,14 +23,6 @@ using ecPropManager;
 using Borland.Delphi.System;
 
 namespace ecSyntLexFm {
-	/// <summary>
-	/// Holds the shared style list so AssignStyleItems can hand the same TStringList to several
-	/// combo boxes before FillTagFormats frees it.
-	/// </summary>
-	internal struct LexerStringHolder {
-		public TStringList Strings;
-	}
-
 	public partial class TSyntLexerDlg : TForm {
 
 		public TPageControl PageControl1;
@@ -265,6 +257,31 @@ namespace ecSyntLexFm {
 				SyntStyleFrame1.Style = (TSyntaxFormat)SyntColFrame1.Current;
 			else
 				SyntStyleFrame1.Style = null;
+		}
+
+		public void Edit4Exit(System.Object Sender) {
+			if (Edit4.Modified) {
+				FSynt.LexerName = Edit4.Text;
+			}
+		}
+
+		public void Edit3Exit(System.Object Sender) {
+			if (Edit3.Modified) {
+				FSynt.Extentions = Edit3.Text;
+			}
+		}
+
+		public void Edit7Exit(System.Object Sender) {
+			if (Edit7.Modified) {
+				FSynt.FullRefreshSize = SysUtils.StrToInt(Edit7.Text);
+			}
+		}
+
+		public void SyntaxMemo8Exit(System.Object Sender) {
+			if (SyntaxMemo8.Modified) {
+				FSynt.Notes.Text = SyntaxMemo8.Lines.Text;
+				SyntaxMemo8.Modified = false;
+			}
 		}
 
 		public void ComboBox17Change(System.Object Sender) {
@@ -1291,10 +1308,15 @@ namespace ecSyntLexFm {
 
 		/// <summary>
 		/// Wires the collection frames so that selection, rename and reorder refresh the dependent
-		/// combos.
+		/// combos. The sample memo is analyzed by the edited copy, and the token type memo gets the
+		/// gutter object that shows and toggles the current condition's token types.
 		/// </summary>
 		public TSyntLexerDlg(System.ComponentModel.Component AOwner) : base(AOwner) {
 			FSynt = new TSyntAnalyzer(this);
+			SyntaxMemo1.SyntaxAnalyzer = FSynt;
+			TCustomGutterObject go = SyntaxMemo2.Gutter.Objects.Add();
+			go.OnCheckLine += SyntaxMemo2TGutterObjects0CheckLine;
+			go.OnClick += SyntaxMemo2TGutterObjects0Click;
 			ecPropManager.Unit.LocalizeObject(this);
 			SyntColFrame1.set_OnChange(FormatChanhged);
 			SyntColFrame1.set_OnChangeName(NameOrderStyleChange);

@@ -20,5 +20,14 @@ using evriLin;
 using selnoRo;
 namespace ecSyntLexFm
 {
+/// <summary>
+/// Holds the shared style list so AssignStyleItems can hand the same TStringList to several
+/// combo boxes before FillTagFormats frees it.
+/// </summary>
+[StructLayout(LayoutKind.Auto)]
+internal struct LexerStringHolder
+{
+   public TStringList Strings;
+}
 
 }
