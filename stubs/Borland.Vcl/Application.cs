@@ -596,7 +596,9 @@ namespace Borland.Vcl.Forms
           break;
         case TControl ctl:
           if (!ctl.Enabled) throw new Exception(Name + " is disabled");
-          if (!IsShown(ctl, ctl.ParentForm())) throw new Exception(Name + " is hidden");
+          // a page is clicked on its tab, which shows while its page control does
+          TControl shown = ctl is Borland.Vcl.ComCtrls.TTabSheet ts && ts.FTabVisible ? ts.Parent : ctl;
+          if (!IsShown(shown, ctl.ParentForm())) throw new Exception(Name + " is hidden");
           if (ctl is TWinControl w && w.CanFocus() && w.TabStop) w.SetFocus();
           ctl.Click();
           break;
