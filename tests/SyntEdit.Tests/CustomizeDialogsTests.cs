@@ -93,6 +93,18 @@ namespace SyntEdit.Tests
     }
 
     [Fact]
+    public void LexerPropertiesGrammarMemoCompletesRuleNamesAndTokenTypes()
+    {
+      ixteLio.TSyntAnalyzer lexer = AnalyzerTests.MakeLexer();
+      lexer.TokenTypeNames.Text = "Unknown\r\nComment\r\nId";
+      // after a '<' the token types are offered; elsewhere the rules the grammar defines
+      Answer("click TabSheet11\nclick SyntaxMemo9\ntype Value = <Number> ;\nkey Enter\n"
+        + "type Assign = <\nkey Ctrl+Space\nkey Down\nkey Down\nkey Enter\ntype  Val\nkey Ctrl+Space\ntype  ;\nclick SpeedButton3\nclick Button1");
+      Assert.True(lexer.CustomizeLexer());
+      Assert.Equal("Value = <Number> ;\r\nAssign = <Id> Value ;", lexer.Gramma.Gramma.Trim());
+    }
+
+    [Fact]
     public void LexerPropertiesImportRulesOfAnotherLexerAndReorderConditions()
     {
       TForm owner = new TForm(null);

@@ -853,6 +853,7 @@ object SyntLexerDlg: TSyntLexerDlg
         Width = 380
         Height = 384
         TabStop = True
+        SyntaxAnalyzer = GrammaLexer
       end
       object SpeedButton3: TSpeedButton
         Left = 388
@@ -919,5 +920,57 @@ object SyntLexerDlg: TSyntLexerDlg
     SyntMemo = SyntaxMemo9
     OnGetAutoCompleteList = AutoCompletePopup1GetAutoCompleteList
     OnDefineStartPos = AutoCompletePopup1DefineStartPos
+  end
+  object GrammaLexer: TSyntAnalyzer
+    Formats = <
+      item
+        DisplayName = 'Rule'
+        Font.Color = clNavy
+      end
+      item
+        DisplayName = 'Token type'
+        Font.Color = clGreen
+      end
+      item
+        DisplayName = 'String'
+        Font.Color = clMaroon
+      end>
+    BlockRules = <
+      item
+        DisplayName = 'Rule'
+        StyleName = 'Rule'
+        ConditionList = <
+          item
+            TokenTypes = 2
+          end>
+      end>
+    TokenRules = <
+      item
+        DisplayName = 'Rule name'
+        TokenType = 1
+        Expression = '^\w+'
+      end
+      item
+        DisplayName = 'Token type'
+        StyleName = 'Token type'
+        TokenType = 2
+        Expression = '<\w+>'
+      end
+      item
+        DisplayName = 'String'
+        StyleName = 'String'
+        TokenType = 3
+        Expression = '''[^'']*'''
+      end
+      item
+        DisplayName = 'Name'
+        TokenType = 4
+        Expression = '\w+'
+      end
+      item
+        DisplayName = 'Symbol'
+        TokenType = 5
+        Expression = '[^\s\w]'
+      end>
   end
 end
