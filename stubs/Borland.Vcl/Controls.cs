@@ -1443,7 +1443,8 @@ namespace Borland.Vcl.Controls
 
     public static TWinControl FindControl(uint Handle) => THandles.Find(Handle);
 
-    /// <summary>Moves the focus: the old control hears CM_EXIT and WM_KILLFOCUS, the new one WM_SETFOCUS and CM_ENTER.</summary>
+    /// <summary>Moves the focus: the old control hears CM_EXIT and WM_KILLFOCUS, the new one WM_SETFOCUS and CM_ENTER;
+    /// the containers (not forms) that the focus leaves hear CM_EXIT after it, those it comes into CM_ENTER before it.</summary>
     internal static void FocusWindow(TWinControl Control)
     {
       TWinControl old = FindControl(Windows.Unit.FFocus);
@@ -1452,6 +1453,8 @@ namespace Borland.Vcl.Controls
       if (old != null)
       {
         old.Perform(M.CM_EXIT, 0, 0);
+        for (TWinControl p = old.Parent; p != null && !(p is Forms.TCustomForm) && !(Control != null && p.ContainsControl(Control)); p = p.Parent)
+          p.Perform(M.CM_EXIT, 0, 0);
         Windows.Unit.FFocus = 0;
         old.Perform(M.WM_KILLFOCUS, (int)newHandle, 0);
       }
@@ -1460,6 +1463,10 @@ namespace Borland.Vcl.Controls
       if (Control != null)
       {
         Control.Perform(M.WM_SETFOCUS, (int)(old?.FHandle ?? 0), 0);
+        List<TWinControl> entered = new List<TWinControl>();
+        for (TWinControl p = Control.Parent; p != null && !(p is Forms.TCustomForm) && !(old != null && p.ContainsControl(old)); p = p.Parent)
+          entered.Insert(0, p);
+        foreach (TWinControl p in entered) p.Perform(M.CM_ENTER, 0, 0);
         Control.Perform(M.CM_ENTER, 0, 0);
       }
     }

@@ -97,9 +97,10 @@ namespace SyntEdit.Tests
     {
       ixteLio.TSyntAnalyzer lexer = AnalyzerTests.MakeLexer();
       lexer.TokenTypeNames.Text = "Unknown\r\nComment\r\nId";
-      // after a '<' the token types are offered; elsewhere the rules the grammar defines
+      // after a '<' the token types are offered; elsewhere the rules the grammar defines. Leaving
+      // the page parses the grammar
       Answer("click TabSheet11\nclick SyntaxMemo9\ntype Value = <Number> ;\nkey Enter\n"
-        + "type Assign = <\nkey Ctrl+Space\nkey Down\nkey Down\nkey Enter\ntype  Val\nkey Ctrl+Space\ntype  ;\nclick SpeedButton3\nclick Button1");
+        + "type Assign = <\nkey Ctrl+Space\nkey Down\nkey Down\nkey Enter\ntype  Val\nkey Ctrl+Space\ntype  ;\nclick Button1");
       Assert.True(lexer.CustomizeLexer());
       Assert.Equal("Value = <Number> ;\r\nAssign = <Id> Value ;", lexer.Gramma.Gramma.Trim());
     }
