@@ -127,7 +127,9 @@ namespace SyntEdit.Tests
     public void TemplatesDialogEditsACopyWrittenBackOnOkOnly()
     {
       ixteLio.TSyntAnalyzer A = AnalyzerTests.MakeLexer();
-      A.CodeTemplates.Add().Name = "fori";
+      ixteLio.TCodeTemplate fori = A.CodeTemplates.Add();
+      fori.Name = "fori";
+      fori.Code.Text = "for i := 0 to n do";
       foreach (string button in new[] { "Button2", "Button1" })
       {
         App.Input = new StringReader("click AddBtn\nset Edit1.Text whiled\nset Edit2.Text while loop\nclick Button1\nclick SyntaxMemo2\n"
@@ -136,6 +138,8 @@ namespace SyntEdit.Tests
         Assert.Equal(button == "Button1" ? 2 : 1, A.CodeTemplates.Count);
       }
       Assert.Equal(("whiled", "while loop", "while x do"), (A.CodeTemplates[1].Name, A.CodeTemplates[1].Description, A.CodeTemplates[1].Code.Text.TrimEnd()));
+      // showing a template leaves its code as it is
+      Assert.Equal("for i := 0 to n do", A.CodeTemplates[0].Code.Text.TrimEnd());
       // a name that a template already has is refused
       Assert.Contains("[error] Template name \"FORI\" is empty or used.\n== Code templates ==\n[ListBox1] list:\n    fori\n  > whiled\n", Out.ToString());
     }

@@ -82,6 +82,15 @@ namespace SyntEdit.Tests
     }
 
     [Fact]
+    public void LexerPropertiesShowTheChosenTokenRulesExpressionForEditing()
+    {
+      ixteLio.TSyntAnalyzer lexer = AnalyzerTests.MakeLexer();
+      Answer("click TabSheet3\nset SyntColFrame2.LB.ItemIndex 2\nclick SyntColFrame2.LB\nclick SyntaxMemo3\nkey Ctrl+End\ntype (\\.\\d+)?\nclick Button1");
+      Assert.True(lexer.CustomizeLexer());
+      Assert.Equal(@"\d+(\.\d+)?", lexer.TokenRules[2].Expression.Trim());
+    }
+
+    [Fact]
     public void LexerPropertiesRefuseANonNumberUntilItIsMended()
     {
       ixteLio.TSyntAnalyzer lexer = AnalyzerTests.MakeLexer();

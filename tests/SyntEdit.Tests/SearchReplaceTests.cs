@@ -110,6 +110,17 @@ namespace SyntEdit.Tests
     }
 
     [Fact]
+    public void ABadExpressionInReplaceAllIsReportedAndTheMemoGoesOnDrawing()
+    {
+      M.Lines.Text = "abc";
+      TSyntReplaceDialog D = new TSyntReplaceDialog(F) { Control = M, FindText = "(abc", ReplaceText = "x",
+        Flags = TSearchOptions.ftRegularExpr | TSearchOptions.ftEntireScope };
+      Assert.ThrowsAny<Exception>(() => D.FindAll());
+      App.HandleInputLine("screen");
+      Assert.Contains("abc", Out.ToString());
+    }
+
+    [Fact]
     public void IncrementalSearchFollowsTheTypedCharacters()
     {
       M.Lines.Text = "abc abd abd";

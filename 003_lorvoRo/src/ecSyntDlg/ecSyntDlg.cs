@@ -508,7 +508,9 @@ namespace ecSyntDlg
 				// answers.
 				Locked = !Prompt;
 				if(Locked) FControl.BeginUpdate();
-
+				// The lock is let go even when the search raises, such as on a bad expression.
+				try
+				{
 				Res = false;
 				Cnt = 0;
 				Cancelled = false;
@@ -591,7 +593,11 @@ namespace ecSyntDlg
 				}
 
 				if(Cnt == 0) TextNotFound();
-				if(Locked) FControl.EndUpdate();
+				}
+				finally
+				{
+					if(Locked) FControl.EndUpdate();
+				}
 				// The caret goes to the last search start, turned back to 0-based.
 				if(Res) FControl.CaretStrPos = StrtPos - 1;
 			}

@@ -897,7 +897,7 @@ namespace ecSyntLexFm {
 				CheckBox8.Checked = r.StrictParent;
 				CheckBox18.Checked = r.NotParent;
 				CheckBox27.Checked = r.AlwaysEnabled;
-				SyntaxMemo3.Text = r.Expression;
+				SyntaxMemo3.Lines.Text = r.Expression;
 				SyntaxMemo3.Modified = false;
 				if (r.ColumnFrom == 0)
 					Edit10.Text = "";

@@ -28,6 +28,8 @@ namespace ecsnCodeTempl
 		public TButton DeleteBtn;
 
 		internal TCodeTemplates FTemplates;
+		// set while the chosen template's code is shown, so showing it does not write it back
+		private bool FShowing;
 
 		internal void SetTemplates([In] TCodeTemplates Value)
 		{
@@ -50,16 +52,24 @@ namespace ecsnCodeTempl
 
 		public void ListBox1Click(object Sender)
 		{
-			if (ListBox1.ItemIndex >= 0)
-				SyntaxMemo2.Lines.Assign(FTemplates[ListBox1.ItemIndex].Code);
-			else
-				SyntaxMemo2.Lines.Clear();
+			FShowing = true;
+			try
+			{
+				if (ListBox1.ItemIndex >= 0)
+					SyntaxMemo2.Lines.Assign(FTemplates[ListBox1.ItemIndex].Code);
+				else
+					SyntaxMemo2.Lines.Clear();
+			}
+			finally
+			{
+				FShowing = false;
+			}
 			SyntaxMemo2.ReadOnly = ListBox1.ItemIndex < 0;
 		}
 
 		public void SyntaxMemo2Change(object Sender)
 		{
-			if (ListBox1.ItemIndex >= 0)
+			if (ListBox1.ItemIndex >= 0 && !FShowing)
 				FTemplates[ListBox1.ItemIndex].Code = SyntaxMemo2.Lines;
 		}
 
