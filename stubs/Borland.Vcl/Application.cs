@@ -652,9 +652,10 @@ namespace Borland.Vcl.Forms
         }
         else
         {
+          int i = index ? int.Parse(value.Trim()) : cb.Items.IndexOf(value);
+          if (i < 0 || i >= cb.Items.Count) throw new Exception(name + " has no item " + value);
           cb.DroppedDown = true;
-          cb.UserSelect(index ? int.Parse(value.Trim()) : cb.Items.IndexOf(value));
-          cb.DroppedDown = false;
+          try { cb.UserSelect(i); } finally { cb.DroppedDown = false; }
         }
       }
       else SetValue(target, prop, value);

@@ -702,12 +702,17 @@ namespace Borland.Vcl.StdCtrls
     }
     protected internal virtual void MeasureItem(int Index, ref int Height) => OnMeasureItem?.Invoke(this, Index, ref Height);
 
-    /// <summary>What a user does when picking an item of the list: the text follows, OnSelect and OnChange run.</summary>
+    /// <summary>What a user does when picking an item of the list: the list's selection changes and it tells
+    /// the combo box (a command with notify code 1), which then runs OnSelect and OnChange.</summary>
     public void UserSelect(int Index)
     {
       SetItemIndex(Index);
-      Select();
-      Click();
+      Perform(Msgs.WM_COMMAND, 1 << 16, 0);
+    }
+    [MessageMethod(Msgs.WM_COMMAND)]
+    protected internal override void WMCommand(ref TWMCommand Message)
+    {
+      if (Message.NotifyCode == 1) { Select(); Click(); }
     }
 
     public void AddItem(string Item, object AObject) => FItems.AddObject(Item, AObject);

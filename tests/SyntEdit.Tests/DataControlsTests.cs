@@ -56,14 +56,26 @@ namespace SyntEdit.Tests
     }
   
     [Fact]
-    public void AReadOnlyDataSetRefusesTypingAndAnUnknownFieldIsAnError()
+    public void AReadOnlyDataSetOrFieldLeavesTheControlsAndTheRecordAsTheyAre()
     {
       D.ReadOnly = true;
       TDBEdit E = new TDBEdit(F) { Parent = F, DataSource = S, DataField = "Name", Name = "E" };
       E.SetFocus();
-      App.HandleInputLine("type x");
-      Assert.Contains("SDataSetReadOnly", Out.ToString());
+      Do("type x");
       Assert.Equal(("Ann", TDataSetState.dsBrowse, "Ann"), (E.Text, D.State, D.FieldByName("Name").AsString));
+      // read-only fields: a key, a pick in a combo or a group, a click on a check box change nothing
+      D.ReadOnly = false;
+      foreach (string f in new[] { "Name", "Done", "Color" }) D.FieldByName(f).ReadOnly = true;
+      TDBCheckBox C = new TDBCheckBox(F) { Parent = F, DataSource = S, DataField = "Done", Name = "C" };
+      TDBComboBox B = new TDBComboBox(F) { Parent = F, DataSource = S, DataField = "Color", Name = "B", Style = Borland.Vcl.StdCtrls.TComboBoxStyle.csDropDownList };
+      TDBRadioGroup G = new TDBRadioGroup(F) { Parent = F, DataSource = S, DataField = "Color", Name = "G" };
+      foreach (string c in new[] { "Red", "Blue", "Green" }) { B.Items.Add(c); G.Items.Add(c); }
+      D.Next();
+      E.SetFocus();
+      Do("type Q", "set B.ItemIndex 2", "set G.ItemIndex 0", "click C");
+      Assert.Equal(("Bob", "Blue", 1, false, TDataSetState.dsBrowse), (E.Text, B.Text, G.ItemIndex, C.Checked, D.State));
+      App.HandleInputLine("set B.ItemIndex 3");
+      Assert.Contains("[error] B has no item 3", Out.ToString());
       Assert.Throws<EDatabaseError>(() => new TDBLookupListBox(F) { Parent = F, DataSource = S, DataField = "Nope" });
     }
 

@@ -123,7 +123,7 @@ namespace Borland.Vcl.Db
     }
 
     /// <summary>Puts the dataset in edit mode through the source; true when it is editing then.</summary>
-    public bool Edit()
+    public virtual bool Edit()
     {
       if (!FReadOnly && FDataSource != null) FDataSource.Edit();
       return FEditing;
@@ -192,6 +192,9 @@ namespace Borland.Vcl.Db
       set { if (FFieldName != value) { FFieldName = value ?? ""; UpdateField(); } }
     }
     public bool CanModify => !ReadOnly && FField != null && FField.CanModify;
+
+    /// <summary>A field or dataset that cannot be modified is not put in edit mode, and answers false.</summary>
+    public override bool Edit() => CanModify && base.Edit();
 
     public void set_OnDataChange(TNotifyEvent Value) => FOnDataChange = Value;
     public void set_OnEditingChange(TNotifyEvent Value) => FOnEditingChange = Value;
