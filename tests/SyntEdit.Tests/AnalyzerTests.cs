@@ -7,6 +7,7 @@ using Xunit;
 namespace SyntEdit.Tests
 {
   /// <summary>J3 and J15: lexers built in code, analyzed through the client analyzer.</summary>
+  [Collection("Application")]
   public class AnalyzerTests
   {
     internal const int ttComment = 1, ttId = 2, ttSymbol = 3, ttString = 4, ttNumber = 5;
@@ -106,16 +107,23 @@ namespace SyntEdit.Tests
     public void LexerSavedToAFileLoadsIntoANewAnalyzer()
     {
       string file = Path.GetTempFileName();
+      Borland.Vcl.Forms.TForm LexForm = null;
       try
       {
-        TSyntAnalyzer A = MakeLexer();
+        // a sub-lexer rule points at a lexer on a form
+        LexForm = new Borland.Vcl.Forms.TForm(null) { Name = "LexForm" };
+        TSyntAnalyzer A = MakeLexer(), Hex = new TSyntAnalyzer(LexForm);
+        Borland.Vcl.Classes.TComponentHelper.SetName(Hex, "HexLexer");
+        A.SubAnalyzers.Add().SyntAnalyzer = Hex;
         A.SaveToFile(file);
         Assert.StartsWith("object ", File.ReadAllText(file));
+        Assert.Contains("SyntAnalyzer = LexForm.HexLexer", File.ReadAllText(file));
 
-        TSyntAnalyzer B = new TSyntAnalyzer(null);
+        TSyntAnalyzer B = new TSyntAnalyzer(LexForm);
         B.LoadFromFile(file);
         Assert.Equal(A.TokenRules.Count, B.TokenRules.Count);
         Assert.Equal(A.BlockRules.Count, B.BlockRules.Count);
+        Assert.Same(Hex, B.SubAnalyzers[0].SyntAnalyzer);
 
         TSyntMemoStrings L = new TSyntMemoStrings();
         L.Text = "begin 'q' 7 // c\r\nend";
@@ -125,7 +133,7 @@ namespace SyntEdit.Tests
         Assert.Equal(Describe(c1), Describe(c2));
         Assert.Equal(c1.RangeCount, c2.RangeCount);
       }
-      finally { File.Delete(file); }
+      finally { File.Delete(file); LexForm?.Free(); }
     }
 
     [Fact]
