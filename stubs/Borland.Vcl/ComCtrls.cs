@@ -202,8 +202,12 @@ namespace Borland.Vcl.ComCtrls
       if (FActivePage == Page) return;
       TTabSheet old = FActivePage;
       FActivePage = Page;
+      // the focus inside the page being left moves to the new page
+      TWinControl focused = ParentForm()?.ActiveControl;
+      bool moveFocus = old != null && focused != null && old.ContainsControl(focused);
       if (old != null) { old.Visible = false; old.DoHide(); }
       if (Page != null) { Page.Visible = true; Page.BringToFront(); Page.DoShow(); }
+      if (moveFocus && Page != null) Page.SetFocus();
       Invalidate();
     }
 

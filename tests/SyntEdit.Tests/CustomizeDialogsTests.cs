@@ -115,6 +115,17 @@ namespace SyntEdit.Tests
     }
 
     [Fact]
+    public void LexerPropertiesParseTheGrammarWhenTheUserTurnsToAnotherPage()
+    {
+      ixteLio.TSyntAnalyzer lexer = AnalyzerTests.MakeLexer();
+      App.Output = new StringWriter();
+      Answer("click TabSheet11\nclick SyntaxMemo9\ntype Value = <Number> ;\nclick TabSheet5\nclick TabSheet9\nscreen\nclick Button2");
+      Assert.False(lexer.CustomizeLexer());
+      // the rule combo lists no rule and the grammar's one rule
+      Assert.Contains("[ComboBox3] combo:   (2 items)", App.Output.ToString());
+    }
+
+    [Fact]
     public void LexerPropertiesImportRulesOfAnotherLexerAndReorderConditions()
     {
       TForm owner = new TForm(null);
