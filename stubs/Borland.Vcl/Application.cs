@@ -600,7 +600,15 @@ namespace Borland.Vcl.Forms
           TControl shown = ctl is Borland.Vcl.ComCtrls.TTabSheet ts && ts.FTabVisible ? ts.Parent : ctl;
           if (!IsShown(shown, ctl.ParentForm())) throw new Exception(Name + " is hidden");
           if (ctl is TWinControl w && w.CanFocus() && w.TabStop) w.SetFocus();
-          ctl.Click();
+          // the press and release reach the control as a mouse click's do, in the middle of it: its own
+          // mouse-down may take the focus, and the release clicks a control with click events
+          if (shown == ctl)
+          {
+            int xy = ctl.ClientWidth / 2 | ctl.ClientHeight / 2 << 16;
+            ctl.Perform(Msgs.WM_LBUTTONDOWN, 1, xy);
+            ctl.Perform(Msgs.WM_LBUTTONUP, 0, xy);
+          }
+          if (shown != ctl || (ctl.ControlStyle & TControlStyle.csClickEvents) == 0) ctl.Click();
           break;
         default:
           MethodInfo m = c.GetType().GetMethod("Click", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null)

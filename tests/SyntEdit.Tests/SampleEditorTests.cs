@@ -88,6 +88,13 @@ namespace SyntEdit.Tests
     }
 
     [Fact]
+    public void AClickOnTheMemoGivesItTheFocusBack()
+    {
+      Run(out TSyntEditMain m, "type one", "click UserStylesCombo1", "click SyntaxMemo1", "type X");
+      Assert.Equal("oneX", m.SyntaxMemo1.Lines.Text.TrimEnd());
+    }
+
+    [Fact]
     public void CloseEndsTheProgramAsTheCloseBoxDoes()
     {
       Run(out TSyntEditMain m, "type a", "close", "type b");
