@@ -395,8 +395,8 @@ namespace Borland.Vcl.Graphics
         StringBuilder line = new StringBuilder();
         foreach (var c in row.Value)
         {
-          // a run's letters stay together from the column its start falls in
-          int col = System.Math.Max(0, (int)System.Math.Round(c.Value.Start / (double)cw) + c.Value.I);
+          // a run's letters stay together from the column its start falls in, a half column rounded up
+          int col = System.Math.Max(0, (int)System.Math.Floor(c.Value.Start / (double)cw + 0.5) + c.Value.I);
           while (line.Length < col) line.Append(' ');
           if (line.Length == col) line.Append(c.Value.C); else line[col] = c.Value.C;
         }

@@ -66,7 +66,7 @@ namespace SyntEdit.Tests
     public void PrintingRecordsTheMemoPagesWithLineBreaksAtThePageEnd()
     {
       M.Lines.Clear();
-      for (int i = 0; i < 120; i++) M.Lines.Add("line " + i);
+      for (int i = 0; i < 120; i++) M.Lines.Add(i == 1 ? "then x61 = 183" : "line " + i);
       var P = new ecPrint.TecSyntPrinter(null) { Title = "doc" };
       var prn = Borland.Vcl.Printers.Unit.Printer();
       prn.Pages.Clear();
@@ -75,6 +75,8 @@ namespace SyntEdit.Tests
       Assert.Equal(P.PageCount, prn.Pages.Count);
       Assert.Equal("doc", prn.Documents[prn.Documents.Count - 1]);
       Assert.StartsWith("line 0", prn.Pages[0].Text.TrimStart());
+      // the tokens after a wider bold keyword, starting on half columns, keep all their letters
+      Assert.Contains(" x61 = 183\n", prn.Pages[0].Text);
       // the next page goes on with the line after the last one of the page, under a page number footer
       string last = prn.Pages[0].Text.Split('\n').Last(l => l.StartsWith("line "));
       Assert.StartsWith("line " + (int.Parse(last.Substring(5)) + 1) + "\n", prn.Pages[1].Text);
