@@ -67,9 +67,10 @@ namespace Borland.Vcl.Dialogs
       DoShow();
       try
       {
-        string line = Borland.Vcl.Forms.Unit.Application.ReadInputLine();
+        // blank and comment lines are passed over, as every input line reader does
+        string line;
+        do line = Borland.Vcl.Forms.Unit.Application.ReadInputLine()?.Trim(); while (line == "" || line != null && line.StartsWith('#'));
         if (line == null) return false;
-        line = line.Trim();
         if (line.Equals("cancel", StringComparison.OrdinalIgnoreCase)) return false;
         int sp = line.IndexOf(' ');
         string cmd = (sp < 0 ? line : line.Substring(0, sp)).ToLowerInvariant();

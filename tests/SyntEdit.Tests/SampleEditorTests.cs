@@ -34,7 +34,7 @@ namespace SyntEdit.Tests
       string f = Path.Combine(Path.GetTempPath(), "synt-editor-" + Guid.NewGuid().ToString("N") + ".txt");
       try
       {
-        string o = Run(out TSyntEditMain m, "type begin", "key Enter", "type x", "screen", "click Saveas1", "file " + f,
+        string o = Run(out TSyntEditMain m, "type begin", "key Enter", "type x", "screen", "click Saveas1", "# the dialog passes over a comment", "file " + f,
           "click New1", "screen", "click Open1", "file " + f, "screen");
         Assert.Equal("begin\r\nx", File.ReadAllText(f));
         string[] screens = o.Split("== ", StringSplitOptions.RemoveEmptyEntries);
