@@ -369,10 +369,9 @@ namespace Borland.Vcl.Classes
       Component cur = Root;
       if (parts.Length > 1 && !string.Equals(TComponentHelper.GetName(Root), parts[0], StringComparison.OrdinalIgnoreCase))
       {
-        // the root's owner, one of its components, or a form by that name
+        // one of the root owner's components, or a form by that name
         Component owner = TComponentHelper.get_Owner(Root);
-        cur = owner == null ? null : string.Equals(TComponentHelper.GetName(owner), parts[0], StringComparison.OrdinalIgnoreCase)
-          ? owner : TComponentHelper.FindComponent(owner, parts[0]);
+        cur = owner == null ? null : TComponentHelper.FindComponent(owner, parts[0]);
         cur ??= System.Linq.Enumerable.FirstOrDefault(Borland.Vcl.Forms.Unit.Screen.Forms,
           f => string.Equals(TComponentHelper.GetName(f), parts[0], StringComparison.OrdinalIgnoreCase));
         if (cur == null) return null;
