@@ -48,8 +48,8 @@ namespace SyntEdit.Tests
         Assert.StartsWith("ValteVel syntax editor ==", screens[2]);
         Assert.Contains("begin", screens[2]);
         Assert.Equal("begin\r\nx", m.SyntaxMemo1.Lines.Text);
-        // opening does not take the name; New has emptied it
-        Assert.Equal("", m.FFileName);
+        // opening takes the name, so Save As offers the opened file
+        Assert.Equal(f, m.FFileName);
       }
       finally { File.Delete(f); }
     }

@@ -266,12 +266,12 @@ namespace ecLinesEditor
 		internal string FFileName;
 
 		/// <summary>
-		/// Loads the file but leaves FFileName unchanged, so Save As offers whatever name was
-		/// remembered before.
+		/// Loads the file and remembers its name in FFileName, so Save As offers that name.
 		/// </summary>
 		internal void OpenFile(string AFileName)
 		{
 			SyntaxMemo1.LoadFromFile(AFileName);
+			FFileName = AFileName;
 			this.Caption = "ValteVel syntax editor";
 		}
 		#endregion

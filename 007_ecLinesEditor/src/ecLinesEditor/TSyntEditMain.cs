@@ -200,8 +200,8 @@ public class TSyntEditMain : TForm {
 	}
 
 	/// <summary>
-	/// Loading goes through OpenFile, which does not set FFileName, so Save As after opening starts
-	/// with the previous name.
+	/// Loading goes through OpenFile, which sets FFileName, so Save As after opening offers the
+	/// opened file's name.
 	/// </summary>
 	public void actOpenExecute(Object Sender) {
 		if (OD.Execute())
@@ -271,10 +271,11 @@ public class TSyntEditMain : TForm {
 	    }
 	}
 	/// <summary>
-	/// Loads a file into the memo and sets the window caption, but leaves FFileName unchanged.
+	/// Loads a file into the memo, remembers its name in FFileName and sets the window caption.
 	/// </summary>
 	internal void OpenFile(String AFileName) {
 		((TCustomSyntaxMemo)SyntaxMemo1).LoadFromFile(AFileName);
+    FFileName = AFileName;
     Caption = "ValteVel syntax editor";
 	}
 	internal String FFileName;
