@@ -102,6 +102,8 @@ public partial class TCustomHighlighter : System.ComponentModel.Component, ixteL
         }
         // Move and save the (real) position of the range
         FRanges.ContentChanged(Pos, Count);
+        FToCheck.ContentChanged(Pos, Count);
+        if (Pos < FCheckPos) FCheckPos = System.Math.Max(Pos, FCheckPos + Count);
         // Measure the changes to the HLT analysis
         if (null != Editor) {
             // The interval starts as [Pos, Pos+Count], or [Pos, Pos] for a deletion. It is then
@@ -248,7 +250,7 @@ public partial class TCustomHighlighter : System.ComponentModel.Component, ixteL
                 // Pending rescan intervals always run before the main scan moves forward. The loop
                 // also reads the text length again on every pass, so edits made during
                 // ProcessMessages are taken into account.
-                while (FCheckPos < Editor.Lines.TextLength() || FToCheck.Count > 0) {
+                while (null != Editor && (FCheckPos < Editor.Lines.TextLength() || FToCheck.Count > 0)) {
                     // while there is something to check
                     if (FToCheck.Count > 0) {
                         ecLists.TRange Label = FToCheck[0];
@@ -280,7 +282,7 @@ public partial class TCustomHighlighter : System.ComponentModel.Component, ixteL
                 FChecking = false;
                 // Runs even if ValidateRange throws, so the flag is always reset and the editor
                 // repaints whatever was found.
-                Editor.Invalidate();
+                if (null != Editor) Editor.Invalidate();
             }
         }
     } // TCustomHighlighter.Analyze
