@@ -195,7 +195,7 @@ namespace ecPrint
 			// Bit 2 of Capabilities marks a printer that supports orientation. If that bit is
 			// clear or no printer is installed, the locally held orientation is returned, so the
 			// property still works without a printer.
-			if (((int)(Printer().Capabilities) & 2) == 0 || Printer().Printers.Count == 0)
+			if (Printer().Printers.Count == 0 || ((int)(Printer().Capabilities) & 2) == 0)
 			{
 				result = this.FOrientation;
 			}
@@ -211,7 +211,7 @@ namespace ecPrint
 			this.FOrientation = Value;
 			// The local copy is always updated first, so the chosen orientation is kept even when
 			// it cannot be passed on to the printer.
-			if (((int)(Printer().Capabilities) & 2) != 0 && Printer().Printers.Count != 0)
+			if (Printer().Printers.Count != 0 && ((int)(Printer().Capabilities) & 2) != 0)
 			{
 				Printer().Orientation = Value;
 			}

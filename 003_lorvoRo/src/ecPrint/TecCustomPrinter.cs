@@ -162,8 +162,8 @@ namespace ecPrint
             TPrinterOrientation GetOrientation_result;
             {
                 // Capabilities is a set, tested here as a bit mask on the pcOrientation bit.
-                if (((int)Borland.Vcl.Printers.Unit.Printer().Capabilities & (1 << (int)TPrinterCapability.pcOrientation)) == 0 ||
-                        Borland.Vcl.Printers.Unit.Printer().Printers.Count == 0)
+                if (Borland.Vcl.Printers.Unit.Printer().Printers.Count == 0 ||
+                        ((int)Borland.Vcl.Printers.Unit.Printer().Capabilities & (1 << (int)TPrinterCapability.pcOrientation)) == 0)
                     GetOrientation_result = FOrientation;
                 else
                     GetOrientation_result = Borland.Vcl.Printers.Unit.Printer().Orientation;
@@ -179,8 +179,8 @@ namespace ecPrint
         internal void SetOrientation(TPrinterOrientation Value)
         {
             FOrientation = Value;
-            if (((int)Borland.Vcl.Printers.Unit.Printer().Capabilities & (1 << (int)TPrinterCapability.pcOrientation)) != 0 &&
-                    Borland.Vcl.Printers.Unit.Printer().Printers.Count != 0)
+            if (Borland.Vcl.Printers.Unit.Printer().Printers.Count != 0 &&
+                    ((int)Borland.Vcl.Printers.Unit.Printer().Capabilities & (1 << (int)TPrinterCapability.pcOrientation)) != 0)
                 Borland.Vcl.Printers.Unit.Printer().Orientation = Value;
         }
 
