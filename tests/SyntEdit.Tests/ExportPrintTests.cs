@@ -90,6 +90,22 @@ namespace SyntEdit.Tests
     }
 
     [Fact]
+    public void PrintingAgainLeavesOutLinesFoldedSince()
+    {
+      M.Lines.Text = "begin\r\n  x := 1;\r\nend\r\nafter";
+      var P = new ecPrint.TecSyntPrinter(null);
+      var print = new ecActns.TecPrintAction(F) { Printer = P };
+      var prn = Borland.Vcl.Printers.Unit.Printer();
+      print.ExecuteTarget(M);
+      Assert.Contains("x := 1", prn.Pages[prn.Pages.Count - 1].Text);
+      M.ToggleCollapse(0);
+      P.Options |= lorvoRo.TSyntMemoPrintOptions.mpHideCollapsed;
+      print.ExecuteTarget(M);
+      Assert.DoesNotContain("x := 1", prn.Pages[prn.Pages.Count - 1].Text);
+      Assert.Contains("after", prn.Pages[prn.Pages.Count - 1].Text);
+    }
+
+    [Fact]
     public void PageSetupShowsTheSettingsAndWritesEditsBackOnlyOnOk()
     {
       var P = new ecPrint.TecSyntPrinter(null) { MarginLeft = 1.5, Options = 0 };

@@ -267,6 +267,7 @@ namespace ecPrint
 		{
 			base.UpdatePages();
 			FPageLines.Clear();
+			FLineHeights.Clear();
 			PrnCanvas = new TCanvas();
 			// With no printer installed, layout is measured on the screen DC instead. That DC must
 			// be released in the finally block.
