@@ -63,11 +63,11 @@ namespace ecSyntDlg
 				if (Result)
 					mLen = CurLen;
 			}
-			// Both neighbour tests use CurLen, the length of FindText, also in regular-expression
+			// The right neighbour test uses mLen, the length of the match, also in regular-expression
 			// mode. The left test is skipped at position 1. The right test runs only while StrtPos
-			// + CurLen is below Text.Length. A letter found by either test rejects the match.
+			// + mLen is not past Text.Length. A letter found by either test rejects the match.
 			if (Result && ((Flags & TSearchOptions.ftWholeWordOnly) != 0))
-				Result = !((StrtPos > 1) && evriLin.Units.evriLin.IsLetter(Text[StrtPos - 1 - 1])) && !((StrtPos + CurLen) < ((Text == null) ? 0 : Text.Length) && evriLin.Units.evriLin.IsLetter(Text[StrtPos + CurLen - 1]));
+				Result = !((StrtPos > 1) && evriLin.Units.evriLin.IsLetter(Text[StrtPos - 1 - 1])) && !((StrtPos + mLen) <= ((Text == null) ? 0 : Text.Length) && evriLin.Units.evriLin.IsLetter(Text[StrtPos + mLen - 1]));
 			return Result;
 		}
 		
