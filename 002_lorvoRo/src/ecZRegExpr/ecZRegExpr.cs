@@ -43,16 +43,16 @@ namespace ecZRegExpr
 			string List1 = "";
 			string List0 = "";
 			int i = 0;
-			// Walks bits 0 to 5. Letters are taken from ModLet at i - 1.
+			// Walks bits 0 to 5. Letters are taken from ModLet at i.
 			do
 			{
 				if ((FModifiers & (1 << i)) != 0)
 				{
-					List1 += RegExprConsts.ModLet[i - 1].ToString();
+					List1 += RegExprConsts.ModLet[i].ToString();
 				}
 				else
 				{
-					List0 += RegExprConsts.ModLet[i - 1].ToString();
+					List0 += RegExprConsts.ModLet[i].ToString();
 				}
 
 				++i;
@@ -90,6 +90,7 @@ namespace ecZRegExpr
 			{
 				Units.ecZRegExpr.ParseModifiers(Value, ref Pos, ref M);
 				FModifiers = (ushort)M;
+				(FProgRoot as TreRootNode).Clear();
 			}
 
 		}
