@@ -142,9 +142,12 @@ namespace ecsnStyleEdit
 		
 		public void CheckBox1Click(object Sender)
 		{
-			// Unlike the other handlers, this one does not check FSelfChange or a null style. The
+			// Unlike the other handlers, this one does not check FSelfChange. The
 			// same is true of CheckBox6Click and CheckBox7Click.
-			FStyle.Hidden = CheckBox1.Checked;
+			if (FStyle != null)
+			{
+				FStyle.Hidden = CheckBox1.Checked;
+			}
 		}
 		
 		public void ComboBox3DrawItem(TWinControl Control, int Index, TRect Rect, Borland.Vcl.Windows.TOwnerDrawState State)
@@ -181,12 +184,18 @@ namespace ecsnStyleEdit
 		
 		public void CheckBox6Click(object Sender)
 		{
-			FStyle.MultiLineBorder = CheckBox6.Checked;
+			if (FStyle != null)
+			{
+				FStyle.MultiLineBorder = CheckBox6.Checked;
+			}
 		}
 		
 		public void CheckBox7Click(object Sender)
 		{
-			FStyle.ReadOnly = CheckBox7.Checked;
+			if (FStyle != null)
+			{
+				FStyle.ReadOnly = CheckBox7.Checked;
+			}
 		}
 		
 		internal void SetStyle([In] TSyntaxFormat Value)
