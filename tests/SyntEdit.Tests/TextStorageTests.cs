@@ -66,6 +66,10 @@ namespace SyntEdit.Tests
       s.Delete(1);
       Assert.Equal("first\r\ntwo", s.Text);
       Assert.Throws<EStringListError>(() => s.Insert(5, "x"));
+      s.Text = "a\r\n";
+      s.Add("b");
+      Assert.Equal("a\r\nb\r\n", s.Text);
+      Assert.Equal(2, s.Count);
     }
 
     [Theory]

@@ -323,7 +323,7 @@ namespace evriLin
 					// gains a separator before the new line.
 					if (!IsNullEnd())
 					{
-						InsertTxt(S + "\r\n", FText != null ? FText.Length : 0);
+						InsertTxt("\r\n" + S, FText != null ? FText.Length : 0);
 					}
 					else if (GetCount() > 0)
 					{

@@ -221,10 +221,11 @@ namespace evriLin {
                 Error(Borland.Delphi.System.Unit.LoadResString(typeof(Unit), "evriLin:SecListIndexError"), Index);
             try {
                 if (Index == FLines.Count) {
-                    // If the last line already ends with a break, the new text plus a break goes
-                    // after it; otherwise a break must come first to close the current last line.
+                    // If the last line already ends with a break, InsertTxt clamps the end to
+                    // before that break, so a break and the new text go there; otherwise a break
+                    // must come first to close the current last line.
                     if (!IsNullEnd())
-                        InsertTxt(S + "\r\n", FText?.Length ?? 0);
+                        InsertTxt("\r\n" + S, FText?.Length ?? 0);
                     else if (GetCount() > 0)
                         InsertTxt("\r\n" + S, FText?.Length ?? 0);
                     else
