@@ -250,13 +250,21 @@ namespace lorvoRo
 						break;
 					case 308:
 						// If RTF copy is off, it is switched on for this copy by clearing analyzer
-						// mode and setting soCopyAsRTF afterwards. Note that the flag stays set
+						// mode and setting soCopyAsRTF before copying. The options are restored
 						// after the copy.
 						if (0 == (TSyntaxMemoOptions.soCopyAsRTF & Options))
 						{
+							TSyntaxMemoOptions o = FOptions;
 							FOptions = FOptions & ~TSyntaxMemoOptions.soAnalyzerMode;
-							CopyToClipboard();
 							FOptions |= TSyntaxMemoOptions.soCopyAsRTF;
+							try
+							{
+								CopyToClipboard();
+							}
+							finally
+							{
+								FOptions = o;
+							}
 						}
 						else
 						{
@@ -575,7 +583,7 @@ namespace lorvoRo
 			{
 				case 1:
 					if ((0 != (TSyntaxMemoOptions.soKeepCaretInText & FOptions)))
-						Result = FCaretPos.X > 0 && FCaretPos.Y > 0;
+						Result = FCaretPos.X > 0 || FCaretPos.Y > 0;
 					else if ((0 == (TSyntaxMemoOptions.soKeepCaretInText & FOptions)))
 						Result = FCaretPos.X > 0;
 					break;
@@ -655,7 +663,7 @@ namespace lorvoRo
 					Result = HaveSelection() && !ReadOnly && CanClearSelection();
 					break;
 				case 331:
-					Result = !ReadOnly && FCaretPos.X > 0 && FCaretPos.Y > 0;
+					Result = !ReadOnly && (FCaretPos.X > 0 || FCaretPos.Y > 0);
 					break;
 				case 332:
 				case 333:
