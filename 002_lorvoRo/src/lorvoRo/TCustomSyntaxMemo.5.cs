@@ -17,7 +17,7 @@ namespace lorvoRo
 			// The drop target must lie outside the selection and within the line range;
 			// Lines.Count itself is allowed so text can be dropped past the last line.
 			if (!(PosInSelection(toCaretPos)) && toCaretPos.Y >= 0 && toCaretPos.Y <= Lines.Count && (HaveSelection()))
-				if (!(Copying) || (CanClearSelection()))
+				if (Copying || (CanClearSelection()))
 					if (CanInsertText(CaretPosToStrPos(toCaretPos)))
 					{
 						{
@@ -549,7 +549,7 @@ namespace lorvoRo
 					// Only the pasted range is converted; retEnd + 1 matches ConvertTabs'
 					// one-based indexing.
 					if (TabMode != TTabMode.tsNone)
-						ConvertTabs(retEnd + 1, text.Length);
+						ConvertTabs(retEnd + 1, retEnd + text.Length);
 				}
 				else
 				{
