@@ -911,7 +911,7 @@ namespace lorvoRo
                 TTabPos tabPos;
                 int stop;
                 int result;
-                result = 0;
+                result = -1;
                 col = 0;
                 int first = 1;
                 stop = S != null ? S.Length : 0;
@@ -937,10 +937,10 @@ namespace lorvoRo
                         }
                         else
                         {
-                            // The first non-space character found at a nonzero column fixes the
+                            // The first non-space character found fixes the
                             // result; later characters do not change it. For "\ta\t" above, the
                             // result is 4.
-                            if (!evriLin.Units.evriLin.IsSpaceChar(S[pos - 1]) && result == 0)
+                            if (!evriLin.Units.evriLin.IsSpaceChar(S[pos - 1]) && result == -1)
                             {
                                 result = col;
                             }
@@ -953,7 +953,7 @@ namespace lorvoRo
                 // With no non-space character, including an empty or null S, the result is the
                 // line's full expanded width. An empty line gives 0, and "\t\t" with tab stops at
                 // 4 and 8 gives 8.
-                if (result == 0)
+                if (result == -1)
                 {
                     result = col;
                 }

@@ -328,7 +328,7 @@ namespace lorvoRo
 
     private static int CollectTabPositions([In] TCustomSyntaxMemo Self, [In] string S, TList TabPos)
     {
-      int SColIndex = 0;
+      int SColIndex = -1;
       int num1 = 0;
       int length = S != null ? S.Length : 0;
       for (int num3 = 1; num3 <= length; ++num3)
@@ -345,17 +345,15 @@ namespace lorvoRo
         }
         else
         {
-          // Records the display column of the first non-space character. Column 0 also serves as
-          // the "not found yet" marker, so text starting in column 0 is taken as not found until
-          // the end.
-          if (!evriLin.Unit.IsSpaceChar(S[num3 - 1]) && SColIndex == 0)
+          // Records the display column of the first non-space character; -1 marks "not found
+          // yet".
+          if (!evriLin.Unit.IsSpaceChar(S[num3 - 1]) && SColIndex == -1)
             SColIndex = num1;
           ++num1;
         }
       }
-      // A line with no non-space character, or one that starts in column 0, returns its full
-      // display width.
-      if (SColIndex == 0)
+      // A line with no non-space character returns its full display width.
+      if (SColIndex == -1)
         SColIndex = num1;
       return SColIndex;
     }
