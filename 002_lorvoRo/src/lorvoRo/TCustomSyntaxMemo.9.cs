@@ -524,7 +524,7 @@ public partial class TCustomSyntaxMemo : Borland.Vcl.TCustomControl, ixteLio.Iec
         // A line with no stored descriptor gets fresh info only when DefinedLine is set; otherwise
         // Proc receives null. A stored descriptor is refreshed if it is invalid and DefinedLine is
         // set. A hidden line returns false without calling Proc.
-        if ((Line >= (Self.FLinesDesc.Count - 1)) || (Self.FLinesDesc[Line] == null))
+        if ((Line >= Self.FLinesDesc.Count) || (Self.FLinesDesc[Line] == null))
         {
             if (b.DefinedLine)
             {

@@ -866,7 +866,7 @@ namespace lorvoRo
             TLineInfo info;
             bool stop;
             stop = false;
-            if (Line >= Self.FLinesDesc.Count - 1 || (object)Self.FLinesDesc[Line] == null) if (state.DefinedLine) info = Self.GetLineInfo(Line); else info = null; else
+            if (Line >= Self.FLinesDesc.Count || (object)Self.FLinesDesc[Line] == null) if (state.DefinedLine) info = Self.GetLineInfo(Line); else info = null; else
             {
                 info = Self.FLinesDesc[Line] as TLineInfo;
                 if (state.DefinedLine && info.Invalid) info = Self.GetLineInfo(Line);
