@@ -216,6 +216,7 @@ namespace selnoRo
 		{
 			if (!Disposed_)
 			{
+				CloseUp(false);
 				WinUtils.FreeObjectInstance(FParentWndProc);
 				WinUtils.FreeObjectInstance(FPopupWndProc);
 				// The popup control is freed together with this component.
