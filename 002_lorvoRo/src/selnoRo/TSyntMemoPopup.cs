@@ -150,7 +150,7 @@ namespace selnoRo
 					Borland.Vcl.TRect popupRect;
 					if (atBottom)
 					{
-						popupRect = Borland.Vcl.Units.Types.Bounds(tPoint.X, tPoint.Y + syntMemo.SingleLineHeight(syntMemo.LineHeight(cPos.Y)), popupSize.cx, popupSize.cy);
+						popupRect = Borland.Vcl.Units.Types.Bounds(tPoint.X, tPoint.Y + syntMemo.SingleLineHeight(cPos.Y), popupSize.cx, popupSize.cy);
 					}
 					else
 					{

@@ -154,7 +154,7 @@ namespace selnoRo
         // Below the caret the popup starts one text line lower, so it does not cover that line;
         // above the caret it ends at the caret's y.
         if (atBottom)
-          NewBounds = Borland.Vcl.Types.Unit.Bounds(Point.X, Point.Y + SyntMemo.SingleLineHeight(SyntMemo.LineHeight(cPos.Y)), PopupSize.cx, PopupSize.cy);
+          NewBounds = Borland.Vcl.Types.Unit.Bounds(Point.X, Point.Y + SyntMemo.SingleLineHeight(cPos.Y), PopupSize.cx, PopupSize.cy);
         else
           NewBounds = Borland.Vcl.Types.Unit.Bounds(Point.X, Point.Y - PopupSize.cy, PopupSize.cx, PopupSize.cy);
         Show(NewBounds);
