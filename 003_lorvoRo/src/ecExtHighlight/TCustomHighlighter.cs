@@ -75,9 +75,12 @@ namespace ecExtHighlight {
 				Clear();
 				RunAnalysis();
 			} else {
-				// Existing highlight ranges are shifted to follow the edit before any recheck, so
-				// GetStyleList stays in step with the text.
+				// Existing highlight ranges, queued spans and the scan position are shifted to
+				// follow the edit before any recheck, so GetStyleList stays in step with the text.
 				FRanges.ContentChanged(Pos, Count);
+				FToCheck.ContentChanged(Pos, Count);
+				if (Pos < FCheckPos)
+					FCheckPos = System.Math.Max(Pos, FCheckPos + Count);
 				if (Editor != null) {
 					int prev = Pos;
 					int next = (Count > 0)? prev + Count : prev;
@@ -185,7 +188,7 @@ namespace ecExtHighlight {
 			if (!FChecking && Active && (Editor != null)) {
 				FChecking = true;
 				try {
-					while ((FCheckPos < Editor.Lines.TextLength()) || (FToCheck.Count > 0)) {
+					while ((Editor != null) && ((FCheckPos < Editor.Lines.TextLength()) || (FToCheck.Count > 0))) {
 						if (FToCheck.Count > 0) {
 							TRange r = FToCheck[0];
 							// In background mode a queued range longer than FProcessDelta is done
@@ -225,7 +228,8 @@ namespace ecExtHighlight {
 					// The finally block resets the guard and repaints even if ValidateRange
 					// throws.
 					FChecking = false;
-					Editor.Invalidate();
+					if (Editor != null)
+						Editor.Invalidate();
 				}
 			}
 		}
