@@ -64,6 +64,10 @@ namespace SyntEdit.Tests
       Assert.True(ecPropManager.Unit.LocalizeObject(F));
       Assert.Equal(new[] { "Haupt", "Fine", "x\r\ny" }, new[] { F.Caption, B.Caption, M.Text });
       Assert.Equal((TFontCharset)204, B.Font.Charset);
+      // a later localizer is offered the object too, after one that has localized it
+      new TecLocalizer(F).Properties.Text = "[TForm]\r\nTForm.Caption=Zwei";
+      Assert.True(ecPropManager.Unit.LocalizeObject(F));
+      Assert.Equal("Zwei", F.Caption);
     }
 
     [Fact]

@@ -279,7 +279,7 @@ namespace ecPropManager
 			{
 				if (((TecLocalizer) ecLocalizers.get_Items(J)).Enabled)
 				{
-					if (!Result && !((TecLocalizer) ecLocalizers.get_Items(J)).LocalizeObject(Obj))
+					if (!((TecLocalizer) ecLocalizers.get_Items(J)).LocalizeObject(Obj) && !Result)
 						Result = false;
 					else
 						Result = true;

@@ -236,8 +236,8 @@ public sealed class ecPropManager {
   } // AddLocalizableProps
 
   /// <summary>
-  /// Returns true if any enabled localizer reports success. Because || short-circuits, once one
-  /// succeeds the later localizers are no longer called.
+  /// Returns true if any enabled localizer reports success. Every enabled localizer is called,
+  /// also after one has succeeded.
   /// </summary>
   public static bool LocalizeObject(object Obj)
   {
@@ -250,7 +250,7 @@ public sealed class ecPropManager {
     {
       for (I = 0; I <= ecLocalizers.Count - 1; I++)
         if ((ecLocalizers.get_Items(I) as TecLocalizer).Enabled)
-          LocalResult = LocalResult || (ecLocalizers.get_Items(I) as TecLocalizer).LocalizeObject(Obj);
+          LocalResult = (ecLocalizers.get_Items(I) as TecLocalizer).LocalizeObject(Obj) || LocalResult;
     }
     return LocalResult;
   } // LocalizeObject
