@@ -48,6 +48,10 @@ namespace SyntEdit.Tests
       T.FindText = "a[0-9]+";
       T.Flags = TSearchOptions.ftRegularExpr;
       Assert.Equal((true, 3, 7), Find(T, "b a123 c", 1, 0, false));
+      // a whole-word match longer than the expression is judged at its own end
+      T.Flags = TSearchOptions.ftRegularExpr | TSearchOptions.ftWholeWordOnly;
+      T.FindText = "a+";
+      Assert.Equal((true, 3, 6), Find(T, "b aaa c", 1, 0, false));
     }
 
     /// <summary>Runs Execute with the dialog's answers as the next input lines.</summary>

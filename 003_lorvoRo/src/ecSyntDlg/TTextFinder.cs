@@ -60,14 +60,14 @@ namespace ecSyntDlg
                 }
                 // A whole-word hit is rejected when a letter touches either side of it. The left
                 // neighbour is the char at StrtPos - 1, and the right neighbour is the char at
-                // StrtPos + L, both 1-based. For a phrase at 4 of length 3, chars 3 and 7 are
+                // StrtPos + mLen, both 1-based. For a match at 4 of length 3, chars 3 and 7 are
                 // checked.
                 if (Result && (int)(Flags & TSearchOptions.ftWholeWordOnly) != 0)
                 {
                     int J;
-                    // The neighbour test uses L, the FindText length, not mLen.
+                    // The neighbour test uses mLen, the match length, not the FindText length.
                     if ((StrtPos > 1 && evriLin.Unit.IsLetter(Text[(StrtPos - 1) - 1]))
-                        || (StrtPos + L <= (Text == null ? 0 : Text.Length) && evriLin.Unit.IsLetter(Text[(StrtPos + L) - 1])))
+                        || (StrtPos + mLen <= (Text == null ? 0 : Text.Length) && evriLin.Unit.IsLetter(Text[(StrtPos + mLen) - 1])))
                         J = 0; else J = 1;
                     Result = J != 0;
                 }
