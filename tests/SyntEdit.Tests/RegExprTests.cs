@@ -88,6 +88,11 @@ namespace SyntEdit.Tests
       Assert.Null(MatchAt(Re(@"(ab)\1"), "abac", 1));
       Assert.Equal("Ab", MatchAt(Re(@"(a)b"), "Ab", 1));
       Assert.Null(MatchAt(Re(@"(a)b", "(?-i)"), "Ab", 1));
+      // modifiers set after a match take effect on the next one
+      TecRegExpr c = Re(@"(a)b");
+      Assert.Equal("Ab", MatchAt(c, "Ab", 1));
+      c.ModifierStr = "(?-i)";
+      Assert.Null(MatchAt(c, "Ab", 1));
       Assert.Equal("Ab", MatchAt(Re(@"(?-i)x|(?i)ab"), "Ab", 1));
       // With x on (the default) blanks and comments in the expression are skipped.
       Assert.Equal("ab", MatchAt(Re("a b # comment"), "ab", 1));

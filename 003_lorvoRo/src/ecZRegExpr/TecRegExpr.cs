@@ -61,6 +61,7 @@ namespace ecZRegExpr {
             if (((Value?.Length ?? 0) >= 3) && (Value.Substring((1) - 1, 2) == "(?")) {
                 Unit.ParseModifiers(Value, ref k, ref o);
                 FModifiers = (ushort)o;
+                (FProgRoot as TreRootNode).Clear();
             }
         }
         internal bool GetIsInvalid() {
