@@ -121,6 +121,7 @@ namespace SyntEdit.Tests
 
         TSyntAnalyzer B = new TSyntAnalyzer(LexForm);
         B.LoadFromFile(file);
+        Assert.Equal(file, B.FileName);
         Assert.Equal(A.TokenRules.Count, B.TokenRules.Count);
         Assert.Equal(A.BlockRules.Count, B.BlockRules.Count);
         Assert.Same(Hex, B.SubAnalyzers[0].SyntAnalyzer);

@@ -24,6 +24,7 @@ namespace ixteLio {
             Borland.Vcl.Classes.TFileStream Stream = new Borland.Vcl.Classes.TFileStream(FileName, (ushort)(Borland.Vcl.SysUtils.Unit.fmOpenRead | Borland.Vcl.SysUtils.Unit.fmShareDenyWrite));
             try {
                 this.LoadFromStream(Stream);
+                this.FFileName = FileName;
             } finally {
                 ((Borland.Vcl.Classes.TStream)Stream).Free();
             }
