@@ -29,11 +29,11 @@ namespace ixteLio {
     /// </summary>
     internal void SetStyles([System.Runtime.InteropServices.In] TStylesCollection Value) { Styles.Assign(Value); }
     /// <summary>
-    /// FStyles is created only in this constructor; the parameterless one leaves it null, so
-    /// Styles, Dispose and Customize would fail on such an instance.
+    /// FStyles is created in this constructor and in the parameterless one.
     /// </summary>
     public TSyntStyles(Component AOwner) : base(AOwner) { FStyles = new TStylesCollection(); }
     public TSyntStyles() {
+      FStyles = new TStylesCollection();
     }
     public virtual void Dispose()  {
       // The Disposed_ flag makes repeated Dispose calls do nothing after the first.
