@@ -442,7 +442,7 @@ namespace lorvoRo
       FVisible = true;
       FUnderColor = (Borland.Vcl.Graphics.TColor)536870911;
       FMargin = 2;
-      FAlignment = Borland.Vcl.Classes.TAlignment.taLeftJustify;
+      FAlignment = Borland.Vcl.Classes.TAlignment.taRightJustify;
       FVertAlignment = ixteLio.TVertAlignment.vaCenter;
       // A Band of -1 is the starting value. What the owner does with a negative band is not
       // decided here.
@@ -897,13 +897,15 @@ namespace lorvoRo
     }
     /// <summary>
     /// Starts a new animation at Pt with the size set to Radius. Nothing happens when animation is
-    /// disabled or the type is atNone. FHaveDrawn is cleared so the first tick does not erase a
-    /// frame that was never drawn.
+    /// disabled or the type is atNone. A frame still showing is erased first, and FHaveDrawn is
+    /// cleared so the first tick does not erase a frame that was never drawn.
     /// </summary>
     public void Animate(TPoint Pt, TAnimationType AnimType)
     {
       if ( FEnabled && AnimType != TAnimationType.atNone )
       {
+        if ( FHaveDrawn )
+          DrawAnim();
         FTimer.@Enabled = true;
         FPoint = Pt;
         FSize = FRadius;
@@ -921,6 +923,7 @@ namespace lorvoRo
       {
         FTimer.@Enabled = false;
         DrawAnim();
+        FHaveDrawn = false;
       }
     }
 
