@@ -79,6 +79,13 @@ namespace SyntEdit.Tests
       Do("key Up", "key End", "key Shift+Ctrl+Left");
       Assert.Equal((4, "two"), (M.SelStart, M.SelText));
       Assert.Equal("one 2|three", Do("type 2"));
+      // with persistent blocks an edit before the selection moves it whole
+      M.Options |= TSyntaxMemoOptions.soPersistentBlocks;
+      M.SetSelection(8, 3);
+      M.Lines.Insert(0, "x");
+      Assert.Equal((11, "hre"), (M.SelStart, M.SelText));
+      M.Options &= ~TSyntaxMemoOptions.soPersistentBlocks;
+      Assert.Equal("one 2|three", Do("key Ctrl+Home", "key Shift+Down", "key Delete", "key End"));
       // two-key commands: Ctrl+K N upper-cases the selection, Ctrl+K O at the text end changes nothing
       Assert.Equal("ONE 2|three", Do("key Shift+Home", "key Ctrl+K", "key N"));
       Assert.Equal("ONE 2|three", Do("key Ctrl+End", "key Ctrl+K", "key O"));

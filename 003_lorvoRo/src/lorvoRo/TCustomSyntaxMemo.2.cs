@@ -341,8 +341,9 @@ namespace lorvoRo {
 								{
 									// Selection is only shifted when blocks persist; otherwise it
 									// is left to the caller.
+									int SelEnd = AdjustPosForChange ( ref Params, FSelStart + FSelLength );
 									FSelStart = AdjustPosForChange ( ref Params, FSelStart );
-									FSelLength = AdjustPosForChange ( ref Params, FSelStart + FSelLength ) - FSelStart;
+									FSelLength = SelEnd - FSelStart;
 								}
 							i1 = FBookmarks.Count - 1;
 							i0 = 0;
@@ -785,7 +786,7 @@ namespace lorvoRo {
 						{
 							// The gutter's and in-text image lists return early once matched, so
 							// per-object image references are then not cleared.
-							if ( AComponent is Borland.Vcl.Controls.TImageList && FGutter.FImages != null )
+							if ( AComponent is Borland.Vcl.Controls.TImageList )
 								{
 									if ( Equals ( AComponent, FGutter.Images ) )
 										{
