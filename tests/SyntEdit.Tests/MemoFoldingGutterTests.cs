@@ -99,6 +99,18 @@ namespace SyntEdit.Tests
     }
 
     [Fact]
+    public void AWrappedLineThatGetsShorterGivesBackItsRows()
+    {
+      TSyntaxMemo m = MakeMemo(string.Join(" ", Enumerable.Repeat("word", 40)) + "\r\nnext");
+      m.WordWrap = true;
+      Assert.Equal(4, Shown(m).Split('|').Length);
+      m.SetSelection(4, 190);
+      m.ClearSelection();
+      Assert.Equal("word word|next", Shown(m));
+      Assert.Equal(Row, Paint(m).Single(t => t.Text == "next").Y);
+    }
+
+    [Fact]
     public void SelectionNestedFullAndUserRangeFolds()
     {
       TSyntaxMemo m = MakeMemo("begin\r\n  a;\r\n  begin\r\n    b;\r\n  end;\r\n  c;\r\nend\r\nd;");

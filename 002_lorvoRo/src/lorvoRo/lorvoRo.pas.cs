@@ -241,10 +241,10 @@ namespace lorvoRo
                                         }
                                         break;
                                     case 2:
-                                        // In measuring mode the result X holds the tallest image
-                                        // height seen so far.
-                                        if (ProcessLine.X < ps.ElemSize.cy)
-                                            ProcessLine.X = ps.ElemSize.cy;
+                                        // In measuring mode the line height grows to the tallest
+                                        // image seen so far.
+                                        if (ps.LnHeight < ps.ElemSize.cy)
+                                            ps.LnHeight = ps.ElemSize.cy;
                                         break;
                                     case 1:
                                         Canvas.FillRect(Types.Bounds(ps.XPos, ps.YPos, ps.ElemSize.cx, ps.LnHeight));

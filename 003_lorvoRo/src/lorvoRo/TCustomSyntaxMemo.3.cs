@@ -209,7 +209,7 @@ namespace lorvoRo {
                                             }
                                             break;
                                         case 2:
-                                            if( result.X < state.ElemSize.cy ) result.X = state.ElemSize.cy;
+                                            if( state.LnHeight < state.ElemSize.cy ) state.LnHeight = state.ElemSize.cy;
                                             break;
                                         case 1:
                                             state.Canvas.FillRect( Borland.Vcl.Types.Unit.Bounds( state.CharX, state.LineY, state.ElemSize.cx, state.LnHeight ) );
@@ -436,7 +436,7 @@ namespace lorvoRo {
                             if( state.LineInfo.LineCount > state.LineNum + 1 ) {
                                 // Stale breaks left from an earlier, longer wrap are removed when
                                 // the line now has fewer sub-lines.
-                                for( c = state.LineInfo.LineCount - 2; c <= state.LineNum; ++c )
+                                for( c = state.LineInfo.LineCount - 2; c >= state.LineNum; --c )
                                     state.LineInfo.FWordBreaks.Delete( c );
                             }
                             break;
