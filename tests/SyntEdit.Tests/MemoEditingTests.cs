@@ -52,7 +52,11 @@ namespace SyntEdit.Tests
     public void BackspaceAndDeleteRemoveCharactersAndJoinLines()
     {
       Assert.Equal("abc|d", Do("type abc", "key Enter", "type de", "key Back"));
-      Assert.Equal("abcd", Do("key Home", "key Back"));
+      Do("key Home");
+      // backspace is enabled at column 0 of a later line and past column 0 of the first
+      Assert.True(M.IsCommandEnabled(ecCmdConst.Unit.smDeleteLastChar, null));
+      Assert.Equal("abcd", Do("key Back"));
+      Assert.True(M.IsCommandEnabled(ecCmdConst.Unit.smDeleteLastChar, null));
       Assert.Equal(new TPoint(3, 0), M.CaretPos);
       Assert.Equal("bcd", Do("key Ctrl+Home", "key Delete"));
       Assert.Equal("bc", Do("key End", "key Left", "key Delete"));
@@ -122,9 +126,26 @@ namespace SyntEdit.Tests
       Assert.Equal("two", Clip);
       Do("key F5");
       Assert.Equal("twoone two", Clip);
+      // copy as RTF copies RTF once and leaves the option off
+      M.ExecCommand(ecCmdConst.Unit.smCopyAsRTF, null);
+      Assert.StartsWith("{\\rtf", Clip);
+      Assert.Equal(0u, (uint)(M.Options & TSyntaxMemoOptions.soCopyAsRTF));
       // pasted tabs become spaces up to the next tab stop
       Clip = "x\ty";
       Assert.Equal("x" + new string(' ', M.TabList.NextTab(1) - 1) + "y", Do("key Delete", "key Ctrl+V"));
+    }
+
+    [Fact]
+    public void ReadOnlyTextIsCopiedButNotMovedAway()
+    {
+      M.SyntaxAnalyzer.Formats[1].ReadOnly = true; // the comment style
+      M.Lines.Text = "a // c\r\nb";
+      App.ProcessMessages();
+      M.SetSelection(2, 4);
+      M.MoveText(new TPoint(1, 1), false);
+      Assert.Equal("a // c|b", Do());
+      M.MoveText(new TPoint(1, 1), true);
+      Assert.Equal("a // c|b// c", Do());
     }
 
     [Fact]

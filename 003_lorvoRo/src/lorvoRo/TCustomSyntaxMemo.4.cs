@@ -178,9 +178,9 @@ namespace lorvoRo
 						if ((Options & TSyntaxMemoOptions.soCopyAsRTF) != 0) CopyToClipboard();
                         else
                         {
-                            FOptions &= ~TSyntaxMemoOptions.soCopyAsRTF;
-                            CopyToClipboard();
                             FOptions |= TSyntaxMemoOptions.soCopyAsRTF;
+                            CopyToClipboard();
+                            FOptions &= ~TSyntaxMemoOptions.soCopyAsRTF;
                         }
 						break;
 					case 311:
@@ -491,7 +491,7 @@ namespace lorvoRo
 			{
 				case 1:
 					if ((FOptions & TSyntaxMemoOptions.soKeepCaretInText) != 0)
-						return FCaretPos.X > 0 && FCaretPos.Y > 0;
+						return FCaretPos.X > 0 || FCaretPos.Y > 0;
 					return FCaretPos.X > 0;
 				case 3:
 				case 9:
@@ -537,7 +537,7 @@ namespace lorvoRo
 				case 321:
 					return ScrollPosX > 0;
 				case 331:
-					return !ReadOnly && FCaretPos.X > 0 && FCaretPos.Y > 0;
+					return !ReadOnly && (FCaretPos.X > 0 || FCaretPos.Y > 0);
 				case 332:
 				case 333:
 				case 334:
@@ -839,7 +839,7 @@ namespace lorvoRo
 			// after the last.
 			if (!PosInSelection(toCaretPos) && toCaretPos.Y >= 0 && toCaretPos.Y <= Lines.Count && HaveSelection())
 			{
-				if (!Copying || CanClearSelection())
+				if (Copying || CanClearSelection())
 				{
 					if (CanInsertText(CaretPosToStrPos(toCaretPos)))
 					{
