@@ -196,9 +196,9 @@ namespace lorvoRo
 				FOwner = AOwner;
 				FBands = new TGutterBands(this, TGutterBand.GutterBandFactory.TypeInfo);
 				FExpandButtons = new TBitmap();
-				// The default fold-button images come from the application's resources under the
+				// The default fold-button images come from this module's resources under the
 				// name STDEXPANDBUTTONS.
-				FExpandButtons.LoadFromResourceName((int)Borland.Vcl.Forms.Unit.Application.Handle, "STDEXPANDBUTTONS");
+				FExpandButtons.LoadFromResourceName((int)Marshal.GetHINSTANCE(typeof(TGutter).Module), "STDEXPANDBUTTONS");
 				FVisible = true;
 				FWidth = 30;
 				FColor = (TColor)(-16777201);
