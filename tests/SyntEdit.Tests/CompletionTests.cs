@@ -54,6 +54,22 @@ namespace SyntEdit.Tests
     }
 
     [Fact]
+    public void AnOpenListClosesWhenItsMemoGoes()
+    {
+      TForm E = new TForm(null);
+      TSyntaxMemo m = new TSyntaxMemo(E) { Parent = E };
+      E.Show();
+      m.SetFocus();
+      TAutoCompletePopup P = new TAutoCompletePopup(F) { SyntMemo = m };
+      P.Items.Text = "begin";
+      Do("type b", "key Ctrl+Space");
+      Assert.True(P.Visible);
+      E.Free();
+      Assert.False(P.Visible);
+      P.Free();
+    }
+
+    [Fact]
     public void AutoCompleteOpensByItselfAfterTheStartString()
     {
       TAutoCompletePopup P = new TAutoCompletePopup(F) { SyntMemo = M, StartString = ".", Delay = 200 };

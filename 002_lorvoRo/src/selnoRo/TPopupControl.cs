@@ -61,6 +61,8 @@ namespace selnoRo
 			// Only one field is cleared, even if the same component is both host and popup.
 			if (Operation == TOperation.opRemove)
 			{
+				if (Object.Equals(AComponent, FPopup) || Object.Equals(AComponent, FParent))
+					CloseUp(false);
 				if (Object.Equals(AComponent, FPopup))
 					FPopup = null;
 				else

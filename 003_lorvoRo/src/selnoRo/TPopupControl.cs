@@ -60,17 +60,22 @@ using Borland.Delphi;
     }
 
     /// <summary>
-    /// The base component handling runs first. Then, on removal, the matching reference is cleared.
-    /// Because this is an else-if, a component held in both fields clears only FPopup.
+    /// The base component handling runs first. Then, on removal, an open popup is closed and the
+    /// matching reference is cleared. Because this is an else-if, a component held in both fields
+    /// clears only FPopup.
     /// </summary>
     protected internal virtual void Notification(System.ComponentModel.Component AComponent, Borland.Vcl.Classes.TOperation Operation)
     {
       Borland.Vcl.Classes.TComponentHelper.Notification(this, AComponent, Operation);
       if (Operation == Borland.Vcl.Classes.TOperation.opRemove)
+      {
+        if (object.Equals(AComponent, FPopup) || object.Equals(AComponent, FParent))
+          CloseUp(false);
         if (object.Equals(AComponent, FPopup))
           FPopup = null;
         else if (object.Equals(AComponent, FParent))
           FParent = null;
+      }
     }
 
     void Borland.Vcl.Classes.IComponentEvents.Notification(System.ComponentModel.Component AComponent, Borland.Vcl.Classes.TOperation Operation)
@@ -231,6 +236,7 @@ using Borland.Delphi;
     {
       if (!Disposed_)
       {
+        CloseUp(false);
         Borland.Vcl.WinUtils.Unit.FreeObjectInstance(FParentWndProc);
         Borland.Vcl.WinUtils.Unit.FreeObjectInstance(FPopupWndProc);
         // The melmenex is owned by this component and freed with it.
