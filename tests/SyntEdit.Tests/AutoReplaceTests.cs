@@ -55,6 +55,9 @@ namespace SyntEdit.Tests
       R.Items.Text = "btw by the way\r\nnosep";
       Assert.Equal("by the way x", Do("type btw x"));
       Assert.Equal("by the way x nosep ", Do("type  nosep "));
+      // a handler that refuses keeps the typed word
+      R.OnAutoReplace = (string w, string r, ref bool accept) => accept = w != "btw";
+      Assert.Equal("by the way x nosep btw ", Do("type btw "));
     }
 
     [Fact]

@@ -122,7 +122,7 @@ namespace ecAutoReplace
       string rep = GetReplace(word, idx);
       bool accept = true;
       if (FOnAutoReplace != null)
-        FOnAutoReplace(word, rep, accept);
+        FOnAutoReplace(word, rep, ref accept);
       if (!accept || rep == word)
         return false;
       FReplacing = true;

@@ -3,6 +3,6 @@ using Borland.Delphi;
 namespace ecAutoReplace
 {
 //Events
-public delegate void TOnAutoReplaceEvent(string AWord, string AReplace, bool Accept);
+public delegate void TOnAutoReplaceEvent(string AWord, string AReplace, ref bool Accept);
 
 }

@@ -16,7 +16,7 @@ using System.Runtime.InteropServices;
 
 namespace ecAutoReplace
 {
-    public delegate void TOnAutoReplaceEvent(string AWord, string AReplace, bool Accept);
+    public delegate void TOnAutoReplaceEvent(string AWord, string AReplace, ref bool Accept);
 }
 
 namespace prileTor
