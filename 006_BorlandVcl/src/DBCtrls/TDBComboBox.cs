@@ -240,8 +240,12 @@ namespace Borland.Vcl.DBCtrls
 						TRect rect;
 						Borland.Vcl.Windows.Unit.GetClientRect(editWindow, out rect);
 						TPoint origin;
-						TPoint[] points = new TPoint[] { rect.TopLeft };
+						TPoint[] points = new TPoint[] { rect.TopLeft, rect.BottomRight };
 						Borland.Vcl.Windows.Unit.MapWindowPoints(editWindow, FPaintControl.Handle, points, 2);
+						rect.Left = points[0].X;
+						rect.Top = points[0].Y;
+						rect.Right = points[1].X;
+						rect.Bottom = points[1].Y;
 						Borland.Vcl.Windows.Unit.GetWindowOrgEx(Message.DC, out origin);
 						Borland.Vcl.Windows.Unit.SetWindowOrgEx(Message.DC, origin.X - rect.Left, origin.Y - rect.Top, IntPtr.Zero);
 						Borland.Vcl.Windows.Unit.IntersectClipRect(Message.DC, 0, 0, rect.Right - rect.Left, rect.Bottom - rect.Top);
