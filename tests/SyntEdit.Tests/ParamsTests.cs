@@ -34,6 +34,19 @@ namespace SyntEdit.Tests
     }
 
     [Fact]
+    public void StoredParametersLoadWithAnEmptyValue()
+    {
+      // version 1, one parameter: name "A", input, string, a value of no bytes, not null, bound
+      byte[] data = { 1, 0, 1, 0, 1, (byte)'A', 1, (byte)TFieldType.ftString, 0, 0, 0, 1 };
+      Borland.Vcl.Classes.TMemoryStream s = new Borland.Vcl.Classes.TMemoryStream();
+      s.Write(data, data.Length);
+      s.Position = 0;
+      TParams ps = new TParams();
+      ps.ReadBinaryData(s);
+      Assert.Equal(("A", TFieldType.ftString, true), (ps[0].Name, ps[0].DataType, ps[0].Bound));
+    }
+
+    [Fact]
     public void CreateAssignAndCompare()
     {
       TParams q = new TParams();

@@ -117,6 +117,7 @@ namespace Borland.Vcl.Db
                     }
                     // Flag byte: nonzero means the stored value is Null, overriding any data just
                     // read.
+                    ResizeBytes(ref Bytes, 1);
                     Stream.ReadBuffer(Bytes, 1);
                     if (Bytes[0] != 0) TempParam.FData = Borland.Vcl.Variants.Unit.Null();
 
