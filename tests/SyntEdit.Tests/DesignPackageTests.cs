@@ -106,6 +106,17 @@ namespace SyntEdit.Tests
     }
 
     [Fact]
+    public void TemplatePopupEditorMarksTheFormModifiedOnOk()
+    {
+      selnoRo.TTemplatePopup p = new selnoRo.TTemplatePopup(F);
+      TComponentEditor e = Design.GetComponentEditor(p, D);
+      Verb(e, 0, "click Button2");
+      Assert.Equal(0, D.Changes);
+      Verb(e, 0, "click AddBtn", "set Edit1.Text fori", "click Button1", "click Button1");
+      Assert.Equal(("fori", 1), (p.Templates[0].Name, D.Changes));
+    }
+
+    [Fact]
     public void LocalizerAndPropertyListDialogsWriteBackOnlyOnOk()
     {
       TecLocalizer l = new TecLocalizer(F);

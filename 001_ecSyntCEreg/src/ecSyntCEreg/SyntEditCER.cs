@@ -55,8 +55,6 @@ namespace ecSyntCEreg
 
     internal class TTemplatePopupEditor : TComponentEditor {
         public override void ExecuteVerb(int Index) {
-            // Unlike the other verbs, this one never calls Modified, so edits made to the
-            // templates here do not mark the form as changed in the designer.
             selnoRo.TTemplatePopup comp = ((selnoRo.TTemplatePopup)((object)base.Component));
             ixteLio.TSyntAnalyzer syn;
             // A popup with no attached memo passes a null analyzer to the template dialog, so that
@@ -67,7 +65,9 @@ namespace ecSyntCEreg
             else {
                 syn = null;
             }
-            ecCodeTemplListDlg.Units.ecCodeTemplListDlg.EditTemplates(comp.Templates, syn);
+            if (ecCodeTemplListDlg.Units.ecCodeTemplListDlg.EditTemplates(comp.Templates, syn)) {
+                ((IDesigner60)((object)base.Designer)).Modified();
+            }
         }
         public override string GetVerb(int Index) {
             string result = "Edit templates...";

@@ -177,8 +177,8 @@ namespace ecSyntCEreg
     class TTemplatePopupEditor : Borland.Vcl.Design.DesignEditors.TComponentEditor
     {
         /// <summary>
-        /// Edits the popup's template list in place. The result of the dialog is not checked, so
-        /// the designer is not marked modified here.
+        /// Edits the popup's template list in place. The designer is marked modified only when the
+        /// dialog reports a change.
         /// </summary>
         public override void ExecuteVerb(System.Int32 Index)
         {
@@ -187,7 +187,8 @@ namespace ecSyntCEreg
             // having no lexer.
             eSyntAnal.TSyntAnalyzer syntAnal = ((oldComp.SyntMemo != null) ? oldComp.SyntMemo.SyntaxAnalyzer : null);
 
-            eCodeTemplListDlg.Unit.EditTemplates(oldComp.Templates, syntAnal);
+            if (eCodeTemplListDlg.Unit.EditTemplates(oldComp.Templates, syntAnal))
+                Designer.Modified();
         }
 
         public override string GetVerb(System.Int32 Index)
