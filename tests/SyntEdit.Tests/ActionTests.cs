@@ -8,7 +8,7 @@ using Xunit;
 
 namespace SyntEdit.Tests
 {
-  /// <summary>J20: editor actions on the focused memo of a shown form.</summary>
+  /// <summary>Editor actions on the focused memo of a shown form.</summary>
   [Collection("Application")]
   public class ActionTests : IDisposable
   {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace SyntEdit.Tests
 {
-  /// <summary>J3 and J15: lexers built in code, analyzed through the client analyzer.</summary>
+  /// <summary>Lexers built in code, analyzed through the client analyzer.</summary>
   [Collection("Application")]
   public class AnalyzerTests
   {

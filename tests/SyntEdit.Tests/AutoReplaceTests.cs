@@ -8,7 +8,7 @@ using Xunit;
 
 namespace SyntEdit.Tests
 {
-  /// <summary>J9: auto-replace while typing in a shown memo.</summary>
+  /// <summary>Auto-replace while typing in a shown memo.</summary>
   [Collection("Application")]
   public class AutoReplaceTests : IDisposable
   {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace SyntEdit.Tests
 {
-  /// <summary>J28: TBcd arithmetic and conversion.</summary>
+  /// <summary>TBcd arithmetic and conversion.</summary>
   public class BcdTests
   {
     static TBcd B(string s) => TBcd.Parse(s);

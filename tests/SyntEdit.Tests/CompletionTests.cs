@@ -8,7 +8,7 @@ using Xunit;
 
 namespace SyntEdit.Tests
 {
-  /// <summary>J8: the auto-complete popup, parameter completion and code templates on a shown memo.</summary>
+  /// <summary>The auto-complete popup, parameter completion and code templates on a shown memo.</summary>
   [Collection("Application")]
   public class CompletionTests : IDisposable
   {

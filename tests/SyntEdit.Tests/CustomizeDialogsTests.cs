@@ -6,7 +6,7 @@ using Xunit;
 
 namespace SyntEdit.Tests
 {
-  /// <summary>J18 the lexer and editor customizing dialogs, answered through input lines: a change
+  /// <summary>The lexer and editor customizing dialogs, answered through input lines: a change
   /// made in a dialog is applied on OK and dropped on Cancel.</summary>
   [Collection("Application")]
   public class CustomizeDialogsTests

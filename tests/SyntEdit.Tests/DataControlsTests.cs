@@ -8,7 +8,7 @@ using Xunit;
 
 namespace SyntEdit.Tests
 {
-  /// <summary>J25: data-aware controls on a shown form follow the dataset's current record and post edits back.</summary>
+  /// <summary>Data-aware controls on a shown form follow the dataset's current record and post edits back.</summary>
   [Collection("Application")]
   public class DataControlsTests : IDisposable
   {
@@ -169,7 +169,7 @@ namespace SyntEdit.Tests
       Assert.Equal("Ann,Di,Cy,", Names());
     }
   
-    /// <summary>J24: the data-aware syntax memo shows a field's text, edits it in edit mode and writes it on leaving.</summary>
+    /// <summary>The data-aware syntax memo shows a field's text, edits it in edit mode and writes it on leaving.</summary>
     [Fact]
     public void ADataAwareSyntaxMemoShowsAndEditsTheFieldText()
     {

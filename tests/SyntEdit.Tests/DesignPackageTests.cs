@@ -12,7 +12,7 @@ using Design = Borland.Vcl.Design.DesignIntf.Unit;
 
 namespace SyntEdit.Tests
 {
-  /// <summary>J23: the design package registered with the IDE's stand-in, its editors and dialogs.</summary>
+  /// <summary>The design package registered with the IDE's stand-in, its editors and dialogs.</summary>
   [Collection("Application")]
   public class DesignPackageTests : IDisposable
   {

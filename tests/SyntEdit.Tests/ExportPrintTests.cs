@@ -10,7 +10,7 @@ using Xunit;
 
 namespace SyntEdit.Tests
 {
-  /// <summary>J12 and J13: export, printing and preview of a memo's highlighted text.</summary>
+  /// <summary>Export, printing and preview of a memo's highlighted text.</summary>
   [Collection("Application")]
   public class ExportPrintTests : IDisposable
   {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace SyntEdit.Tests
 {
-  /// <summary>J27: TExprParser encodes a filter expression into filter bytes.</summary>
+  /// <summary>TExprParser encodes a filter expression into filter bytes.</summary>
   public class FilterExprTests
   {
     // Field map: the code of a type is its ordinal + 100, so encoded type codes are easy to read.

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace SyntEdit.Tests
 {
-  /// <summary>J18 the key mapping dialog: the grid lists the commands and their keys, F2 records a
+  /// <summary>The key mapping dialog: the grid lists the commands and their keys, F2 records a
   /// new key for a cell, and the edited copy is written back on OK only.</summary>
   [Collection("Application")]
   public class KeyMapDialogTests : IDisposable
@@ -74,7 +74,7 @@ namespace SyntEdit.Tests
 
 namespace SyntEdit.Tests
 {
-  /// <summary>J18 the import rules dialog: rules ticked from another lexer are copied on OK only.</summary>
+  /// <summary>The import rules dialog: rules ticked from another lexer are copied on OK only.</summary>
   [Collection("Application")]
   public class ImportRulesDialogTests
   {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace SyntEdit.Tests
 {
-  /// <summary>J21 localizer and J16 property manager, over a form with a button and a memo.</summary>
+  /// <summary>Localizer and property manager, over a form with a button and a memo.</summary>
   [Collection("Application")]
   public class LocalizerPropsTests : IDisposable
   {

@@ -12,7 +12,7 @@ using W = Borland.Vcl.Windows.Unit;
 
 namespace SyntEdit.Tests
 {
-  /// <summary>J2: editing through a memo on a shown form, with the keys sent as the program's input.</summary>
+  /// <summary>Editing through a memo on a shown form, with the keys sent as the program's input.</summary>
   [Collection("Application")]
   public class MemoEditingTests : IDisposable
   {

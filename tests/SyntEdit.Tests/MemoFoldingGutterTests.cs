@@ -9,7 +9,7 @@ using Cmd = ecCmdConst.Unit;
 
 namespace SyntEdit.Tests
 {
-  /// <summary>J5 folding, J6 bookmarks, markers and gutter, J19 synchronous editing: a memo on a
+  /// <summary>Folding, bookmarks, markers and gutter, and synchronous editing: a memo on a
   /// shown form with the begin...end lexer, driven by input lines, messages and its commands.</summary>
   [Collection("Application")]
   public class MemoFoldingGutterTests

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace SyntEdit.Tests
 {
-  /// <summary>J26: TParams and TParam.</summary>
+  /// <summary>TParams and TParam.</summary>
   public class ParamsTests
   {
     static TParams Parsed(out string sql)

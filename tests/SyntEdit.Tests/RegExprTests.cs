@@ -4,7 +4,7 @@ using Xunit;
 
 namespace SyntEdit.Tests
 {
-  /// <summary>J4: TecRegExpr. Positions are one-based; Match matches at the given position.</summary>
+  /// <summary>TecRegExpr. Positions are one-based; Match matches at the given position.</summary>
   public class RegExprTests
   {
     static TecRegExpr Re(string expr, string mods = null)

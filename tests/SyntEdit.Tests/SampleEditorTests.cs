@@ -7,7 +7,7 @@ using Xunit;
 
 namespace SyntEdit.Tests
 {
-  /// <summary>J22: the sample editor started as the program, with its input from a string.</summary>
+  /// <summary>The sample editor started as the program, with its input from a string.</summary>
   [Collection("Application")]
   public class SampleEditorTests : IDisposable
   {

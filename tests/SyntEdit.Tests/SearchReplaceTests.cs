@@ -8,7 +8,7 @@ using Xunit;
 
 namespace SyntEdit.Tests
 {
-  /// <summary>J7: the text finder, the find and replace dialogs answering through the input lines, incremental search.</summary>
+  /// <summary>The text finder, the find and replace dialogs answering through the input lines, incremental search.</summary>
   [Collection("Application")]
   public class SearchReplaceTests : IDisposable
   {

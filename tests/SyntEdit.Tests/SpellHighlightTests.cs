@@ -12,7 +12,7 @@ using W = Borland.Vcl.Windows.Unit;
 
 namespace SyntEdit.Tests
 {
-  /// <summary>J10 and J11: spell checking with dictionaries, hyperlink and custom highlighters on a shown memo.</summary>
+  /// <summary>Spell checking with dictionaries, hyperlink and custom highlighters on a shown memo.</summary>
   [Collection("Application")]
   public class SpellHighlightTests : IDisposable
   {

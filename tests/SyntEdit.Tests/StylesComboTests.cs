@@ -9,7 +9,7 @@ using Xunit;
 
 namespace SyntEdit.Tests
 {
-  /// <summary>J17 the styles combo: it lists the memo's styles by its options and applies the picked
+  /// <summary>The styles combo: it lists the memo's styles by its options and applies the picked
   /// one to the memo's selection as a new user range.</summary>
   [Collection("Application")]
   public class StylesComboTests

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace SyntEdit.Tests
 {
-  /// <summary>J17 styles and J14 the syntax tree, through a memo on a shown form.</summary>
+  /// <summary>Styles and the syntax tree, through a memo on a shown form.</summary>
   [Collection("Application")]
   public class StylesTreeTests : IDisposable
   {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace SyntEdit.Tests
 {
-  /// <summary>J14 the syntax tree view beside a memo with the begin...end lexer.</summary>
+  /// <summary>The syntax tree view beside a memo with the begin...end lexer.</summary>
   [Collection("Application")]
   public class SyntTreeTests
   {

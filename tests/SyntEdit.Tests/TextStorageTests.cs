@@ -6,7 +6,7 @@ using Xunit;
 
 namespace SyntEdit.Tests
 {
-  /// <summary>J1: text storage in TSyntMemoStrings.</summary>
+  /// <summary>Text storage in TSyntMemoStrings.</summary>
   public class TextStorageTests
   {
     [Fact]
