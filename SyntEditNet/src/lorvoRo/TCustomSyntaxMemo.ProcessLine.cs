@@ -38,7 +38,7 @@ namespace lorvoRo {
             // mode starts from zero.
             if( state.ProcType == 6 ) result.X = -1;
             if( state.Line < Lines.Count ) {
-                TRect cp = state.Canvas.ClipRect;
+                TRect clipRect = state.Canvas.ClipRect;
                 // Any canvas other than the control's own is taken as a printer canvas, which
                 // turns off selection, dynamic highlighting, collapsed text and staples.
                 state.IsPrint = state.Canvas != this.Canvas;
@@ -80,7 +80,7 @@ namespace lorvoRo {
                 state.CharX = state.Bounds.Left;
                 // This colour value serves as a marker meaning no saved background colour, and it
                 // is set back to it after the collapse mark is drawn.
-                state.sv_bg_color = (TColor)0x1FFFFFFF;
+                state.sv_bg_color = NoColor;
                 // LineIndex is taken as one-based here, so subtracting 1 gives the zero-based
                 // character position of the line's first character.
                 state.CurPos = Lines.LineIndex( state.Line ) - 1;
@@ -92,10 +92,8 @@ namespace lorvoRo {
                 if( state.BlockLine ) {
                     // Column-selection edges are logical columns, and here they are turned into
                     // offsets in this line so tabs are taken into account.
-                    TPoint pb = LogToLinesPos( Borland.Vcl.Types.Unit.Point( FBlock.Left, state.Line ) );
-                    state.sLeft = pb.X;
-                    pb = LogToLinesPos( Borland.Vcl.Types.Unit.Point( FBlock.Right, state.Line ) );
-                    state.sRight = pb.X;
+                    state.sLeft = LogToLinesPos( Borland.Vcl.Types.Unit.Point( FBlock.Left, state.Line ) ).X;
+                    state.sRight = LogToLinesPos( Borland.Vcl.Types.Unit.Point( FBlock.Right, state.Line ) ).X;
                 } else if( Selected && FSelStart + FSelLength > state.BasePos && FSelStart <= state.BasePos + state.SelectionLength ) {
                     // A stream selection that starts on an earlier line begins at offset 0 on this
                     // line; sRight may pass the end of the line, and the code after the loop uses
@@ -133,7 +131,7 @@ namespace lorvoRo {
                 state.FirstCharPos = CollectTabPositions( this, state.LineStr, state.TabPosList );
                 try {
                     Boolean first = true;
-                    Int32 c, p, s;
+                    Int32 c, p, breakPos;
                     switch( state.ProcType ) {
                         case 1:
                             // Painting may begin at a later wrapped sub-line: LineOffset jumps to
@@ -213,7 +211,7 @@ namespace lorvoRo {
                                             break;
                                         case 1:
                                             state.Canvas.FillRect( Borland.Vcl.Types.Unit.Bounds( state.CharX, state.LineY, state.ElemSize.cx, state.LnHeight ) );
-                                            ((TCustomImageList)FInTextImageList).Draw( state.Canvas, state.CharX, state.LineY + (state.LnHeight - state.ElemSize.cy) / 2, img.ImageIndex, true );
+                                            FInTextImageList.Draw( state.Canvas, state.CharX, state.LineY + (state.LnHeight - state.ElemSize.cy) / 2, img.ImageIndex, true );
                                             break;
                                         case 6:
                                             if( Borland.Vcl.Types.Unit.PtInRect( Borland.Vcl.Types.Unit.Bounds( state.CharX, state.LineY + (state.LnHeight - state.ElemSize.cy) / 2, state.ElemSize.cx, state.ElemSize.cy ), Param ) ) {
@@ -230,14 +228,14 @@ namespace lorvoRo {
                                 if( state.ProcType == 2 ) {
                                     p = CurrentFontHeight( state.Canvas );
                                     if( state.LnHeight < p ) state.LnHeight = p;
-                                    s = FindWordBreakPos( ref state );
-                                    if( s != -1 ) {
+                                    breakPos = FindWordBreakPos( ref state );
+                                    if( breakPos != -1 ) {
                                         // The break positions are written back only from the first
                                         // break that differs. If the first six breaks all match
                                         // the stored ones, the rest is taken as unchanged and
                                         // measuring stops early.
-                                        if( first ) first = state.LineInfo.get_WordBreaks( state.LineNum ) == s;
-                                        if( !first ) state.LineInfo.set_WordBreaks( state.LineNum, s );
+                                        if( first ) first = state.LineInfo.get_WordBreaks( state.LineNum ) == breakPos;
+                                        if( !first ) state.LineInfo.set_WordBreaks( state.LineNum, breakPos );
                                         state.LineInfo[state.LineNum] = state.LnHeight;
                                         ++state.LineNum;
                                         if( first && state.LineNum > 5 ) return result;
@@ -245,23 +243,22 @@ namespace lorvoRo {
                                         state.CharX = state.Bounds.Left;
                                         // The element is cut to end at the break, so the text
                                         // after it begins the next sub-line at the left edge.
-                                        state.ElemLen = s - state.LineOffset;
+                                        state.ElemLen = breakPos - state.LineOffset;
                                     } else {
-                                        Int32 xw = state.CharX;
                                         TSize ext = evriLin.Unit.ecTextExtent( state.Canvas, state.LineStr, state.LineOffset + 1, state.ElemLen );
                                         // Tabs are measured as extra space widths on top of the
                                         // plain text extent.
-                                        state.CharX = xw + (ext.cx + CountTabExtraWidth( ref state, state.LineOffset + 1, state.ElemLen ) * state.Canvas.TextWidth( " " ));
+                                        state.CharX = state.CharX + (ext.cx + CountTabExtraWidth( ref state, state.LineOffset + 1, state.ElemLen ) * state.Canvas.TextWidth( " " ));
                                     }
                                     state.LineOffset += state.ElemLen;
                                     state.CurPos += state.ElemLen;
                                     continue;
                                 }
-                                s = state.LineInfo.get_WordBreaks( state.LineNum );
+                                breakPos = state.LineInfo.get_WordBreaks( state.LineNum );
                                 // A stored break inside this element shortens it; a break at or
                                 // before the current offset closes the sub-line.
-                                if( s > 0 && s < state.LineOffset + state.ElemLen ) if( s > state.LineOffset ) SetElementLength( ref state, s - state.LineOffset );
-                                else if( s <= state.LineOffset ) {
+                                if( breakPos > 0 && breakPos < state.LineOffset + state.ElemLen ) if( breakPos > state.LineOffset ) SetElementLength( ref state, breakPos - state.LineOffset );
+                                else if( breakPos <= state.LineOffset ) {
                                     switch( state.ProcType ) {
                                         case 1:
                                             ApplyLineStyles( this, ref state, true );
@@ -274,7 +271,7 @@ namespace lorvoRo {
                                             // Painting stops once the clip rectangle's bottom is
                                             // passed, or, when Param.Y is not negative, once the
                                             // sub-line numbered Param.Y is reached.
-                                            if( state.LineY + state.LnHeight > cp.Bottom ) return result;
+                                            if( state.LineY + state.LnHeight > clipRect.Bottom ) return result;
                                             if( Param.Y >= 0 && Param.Y == state.LineNum ) return result;
                                             break;
                                         case 3:
@@ -301,10 +298,7 @@ namespace lorvoRo {
                                         // offset.
                                         while( state.LineOffset < (state.LineStr == null ? 0 : state.LineStr.Length) ) {
                                             if( state.LineStr[state.LineOffset] == '\t' ) p = state.Canvas.TextWidth( " " ) * (CountTabExtraWidth( ref state, state.LineOffset + 1, 1 ) + 1);
-                                            else {
-                                                TSize charExt = evriLin.Unit.ecTextExtent( state.Canvas, state.LineStr[state.LineOffset].ToString(), 1, -1 );
-                                                p = charExt.cx;
-                                            }
+                                            else p = evriLin.Unit.ecTextExtent( state.Canvas, state.LineStr[state.LineOffset].ToString(), 1, -1 ).cx;
                                             state.CharX += p;
                                             if( state.CharX >= Param.X ) {
                                                 if( state.CharX - Param.X < p / 2 ) ++state.LineOffset;
@@ -330,13 +324,12 @@ namespace lorvoRo {
                                     break;
                                 case 4:
                                     if( state.LineOffset + state.ElemLen >= Param.X ) {
-                                        Int32 xs = state.CharX;
                                         Int32 count = Param.X - state.LineOffset;
                                         // Substring is clamped to the end of the line so an offset
                                         // past the end still gives a width.
                                         string part = count < state.LineStr.Length - state.LineOffset ? state.LineStr.Substring( state.LineOffset, count ) : state.LineStr.Substring( state.LineOffset );
                                         TSize partExt = evriLin.Unit.ecTextExtent( state.Canvas, part, 1, -1 );
-                                        result.X = xs + partExt.cx + state.Canvas.TextWidth( " " ) * CountTabExtraWidth( ref state, state.LineOffset + 1, count );
+                                        result.X = state.CharX + partExt.cx + state.Canvas.TextWidth( " " ) * CountTabExtraWidth( ref state, state.LineOffset + 1, count );
                                         result.Y = state.LineY;
                                         return result;
                                     }
@@ -344,7 +337,7 @@ namespace lorvoRo {
                             }
                             state.CharX += state.ElemSize.cx;
                             // Without wrapping, nothing to the right of the clip area is drawn.
-                            if( state.CharX > cp.Right && state.ProcType == 1 && !WWrap ) return result;
+                            if( state.CharX > clipRect.Right && state.ProcType == 1 && !WWrap ) return result;
                         } else if( state.ProcType == 4 && state.LineOffset + state.ElemLen >= Param.X ) {
                             result.X = state.CharX;
                             result.Y = state.LineY;
@@ -384,7 +377,7 @@ namespace lorvoRo {
                                 DrawElementText( this, ref state, collapsedText, state.CharX );
                                 DrawStyleBorders( this, ref state, state.CurPos, state.CurPos + 1, Borland.Vcl.Types.Unit.Rect( state.CharX, state.LineY, state.CharX + state.ElemSize.cx, GetLineBottom( this, ref state ) ) );
                                 state.CharX += state.ElemSize.cx;
-                                state.sv_bg_color = (TColor)0x1FFFFFFF;
+                                state.sv_bg_color = NoColor;
                                 break;
                         }
                         // Once the marker is drawn, CurPos jumps to the real end of the line so
@@ -448,7 +441,7 @@ namespace lorvoRo {
                             if( state.ImgList != null ) for( c = state.ImgList.Count - 1; c >= 0; --c ) {
                                 TInTextImage img = state.ImgList.get_Items( c ) as TInTextImage;
                                 state.Canvas.FillRect( Borland.Vcl.Types.Unit.Bounds( state.CharX, state.LineY, FInTextImageList.Width, state.LnHeight ) );
-                                ((TCustomImageList)FInTextImageList).Draw( state.Canvas, state.CharX, state.LineY + (state.LnHeight - FInTextImageList.Height) / 2, img.ImageIndex, true );
+                                FInTextImageList.Draw( state.Canvas, state.CharX, state.LineY + (state.LnHeight - FInTextImageList.Height) / 2, img.ImageIndex, true );
                                 state.CharX += FInTextImageList.Width;
                             }
                             if( FNonPrinted.Visible && !state.IsPrint ) DrawNonPrintedChars( this, ref state );
