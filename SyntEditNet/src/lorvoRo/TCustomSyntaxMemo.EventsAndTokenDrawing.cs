@@ -13,8 +13,8 @@ namespace lorvoRo
 {
   public partial class TCustomSyntaxMemo : TCustomControl, IecTextClient, IecSyntClient
   {
-    private static readonly TColor NoColor = (TColor) 536870911;
-    private static readonly TColor WhiteColor = (TColor) 16777215;
+    private static readonly TColor NoColor = TColor.clNone;
+    private static readonly TColor WhiteColor = TColor.clWhite;
 
     /// <summary>
     /// Runs the unit's class constructor first, so unit-level initialization is done before this
@@ -301,27 +301,27 @@ namespace lorvoRo
 
     private static void FreeLineResources([In] ref PaintState b)
     {
-      object fcurStaples = (object) b.FCurStaples;
+      object fcurStaples = b.FCurStaples;
       // Each list is freed and its field set to the result, so freeing twice or a later null check
       // sees a consistent state.
       evriLin.Unit.FreeObject(ref fcurStaples);
       b.FCurStaples = fcurStaples as TList;
-      object fcurMarkers = (object) b.FCurMarkers;
+      object fcurMarkers = b.FCurMarkers;
       evriLin.Unit.FreeObject(ref fcurMarkers);
       b.FCurMarkers = fcurMarkers as TList;
-      object imgList = (object) b.ImgList;
+      object imgList = b.ImgList;
       evriLin.Unit.FreeObject(ref imgList);
       b.ImgList = imgList as TList;
-      object stlList = (object) b.StlList;
+      object stlList = b.StlList;
       evriLin.Unit.FreeObject(ref stlList);
       b.StlList = stlList as TList;
-      object tabPosList = (object) b.TabPosList;
+      object tabPosList = b.TabPosList;
       evriLin.Unit.FreeObject(ref tabPosList);
       b.TabPosList = tabPosList as TList;
-      object HA1 = (object) b.HighlightAttr1;
+      object HA1 = b.HighlightAttr1;
       evriLin.Unit.FreeObject(ref HA1);
       b.HighlightAttr1 = HA1 as TLineHighlightAttr;
-      object HA2 = (object) b.HighlightAttr2;
+      object HA2 = b.HighlightAttr2;
       evriLin.Unit.FreeObject(ref HA2);
       b.HighlightAttr2 = HA2 as TLineHighlightAttr;
     }
@@ -340,7 +340,7 @@ namespace lorvoRo
           // Columns this tab covers, up to the next tab stop. Example: at column 5 with the next
           // stop at 8, Count is 3.
           info.Count = Self.TabList.NextTab(num1) - num1;
-          TabPos.Add((object) info);
+          TabPos.Add(info);
           num1 += info.Count;
         }
         else
@@ -687,7 +687,7 @@ namespace lorvoRo
           b.HighlightAttr2.InvSel = obj.SelInvertColors;
         }
       }
-      Self.FOnLineHighLight?.Invoke((object) Self, b.Line, ref b.HighlightAttr2.InvSel, ref b.HighlightAttr2.BackgroundColor, ref b.HighlightAttr2.ForegroundColor);
+      Self.FOnLineHighLight?.Invoke(Self, b.Line, ref b.HighlightAttr2.InvSel, ref b.HighlightAttr2.BackgroundColor, ref b.HighlightAttr2.ForegroundColor);
     }
 
     private static void DrawMarkers([In] ref PaintState b, [In] TCustomSyntaxMemo Self)
