@@ -329,83 +329,83 @@ namespace lorvoRo
     private static int CollectTabPositions([In] TCustomSyntaxMemo Self, [In] string S, TList TabPos)
     {
       int SColIndex = -1;
-      int num1 = 0;
+      int col = 0;
       int length = S != null ? S.Length : 0;
-      for (int num3 = 1; num3 <= length; ++num3)
+      for (int pos = 1; pos <= length; ++pos)
       {
-        if (S[num3 - 1] == '\t')
+        if (S[pos - 1] == '\t')
         {
           TTabPos info = new TTabPos();
-          info.Pos = num3;
+          info.Pos = pos;
           // Columns this tab covers, up to the next tab stop. Example: at column 5 with the next
           // stop at 8, Count is 3.
-          info.Count = Self.TabList.NextTab(num1) - num1;
+          info.Count = Self.TabList.NextTab(col) - col;
           TabPos.Add(info);
-          num1 += info.Count;
+          col += info.Count;
         }
         else
         {
           // Records the display column of the first non-space character; -1 marks "not found
           // yet".
-          if (!evriLin.Unit.IsSpaceChar(S[num3 - 1]) && SColIndex == -1)
-            SColIndex = num1;
-          ++num1;
+          if (!evriLin.Unit.IsSpaceChar(S[pos - 1]) && SColIndex == -1)
+            SColIndex = col;
+          ++col;
         }
       }
       // A line with no non-space character returns its full display width.
       if (SColIndex == -1)
-        SColIndex = num1;
+        SColIndex = col;
       return SColIndex;
     }
 
     private static int CountTabExtraWidth([In] ref PaintState b, int sPos, int sLen)
     {
-      int num1 = 0;
+      int extra = 0;
       int count = b.TabPosList.Count;
       for (int index = 0; index < count; ++index)
       {
         TTabPos tabPos = b.TabPosList[index] as TTabPos;
-        int num4 = tabPos.Pos;
-        if (num4 >= sPos && num4 < sPos + sLen)
-          num1 += tabPos.Count - 1;
+        int pos = tabPos.Pos;
+        if (pos >= sPos && pos < sPos + sLen)
+          extra += tabPos.Count - 1;
       }
-      return num1;
+      return extra;
     }
 
     private static void MeasureElementWidth([In] ref PaintState b, int sPos, int sLen)
     {
       b.ElemSize = evriLin.Unit.ecTextExtent(b.Canvas, b.LineStr, sPos, sLen);
-      int num1 = 0;
-      int num2 = 0;
+      int spaceCount = 0;
+      int tabCount = 0;
       int count = b.TabPosList.Count;
       for (int index = 0; index < count; ++index)
       {
         TTabPos tabPos = b.TabPosList[index] as TTabPos;
-        int num5 = tabPos.Pos;
-        if (num5 >= sPos && num5 < sPos + sLen)
+        int pos = tabPos.Pos;
+        if (pos >= sPos && pos < sPos + sLen)
         {
-          ++num2;
-          num1 += tabPos.Count;
+          ++tabCount;
+          spaceCount += tabPos.Count;
         }
       }
-      if (num2 <= 0)
+      if (tabCount <= 0)
         return;
       // Each tab in the span was measured as one tab glyph; swap that width for the width of the
       // spaces it expands to. Example: two tabs expanding to 4 and 2 columns subtract two tab
       // widths and add six space widths.
-      b.ElemSize.cx = b.ElemSize.cx - b.Canvas.TextWidth("\t") * num2 + b.Canvas.TextWidth(" ") * num1;
+      b.ElemSize.cx = b.ElemSize.cx - b.Canvas.TextWidth("\t") * tabCount + b.Canvas.TextWidth(" ") * spaceCount;
     }
 
     private static void SetElementLength([In] ref PaintState b, int eLen) => b.ElemLen = eLen;
 
     private static int GetLineBottom([In] TCustomSyntaxMemo Self, [In] ref PaintState b)
     {
-      int num = b.LineY + b.LnHeight;
+      int bottom = b.LineY + b.LnHeight;
       // On the last wrapped part of the line the area also covers the line spacing, so the gap
       // below the text is filled too.
       if (b.LineNum == b.LineInfo.LineCount - 1)
-        num += Self.FLineSpacing;
-      return num;
+        bottom += Self.FLineSpacing;
+      return bottom;
     }
 
     private static void FillElementBackground([In] ref PaintState b, TRect Rect)
@@ -482,15 +482,15 @@ namespace lorvoRo
           Borland.Delphi.System.Unit.Insert(Borland.Delphi.System.Unit.StringOfChar(' ', tabPos.Count), ref Dest, tabPos.Pos - b.LineOffset);
         }
       }
-      int num4 = 0;
+      int leadWidth = 0;
       // A leading space whose brush color matches sv_bg_color falls on a 3-pixel strip already
       // painted by the previous element, so that space is filled through FillElementBackground,
       // which skips that strip.
       if ((Dest != null ? Dest.Length : 0) > 0 && Dest[0] == ' ' && b.sv_bg_color != NoColor && b.sv_bg_color == b.Canvas.Brush.Color)
       {
-        num4 = b.Canvas.TextWidth(" ");
-        TCustomSyntaxMemo.FillElementBackground(ref b, Borland.Vcl.Types.Unit.Rect(b.CharX, b.LineY, b.CharX + num4, TCustomSyntaxMemo.GetLineBottom(Self, ref b)));
-        b.ElemSize.cx = b.ElemSize.cx - num4;
+        leadWidth = b.Canvas.TextWidth(" ");
+        TCustomSyntaxMemo.FillElementBackground(ref b, Borland.Vcl.Types.Unit.Rect(b.CharX, b.LineY, b.CharX + leadWidth, TCustomSyntaxMemo.GetLineBottom(Self, ref b)));
+        b.ElemSize.cx = b.ElemSize.cx - leadWidth;
         Borland.Delphi.System.Unit.Delete(ref Dest, 1, 1);
       }
       if ((Dest != null ? Dest.Length : 0) > 0)
@@ -501,11 +501,11 @@ namespace lorvoRo
         if (Dest[Dest.Length - 1] != ' ' && !b.IsPrint && (b.LineOffset + b.ElemLen >= b.SelectionLength - 1 || b.LineStr[b.LineOffset + b.ElemLen + 1 - 1] == ' '))
         {
           b.sv_bg_color = b.Canvas.Brush.Color;
-          b.Canvas.FillRect(Borland.Vcl.Types.Unit.Rect(b.CharX + b.ElemSize.cx + num4, b.LineY, b.CharX + b.ElemSize.cx + num4 + 3, TCustomSyntaxMemo.GetLineBottom(Self, ref b)));
+          b.Canvas.FillRect(Borland.Vcl.Types.Unit.Rect(b.CharX + b.ElemSize.cx + leadWidth, b.LineY, b.CharX + b.ElemSize.cx + leadWidth + 3, TCustomSyntaxMemo.GetLineBottom(Self, ref b)));
         }
-        TCustomSyntaxMemo.DrawElementText(Self, ref b, Dest, b.CharX + num4);
+        TCustomSyntaxMemo.DrawElementText(Self, ref b, Dest, b.CharX + leadWidth);
       }
-      b.ElemSize.cx = b.ElemSize.cx + num4;
+      b.ElemSize.cx = b.ElemSize.cx + leadWidth;
     }
 
     private static TPoint GetCachedCaretPos([In] TCustomSyntaxMemo Self, [In] ref PaintState b, int APos)
@@ -556,29 +556,29 @@ namespace lorvoRo
         TStyleEntry stl = b.StlList[index] as TStyleEntry;
         if (stl.Style != null)
         {
-          bool flag = stl.Style.MultiLineBorder;
+          bool multiLine = stl.Style.MultiLineBorder;
           TPoint startPos = default(TPoint);
           TPoint endPos = default(TPoint);
-          if (flag)
+          if (multiLine)
           {
             startPos = TCustomSyntaxMemo.GetCachedCaretPos(Self, ref b, stl.StartPos);
             endPos = TCustomSyntaxMemo.GetCachedCaretPos(Self, ref b, stl.EndPos);
             // A multi-line border is treated as such only when its start and end fall on different
             // caret rows.
-            flag = startPos.Y < endPos.Y;
+            multiLine = startPos.Y < endPos.Y;
           }
-          int num;
+          int inset;
           if (stl.Style.BorderTypeTop != 0)
           {
             int toX = Rt.Right;
-            bool flag1 = true;
-            if (flag)
+            bool drawEdge = true;
+            if (multiLine)
             {
               // If the range starts above the previous row, its top edge is drawn elsewhere, so
               // this segment draws no top line.
               if (startPos.Y < b.Line - 1)
               {
-                flag1 = false;
+                drawEdge = false;
               }
               else
               {
@@ -591,33 +591,33 @@ namespace lorvoRo
                     // start, drop the top line when this segment begins at or after the start's x
                     // or lies more than one row height away. Otherwise clip the line at the
                     // start's x.
-                    int num1 = Self.SingleLineHeight(startPos.Y) + Self.FLineSpacing;
-                    if (Rt.Left >= point.X || Rt.Top - point.Y > num1)
-                      flag1 = false;
+                    int rowHeight = Self.SingleLineHeight(startPos.Y) + Self.FLineSpacing;
+                    if (Rt.Left >= point.X || Rt.Top - point.Y > rowHeight)
+                      drawEdge = false;
                     if (Rt.Right > point.X)
                       toX = point.X;
                   }
                 }
               }
             }
-            if (flag1)
+            if (drawEdge)
             {
               b.Canvas.Pen.Color = stl.Style.BorderColorTop;
               // Half the pen width is moved inward so thick lines stay inside Rt. Top and left
               // round down, while bottom and right use (w+1)/2 to round up.
-              num = ixteLio.Unit.GetBorderLineWidth(stl.Style.BorderTypeTop) / 2;
-              ixteLio.Unit.DrawBorder(b.Canvas, stl.Style.BorderTypeTop, Borland.Vcl.Types.Unit.Point(Rt.Left, Rt.Top + num), Borland.Vcl.Types.Unit.Point(toX, Rt.Top + num));
+              inset = ixteLio.Unit.GetBorderLineWidth(stl.Style.BorderTypeTop) / 2;
+              ixteLio.Unit.DrawBorder(b.Canvas, stl.Style.BorderTypeTop, Borland.Vcl.Types.Unit.Point(Rt.Left, Rt.Top + inset), Borland.Vcl.Types.Unit.Point(toX, Rt.Top + inset));
             }
           }
           if (stl.Style.BorderTypeBottom != 0)
           {
             int toX = Rt.Left;
-            bool flag1 = true;
-            if (flag)
+            bool drawEdge = true;
+            if (multiLine)
             {
               if (endPos.Y > b.Line + 1)
               {
-                flag1 = false;
+                drawEdge = false;
               }
               else
               {
@@ -630,33 +630,33 @@ namespace lorvoRo
                     // line is dropped unless this segment reaches past the end's x within the
                     // line-spacing gap, and otherwise starts at that x.
                     if (Rt.Right <= point.X || point.Y - Rt.Bottom - 1 >= Self.FLineSpacing)
-                      flag1 = false;
+                      drawEdge = false;
                     if (Rt.Left < point.X)
                       toX = point.X;
                   }
                 }
               }
             }
-            if (flag1)
+            if (drawEdge)
             {
               b.Canvas.Pen.Color = stl.Style.BorderColorBottom;
-              num = (ixteLio.Unit.GetBorderLineWidth(stl.Style.BorderTypeBottom) + 1) / 2;
-              ixteLio.Unit.DrawBorder(b.Canvas, stl.Style.BorderTypeBottom, Borland.Vcl.Types.Unit.Point(toX, Rt.Bottom - num), Borland.Vcl.Types.Unit.Point(Rt.Right, Rt.Bottom - num));
+              inset = (ixteLio.Unit.GetBorderLineWidth(stl.Style.BorderTypeBottom) + 1) / 2;
+              ixteLio.Unit.DrawBorder(b.Canvas, stl.Style.BorderTypeBottom, Borland.Vcl.Types.Unit.Point(toX, Rt.Bottom - inset), Borland.Vcl.Types.Unit.Point(Rt.Right, Rt.Bottom - inset));
             }
           }
           // A left edge is drawn at the style's own start, or at the bounds' left edge for every
           // wrapped segment of a multi-line border.
-          if (stl.Style.BorderTypeLeft != 0 && stl.StartPos == SPos || flag && Rt.Left == b.Bounds.Left)
+          if (stl.Style.BorderTypeLeft != 0 && stl.StartPos == SPos || multiLine && Rt.Left == b.Bounds.Left)
           {
             b.Canvas.Pen.Color = stl.Style.BorderColorLeft;
-            num = ixteLio.Unit.GetBorderLineWidth(stl.Style.BorderTypeLeft) / 2;
-            ixteLio.Unit.DrawBorder(b.Canvas, stl.Style.BorderTypeLeft, Borland.Vcl.Types.Unit.Point(Rt.Left + num, Rt.Top), Borland.Vcl.Types.Unit.Point(Rt.Left + num, Rt.Bottom));
+            inset = ixteLio.Unit.GetBorderLineWidth(stl.Style.BorderTypeLeft) / 2;
+            ixteLio.Unit.DrawBorder(b.Canvas, stl.Style.BorderTypeLeft, Borland.Vcl.Types.Unit.Point(Rt.Left + inset, Rt.Top), Borland.Vcl.Types.Unit.Point(Rt.Left + inset, Rt.Bottom));
           }
-          if (stl.Style.BorderTypeRight != 0 && stl.EndPos == EPos || flag && Rt.Right == b.Bounds.Right)
+          if (stl.Style.BorderTypeRight != 0 && stl.EndPos == EPos || multiLine && Rt.Right == b.Bounds.Right)
           {
             b.Canvas.Pen.Color = stl.Style.BorderColorRight;
-            num = (ixteLio.Unit.GetBorderLineWidth(stl.Style.BorderTypeRight) + 1) / 2;
-            ixteLio.Unit.DrawBorder(b.Canvas, stl.Style.BorderTypeRight, Borland.Vcl.Types.Unit.Point(Rt.Right - num, Rt.Top), Borland.Vcl.Types.Unit.Point(Rt.Right - num, Rt.Bottom));
+            inset = (ixteLio.Unit.GetBorderLineWidth(stl.Style.BorderTypeRight) + 1) / 2;
+            ixteLio.Unit.DrawBorder(b.Canvas, stl.Style.BorderTypeRight, Borland.Vcl.Types.Unit.Point(Rt.Right - inset, Rt.Top), Borland.Vcl.Types.Unit.Point(Rt.Right - inset, Rt.Bottom));
           }
         }
       }
@@ -675,16 +675,16 @@ namespace lorvoRo
       int count = Self.FLineInfos.Count;
       for (int index = 0; index < count; ++index)
       {
-        TCustomGutterObject obj = Self.FLineInfos[index] as TCustomGutterObject;
-        if (obj.BgColor != NoColor || obj.ForeColor != NoColor)
+        TCustomGutterObject gutterObj = Self.FLineInfos[index] as TCustomGutterObject;
+        if (gutterObj.BgColor != NoColor || gutterObj.ForeColor != NoColor)
         {
           // NoColor means "unset", so each gutter object overrides only the colors it sets; later
           // objects win.
-          if (obj.BgColor != NoColor)
-            b.HighlightAttr2.BackgroundColor = obj.BgColor;
-          if (obj.ForeColor != NoColor)
-            b.HighlightAttr2.ForegroundColor = obj.ForeColor;
-          b.HighlightAttr2.InvSel = obj.SelInvertColors;
+          if (gutterObj.BgColor != NoColor)
+            b.HighlightAttr2.BackgroundColor = gutterObj.BgColor;
+          if (gutterObj.ForeColor != NoColor)
+            b.HighlightAttr2.ForegroundColor = gutterObj.ForeColor;
+          b.HighlightAttr2.InvSel = gutterObj.SelInvertColors;
         }
       }
       Self.FOnLineHighLight?.Invoke(Self, b.Line, ref b.HighlightAttr2.InvSel, ref b.HighlightAttr2.BackgroundColor, ref b.HighlightAttr2.ForegroundColor);
@@ -692,39 +692,37 @@ namespace lorvoRo
 
     private static void DrawMarkers([In] ref PaintState b, [In] TCustomSyntaxMemo Self)
     {
-      bool flag = (Self.FOptions & TSyntaxMemoOptions.soFloatMarkers) != 0;
+      bool floatMarkers = (Self.FOptions & TSyntaxMemoOptions.soFloatMarkers) != 0;
       int count = b.FCurMarkers.Count;
       for (int index = 0; index < count; ++index)
       {
-        TMarker fcurMarker = b.FCurMarkers[index] as TMarker;
+        TMarker marker = b.FCurMarkers[index] as TMarker;
         // Floating markers follow their text position relative to the line start, while fixed
         // markers keep their caret column.
-        int num4 = flag ? fcurMarker.Position - b.CurPos : fcurMarker.CaretPos.X;
+        int markerPos = floatMarkers ? marker.Position - b.CurPos : marker.CaretPos.X;
         // Only markers inside this element are drawn, except that past the line end every marker
         // at or after the offset is drawn.
-        if (num4 >= b.LineOffset && (b.LineEnd || num4 < b.LineOffset + b.ElemLen))
+        if (markerPos >= b.LineOffset && (b.LineEnd || markerPos < b.LineOffset + b.ElemLen))
         {
-          if (num4 == b.LineOffset)
+          if (markerPos == b.LineOffset)
           {
-            num4 = b.CharX;
+            markerPos = b.CharX;
           }
           else if (b.LineEnd)
           {
-            string lineStr1 = b.LineStr;
-            int num7 = lineStr1 != null ? lineStr1.Length : 0;
+            int lineLen = b.LineStr != null ? b.LineStr.Length : 0;
             // Beyond the end of the text, columns are spaced at the default character width, and
             // the offset is clamped at zero.
-            num4 = b.CharX + Math.Max(Self.DefTextExt().cx * (num4 - num7), 0);
+            markerPos = b.CharX + Math.Max(Self.DefTextExt().cx * (markerPos - lineLen), 0);
           }
           else
           {
-            int num8 = b.CharX;
-            TSize size = evriLin.Unit.ecTextExtent(b.Canvas, Borland.Delphi.System.Unit.Copy(b.LineStr, b.LineOffset + 1, num4 - b.LineOffset), 1, -1);
+            TSize size = evriLin.Unit.ecTextExtent(b.Canvas, Borland.Delphi.System.Unit.Copy(b.LineStr, b.LineOffset + 1, markerPos - b.LineOffset), 1, -1);
             // Width of the text before the marker, plus the extra width of the tabs in that
             // prefix.
-            num4 = num8 + size.cx + TCustomSyntaxMemo.CountTabExtraWidth(ref b, b.LineOffset + 1, num4 - b.LineOffset) * b.Canvas.TextWidth(" ");
+            markerPos = b.CharX + size.cx + TCustomSyntaxMemo.CountTabExtraWidth(ref b, b.LineOffset + 1, markerPos - b.LineOffset) * b.Canvas.TextWidth(" ");
           }
-          Self.DrawMarker(b.Canvas, num4, b.LineY + b.LnHeight);
+          Self.DrawMarker(b.Canvas, markerPos, b.LineY + b.LnHeight);
         }
       }
     }
