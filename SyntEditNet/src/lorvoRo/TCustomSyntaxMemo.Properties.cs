@@ -31,9 +31,8 @@ namespace lorvoRo
             var left = 0;
             Canvas.Pen.Width = 1;
             Canvas.Pen.Style = TPenStyle.psSolid;
-            var InitSource = 0;
-            var Source = Gutter.Bands.Count - 1;
-            for (index = InitSource; index <= Source; index++)
+            var lastBand = Gutter.Bands.Count - 1;
+            for (index = 0; index <= lastBand; index++)
                 if (Gutter.Bands[index].Width > 0)
                 {
                     // The last band is cut at the gutter edge. A band that starts at or past the
@@ -122,9 +121,8 @@ namespace lorvoRo
         /// </summary>
         internal void ClearLineInfos()
         {
-            var Source = 0;
-            var InitSource = FLineInfos.Count - 1;
-            for (var index = Source; index <= InitSource; index++)
+            var last = FLineInfos.Count - 1;
+            for (var index = 0; index <= last; index++)
                 if ((FLineInfos.get_Items(index) as TCustomGutterObject).Collection == null &&
                     !(FLineInfos.get_Items(index) is TBookmark))
                     TObjectHelper.Free(FLineInfos.get_Items(index));
@@ -138,65 +136,62 @@ namespace lorvoRo
         internal void GetLineInfos(int Line)
         {
             TPoint bound;
-            TCustomGutterObject obj;
-            TImageList temp = null!;
-            int i = 0, bound2 = default, width = default;
-            var Source = Gutter.Objects.Count - 1;
-            for (var index = i; index <= Source; index++)
+            TCustomGutterObject gutterObj;
+            TImageList images = null!;
+            int i = 0, lineTop = default, lineBottom = default;
+            var lastObject = Gutter.Objects.Count - 1;
+            for (var index = 0; index <= lastObject; index++)
                 if (Gutter.Objects[index].CheckLine(Line))
                     FLineInfos.Add(Gutter.Objects[index]);
-            var startIndex = 0;
-            var initSource = FBookmarks.Count - 1;
-            for (var index = startIndex; index <= initSource; index++)
+            var last = FBookmarks.Count - 1;
+            for (var index = 0; index <= last; index++)
                 if (FBookmarks[index].Line == Line)
                     FLineInfos.Add(FBookmarks[index]);
             if (FOnGetGutterImage != null)
                 FOnGetGutterImage(this, Line, FLineInfos);
-            LineBound(Line, ref bound2, ref width);
-            startIndex = 0;
-            initSource = FLineInfos.Count - 1;
-            for (var index = startIndex; index <= initSource; index++)
+            LineBound(Line, ref lineTop, ref lineBottom);
+            last = FLineInfos.Count - 1;
+            for (var index = 0; index <= last; index++)
             {
-                obj = FLineInfos.get_Items(index) as TCustomGutterObject;
-                if (obj.ImageList != null)
-                    temp = obj.ImageList;
+                gutterObj = FLineInfos.get_Items(index) as TCustomGutterObject;
+                if (gutterObj.ImageList != null)
+                    images = gutterObj.ImageList;
                 else
-                    temp = FGutter.Images;
-                if (temp != null && obj.ImageIndex >= 0 && obj.ImageIndex < temp.Count)
+                    images = FGutter.Images;
+                if (images != null && gutterObj.ImageIndex >= 0 && gutterObj.ImageIndex < images.Count)
                 {
-                    bound = FGutter.GetBandBound(obj.Band);
+                    bound = FGutter.GetBandBound(gutterObj.Band);
                     // Margin -1 means automatic layout. Later auto-placed objects in the same band
                     // push this one right by each image width plus one pixel, so the first object
                     // added ends up rightmost.
-                    if (obj.Margin == -1)
+                    if (gutterObj.Margin == -1)
                     {
                         bound.X = bound.X + 1;
-                        var InitSource = index + 1;
-                        var Source2 = FLineInfos.Count - 1;
-                        for (i = InitSource; i <= Source2; i++)
+                        var lastInfo = FLineInfos.Count - 1;
+                        for (i = index + 1; i <= lastInfo; i++)
                         {
-                            var bound3 = FLineInfos.get_Items(i) as TCustomGutterObject;
-                            if (bound3.Band == obj.Band && bound3.Margin == -1)
-                                if (bound3.ImageList != null)
-                                    bound.X = bound.X + (bound3.ImageList.Width + 1);
+                            var other = FLineInfos.get_Items(i) as TCustomGutterObject;
+                            if (other.Band == gutterObj.Band && other.Margin == -1)
+                                if (other.ImageList != null)
+                                    bound.X = bound.X + (other.ImageList.Width + 1);
                                 else if (FGutter.Images != null)
                                     bound.X = bound.X + (FGutter.Images.Width + 1);
                         }
                     }
                     else
                     {
-                        bound.X = bound.X + obj.Margin;
+                        bound.X = bound.X + gutterObj.Margin;
                     }
-                    // The image is centred vertically between the line's top (bound2) and bottom
-                    // (width). For a line from 20 to 36 and a 12-pixel image, top is (36+20-12)/2
-                    // = 22.
-                    obj.FBounds = Borland.Vcl.Types.Unit.Bounds(bound.X, (width + bound2 - temp.Height) / 2, temp.Width, temp.Height);
+                    // The image is centred vertically between the line's top (lineTop) and bottom
+                    // (lineBottom). For a line from 20 to 36 and a 12-pixel image, top is
+                    // (36+20-12)/2 = 22.
+                    gutterObj.FBounds = Borland.Vcl.Types.Unit.Bounds(bound.X, (lineBottom + lineTop - images.Height) / 2, images.Width, images.Height);
                 }
                 else
                 {
                     // Objects with no usable image get an empty rectangle, so hit tests miss them.
-                    Borland.Vcl.Windows.Unit.SetRectEmpty(out TRect bound4);
-                    obj.FBounds = bound4;
+                    Borland.Vcl.Windows.Unit.SetRectEmpty(out TRect empty);
+                    gutterObj.FBounds = empty;
                 }
             }
         }
@@ -220,7 +215,7 @@ namespace lorvoRo
         {
             // Bits that differ between the old and new options, i.e. a symmetric difference. Old
             // 0b0101 and new 0b0011 give 0b0110, so only options that changed cause work below.
-            var num = (FOptions | Value) & ~(FOptions & Value);
+            var changed = (FOptions | Value) & ~(FOptions & Value);
             FOptions = Value;
             // Column selection cannot survive with block selection switched off, so the selection
             // mode falls back to none.
@@ -230,24 +225,24 @@ namespace lorvoRo
             // A new fixed-height setting, or a new right-margin break while word wrap is on,
             // changes how many screen lines each text line takes. All heights are reset before the
             // editor is refreshed.
-            if ((num & TSyntaxMemoOptions.soFixedLineHeight) != 0 ||
-                ((num & TSyntaxMemoOptions.soBreakOnRightMargin) != 0 && FWordWrap))
+            if ((changed & TSyntaxMemoOptions.soFixedLineHeight) != 0 ||
+                ((changed & TSyntaxMemoOptions.soBreakOnRightMargin) != 0 && FWordWrap))
             {
                 ResetLineHeights(true, 0, -1);
                 UpdateEditor();
             }
-            else if ((num & (TSyntaxMemoOptions.soHideSelection | TSyntaxMemoOptions.soHideDynamic)) != 0 &&
+            else if ((changed & (TSyntaxMemoOptions.soHideSelection | TSyntaxMemoOptions.soHideDynamic)) != 0 &&
                      Focused())
             {
                 this.Invalidate();
             }
             // Setting the caret to its own value makes the setter apply the new keep-in-text rule
             // to the current position.
-            if ((num & TSyntaxMemoOptions.soKeepCaretInText) != 0)
+            if ((changed & TSyntaxMemoOptions.soKeepCaretInText) != 0)
                 CaretPos = CaretPos;
             // Setting the scroll position to its own value makes SetLogTopLine clamp it again
             // under the new scroll-last-line rule.
-            if ((num & TSyntaxMemoOptions.soScrollLastLine) != 0)
+            if ((changed & TSyntaxMemoOptions.soScrollLastLine) != 0)
                 ScrollPosY = ScrollPosY;
         }
 
@@ -256,8 +251,7 @@ namespace lorvoRo
             var lines = Lines;
             // Entries past RedoCount in the undo list are redo entries. Undo is possible only when
             // more entries remain than that.
-            var num = lines.UndoList.Count - lines.RedoCount;
-            return num > 0;
+            return lines.UndoList.Count - lines.RedoCount > 0;
         }
 
         internal bool GetModified()
@@ -279,36 +273,34 @@ namespace lorvoRo
 
         internal string GetSelText()
         {
-            int index2, num2, num3, InitSource;
-            var strArray = "";
+            int row, left, lineLen, bottom;
+            var selText = "";
             if (HaveSelection())
             {
                 // A column block is copied row by row in logical columns, turned into text
                 // positions. Rows shorter than the block's left edge give only a line break.
                 if (SelectMode == TSyntSelectionMode.msColumn)
                 {
-                    var top = FBlock.Top;
-                    InitSource = FBlock.Bottom;
-                    for (index2 = top; index2 <= InitSource; index2++)
+                    bottom = FBlock.Bottom;
+                    for (row = FBlock.Top; row <= bottom; row++)
                     {
-                        int num5;
-                        var tPoint = LogToLinesPos(Borland.Vcl.Types.Unit.Point(FBlock.Left, index2));
-                        num2 = tPoint.X;
-                        num5 = LogToLinesPos(Borland.Vcl.Types.Unit.Point(FBlock.Right, index2)).X;
-                        num3 = LineLength(index2);
-                        if (num3 > num2)
-                            strArray = strArray + Lines.SubString((CaretPosToStrPos(Borland.Vcl.Types.Unit.Point(num2, index2)) + 1), Math.Min(num3, num5) - num2);
+                        int right;
+                        left = LogToLinesPos(Borland.Vcl.Types.Unit.Point(FBlock.Left, row)).X;
+                        right = LogToLinesPos(Borland.Vcl.Types.Unit.Point(FBlock.Right, row)).X;
+                        lineLen = LineLength(row);
+                        if (lineLen > left)
+                            selText = selText + Lines.SubString((CaretPosToStrPos(Borland.Vcl.Types.Unit.Point(left, row)) + 1), Math.Min(lineLen, right) - left);
                         // Every column row, the last one too, ends with CR LF.
-                        strArray = strArray + "\r\n";
+                        selText = selText + "\r\n";
                     }
                 }
                 else
                 {
                     // SubString is 1-based, hence the +1 on the 0-based selection start.
-                    strArray = Lines.SubString((FSelStart + 1), FSelLength);
+                    selText = Lines.SubString((FSelStart + 1), FSelLength);
                 }
             }
-            return strArray;
+            return selText;
         }
 
         internal void SetModified([In] bool Value)
@@ -369,13 +361,13 @@ namespace lorvoRo
         {
             // Clipboard format 1 is CF_TEXT. Pasting then needs either a selection that may be
             // cleared or a caret position where text may be inserted.
-            var flag = Borland.Vcl.Clipbrd.Unit.Clipboard().HasFormat(1);
-            if (flag)
+            var canPaste = Borland.Vcl.Clipbrd.Unit.Clipboard().HasFormat(Borland.Vcl.Windows.Unit.CF_TEXT);
+            if (canPaste)
                 if (HaveSelection())
-                    flag = CanClearSelection();
+                    canPaste = CanClearSelection();
                 else
-                    flag = CanInsertText(CaretStrPos);
-            return flag;
+                    canPaste = CanInsertText(CaretStrPos);
+            return canPaste;
         }
 
         /// <summary>
@@ -384,14 +376,14 @@ namespace lorvoRo
         /// </summary>
         internal void SetLineSelection(int sStart, int sLength)
         {
-            var tPoint = StrPosToCaretPos(sStart);
-            var num = CaretPosToStrPos(Borland.Vcl.Types.Unit.Point(0, tPoint.Y));
-            tPoint = StrPosToCaretPos(sStart + sLength);
-            var sPos = CaretPosToStrPos(Borland.Vcl.Types.Unit.Point(0, tPoint.Y));
+            var caret = StrPosToCaretPos(sStart);
+            var firstPos = CaretPosToStrPos(Borland.Vcl.Types.Unit.Point(0, caret.Y));
+            caret = StrPosToCaretPos(sStart + sLength);
+            var endPos = CaretPosToStrPos(Borland.Vcl.Types.Unit.Point(0, caret.Y));
             if (((FOptions & TSyntaxMemoOptions.soGreedySelect) != 0) &&
-                (tPoint.Y < Lines.Count))
-                sPos += Lines.LineSpace(tPoint.Y);
-            IntSetSelection(num, (sPos - num));
+                (caret.Y < Lines.Count))
+                endPos += Lines.LineSpace(caret.Y);
+            IntSetSelection(firstPos, (endPos - firstPos));
         }
 
         internal int GetCaretStrPos()
@@ -495,12 +487,12 @@ namespace lorvoRo
         {
             int startLine = 0, finishLine = 0;
             SyntObj.GetStapleLines(Staple, ref startLine, ref finishLine);
-            var num = GetLineIndentWidth(this, startLine);
-            var num2 = GetLineIndentWidth(this, finishLine);
+            var startIndent = GetLineIndentWidth(this, startLine);
+            var finishIndent = GetLineIndentWidth(this, finishLine);
             SetCanvasAtPos(Canvas, CaretPosToStrPos(Borland.Vcl.Types.Unit.Point(startLine, 0)));
             // The staple's X is the lesser indent of its two lines times the width of a space,
             // plus the horizontal scroll in pixels.
-            Staple.XPos = (Canvas.TextWidth(" ") * Math.Min(num, num2));
+            Staple.XPos = (Canvas.TextWidth(" ") * Math.Min(startIndent, finishIndent));
             if (ScrollPosX > 0)
                 Staple.XPos = Staple.XPos + (ScrollPosX * DefTextExt().cx);
         }
@@ -514,34 +506,33 @@ namespace lorvoRo
         internal TBlockStaple? IsOverStaple(int X, int Y)
         {
             TBlockStaple staple;
-            int InitSource;
+            int last;
             TList staples;
             int index;
-            TBlockStaple? staple2 = null;
+            TBlockStaple? found = null;
             if ((SyntObj != null) && (Lines.Count != 0))
             {
-                int num3;
-                var num = MouseToCaret(X, Y).Y;
-                if ((num >= 0) && (num < Lines.Count))
+                int textX;
+                var line = MouseToCaret(X, Y).Y;
+                if ((line >= 0) && (line < Lines.Count))
                 {
-                    num3 = X - FMargine.Left;
+                    textX = X - FMargine.Left;
                     if (ScrollPosX > 0)
-                        num3 = num3 + (ScrollPosX * DefTextExt().cx);
+                        textX = textX + (ScrollPosX * DefTextExt().cx);
                     staples = new TList();
                     try
                     {
-                        SyntObj.GetStaples(num, staples);
-                        var num2 = 0;
-                        InitSource = staples.Count - 1;
-                        for (index = num2; index <= InitSource; index++)
+                        SyntObj.GetStaples(line, staples);
+                        last = staples.Count - 1;
+                        for (index = 0; index <= last; index++)
                         {
                             staple = staples.get_Items(index) as TBlockStaple;
                             // A staple is hit within one pixel either side of its drawn X, which
                             // is XPos shifted by FStapleOffset. XPos -1 means it has not been
                             // placed.
-                            if ((staple.XPos != -1) && ((num3 <= ((staple.XPos - FStapleOffset) + 1)) && (num3 >= ((staple.XPos - FStapleOffset) - 1))))
+                            if ((staple.XPos != -1) && ((textX <= ((staple.XPos - FStapleOffset) + 1)) && (textX >= ((staple.XPos - FStapleOffset) - 1))))
                             {
-                                staple2 = staples.get_Items(index) as TBlockStaple;
+                                found = staples.get_Items(index) as TBlockStaple;
                                 break;
                             }
                         }
@@ -554,7 +545,7 @@ namespace lorvoRo
                     }
                 }
             }
-            return staple2;
+            return found;
         }
 
         internal void SetStapleOffset([In] int Value)
