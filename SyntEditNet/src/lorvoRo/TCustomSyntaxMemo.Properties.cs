@@ -556,8 +556,7 @@ namespace lorvoRo
 
         internal int GetTextLength()
         {
-            var length = Lines.TextLength();
-            return length;
+            return Lines.TextLength();
         }
 
         internal void SetAnimation([In] TSyntAnimation Value)
@@ -618,16 +617,16 @@ namespace lorvoRo
                 // SearchText returns a 1-based position, with 0 when nothing is found. A failed
                 // search leaves the string and caret unchanged. Going forward puts the caret after
                 // the match, going back puts it at the match start.
-                var num = evriLin.Unit.SearchText(Lines.FText, Value, FIncSearchPos, FIncSearchBack,
+                var foundPos = evriLin.Unit.SearchText(Lines.FText, Value, FIncSearchPos, FIncSearchBack,
                     FIncSearchIgnoreCase);
-                if (num > 0)
+                if (foundPos > 0)
                 {
                     FIncSearchStr = Value;
                     if (FIncSearchBack)
-                        CaretStrPos = num - 1;
+                        CaretStrPos = foundPos - 1;
                     else
-                        CaretStrPos = (num - 1) + (Value?.Length ?? 0);
-                    SetSearchMark((num - 1), (Value?.Length ?? 0), false);
+                        CaretStrPos = (foundPos - 1) + (Value?.Length ?? 0);
+                    SetSearchMark((foundPos - 1), (Value?.Length ?? 0), false);
                     if (FIncSearchChange != null)
                         FIncSearchChange(this, TIncSearchState.isStrChange);
                 }
@@ -700,15 +699,15 @@ namespace lorvoRo
         internal void ShowCollapsedHint(int ALine, [In] TRect HintSense)
         {
             TCollapsedRange range;
-            TPoint tPoint;
-            int line = 0, off = 0;
+            TPoint screenPos;
+            int lineTop = 0, lineBottom = 0;
             var hint = "";
             range = FCollapsed.GetCollapsed(ALine);
             (FHint as TSyntHintWindow).SetLines(ALine + 1, ALine + Math.Min(range.LineCount - 1, FHintProps.CollapsedLines));
-            LineBound(ALine, ref line, ref off);
-            tPoint = ClientToScreen(Borland.Vcl.Types.Unit.Point(FMargine.Left, off - 1));
-            var bounds = FHint.CalcHintRect(Borland.Vcl.Forms.Unit.Screen.Width - tPoint.X - 10, hint, null);
-            Borland.Vcl.Types.Unit.OffsetRect(ref bounds, tPoint.X, tPoint.Y);
+            LineBound(ALine, ref lineTop, ref lineBottom);
+            screenPos = ClientToScreen(Borland.Vcl.Types.Unit.Point(FMargine.Left, lineBottom - 1));
+            var bounds = FHint.CalcHintRect(Borland.Vcl.Forms.Unit.Screen.Width - screenPos.X - 10, hint, null);
+            Borland.Vcl.Types.Unit.OffsetRect(ref bounds, screenPos.X, screenPos.Y);
             FHintSense = HintSense;
             FHint.ActivateHint(bounds, hint);
             FHint.Update();
@@ -722,36 +721,36 @@ namespace lorvoRo
 
         internal bool CollapsedTextIconHint(int X, int Y)
         {
-            bool flag;
+            bool shown;
             int line;
             TCollapsedRange collapsed;
-            TPoint tPoint, tPoint2;
+            TPoint iconSize, caret;
             TRect sense = default;
-            flag = false;
+            shown = false;
             if (CollapseStyle != TCollapseStyle.csLineSeparator)
             {
                 line = LineAtPos(ref Y);
                 if ((line >= 0) && (line <= (Lines.Count - 1)))
                 {
-                    tPoint = ProcessLine(Canvas, GetLineInfo(line), line, 5, GetLineRect(line), Borland.Vcl.Types.Unit.Point(X, Y));
+                    iconSize = ProcessLine(Canvas, GetLineInfo(line), line, 5, GetLineRect(line), Borland.Vcl.Types.Unit.Point(X, Y));
                     // ProcessLine mode 5 returns the size of the collapsed-text icon under the
                     // point. A width of 0 means the point is not over an icon.
-                    if (tPoint.X > 0)
+                    if (iconSize.X > 0)
                     {
                         collapsed = FCollapsed.GetCollapsed(line);
                         if (collapsed != null)
                         {
-                            tPoint2 = StrPosToCaretPos(collapsed.FPos);
-                            sense.TopLeft = CaretToMouse(tPoint2.X, tPoint2.Y);
-                            sense.Right = (sense.Left + tPoint.X);
-                            sense.Bottom = (sense.Top + tPoint.Y);
+                            caret = StrPosToCaretPos(collapsed.FPos);
+                            sense.TopLeft = CaretToMouse(caret.X, caret.Y);
+                            sense.Right = (sense.Left + iconSize.X);
+                            sense.Bottom = (sense.Top + iconSize.Y);
                             ShowCollapsedHint(line, sense);
-                            flag = true;
+                            shown = true;
                         }
                     }
                 }
             }
-            return flag;
+            return shown;
         }
 
         internal void SetCollapseBreakColor([In] TColor Value)
@@ -815,12 +814,12 @@ namespace lorvoRo
 
         internal bool InTextImageHint(int X, int Y)
         {
-            bool flag;
+            bool shown;
             int line;
-            TInTextImage obj2;
-            TPoint tPoint, tPoint2;
+            TInTextImage image;
+            TPoint tPoint, caret;
             TRect bounds;
-            flag = false;
+            shown = false;
             if (FInTextImageList != null)
             {
                 line = LineAtPos(ref Y);
@@ -831,27 +830,27 @@ namespace lorvoRo
                     // or -1 for none.
                     if (tPoint.X != -1)
                     {
-                        obj2 = InTextImages[tPoint.X];
-                        if (!string.IsNullOrEmpty(obj2.Hint))
+                        image = InTextImages[tPoint.X];
+                        if (!string.IsNullOrEmpty(image.Hint))
                         {
-                            tPoint2 = StrPosToCaretPos(obj2.Position);
+                            caret = StrPosToCaretPos(image.Position);
                             // The hint area ends at the caret point of the image position and is
                             // one image wide. It is then moved down by one line height, so the
                             // hint window opens below the line.
-                            FHintSense.BottomRight = CaretToMouse(tPoint2.X, tPoint2.Y);
+                            FHintSense.BottomRight = CaretToMouse(caret.X, caret.Y);
                             FHintSense.Left = (FHintSense.Right - FInTextImageList.Width);
                             FHintSense.Top = FHintSense.Bottom;
                             FHintSense.Bottom = (FHintSense.Top + SingleLineHeight(line));
                             tPoint = ClientToScreen(Borland.Vcl.Types.Unit.Point(FHintSense.Left, FHintSense.Bottom));
-                            bounds = FHint.CalcHintRect(Borland.Vcl.Forms.Unit.Screen.Width - tPoint.X, obj2.Hint, null);
+                            bounds = FHint.CalcHintRect(Borland.Vcl.Forms.Unit.Screen.Width - tPoint.X, image.Hint, null);
                             Borland.Vcl.Types.Unit.OffsetRect(ref bounds, tPoint.X, tPoint.Y);
-                            ShowHintWnd(obj2.Hint, bounds, FHintProps.TimeGutter);
-                            flag = true;
+                            ShowHintWnd(image.Hint, bounds, FHintProps.TimeGutter);
+                            shown = true;
                         }
                     }
                 }
             }
-            return flag;
+            return shown;
         }
 
         internal void SetLineStateDisplay([In] TLineStateDisplay Value)
@@ -867,20 +866,19 @@ namespace lorvoRo
         internal TList? GetInTextImages(int StartPos, int EndPos)
         {
             int index;
-            TInTextImage obj2;
-            int InitSource;
+            TInTextImage image;
+            int last;
             TList? list = null;
             if (FInTextImageList != null)
             {
-                var startIndex = 0;
-                InitSource = FInTextImages.Count - 1;
-                for (index = startIndex; index <= InitSource; index++)
+                last = FInTextImages.Count - 1;
+                for (index = 0; index <= last; index++)
                 {
-                    obj2 = FInTextImages[index];
+                    image = FInTextImages[index];
                     // Only images whose index exists in the image list and whose position lies
                     // within StartPos..EndPos are returned. The result is null, not empty, when
                     // none match.
-                    if ((obj2.ImageIndex >= 0) && ((obj2.ImageIndex < FInTextImageList.Count) && ((obj2.Position >= StartPos) && (obj2.Position <= EndPos))))
+                    if ((image.ImageIndex >= 0) && ((image.ImageIndex < FInTextImageList.Count) && ((image.Position >= StartPos) && (image.Position <= EndPos))))
                     {
                         if (list == null)
                             list = new TList();
@@ -908,11 +906,10 @@ namespace lorvoRo
         {
             TMarker marker;
             int index;
-            int InitSource;
+            int last;
             TList? list = null;
-            var startIndex = 0;
-            InitSource = FMarkers.Count - 1;
-            for (index = startIndex; index <= InitSource; index++)
+            last = FMarkers.Count - 1;
+            for (index = 0; index <= last; index++)
             {
                 marker = FMarkers.get_Items(index) as TMarker;
                 // With floating markers the match is by text position range. Otherwise it is by
@@ -1028,20 +1025,19 @@ namespace lorvoRo
 
         internal int GetLogTopLine()
         {
-            var log = LineToLog(TopLine, FTopSubLine);
-            return log;
+            return LineToLog(TopLine, FTopSubLine);
         }
 
         internal void SetLogTopLine(int Line)
         {
-            int num;
+            int maxTop;
             // Without soScrollLastLine the top is clamped so the last line stays at the bottom of
             // the view. With 100 logical lines and 30 visible, the top can be at most 70.
             if ((FOptions & TSyntaxMemoOptions.soScrollLastLine) == 0)
             {
-                num = FLineCount - VisibleLines();
-                if (Line > num)
-                    Line = num;
+                maxTop = FLineCount - VisibleLines();
+                if (Line > maxTop)
+                    Line = maxTop;
             }
             // LogToLine splits the logical index into a text line and a wrapped sub-line within
             // it.
