@@ -29,17 +29,17 @@ namespace lorvoRo
 			u.Command = Command;
 			if (u.Command < 300)
 			{
-                if (u.Command > 200)
+                if (u.Command > ecCmdConst.Unit.smColSelection)
                 {
 					SelectMode = TSyntSelectionMode.msColumn;
 					// Strip the selection offset so the switch below only sees the base move
 					// number.
-					u.Command -= 200;
+					u.Command -= ecCmdConst.Unit.smColSelection;
 				}
-                else if (u.Command > 100)
+                else if (u.Command > ecCmdConst.Unit.smSelection)
                 {
                     if (SelectMode == TSyntSelectionMode.msNone) SelectMode = TSyntSelectionMode.msNormal;
-                    u.Command -= 100;
+                    u.Command -= ecCmdConst.Unit.smSelection;
                 }
                 else if ((FOptions & TSyntaxMemoOptions.soKeepSelMode) == 0) SelectMode = TSyntSelectionMode.msNone;
 				// FShiftDown is true only for the duration of the move, so the caret setter can
@@ -55,16 +55,16 @@ namespace lorvoRo
                         {
                             case 0:
                                 break;
-                            case 1:
-                            case 20:
+                            case ecCmdConst.Unit.smLeft:
+                            case ecCmdConst.Unit.smLeftUp:
                                 // Command 20 always wraps to the end of the previous line at
                                 // column 0. Command 1 wraps there only under soKeepCaretInText,
                                 // and otherwise stays on the line.
-                                if ((FOptions & TSyntaxMemoOptions.soKeepCaretInText) == 0 && u.Command != 20 ||
+                                if ((FOptions & TSyntaxMemoOptions.soKeepCaretInText) == 0 && u.Command != ecCmdConst.Unit.smLeftUp ||
                                     FCaretPos.X > 0) CaretPos = SkipHidden(FCaretPos.X - 1, FCaretPos.Y, false);
                                 else CaretPos = SkipHidden(LineLength(FCaretPos.Y - 1), FCaretPos.Y - 1, false);
                                 break;
-                            case 2:
+                            case ecCmdConst.Unit.smRight:
                                 // Under soKeepCaretInText, moving right at the end of the line
                                 // wraps to column 0 of the next line; otherwise the caret may go
                                 // past the text.
@@ -72,55 +72,55 @@ namespace lorvoRo
                                     FCaretPos.X < LineLength(FCaretPos.Y)) CaretPos = SkipHidden(FCaretPos.X + 1, FCaretPos.Y, true);
                                 else CaretPos = SkipHidden(0, FCaretPos.Y + 1, true);
                                 break;
-                            case 3:
+                            case ecCmdConst.Unit.smUp:
                                 CaretPos = SkipHidden(FCaretPos.X, FCaretPos.Y - 1, false);
                                 break;
-                            case 4:
+                            case ecCmdConst.Unit.smDown:
                                 CaretPos = SkipHidden(FCaretPos.X, FCaretPos.Y + 1, true);
                                 break;
-                            case 5:
+                            case ecCmdConst.Unit.smWordLeft:
                                 CaretPos = FindPrevWordStart(this, FCaretPos);
                                 break;
-                            case 6:
+                            case ecCmdConst.Unit.smWordRight:
                                 CaretPos = FindNextWordEnd(this, FCaretPos);
                                 break;
-                            case 7:
+                            case ecCmdConst.Unit.smLineStart:
                                 CaretPos = Borland.Vcl.Types.Unit.Point(0, FCaretPos.Y);
                                 break;
-                            case 8:
+                            case ecCmdConst.Unit.smLineEnd:
                                 CaretPos = Borland.Vcl.Types.Unit.Point(LineLength(FCaretPos.Y), FCaretPos.Y);
                                 break;
-                            case 9:
+                            case ecCmdConst.Unit.smPageUp:
                                 // A page move keeps one line of overlap, so with 30 visible lines
                                 // the caret moves 29.
                                 CaretPos = SkipHidden(FCaretPos.X, FCaretPos.Y - VisibleLines() + 1, false);
                                 break;
-                            case 10:
+                            case ecCmdConst.Unit.smPageDown:
                                 CaretPos = SkipHidden(FCaretPos.X, FCaretPos.Y + VisibleLines() - 1, true);
                                 break;
-                            case 11:
+                            case ecCmdConst.Unit.smPageLeft:
                                 CaretPos = SkipHidden(FCaretPos.X + VisibleCols(), FCaretPos.Y, true);
                                 break;
-                            case 12:
+                            case ecCmdConst.Unit.smPageRight:
                                 CaretPos = SkipHidden(Math.Max(FCaretPos.X - VisibleCols(), 0), FCaretPos.Y, false);
                                 break;
-                            case 13:
+                            case ecCmdConst.Unit.smPageTop:
                                 CaretPos = SkipHidden(FCaretPos.X, TopLine, false);
                                 break;
-                            case 14:
+                            case ecCmdConst.Unit.smPageBottom:
                                 CaretPos = SkipHidden(FCaretPos.X, TopLine + VisibleLines() - 1, true);
                                 break;
-                            case 15:
+                            case ecCmdConst.Unit.smEditorTop:
                                 CaretPos = Borland.Vcl.Types.Unit.Point(0, 0);
                                 break;
-                            case 16:
+                            case ecCmdConst.Unit.smEditorBottom:
                                 CaretStrPos = Lines.TextLength();
                                 break;
-                            case 17:
+                            case ecCmdConst.Unit.smGotoXY:
                                 if (Data == null) return;
                                 CaretPos = (TPoint) Data;
                                 break;
-                            case 18:
+                            case ecCmdConst.Unit.smFirstLetter:
                                 if (FCaretPos.Y < Lines.Count)
                                 {
                                     // Home toggles. If the caret is already at or before the first
@@ -131,7 +131,7 @@ namespace lorvoRo
                                     CaretPos = Borland.Vcl.Types.Unit.Point(i, FCaretPos.Y);
                                 }
                                 break;
-                            case 19:
+                            case ecCmdConst.Unit.smLastLetter:
                                 if (FCaretPos.Y < Lines.Count)
                                 {
                                     i = LastNonSpaceIndex(Lines.get_Strings(FCaretPos.Y));
@@ -153,28 +153,28 @@ namespace lorvoRo
 			{
 				switch (u.Command)
 				{
-					case 301:
+					case ecCmdConst.Unit.smCopy:
 						CopyToClipboard();
 						break;
-					case 302:
+					case ecCmdConst.Unit.smCut:
 						CutToClipboard();
 						break;
-					case 303:
+					case ecCmdConst.Unit.smPaste:
 						PasteFromClipboard();
 						break;
-					case 304:
+					case ecCmdConst.Unit.smUndo:
 						Undo();
 						break;
-					case 305:
+					case ecCmdConst.Unit.smRedo:
 						Redo();
 						break;
-					case 306:
+					case ecCmdConst.Unit.smSelectAll:
 						SelectAll();
 						break;
-					case 307:
+					case ecCmdConst.Unit.smClearSelection:
 						ClearSelection();
 						break;
-                    case 308:
+                    case ecCmdConst.Unit.smCopyAsRTF:
 						if ((Options & TSyntaxMemoOptions.soCopyAsRTF) != 0) CopyToClipboard();
                         else
                         {
@@ -183,44 +183,44 @@ namespace lorvoRo
                             FOptions &= ~TSyntaxMemoOptions.soCopyAsRTF;
                         }
 						break;
-					case 311:
+					case ecCmdConst.Unit.smScrollUp:
 						ScrollPosY -= 1;
 						break;
-					case 312:
+					case ecCmdConst.Unit.smScrollDown:
 						ScrollPosY += 1;
 						break;
-					case 313:
+					case ecCmdConst.Unit.smScrollLeft:
 						ScrollPosX -= 1;
 						break;
-					case 314:
+					case ecCmdConst.Unit.smScrollRight:
 						ScrollPosX += 1;
 						break;
-					case 315:
+					case ecCmdConst.Unit.smScrollPageUp:
 						ScrollPosY -= VisibleLines();
 						break;
-					case 316:
+					case ecCmdConst.Unit.smScrollPageDown:
 						ScrollPosY += VisibleLines();
 						break;
-					case 317:
+					case ecCmdConst.Unit.smScrollPageLeft:
 						ScrollPosX -= VisibleCols();
 						break;
-					case 318:
+					case ecCmdConst.Unit.smScrollPageRight:
 						ScrollPosX += VisibleCols();
 						break;
-					case 319:
+					case ecCmdConst.Unit.smScrollAbsUp:
 						ScrollPosY = 0;
 						break;
-                    case 320:
+                    case ecCmdConst.Unit.smScrollAbsDown:
 						if (Lines.Count == 0) ScrollPosY = 0;
                         else ScrollPosY = LineToLog(Lines.Count - 1, GetLineInfo(Lines.Count - 1).LineCount - 1);
 						break;
-					case 321:
+					case ecCmdConst.Unit.smScrollAbsLeft:
 						ScrollPosX = 0;
 						break;
-					case 322:
+					case ecCmdConst.Unit.smScrollAbsRight:
 						ScrollPosX = 800;
 						break;
-					case 331:
+					case ecCmdConst.Unit.smDeleteLastChar:
 						// With overwritten blocks, backspace only removes the selection. At column
 						// 0 it deletes the preceding line break and so joins the lines.
 						if (HaveSelection() && (FOptions & TSyntaxMemoOptions.soOverwriteBlocks) != 0) ClearSelection();
@@ -249,7 +249,7 @@ namespace lorvoRo
 							CaretPos = Borland.Vcl.Types.Unit.Point(FCaretPos.X - 1, FCaretPos.Y);
 						}
 						break;
-					case 332:
+					case ecCmdConst.Unit.smDeleteChar:
 						if (HaveSelection() && (FOptions & TSyntaxMemoOptions.soOverwriteBlocks) != 0) ClearSelection();
                         else if (FCaretPos.Y < Lines.Count && FCaretPos.X < LineLength(FCaretPos.Y)) DeleteText(1);
                         else
@@ -266,31 +266,31 @@ namespace lorvoRo
 							DeleteText(1);
 						}
 						break;
-                    case 333:
+                    case ecCmdConst.Unit.smDeleteWord:
 						DeleteText(CountCharsForward(this, CaretStrPos));
 						break;
-					case 334:
+					case ecCmdConst.Unit.smDeleteLastWord:
 						DeleteText(-CountCharsBackward(this, CaretStrPos));
 						break;
-					case 335:
+					case ecCmdConst.Unit.smDeleteBOL:
 						// The deletion is capped at the line length, so a caret in the space past
 						// the end never deletes into the previous line.
 						DeleteText(-Math.Min(LineLength(FCaretPos.Y), FCaretPos.X));
 						break;
-					case 336:
+					case ecCmdConst.Unit.smDeleteEOL:
 						if (FCaretPos.X >= LineLength(FCaretPos.Y)) return;
                         DeleteText(LineLength(FCaretPos.Y) - FCaretPos.X);
 						break;
-					case 337:
+					case ecCmdConst.Unit.smDeleteLine:
 						if (Lines.Count <= FCaretPos.Y) return;
                         CaretPos = Borland.Vcl.Types.Unit.Point(0, FCaretPos.Y);
 						DeleteText(Lines.LineSpace(FCaretPos.Y));
 						break;
-					case 338:
+					case ecCmdConst.Unit.smClearAll:
 						CaretPos = Borland.Vcl.Types.Unit.Point(0, 0);
 						DeleteText(Lines.TextLength());
 						break;
-					case 341:
+					case ecCmdConst.Unit.smChar:
 						if (Data == null) return;
 						char c = (char) Data;
 						// Control characters below 32 are ignored; line breaks and tabs come
@@ -321,30 +321,30 @@ namespace lorvoRo
 							FOnInsertChar(this, c, CaretStrPos - 1);
 						}
 						break;
-					case 342:
+					case ecCmdConst.Unit.smString:
 						if (Data == null) return;
 						InsertText(Data as string);
 						break;
-					case 339:
+					case ecCmdConst.Unit.smLineBreak:
 						// The new line takes the indentation of the line this one belongs to, as
 						// found by FindParentIndentLine.
 						if ((FOptions & TSyntaxMemoOptions.soAutoIndentMode) != 0)
 							InsertText("\r\n" + MakeIndentString(this, FindParentIndentLine(this, FCaretPos.Y, FCaretPos.X + 1)));
 						else InsertText("\r\n");
 						break;
-                    case 340:
+                    case ecCmdConst.Unit.smInsertLine:
 						// Opens a new line after the caret but leaves the caret where it was.
 						TPoint temp1 = CaretPos;
 						InsertText("\r\n");
 						CaretPos = temp1;
 						break;
-					case 350:
+					case ecCmdConst.Unit.smBlockIndent:
 						ShiftSelection(FBlockIndent, false);
 						break;
-					case 351:
+					case ecCmdConst.Unit.smBlockUnindent:
 						ShiftSelection(-FBlockIndent, false);
 						break;
-					case 352:
+					case ecCmdConst.Unit.smTab:
 						TPoint temp2;
 						TTabMode mode = TabMode;
                         switch (mode)
@@ -369,111 +369,111 @@ namespace lorvoRo
                                 break;
                         }
 						break;
-					case 353:
+					case ecCmdConst.Unit.smTabChar:
 						InsertText("\t");
 						break;
-					case 360:
-					case 361:
-					case 362:
-					case 363:
+					case ecCmdConst.Unit.smUpperCase:
+					case ecCmdConst.Unit.smLowerCase:
+					case ecCmdConst.Unit.smToggleCase:
+					case ecCmdConst.Unit.smTitleCase:
 						WordRangeAtPos(CaretPos, ref l, ref i);
 						if (i <= l) return;
                         // The offset from 360 selects the case change, 0 to 3. The range runs from
                         // l to i, and an empty word returns early.
-                        ChangeTextCase(this, l, i - l, u.Command - 360);
+                        ChangeTextCase(this, l, i - l, u.Command - ecCmdConst.Unit.smUpperCase);
 						break;
-					case 365:
-					case 366:
-					case 367:
-					case 368:
+					case ecCmdConst.Unit.smUpperCaseBlock:
+					case ecCmdConst.Unit.smLowerCaseBlock:
+					case ecCmdConst.Unit.smToggleCaseBlock:
+					case ecCmdConst.Unit.smTitleCaseBlock:
 						// With no selection, only the character at the caret changes. A column
 						// selection needs the block-aware variant.
-						if (!HaveSelection()) ChangeTextCase(this, CaretStrPos, 1, u.Command - 365);
-                        else if (SelectMode != TSyntSelectionMode.msColumn) ChangeTextCase(this, FSelStart, FSelLength, u.Command - 365);
-                        else ChangeBlockCase(this, u.Command - 365);
+						if (!HaveSelection()) ChangeTextCase(this, CaretStrPos, 1, u.Command - ecCmdConst.Unit.smUpperCaseBlock);
+                        else if (SelectMode != TSyntSelectionMode.msColumn) ChangeTextCase(this, FSelStart, FSelLength, u.Command - ecCmdConst.Unit.smUpperCaseBlock);
+                        else ChangeBlockCase(this, u.Command - ecCmdConst.Unit.smUpperCaseBlock);
 						break;
-					case 371:
+					case ecCmdConst.Unit.smInsertMode:
 						ReplaceMode = false;
 						break;
-					case 372:
+					case ecCmdConst.Unit.smOverwriteMode:
 						ReplaceMode = true;
 						break;
-					case 373:
+					case ecCmdConst.Unit.smToggleMode:
 						ReplaceMode = !ReplaceMode;
 						break;
-					case 374:
+					case ecCmdConst.Unit.smNormalSelect:
 						SelectMode = TSyntSelectionMode.msNormal;
 						break;
-					case 375:
+					case ecCmdConst.Unit.smColumnSelect:
 						SelectMode = TSyntSelectionMode.msColumn;
 						break;
-					case 376:
+					case ecCmdConst.Unit.smLineSelect:
 						SelectMode = TSyntSelectionMode.msLine;
 						break;
-					case 401:
-					case 402:
-					case 403:
-					case 404:
-					case 405:
-					case 406:
-					case 407:
-					case 408:
-					case 409:
-					case 410:
+					case ecCmdConst.Unit.smGotoBookmark0:
+					case ecCmdConst.Unit.smGotoBookmark1:
+					case ecCmdConst.Unit.smGotoBookmark2:
+					case ecCmdConst.Unit.smGotoBookmark3:
+					case ecCmdConst.Unit.smGotoBookmark4:
+					case ecCmdConst.Unit.smGotoBookmark5:
+					case ecCmdConst.Unit.smGotoBookmark6:
+					case ecCmdConst.Unit.smGotoBookmark7:
+					case ecCmdConst.Unit.smGotoBookmark8:
+					case ecCmdConst.Unit.smGotoBookmark9:
 						// Commands 401 to 410 map to bookmarks 0 to 9, and 411 to 420 toggle the
 						// same slots.
-						GotoBookmark(u.Command - 401);
+						GotoBookmark(u.Command - ecCmdConst.Unit.smGotoBookmark0);
 						break;
-					case 411:
-					case 412:
-					case 413:
-					case 414:
-					case 415:
-					case 416:
-					case 417:
-					case 418:
-					case 419:
-					case 420:
-						ToggleBookmark(u.Command - 411);
+					case ecCmdConst.Unit.smSetBookmark0:
+					case ecCmdConst.Unit.smSetBookmark1:
+					case ecCmdConst.Unit.smSetBookmark2:
+					case ecCmdConst.Unit.smSetBookmark3:
+					case ecCmdConst.Unit.smSetBookmark4:
+					case ecCmdConst.Unit.smSetBookmark5:
+					case ecCmdConst.Unit.smSetBookmark6:
+					case ecCmdConst.Unit.smSetBookmark7:
+					case ecCmdConst.Unit.smSetBookmark8:
+					case ecCmdConst.Unit.smSetBookmark9:
+						ToggleBookmark(u.Command - ecCmdConst.Unit.smSetBookmark0);
 						break;
-					case 430:
+					case ecCmdConst.Unit.smDropMarker:
 						if (Data == null) DropMarker(CaretPos);
                         else DropMarker((TPoint) Data);
 						break;
-					case 431:
+					case ecCmdConst.Unit.smCollectMarker:
 						CollectMarker();
 						break;
-					case 432:
+					case ecCmdConst.Unit.smSwapMarker:
 						SwapMarker();
 						break;
-					case 433:
+					case ecCmdConst.Unit.smChangeRangeSide:
 						JumpToMatchDelim();
 						break;
-					case 520:
+					case ecCmdConst.Unit.smToggleCollapse:
 						ToggleCollapse(FCaretPos.Y);
 						break;
-					case 521:
+					case ecCmdConst.Unit.smCollapse:
 						CollapseNearest(FCaretPos.Y);
 						break;
-					case 522:
+					case ecCmdConst.Unit.smExpand:
 						// This only expands, so it acts only when the line reports state 1.
 						if (IsLineCollapsed(FCaretPos.Y) != 1) return;
                         ToggleCollapse(FCaretPos.Y);
 						break;
-					case 523:
+					case ecCmdConst.Unit.smFullCollapse:
 						FullCollapse();
 						break;
-					case 524:
+					case ecCmdConst.Unit.smFullExpand:
 						FullExpand();
 						break;
-					case 525:
+					case ecCmdConst.Unit.smCollapseSelection:
 						// The arguments are text offsets, from selection start to selection end.
 						CollapseLines(this.FSelStart, this.FSelStart + this.FSelLength);
 						break;
-					case 530:
+					case ecCmdConst.Unit.smToggleNonPrinted:
 						NonPrinted.Visible = !NonPrinted.Visible;
 						break;
-					case 550:
+					case ecCmdConst.Unit.smIncrementalSearch:
 						IncSearchStart(-1);
 						break;
 				}
@@ -489,119 +489,119 @@ namespace lorvoRo
 			if (Command < 300) Command %= 100;
 			switch (Command)
 			{
-				case 1:
+				case ecCmdConst.Unit.smLeft:
 					if ((FOptions & TSyntaxMemoOptions.soKeepCaretInText) != 0)
 						return FCaretPos.X > 0 || FCaretPos.Y > 0;
 					return FCaretPos.X > 0;
-				case 3:
-				case 9:
+				case ecCmdConst.Unit.smUp:
+				case ecCmdConst.Unit.smPageUp:
 					return FCaretPos.Y > 0;
-				case 4:
-				case 10:
-				case 14:
-				case 16:
+				case ecCmdConst.Unit.smDown:
+				case ecCmdConst.Unit.smPageDown:
+				case ecCmdConst.Unit.smPageBottom:
+				case ecCmdConst.Unit.smEditorBottom:
 					return FCaretPos.Y < Lines.Count - 1;
-				case 7:
-				case 11:
-				case 13:
-				case 15:
+				case ecCmdConst.Unit.smLineStart:
+				case ecCmdConst.Unit.smPageLeft:
+				case ecCmdConst.Unit.smPageTop:
+				case ecCmdConst.Unit.smEditorTop:
 					return FCaretPos.X > 0;
-				case 8:
+				case ecCmdConst.Unit.smLineEnd:
 					return FCaretPos.X < LineLength(FCaretPos.Y) - 1;
-				case 17:
+				case ecCmdConst.Unit.smGotoXY:
 					return Data != null;
-				case 301:
-				case 308:
+				case ecCmdConst.Unit.smCopy:
+				case ecCmdConst.Unit.smCopyAsRTF:
 					return HaveSelection();
-				case 302:
-				case 307:
+				case ecCmdConst.Unit.smCut:
+				case ecCmdConst.Unit.smClearSelection:
 					return HaveSelection() && !ReadOnly && CanClearSelection();
-				case 303:
+				case ecCmdConst.Unit.smPaste:
 					return CanPaste;
-				case 304:
+				case ecCmdConst.Unit.smUndo:
 					return CanUndo;
-				case 305:
+				case ecCmdConst.Unit.smRedo:
 					return CanRedo();
-				case 306:
+				case ecCmdConst.Unit.smSelectAll:
 					return Lines.Count > 0;
-				case 311:
-				case 315:
-				case 319:
+				case ecCmdConst.Unit.smScrollUp:
+				case ecCmdConst.Unit.smScrollPageUp:
+				case ecCmdConst.Unit.smScrollAbsUp:
 					return ScrollPosY > 0;
-				case 312:
-				case 316:
-				case 320:
+				case ecCmdConst.Unit.smScrollDown:
+				case ecCmdConst.Unit.smScrollPageDown:
+				case ecCmdConst.Unit.smScrollAbsDown:
 					return ScrollPosY < FLineCount - 2;
-				case 313:
-				case 317:
-				case 321:
+				case ecCmdConst.Unit.smScrollLeft:
+				case ecCmdConst.Unit.smScrollPageLeft:
+				case ecCmdConst.Unit.smScrollAbsLeft:
 					return ScrollPosX > 0;
-				case 331:
+				case ecCmdConst.Unit.smDeleteLastChar:
 					return !ReadOnly && (FCaretPos.X > 0 || FCaretPos.Y > 0);
-				case 332:
-				case 333:
-				case 334:
-				case 335:
-				case 336:
-				case 337:
-				case 338:
-				case 350:
-				case 351:
+				case ecCmdConst.Unit.smDeleteChar:
+				case ecCmdConst.Unit.smDeleteWord:
+				case ecCmdConst.Unit.smDeleteLastWord:
+				case ecCmdConst.Unit.smDeleteBOL:
+				case ecCmdConst.Unit.smDeleteEOL:
+				case ecCmdConst.Unit.smDeleteLine:
+				case ecCmdConst.Unit.smClearAll:
+				case ecCmdConst.Unit.smBlockIndent:
+				case ecCmdConst.Unit.smBlockUnindent:
 					return !ReadOnly && Lines.Count > 0;
-				case 339:
-				case 340:
-				case 352:
-				case 353:
+				case ecCmdConst.Unit.smLineBreak:
+				case ecCmdConst.Unit.smInsertLine:
+				case ecCmdConst.Unit.smTab:
+				case ecCmdConst.Unit.smTabChar:
 					return !ReadOnly && CanInsertText(CaretStrPos);
-				case 341:
-				case 342:
+				case ecCmdConst.Unit.smChar:
+				case ecCmdConst.Unit.smString:
 					return Data != null && !ReadOnly && CanInsertText(CaretStrPos);
-				case 360:
-				case 361:
-				case 362:
-				case 363:
+				case ecCmdConst.Unit.smUpperCase:
+				case ecCmdConst.Unit.smLowerCase:
+				case ecCmdConst.Unit.smToggleCase:
+				case ecCmdConst.Unit.smTitleCase:
 					WordRangeAtPos(CaretPos, ref i, ref j);
 					return j > i && !ReadOnly;
-				case 365:
-				case 366:
-				case 367:
-				case 373:
+				case ecCmdConst.Unit.smUpperCaseBlock:
+				case ecCmdConst.Unit.smLowerCaseBlock:
+				case ecCmdConst.Unit.smToggleCaseBlock:
+				case ecCmdConst.Unit.smToggleMode:
 					return !ReadOnly;
-				case 371:
+				case ecCmdConst.Unit.smInsertMode:
 					return !ReadOnly && ReplaceMode;
-				case 372:
+				case ecCmdConst.Unit.smOverwriteMode:
 					return !ReadOnly && !ReplaceMode;
-				case 375:
+				case ecCmdConst.Unit.smColumnSelect:
 					return (FOptions & TSyntaxMemoOptions.soEnableBlockSel) != 0;
-				case 401:
-				case 402:
-				case 403:
-				case 404:
-				case 405:
-				case 406:
-				case 407:
-				case 408:
-				case 409:
-				case 410:
+				case ecCmdConst.Unit.smGotoBookmark0:
+				case ecCmdConst.Unit.smGotoBookmark1:
+				case ecCmdConst.Unit.smGotoBookmark2:
+				case ecCmdConst.Unit.smGotoBookmark3:
+				case ecCmdConst.Unit.smGotoBookmark4:
+				case ecCmdConst.Unit.smGotoBookmark5:
+				case ecCmdConst.Unit.smGotoBookmark6:
+				case ecCmdConst.Unit.smGotoBookmark7:
+				case ecCmdConst.Unit.smGotoBookmark8:
+				case ecCmdConst.Unit.smGotoBookmark9:
 					// A slot value of -1 means the bookmark is not set.
-					return get_Bookmarks(Command - 401) != -1;
-				case 431:
-				case 432:
+					return get_Bookmarks(Command - ecCmdConst.Unit.smGotoBookmark0) != -1;
+				case ecCmdConst.Unit.smCollectMarker:
+				case ecCmdConst.Unit.smSwapMarker:
 					return FMarkers.Count > 0;
-				case 520:
+				case ecCmdConst.Unit.smToggleCollapse:
 					return IsLineCollapsed(CaretPos.Y) >= 0;
-				case 521:
+				case ecCmdConst.Unit.smCollapse:
 					i = IsLineCollapsed(FCaretPos.Y);
 					// Collapsing to the nearest block is allowed for states 0, -1 and -2, but not
 					// for an already collapsed line (1).
 					return i == 0 || i == -1 || i == -2;
-				case 522:
+				case ecCmdConst.Unit.smExpand:
 					return IsLineCollapsed(FCaretPos.Y) == 1;
-				case 523:
+				case ecCmdConst.Unit.smFullCollapse:
 					return SyntObj != null || FUserRanges.FCollapsible.Count > 0;
-				case 524:
+				case ecCmdConst.Unit.smFullExpand:
 					return FCollapsed.Count > 0;
-				case 525:
+				case ecCmdConst.Unit.smCollapseSelection:
 					// Only a stream selection that spans at least two lines can be collapsed.
 					return SelectMode != TSyntSelectionMode.msColumn && FSelLength > 0 &&
 						StrPosToCaretPos(FSelStart).Y < StrPosToCaretPos(FSelStart + FSelLength).Y;
