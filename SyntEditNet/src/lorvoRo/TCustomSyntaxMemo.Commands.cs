@@ -297,20 +297,12 @@ namespace lorvoRo
 						// through their own commands.
 						if (c < 32) return;
 						{
-							int lineCount = Lines.Count;
-							TPoint caret = CaretPos;
-							TPoint linePos;
-							if (lineCount > caret.Y)
-							{
-							    linePos = CaretPos;
-							    i = LineLength(linePos.Y);
-							}
+							if (Lines.Count > CaretPos.Y) i = LineLength(CaretPos.Y);
 							else i = 0;
-							TPoint insertPos = CaretPos;
                             // Overwrite mode replaces a character only when the caret is inside
                             // the line's text and nothing is selected. Past the end of the line,
                             // or with a selection, the character is inserted instead.
-                            if (insertPos.X < i && FReplaceMode && FSelLength == 0)
+                            if (CaretPos.X < i && FReplaceMode && FSelLength == 0)
                             {
                                 if (ReplaceText(CaretStrPos, 1, c.ToString())) CaretStrPos += 1;
                             }
@@ -334,9 +326,9 @@ namespace lorvoRo
 						break;
                     case ecCmdConst.Unit.smInsertLine:
 						// Opens a new line after the caret but leaves the caret where it was.
-						TPoint temp1 = CaretPos;
+						TPoint oldCaret = CaretPos;
 						InsertText("\r\n");
-						CaretPos = temp1;
+						CaretPos = oldCaret;
 						break;
 					case ecCmdConst.Unit.smBlockIndent:
 						ShiftSelection(FBlockIndent, false);
@@ -345,16 +337,13 @@ namespace lorvoRo
 						ShiftSelection(-FBlockIndent, false);
 						break;
 					case ecCmdConst.Unit.smTab:
-						TPoint temp2;
-						TTabMode mode = TabMode;
-                        switch (mode)
+                        switch (TabMode)
                         {
                             case TTabMode.tmSpaces:
                             case TTabMode.tmSmartTab:
                                 // Tab stops are computed in logical columns, so tab characters
                                 // already in the line count at their displayed width.
-                                temp2 = LinesPosToLog(FCaretPos);
-                                i = temp2.X;
+                                i = LinesPosToLog(FCaretPos).X;
                                 if (TabMode == TTabMode.tmSpaces) j = TabList.NextTab(i);
 							    else j = FindNextWordStartLog(this, i, FCaretPos.Y);
                                 // Inside the text, the gap is filled with spaces. At or past the
@@ -676,30 +665,30 @@ namespace lorvoRo
 
 		public void ExportToRtf([In] string FileName)
 		{
-			TRTFSyntExport temp = new TRTFSyntExport(null);
+			TRTFSyntExport exporter = new TRTFSyntExport(null);
 			// The exporter is freed in finally, even when saving fails.
 			try
 			{
-				temp.SyntMemo = this;
-				temp.SaveToFile(FileName);
+				exporter.SyntMemo = this;
+				exporter.SaveToFile(FileName);
 			}
 			finally
 			{
-				temp.Free();
+				exporter.Free();
 			}
 		}
 
 		public void ExportToHTML([In] string FileName)
 		{
-			THTMLSyntExport temp = new THTMLSyntExport(null);
+			THTMLSyntExport exporter = new THTMLSyntExport(null);
 			try
 			{
-				temp.SyntMemo = this;
-				temp.SaveToFile(FileName);
+				exporter.SyntMemo = this;
+				exporter.SaveToFile(FileName);
 			}
 			finally
 			{
-				temp.Free();
+				exporter.Free();
 			}
 		}
 
@@ -727,7 +716,7 @@ namespace lorvoRo
 
 		public void InsertText(string s)
 		{
-			bool flag;
+			bool padded;
 			int pos;
 			// Null or empty text does nothing. Insertion also stops silently if a selection cannot
 			// be cleared or the caret position does not accept text.
@@ -747,13 +736,13 @@ namespace lorvoRo
 						    // example, caret X=8 on a 5-character line turns "ab" into "   ab".
 						    if (FCaretPos.Y >= Lines.Count || FCaretPos.X <= LineLength(FCaretPos.Y) || s == "\r\n") ur = 0;
 						    else ur = 1;
-						    flag = ur != 0;
-                            if (flag) s = Borland.Delphi.System.Unit.StringOfChar(' ', FCaretPos.X - LineLength(FCaretPos.Y)) + s;
+						    padded = ur != 0;
+                            if (padded) s = Borland.Delphi.System.Unit.StringOfChar(' ', FCaretPos.X - LineLength(FCaretPos.Y)) + s;
 						    pos = CaretStrPos;
                             // Padded text bypasses synchronized editing. Otherwise SyncInsDelOper
                             // may apply the insert itself, and only when it declines is the undo
                             // record written and the text inserted here.
-                            if (flag || !SyncInsDelOper(ref pos, 0, s))
+                            if (padded || !SyncInsDelOper(ref pos, 0, s))
                             {
                                 AddUndo(TTextOperation.toInsert, s, "", pos, true);
                                 IntInsertText(pos, s);
@@ -774,48 +763,48 @@ namespace lorvoRo
 
 		public void DeleteText(int Count)
 		{
-		    int TextLen;
-			TextLen = CaretStrPos;
+		    int pos;
+			pos = CaretStrPos;
 			// A positive Count deletes forward from the caret and a negative Count deletes
 			// backward. The flag is passed to the undo record.
-			bool oldCount = Count > 0;
+			bool deleteForward = Count > 0;
             if (Count < 0)
             {
-                if (TextLen == 0) return;
+                if (pos == 0) return;
 			    Count = -Count;
                 // A backward delete longer than the text before the caret is clamped at offset 0.
                 // For example, caret 3 with Count -5 deletes 3 characters from 0.
-                if (TextLen < Count)
+                if (pos < Count)
                 {
-                    Count = TextLen;
-					TextLen = 0;
+                    Count = pos;
+					pos = 0;
 				}
-                else TextLen -= Count;
+                else pos -= Count;
             }
 			// Deletion never runs past the end of the text, and a zero result does nothing.
-			Count = Math.Min(Count, Lines.TextLength() - TextLen);
-			if (Count > 0 && CanDeleteText(TextLen, Count))
+			Count = Math.Min(Count, Lines.TextLength() - pos);
+			if (Count > 0 && CanDeleteText(pos, Count))
 			{
 				BeginUpdate();
 				try
 				{
 					// If either end of the range falls inside a two-character line break, the
 					// range is widened so a break is never split in half.
-					if (IsInsideLineBreak(this, Count + TextLen)) Count++;
-					if (IsInsideLineBreak(this, TextLen))
+					if (IsInsideLineBreak(this, Count + pos)) Count++;
+					if (IsInsideLineBreak(this, pos))
 					{
 						Count++;
-						TextLen--;
+						pos--;
 					}
 
-				    if (!SyncInsDelOper(ref TextLen, -Count, ""))
+				    if (!SyncInsDelOper(ref pos, -Count, ""))
                     {
-                        // SubString is 1-based, hence TextLen + 1 for the 0-based offset.
-                        AddUndo(TTextOperation.toDelete, "", Lines.SubString(TextLen + 1, Count), TextLen, !oldCount);
-                        IntDeleteText(TextLen, Count);
+                        // SubString is 1-based, hence pos + 1 for the 0-based offset.
+                        AddUndo(TTextOperation.toDelete, "", Lines.SubString(pos + 1, Count), pos, !deleteForward);
+                        IntDeleteText(pos, Count);
                     }
 
-				    if (!FExternCaretChange) CaretStrPos = TextLen;
+				    if (!FExternCaretChange) CaretStrPos = pos;
 				}
 				finally
 				{
@@ -827,13 +816,12 @@ namespace lorvoRo
 		public void MoveText(TPoint toCaretPos, bool Copying)
 		{
 		    int right;
-		    // This local hides the property of the same name, so assignments below move only the
-		    // insert offset. The caret changes through SetSelection.
-		    int CaretStrPos;
+		    // Assignments to insertPos below move only the insert offset. The caret changes through
+		    // SetSelection.
+		    int insertPos;
 		    int left;
 		    int spaces;
-		    int p;
-		    string s;
+		    string lastLine;
 		    TStringList strs;
 			// The target must lie outside the selection and on an existing line or the one just
 			// after the last.
@@ -848,27 +836,27 @@ namespace lorvoRo
 						{
 							if (SelectMode != TSyntSelectionMode.msColumn)
 							{
-							    CaretStrPos = CaretPosToStrPos(toCaretPos);
-							    string s1 = Lines.SubString(FSelStart + 1, FSelLength);
+							    insertPos = CaretPosToStrPos(toCaretPos);
+							    string movedText = Lines.SubString(FSelStart + 1, FSelLength);
 							    spaces = toCaretPos.X - LineLength(toCaretPos.Y);
 							    if (!Copying)
 							    {
 							        // In a move, the source is deleted first, so a target after it
 							        // shifts back by the selection length. For example, selection
 							        // 10..15 with target 30 inserts at 25.
-							        if (CaretStrPos > FSelStart) CaretStrPos -= FSelLength;
-							        AddUndo(TTextOperation.toDelete, "", s1, FSelStart, true);
+							        if (insertPos > FSelStart) insertPos -= FSelLength;
+							        AddUndo(TTextOperation.toDelete, "", movedText, FSelStart, true);
 							        IntDeleteText(FSelStart, FSelLength);
 							    }
 
-							    if (spaces > 0) s1 = Borland.Delphi.System.Unit.StringOfChar(' ', spaces) + s1;
+							    if (spaces > 0) movedText = Borland.Delphi.System.Unit.StringOfChar(' ', spaces) + movedText;
 							    else spaces = 0;
-							    AddUndo(TTextOperation.toInsert, s1, "", CaretStrPos, true);
-							    IntInsertText(CaretStrPos, s1);
-							    CaretStrPos += spaces;
+							    AddUndo(TTextOperation.toInsert, movedText, "", insertPos, true);
+							    IntInsertText(insertPos, movedText);
+							    insertPos += spaces;
 							    // The padding spaces are excluded, so the new selection covers
 							    // exactly the moved text.
-							    SetSelection(CaretStrPos, (s1?.Length ?? 0) - spaces);
+							    SetSelection(insertPos, (movedText?.Length ?? 0) - spaces);
 							}
 							else
 							{
@@ -888,11 +876,10 @@ namespace lorvoRo
 									strs.Text = GetSelText();
 									if (!Copying) ClearSelection();
 									InsertTextBlock(strs, toCaretPos);
-                                    p = toCaretPos.X;
-                                    s = strs.get_Strings(strs.Count - 1);
+                                    lastLine = strs.get_Strings(strs.Count - 1);
                                     // The caret ends after the last line of the inserted block,
                                     // offset by the target column.
-                                    CaretPos = Borland.Vcl.Types.Unit.Point(p + (s?.Length ?? 0), toCaretPos.Y + strs.Count - 1);
+                                    CaretPos = Borland.Vcl.Types.Unit.Point(toCaretPos.X + (lastLine?.Length ?? 0), toCaretPos.Y + strs.Count - 1);
 								}
 								finally
 								{
