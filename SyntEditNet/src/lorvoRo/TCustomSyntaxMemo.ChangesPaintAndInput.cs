@@ -16,8 +16,8 @@ namespace lorvoRo {
 		private const int ssCtrlFlag = 4;
 		private const int ssDoubleFlag = 64;
 		private const int csDestroyingFlag = 8;
-		private const int CommandChar = 341;
-		private const int CommandMouseSelect = 117;
+		private const int CommandChar = ecCmdConst.Unit.smChar;
+		private const int CommandMouseSelect = ecCmdConst.Unit.smSelGotoXY;
 		private const int ActivateMessage = 45316;
 
 		/// <summary>
@@ -934,7 +934,7 @@ namespace lorvoRo {
 							if ( ( h0 != null ? h0.Length : 0 ) > 0 )
 								IncSearchStr = FIncSearchStr.Substring ( 0, FIncSearchStr.Length - 1 );
 						}
-					else if ( Key <= 46 && ( Key != Borland.Vcl.Windows.Unit.VK_SPACE && Key != Borland.Vcl.Windows.Unit.VK_SHIFT ) )
+					else if ( Key <= Borland.Vcl.Windows.Unit.VK_DELETE && ( Key != Borland.Vcl.Windows.Unit.VK_SPACE && Key != Borland.Vcl.Windows.Unit.VK_SHIFT ) )
 						IncSearchStop ();
 				}
 			else if ( Key != Borland.Vcl.Windows.Unit.VK_SHIFT && Key != Borland.Vcl.Windows.Unit.VK_CONTROL && 
