@@ -117,41 +117,41 @@ namespace lorvoRo {
 				Count = S != null ? S.Length : 0;
 			int Caret;
 			int Delta;
-			Borland.Vcl.Classes.TList Iterator;
-			int i0;
+			Borland.Vcl.Classes.TList SyncPositions;
+			int i;
 			// Delta is the net length change per position. For example, Count = -3 with S = "ab"
 			// gives Delta = -1.
 			Delta = Count;
 			if ( Count < 0 )
 				Delta += S != null ? S.Length : 0;
-			Iterator = FSyncEditing.GetSyncPositions ( Pos, Count );
-			bool Result = Iterator != null;
+			SyncPositions = FSyncEditing.GetSyncPositions ( Pos, Count );
+			bool Result = SyncPositions != null;
 			if ( Result )
 				{
 					try
 						{
 							// The analyzer is told of the change once, at the first sync position,
 							// rather than once per edit.
-							if ( SyntObj != null && Iterator.Count > 0 )
-								SyntObj.ChangedAtPos ( (int) Iterator [ 0 ] );
+							if ( SyntObj != null && SyncPositions.Count > 0 )
+								SyntObj.ChangedAtPos ( (int) SyncPositions [ 0 ] );
 							// Positions are edited from last to first, so an edit never shifts the
 							// offsets of the positions still to be handled. Pos is moved by Delta
 							// for every edited position that lies before it.
-							i0 = Iterator.Count - 1;
-							if ( i0 >= 0 )
+							i = SyncPositions.Count - 1;
+							if ( i >= 0 )
 							    do
 									{
-										Caret = (int) Iterator [ i0 ];
+										Caret = (int) SyncPositions [ i ];
 										if ( Caret < Pos )
 											Pos += Delta;
 										if ( Count < 0 )
 											{
-												string AuxStr1;
+												string DeletedText;
 												// The deleted text is read before deleting so that
 												// undo can restore it. SubString here is given Caret
 												// + 1, while the delete takes Caret itself.
-												AuxStr1 = Lines.SubString ( Caret + 1, -Count );
-												AddUndo ( TTextOperation.toDelete, "", AuxStr1, Caret, false );
+												DeletedText = Lines.SubString ( Caret + 1, -Count );
+												AddUndo ( TTextOperation.toDelete, "", DeletedText, Caret, false );
 												IntDeleteText ( Caret, -Count );
 											}
 										if (( S != null ? S.Length : 0) > 0)
@@ -159,14 +159,14 @@ namespace lorvoRo {
 												AddUndo ( TTextOperation.toInsert, S, "", Caret, true );
 												IntInsertText ( Caret, S );
 											}
-										i0 = i0 - 1;
+										i = i - 1;
 									}
-								while ( ! ((i0 == -1)));
+								while ( ! ((i == -1)));
 						}
 					finally
 						{
 							// The position list is owned here and freed even when an edit throws.
-							Iterator.Free ();
+							SyncPositions.Free ();
 						}
 				}
 			return Result;
@@ -180,20 +180,20 @@ namespace lorvoRo {
 		internal void ApplyStyles ( Borland.Vcl.Graphics.TCanvas Canvas, Borland.Vcl.Classes.TList List,
 			bool OnlyDyno )
 		{
-			int i1;
+			int Limit;
 			ixteLio.TStyleEntry Entry;
-			i1 = List.Count - 1;
-			int i2 = 0;
-			if ( i1 >= i2 )
+			Limit = List.Count - 1;
+			int i = 0;
+			if ( Limit >= i )
 				{
-					i1 = i1 + 1;
+					Limit = Limit + 1;
 					do {
-							Entry = List [ i2 ] as ixteLio.TStyleEntry;
+							Entry = List [ i ] as ixteLio.TStyleEntry;
 							if ( OnlyDyno ^ ! Entry.IsDynoStyle )
 								ApplyStyle ( Canvas, Entry.Style );
-							i2 = i2 + 1;
+							i = i + 1;
 						}
-					while ( ! (i2 == i1));
+					while ( ! (i == Limit));
 				}
 			// Hidden-text colouring is applied once, on the control's own canvas, after the static
 			// pass. The flag is cleared so the dynamic pass does not apply it again.
@@ -219,12 +219,12 @@ namespace lorvoRo {
 			FVertAlignment = ixteLio.TVertAlignment.vaCenter;
 			if ( SyntObj != null )
 				{
-					ixteLio.TSyntaxFormat AuxVar1 = SyntObj.Owner.DefaultStyle;
-					if ( AuxVar1.BgColor != Borland.Vcl.Graphics.Unit.clNone )
-						Canvas.Brush.Color = AuxVar1.BgColor;
-					FVertAlignment = AuxVar1.VertAlignment;
-					Canvas.Font = AuxVar1.Font;
-					if ( AuxVar1.Font.Color == Borland.Vcl.Graphics.Unit.clNone )
+					ixteLio.TSyntaxFormat DefStyle = SyntObj.Owner.DefaultStyle;
+					if ( DefStyle.BgColor != Borland.Vcl.Graphics.Unit.clNone )
+						Canvas.Brush.Color = DefStyle.BgColor;
+					FVertAlignment = DefStyle.VertAlignment;
+					Canvas.Font = DefStyle.Font;
+					if ( DefStyle.Font.Color == Borland.Vcl.Graphics.Unit.clNone )
 						Canvas.Font.Color = Font.Color;
 				}
 			else
@@ -283,12 +283,12 @@ namespace lorvoRo {
 			AppliedStyles = new Borland.Vcl.Contnrs.TObjectList ();
 			try
 				{
-					int se0;
+					int StyleFlags;
 					if ( Equals ( Canvas, this.Canvas ) )
-						se0 = 255;
+						StyleFlags = 255;
 					else
-						se0 = 55;
-					Result = GetStyleList ( CurPos, AppliedStyles, se0 );
+						StyleFlags = 55;
+					Result = GetStyleList ( CurPos, AppliedStyles, StyleFlags );
 					if ( Result == -1 )
 						Result = TextLength;
 					// Order matters: defaults first, then static styles, then dynamic styles, so
@@ -314,7 +314,7 @@ namespace lorvoRo {
 			ChangeRange Params = new ChangeRange ();
 			int i0, i1;
 			TUserRange Range;
-			ixteLio.IecTextClient IEContainer;
+			ixteLio.IecTextClient TextClient;
 			Params.Count = Count;
 			Params.Pos = Pos;
 			// Batches all the dependent updates into one repaint. EndUpdate runs even if a
@@ -415,9 +415,9 @@ namespace lorvoRo {
 									object Intf;
 									bool Supported = Borland.Vcl.SysUtils.Unit.Supports ( Client,
 															typeof ( ixteLio.IecTextClient ).TypeHandle, out Intf );
-									IEContainer = Intf as ixteLio.IecTextClient;
+									TextClient = Intf as ixteLio.IecTextClient;
 									if ( Supported )
-										IEContainer.TextChanged ( Sender, Params.Pos, Params.Count, LineChange );
+										TextClient.TextChanged ( Sender, Params.Pos, Params.Count, LineChange );
 									i0 = i0 + 1;
 								}
 							while ( ! (i0 == i1));
@@ -475,16 +475,16 @@ namespace lorvoRo {
 		/// </summary>
 		internal void FormatChanged ()
 		{
-			int i0, i1;
+			int i, Limit;
 			ResetLineHeights ( true, 0, -1 );
 			Invalidate ();
-			i0 = 0;
-			i1 = FSyntClients.Count - 1;
-			if ( i1 >= i0 )
+			i = 0;
+			Limit = FSyntClients.Count - 1;
+			if ( Limit >= i )
 				{
-					i1 = i1 + 1;
+					Limit = Limit + 1;
 					do {
-							object Item = FSyntClients [ i0 ];
+							object Item = FSyntClients [ i ];
 							object Intf;
 							ixteLio.IecSyntClient Client;
 							bool Supported = Borland.Vcl.SysUtils.Unit.Supports ( Item,
@@ -492,9 +492,9 @@ namespace lorvoRo {
 							Client = Intf as ixteLio.IecSyntClient;
 							if ( Supported )
 								Client.FormatChanged ();
-							i0 = i0 + 1;
+							i = i + 1;
 						}
-					while ( ! (i0 == i1));
+					while ( ! (i == Limit));
 				}
 		}
 
@@ -503,7 +503,7 @@ namespace lorvoRo {
 
 		internal void Finished ()
 		{
-			int i0, i1;
+			int i, Limit;
 			// Skipped while the component is being destroyed, when repainting and notifying
 			// clients would touch freed parts.
 			if ( ( (int) Borland.Vcl.Classes.TComponentHelper.get_ComponentState ( this ) & csDestroyingFlag ) == 0 )
@@ -511,13 +511,13 @@ namespace lorvoRo {
 					ResetLineHeights ( false, 0, -1 );
 					UpdateCollapsed ();
 					Invalidate ();
-					i0 = 0;
-					i1 = FSyntClients.Count - 1;
-					if ( i1 >= i0 )
+					i = 0;
+					Limit = FSyntClients.Count - 1;
+					if ( Limit >= i )
 						{
-							i1 = i1 + 1;
+							Limit = Limit + 1;
 							do {
-									object Item = FSyntClients [ i0 ];
+									object Item = FSyntClients [ i ];
 									object Intf;
 									ixteLio.IecSyntClient Client;
 									bool Supported = Borland.Vcl.SysUtils.Unit.Supports ( Item,
@@ -525,9 +525,9 @@ namespace lorvoRo {
 									Client = Intf as ixteLio.IecSyntClient;
 									if ( Supported )
 										Client.Finished ();
-									i0 = i0 + 1;
+									i = i + 1;
 								}
-							while ( ! (i0 == i1));
+							while ( ! (i == Limit));
 						}
 					if ( FOnFinishAnalysis != null )
 						FOnFinishAnalysis ( this );
@@ -542,18 +542,18 @@ namespace lorvoRo {
 		/// </summary>
 		protected internal override void Paint ()
 		{
-			int i0;
-			int PrevClipRgn, TabWidth;
+			int Limit;
+			int PrevClipRgn, CharWidth;
 			int ClipX;
 			int LineNumber;
 			uint TempRgn;
-			int TopBorder;
+			int SeparatorX;
 			int SubLine;
 			int ColRangePos = 0;
 			TLineInfo Info;
 			TRect OldClip, R, Filler;
 			TColor BreakColor;
-			TColor Breaks;
+			TColor UserBreakColor;
 			int Part;
 			int IsCollapsed;
 			if ( FUpdateCount == 0 )
@@ -570,13 +570,13 @@ namespace lorvoRo {
 							Canvas.Pen.Width = 1;
 							Canvas.Pen.Style = Borland.Vcl.Graphics.TPenStyle.psSolid;
 							Canvas.Pen.Color = FGutter.SeparatorColor;
-							TopBorder = FMargine.Left - FTextMargin - 1;
-							Canvas.MoveTo ( TopBorder, 0 );
-							Canvas.LineTo ( TopBorder, ClientHeight );
-							TopBorder -= 1;
+							SeparatorX = FMargine.Left - FTextMargin - 1;
+							Canvas.MoveTo ( SeparatorX, 0 );
+							Canvas.LineTo ( SeparatorX, ClientHeight );
+							SeparatorX -= 1;
 							Canvas.Pen.Color = Color;
-							Canvas.MoveTo ( TopBorder, 0 );
-							Canvas.LineTo ( TopBorder, ClientHeight );
+							Canvas.MoveTo ( SeparatorX, 0 );
+							Canvas.LineTo ( SeparatorX, ClientHeight );
 						}
 					OldClip = Canvas.ClipRect;
 					// The gutter is repainted only if the invalid area reaches it.
@@ -590,10 +590,10 @@ namespace lorvoRo {
 					PrevClipRgn = Borland.Vcl.Windows.Unit.GetClipRgn ( Canvas.Handle, TempRgn );
 					try
 						{
-							TabWidth = DefTextExt ().cx;
-							R = Borland.Vcl.Types.Unit.Rect ( FMargine.Left - ScrollPosX * TabWidth, FMargine.Top, OldClip.Right,
+							CharWidth = DefTextExt ().cx;
+							R = Borland.Vcl.Types.Unit.Rect ( FMargine.Left - ScrollPosX * CharWidth, FMargine.Top, OldClip.Right,
 											FMargine.Top );
-							ClipX = FMargine.Left + (FRightMargin - ScrollPosX) * TabWidth;
+							ClipX = FMargine.Left + (FRightMargin - ScrollPosX) * CharWidth;
 							LineNumber = SkipInvisible ( TopLine, true );
 							while ( R.Top < OldClip.Bottom && LineNumber < Lines.Count )
 								{
@@ -611,16 +611,16 @@ namespace lorvoRo {
 											// The line's height is the sum of its sub-line heights
 											// from SubLine onwards.
 											R.Bottom = R.Top;
-											i0 = Info.LineCount - 1;
+											Limit = Info.LineCount - 1;
 											Part = SubLine;
-											if ( i0 >= Part )
+											if ( Limit >= Part )
 												{
-													i0 = i0 + 1;
+													Limit = Limit + 1;
 													do {
 															R.Bottom = R.Bottom + Info [ Part ];
 															Part = Part + 1;
 														}
-													while ( ! (Part == i0));
+													while ( ! (Part == Limit));
 												}
 											// Lines ending above the invalid area, or with no
 											// height, are not drawn but still advance R.Top.
@@ -652,10 +652,10 @@ namespace lorvoRo {
 														}
 													else
 														{
-															Breaks = FUserRanges.GetLineBreak ( LineNumber );
-															if ( Breaks != Borland.Vcl.Graphics.Unit.clNone )
+															UserBreakColor = FUserRanges.GetLineBreak ( LineNumber );
+															if ( UserBreakColor != Borland.Vcl.Graphics.Unit.clNone )
 																{
-																	DrawHorizontalLine ( this, R.Top, Breaks );
+																	DrawHorizontalLine ( this, R.Top, UserBreakColor );
 																	Filler.Top = 1;
 																}
 														}
@@ -761,7 +761,7 @@ namespace lorvoRo {
 
 		protected internal override void Notification ( System.ComponentModel.Component AComponent, Borland.Vcl.Classes.TOperation Operation )
 		{
-			int i0;
+			int First;
 			base.Notification ( AComponent, Operation );
 			// Hint actions are ignored, and so is everything while FGutter is null.
 			if ( Operation == Borland.Vcl.Classes.TOperation.opRemove && AComponent != null && ! (AComponent is Borland.Vcl.StdActns.THintAction) && FGutter != null )
@@ -806,32 +806,32 @@ namespace lorvoRo {
 								}
 							else if ( AComponent is Borland.Vcl.Controls.TImageList )
 								{
-									i0 = 0;
-									int i1, i2;
-									i1 = Gutter.Objects.Count - 1;
-									i2 = i0;
-									if ( i1 >= i2 )
+									First = 0;
+									int Limit, i;
+									Limit = Gutter.Objects.Count - 1;
+									i = First;
+									if ( Limit >= i )
 										{
-											i1 = i1 + 1;
+											Limit = Limit + 1;
 											do {
-													if ( Equals ( Gutter.Objects [ i2 ].ImageList, AComponent ) )
-														Gutter.Objects [ i2 ].ImageList = null;
-													i2 = i2 + 1;
+													if ( Equals ( Gutter.Objects [ i ].ImageList, AComponent ) )
+														Gutter.Objects [ i ].ImageList = null;
+													i = i + 1;
 												}
-											while ( ! (i2 == i1));
+											while ( ! (i == Limit));
 										}
-									i0 = 0;
-									i1 = FBookmarks.Count - 1;
-									i2 = i0;
-									if ( i1 >= i2 )
+									First = 0;
+									Limit = FBookmarks.Count - 1;
+									i = First;
+									if ( Limit >= i )
 										{
-											i1 = i1 + 1;
+											Limit = Limit + 1;
 											do {
-													if ( Equals ( FBookmarks [ i2 ].ImageList, AComponent ) )
-														FBookmarks [ i2 ].ImageList = null;
-													i2 = i2 + 1;
+													if ( Equals ( FBookmarks [ i ].ImageList, AComponent ) )
+														FBookmarks [ i ].ImageList = null;
+													i = i + 1;
 												}
-											while ( ! (i2 == i1));
+											while ( ! (i == Limit));
 										}
 								}
 							else if ( AComponent is ecKeyMap.TSyntKeyMapping )
@@ -848,19 +848,19 @@ namespace lorvoRo {
 								{
 									if ( Equals ( FGutter.PopupMenu, AComponent ) )
 										FGutter.PopupMenu = null;
-									i0 = 0;
-									int i1, i2;
-									i1 = FGutter.Objects.Count - 1;
-									i2 = i0;
-									if ( i1 >= i2 )
+									First = 0;
+									int Limit, i;
+									Limit = FGutter.Objects.Count - 1;
+									i = First;
+									if ( Limit >= i )
 										{
-											i1 = i1 + 1;
+											Limit = Limit + 1;
 											do {
-													if ( Equals ( Gutter.Objects [ i2 ].PopupMenu, AComponent ) )
-														Gutter.Objects [ i2 ].PopupMenu = null;
-													i2 = i2 + 1;
+													if ( Equals ( Gutter.Objects [ i ].PopupMenu, AComponent ) )
+														Gutter.Objects [ i ].PopupMenu = null;
+													i = i + 1;
 												}
-											while ( ! (i2 == i1));
+											while ( ! (i == Limit));
 										}
 								}
 						}
@@ -916,13 +916,13 @@ namespace lorvoRo {
 		protected internal override void KeyDown ( ref ushort Key, Borland.Vcl.Classes.TShiftState Shift )
 		{
 			base.KeyDown ( ref Key, Shift );
-			int IEContainer_count;
-			int j0;
-			bool ret1;
+			int Limit;
+			int i;
+			bool Supported;
 			uint Cmd;
 			int Command;
 			Borland.Vcl.Windows.tagMSG Msg;
-			ixteLio.IlorvoRoPlugIn IEContainer;
+			ixteLio.IlorvoRoPlugIn PlugIn;
 			object Intf;
 			// During incremental search, Backspace trims the search string. Other keys up to code
 			// 46, except space and Shift, end the search.
@@ -930,8 +930,7 @@ namespace lorvoRo {
 				{
 					if ( Key == Borland.Vcl.Windows.Unit.VK_BACK )
 						{ 
-							string h0 = FIncSearchStr;
-							if ( ( h0 != null ? h0.Length : 0 ) > 0 )
+							if ( ( FIncSearchStr != null ? FIncSearchStr.Length : 0 ) > 0 )
 								IncSearchStr = FIncSearchStr.Substring ( 0, FIncSearchStr.Length - 1 );
 						}
 					else if ( Key <= Borland.Vcl.Windows.Unit.VK_DELETE && ( Key != Borland.Vcl.Windows.Unit.VK_SPACE && Key != Borland.Vcl.Windows.Unit.VK_SHIFT ) )
@@ -954,26 +953,26 @@ namespace lorvoRo {
 							Cmd = (Cmd << 16) + (uint) (int) FFirstKey;
 							FFirstKey = (Borland.Vcl.Classes.TShortCut) 0;
 						}
-					j0 = 0;
-					IEContainer_count = FSyntClients.Count - 1;
-					if ( IEContainer_count >= j0 )
+					i = 0;
+					Limit = FSyntClients.Count - 1;
+					if ( Limit >= i )
 						{
-							IEContainer_count = IEContainer_count + 1;
+							Limit = Limit + 1;
 							do {
-									object Client = FSyntClients [ j0 ];
-									ret1 = Borland.Vcl.SysUtils.Unit.Supports ( Client,
+									object Client = FSyntClients [ i ];
+									Supported = Borland.Vcl.SysUtils.Unit.Supports ( Client,
 												typeof ( ixteLio.IlorvoRoPlugIn ).TypeHandle, out Intf );
-									IEContainer = Intf as ixteLio.IlorvoRoPlugIn;
+									PlugIn = Intf as ixteLio.IlorvoRoPlugIn;
 									// The first plugin that handles the key consumes it, and the
 									// pending WM_CHAR is removed so the key is not also typed.
-									if ( ret1 && IEContainer.HandleKeyStroke ( (Borland.Vcl.Classes.TShortCut) (ushort) Cmd ) )
+									if ( Supported && PlugIn.HandleKeyStroke ( (Borland.Vcl.Classes.TShortCut) (ushort) Cmd ) )
 										{
 											Borland.Vcl.Windows.Unit.PeekMessage ( out Msg, Handle, Borland.Vcl.Messages.Unit.WM_CHAR, Borland.Vcl.Messages.Unit.WM_CHAR, Borland.Vcl.Windows.Unit.PM_REMOVE );
 											return;
 										}
-									j0 = j0 + 1;
+									i = i + 1;
 								}
-							while ( ! (j0 == IEContainer_count));
+							while ( ! (i == Limit));
 						}
 					if ( FKeyMapping != null )
 						Command = FKeyMapping.CommandForKey ( Cmd );
@@ -1008,9 +1007,7 @@ namespace lorvoRo {
 				IncSearchStr += Key.ToString ();
 			else
 				{
-					char AuxChar1;
-					AuxChar1 = evriLin.Unit.ecKeyChar ( Key );
-					ExecCommand ( CommandChar, AuxChar1 );
+					ExecCommand ( CommandChar, evriLin.Unit.ecKeyChar ( Key ) );
 					if ( ( FOptions & TSyntaxMemoOptions.soHideCursorOnType ) != 0 )
 						{
 							TPoint Pt;
@@ -1031,22 +1028,22 @@ namespace lorvoRo {
 				SetFocus ();
 			ResetHint ();
 			IncSearchStop ();
-			int IEContainer_count;
-			int j0;
-			bool ret1;
-			int PatchPos = 0;
-			int EltEnd = 0;
+			int Limit;
+			int i;
+			bool Supported;
+			int LineTop = 0;
+			int LineBottom = 0;
 			int Pos;
 			TRect R;
-			ixteLio.IlorvoRoPlugIn IEContainer;
+			ixteLio.IlorvoRoPlugIn PlugIn;
 			object Intf;
 			Caret = MouseToCaret ( X, Y );
 			// In the gutter, a click on a line's expand button toggles the collapse. Any other
 			// click, or a failed toggle, is passed on as a gutter click.
 			if ( X < FMargine.Left )
 				{
-					LineBound ( Caret.Y, ref PatchPos, ref EltEnd );
-					R = FGutter.ExpBtnRect ( PatchPos, EltEnd );
+					LineBound ( Caret.Y, ref LineTop, ref LineBottom );
+					R = FGutter.ExpBtnRect ( LineTop, LineBottom );
 					if ( ! Borland.Vcl.Types.Unit.PtInRect ( R, Borland.Vcl.Types.Unit.Point ( X, Y ) ) || 
 								! ToggleCollapse ( Caret.Y ) )
 						GutterClick ( Caret.Y, Button, Shift, Borland.Vcl.Types.Unit.Point ( X, Y ) );
@@ -1082,9 +1079,9 @@ namespace lorvoRo {
 							if ( FDefPopup != null )
 								FDefPopup.Free ();
 							FDefPopup = CreateStdPopup ();
-							TPoint P3;
-							P3 = ClientToScreen ( Borland.Vcl.Types.Unit.Point ( X, Y ) );
-							FDefPopup.Popup ( P3.X, P3.Y );
+							TPoint ScreenPt;
+							ScreenPt = ClientToScreen ( Borland.Vcl.Types.Unit.Point ( X, Y ) );
+							FDefPopup.Popup ( ScreenPt.X, ScreenPt.Y );
 						}
 					else
 						{
@@ -1103,13 +1100,13 @@ namespace lorvoRo {
 													return;
 												}
 											CaretPos = Borland.Vcl.Types.Unit.Point ( 0, Caret.Y );
-											int int0;
-											string s1;
-											int0 = CaretStrPos;
-											s1 = Lines.get_Strings ( Caret.Y );
+											int LineStart;
+											string LineText;
+											LineStart = CaretStrPos;
+											LineText = Lines.get_Strings ( Caret.Y );
 											// Selects the line plus two more characters for its
 											// line break.
-											IntSetSelection ( int0, (s1 != null ? s1.Length : 0) + 2 );
+											IntSetSelection ( LineStart, (LineText != null ? LineText.Length : 0) + 2 );
 											return;
 										}
 									if ( ( (int) Shift & ssCtrlFlag ) != 0 )
@@ -1141,23 +1138,23 @@ namespace lorvoRo {
 								}
 							// Mouse plugins are asked in order, and the first one that handles the
 							// click ends the loop.
-							j0 = 0;
-							IEContainer_count = FSyntClients.Count - 1;
-							if ( IEContainer_count >= j0 )
+							i = 0;
+							Limit = FSyntClients.Count - 1;
+							if ( Limit >= i )
 								{
-									IEContainer_count = IEContainer_count + 1;
+									Limit = Limit + 1;
 									do {
-											object Client = FSyntClients [ j0 ];
-											ret1 = Borland.Vcl.SysUtils.Unit.Supports ( Client,
+											object Client = FSyntClients [ i ];
+											Supported = Borland.Vcl.SysUtils.Unit.Supports ( Client,
 														typeof ( ixteLio.IlorvoRoPlugIn ).TypeHandle, out Intf );
-											IEContainer = Intf as ixteLio.IlorvoRoPlugIn;
-											if ( ret1 && IEContainer.HandleMouse ( Button, Shift, X, Y ) )
+											PlugIn = Intf as ixteLio.IlorvoRoPlugIn;
+											if ( Supported && PlugIn.HandleMouse ( Button, Shift, X, Y ) )
 												{
 													break;
 												}
-											j0 = j0 + 1;
+											i = i + 1;
 										}
-									while ( ! (j0 == IEContainer_count));
+									while ( ! (i == Limit));
 								}
 						}
 				}
