@@ -323,13 +323,13 @@ namespace lorvoRo
                             // mapped back to character indexes on each line. Rows shorter than the
                             // block's left edge are skipped, and the deletion stops at the line
                             // end.
-                            int a = LogToLinesPos(Borland.Vcl.Types.Unit.Point(FBlock.Left, y)).X;
-                            int a2 = LogToLinesPos(Borland.Vcl.Types.Unit.Point(FBlock.Right, y)).X;
+                            int left = LogToLinesPos(Borland.Vcl.Types.Unit.Point(FBlock.Left, y)).X;
+                            int right = LogToLinesPos(Borland.Vcl.Types.Unit.Point(FBlock.Right, y)).X;
                             int len = LineLength(y);
-                            if (len > a)
+                            if (len > left)
                             {
-                                FCaretPos = Borland.Vcl.Types.Unit.Point(a, y);
-                                DeleteText(Borland.Vcl.Math.Unit.Min(len, a2) - a);
+                                FCaretPos = Borland.Vcl.Types.Unit.Point(left, y);
+                                DeleteText(Borland.Vcl.Math.Unit.Min(len, right) - left);
                             }
                         }
                     }
@@ -421,15 +421,15 @@ namespace lorvoRo
                         // The caret target is computed before insertion, since InsertTextBlock
                         // moves text under the current caret. It uses the current block's width
                         // and the number of pasted rows.
-                        TPoint np = Borland.Vcl.Types.Unit.Point(CaretPos.X + (FBlock.Right - FBlock.Left),
+                        TPoint newCaret = Borland.Vcl.Types.Unit.Point(CaretPos.X + (FBlock.Right - FBlock.Left),
                             CaretPos.Y + lst.Count - 1);
-                        int n = InsertTextBlock(lst, CaretPos);
-                        CaretPos = np;
+                        int blockEnd = InsertTextBlock(lst, CaretPos);
+                        CaretPos = newCaret;
                         if (TabMode != TTabMode.tmTabChar)
                         {
-                            // n is the end of the inserted block; the tab conversion covers from
-                            // the paste start up to that end.
-                            ConvertTabs(pos + 1, n + 1);
+                            // blockEnd is the end of the inserted block; the tab conversion covers
+                            // from the paste start up to that end.
+                            ConvertTabs(pos + 1, blockEnd + 1);
                         }
                     }
                     finally
@@ -487,8 +487,8 @@ namespace lorvoRo
         public TPoint CaretToMouse(int cX, int cY)
         {
             TPoint res = new TPoint(), tmp;
-            int rY2 = default;
-            LineBound(cY, ref res.Y, ref rY2);
+            int bottom = default;
+            LineBound(cY, ref res.Y, ref bottom);
             tmp = ProcessLine(Canvas, GetLineInfo(cY), cY, 
                 4, GetLineRect(cY),
                 Borland.Vcl.Types.Unit.Point(cX, 0));
@@ -514,7 +514,7 @@ namespace lorvoRo
                 // Expands tabs up to the caret column, using the tab stops. Columns past the line
                 // end count one each, so virtual space after the text is kept: with "\tab", a tab
                 // stop at 4 and Pos.X = 5, the result is 4 + 2 + 2 = 8.
-                for (int i = 1, i2 = Borland.Vcl.Math.Unit.Min(Pos.X, len); i <= i2; i++)
+                for (int i = 1, last = Borland.Vcl.Math.Unit.Min(Pos.X, len); i <= last; i++)
                 {
                     if (str[i-1] == '\t')
                         res.X = TabList.NextTab(res.X);
@@ -533,20 +533,20 @@ namespace lorvoRo
             {
                 string str = Lines.get_Strings(Pos.Y);
                 res.X = 0;
-                int l = 0;
+                int col = 0;
                 while (res.X < (str?.Length ?? 0))
                 {
                     if (str[res.X] != '\t')
-                        l++;
+                        col++;
                     else
-                        l = TabList.NextTab(l);
+                        col = TabList.NextTab(col);
                     // Returns the first character whose expanded end passes the logical column, so
                     // a column inside a tab maps to the tab itself. Columns past the text end
                     // become virtual columns beyond the line length.
-                    if (l > Pos.X) return res;
+                    if (col > Pos.X) return res;
                     res.X++;
                 }
-                res.X = res.X + (Pos.X - l);
+                res.X = res.X + (Pos.X - col);
             }
             return res;
         }
@@ -693,34 +693,34 @@ namespace lorvoRo
 
         public void CollapseRange(ixteLio.TTextRange Range, bool Update = true)
         {
-            int res;
-            int r;
-            TCollapsedRange range;
-            TPoint Pos = SyntObj.GetRangeBound(Range);
-            r = StrPosToCaretPos(Pos.X).Y;
-            TPoint rp = StrPosToCaretPos(Pos.Y);
+            int endLine;
+            int startLine;
+            TCollapsedRange collapsed;
+            TPoint bounds = SyntObj.GetRangeBound(Range);
+            startLine = StrPosToCaretPos(bounds.X).Y;
+            TPoint endPos = StrPosToCaretPos(bounds.Y);
             // A range ending at column 0 does not actually occupy that line, so the fold stops on
             // the line before. Ranges within a single line are not collapsed.
-            if (rp.X > 0) res = rp.Y;
-            else res = rp.Y - 1;
-            if (r < res)
+            if (endPos.X > 0) endLine = endPos.Y;
+            else endLine = endPos.Y - 1;
+            if (startLine < endLine)
             {
                 if ((FOptions & TSyntaxMemoOptions.soCallapseEmptyLines) != 0)
-                    for (; res < (Lines.Count - 1) && Lines.IsLineEmpty(res + 1); res++);
-                range = new TCollapsedRange(r, Pos.X, Pos.Y, res - r + 1);
-                range.FColText = SyntObj.GetCollapsedText(Range);
-                FCollapsed.Add(range);
+                    for (; endLine < (Lines.Count - 1) && Lines.IsLineEmpty(endLine + 1); endLine++);
+                collapsed = new TCollapsedRange(startLine, bounds.X, bounds.Y, endLine - startLine + 1);
+                collapsed.FColText = SyntObj.GetCollapsedText(Range);
+                FCollapsed.Add(collapsed);
                 if (Update) { CaretPos = SkipHidden(FCaretPos.X, FCaretPos.Y, false); CollapsedChanged(); }
             }
         }
 
         public void CollapseUserRange(TUserRange Range, bool Update = true)
         {
-            int res = Range.FEndLine;
+            int endLine = Range.FEndLine;
             if ((FOptions & TSyntaxMemoOptions.soCallapseEmptyLines) != 0)
-                for (; res < (Lines.Count - 1) && Lines.IsLineEmpty(res + 1); res++);
+                for (; endLine < (Lines.Count - 1) && Lines.IsLineEmpty(endLine + 1); endLine++);
             FCollapsed.Add(new TCollapsedRange(Range.FStartLine, Range.StartPos,
-            Range.EndPos, (res - Range.FStartLine) + 1));
+            Range.EndPos, (endLine - Range.FStartLine) + 1));
             if (Update) { CaretPos = SkipHidden(FCaretPos.X, FCaretPos.Y, false); CollapsedChanged(); }
         }
 
@@ -754,12 +754,12 @@ namespace lorvoRo
 
         public void CollapseLines(int StartPos, int EndPos)
         {
-            int r = StrPosToCaretPos(StartPos).Y;
-            int r2 = StrPosToCaretPos(EndPos).Y;
-            if (r2 > r && r2 < Lines.Count && r >= 0)
+            int startLine = StrPosToCaretPos(StartPos).Y;
+            int endLine = StrPosToCaretPos(EndPos).Y;
+            if (endLine > startLine && endLine < Lines.Count && startLine >= 0)
             {
-                TCollapsedRange range = new TCollapsedRange(r, StartPos, EndPos,
-                    r2 - r + 1);
+                TCollapsedRange range = new TCollapsedRange(startLine, StartPos, EndPos,
+                    endLine - startLine + 1);
                 range.FUser = true;
                 FCollapsed.Add(range);
                 CollapsedChanged();
@@ -771,8 +771,8 @@ namespace lorvoRo
         {
             if (SyntObj != null)
             {
-                ixteLio.TTextRange r = SyntObj.GetNearestColRange(CaretStrPos);
-                if (r != null) CollapseRange(r, true);
+                ixteLio.TTextRange range = SyntObj.GetNearestColRange(CaretStrPos);
+                if (range != null) CollapseRange(range, true);
             }
         }
 
@@ -812,55 +812,55 @@ namespace lorvoRo
 
         public string WordAtPos(TPoint p)
         {
-            int a = default, b = default;
-            WordRangeAtPos(p, ref a, ref b);
-            return Lines.SubString(a + 1, b - a);
+            int wordStart = default, wordEnd = default;
+            WordRangeAtPos(p, ref wordStart, ref wordEnd);
+            return Lines.SubString(wordStart + 1, wordEnd - wordStart);
         }
 
         public void WordRangeAtPos(TPoint Pos, ref int wStart, ref int wEnd)
         {
             if (Lines.Count != 0)
             {
-                int i, b;
+                int startIdx, endIdx;
                 string S;
                 if (Pos.Y < Lines.Count) S = Lines.get_Strings(Pos.Y);
                 else S = "";
-                i = Borland.Vcl.Math.Unit.Min(Pos.X + 1, S?.Length ?? 0);
-                // Scans left from the caret to the start of the word. i is one-based here and
-                // indexes S with a -1 shift.
-                if (i > 1)
+                startIdx = Borland.Vcl.Math.Unit.Min(Pos.X + 1, S?.Length ?? 0);
+                // Scans left from the caret to the start of the word. startIdx is one-based here
+                // and indexes S with a -1 shift.
+                if (startIdx > 1)
                     do
                     {
-                        if (!evriLin.Unit.IsWordChar(S[i - 1 - 1])) break;
-                        --i;
-                    } while (i > 1);
-                if (i == 0)
+                        if (!evriLin.Unit.IsWordChar(S[startIdx - 1 - 1])) break;
+                        --startIdx;
+                    } while (startIdx > 1);
+                if (startIdx == 0)
                 {
                     wStart = CaretPosToStrPos(Borland.Vcl.Types.Unit.Point(0, Pos.Y));
                     wEnd = wStart;
                 }
                 else
                 {
-                    b = i;
-                    while (b > 0 && b <= (S?.Length ?? 0) && evriLin.Unit.IsWordChar(S[b-1])) ++b;
-                    wStart = CaretPosToStrPos(Borland.Vcl.Types.Unit.Point(i - 1, Pos.Y));
-                    wEnd = CaretPosToStrPos(Borland.Vcl.Types.Unit.Point(b - 1, Pos.Y));
+                    endIdx = startIdx;
+                    while (endIdx > 0 && endIdx <= (S?.Length ?? 0) && evriLin.Unit.IsWordChar(S[endIdx-1])) ++endIdx;
+                    wStart = CaretPosToStrPos(Borland.Vcl.Types.Unit.Point(startIdx - 1, Pos.Y));
+                    wEnd = CaretPosToStrPos(Borland.Vcl.Types.Unit.Point(endIdx - 1, Pos.Y));
                 }
             }
         }
 
         public void SelectWord()
         {
-            int a = default, b = default;
-            // The arguments are passed swapped on purpose: b receives the start and a receives the
-            // end. An empty word just places the caret, with no selection.
-            WordRangeAtPos(CaretPos, ref b, ref a);
-            if (a == b)
+            int wordEnd = default, wordStart = default;
+            // wordStart receives the start and wordEnd receives the end. An empty word just places
+            // the caret, with no selection.
+            WordRangeAtPos(CaretPos, ref wordStart, ref wordEnd);
+            if (wordEnd == wordStart)
             {
-                CaretStrPos = a + 1;
+                CaretStrPos = wordEnd + 1;
                 SelLength = 0;
             }
-            else SetSelection(b, a - b);
+            else SetSelection(wordStart, wordEnd - wordStart);
         }
 
         public void ShiftSelection(int Count, bool BreakAlign)
@@ -896,74 +896,74 @@ namespace lorvoRo
         {
             if (el < Lines.Count && sl < Lines.Count)
             {
-                int i, i2, i3, i4, i5, i6;
+                int blanks, selLength, line, lineStart, selStart;
                 string s;
-                TRect selrect;
+                TRect selBlock;
                 // Without BreakAlign, the outdent is reduced to the smallest leading indent among
                 // non-blank lines, so relative alignment is kept. For example, with indents 4 and
                 // 2, Count -4 becomes -2.
                 if (Count < 0 && !BreakAlign)
-                    for (i3 = sl; i3 <= el; i3++)
+                    for (line = sl; line <= el; line++)
                     {
-                        s = Lines.get_Strings(i3);
-                        i = CountLeadingBlanks(s);
-                        if ((i < -Count) && (i < (s?.Length ?? 0))) Count = -i;
+                        s = Lines.get_Strings(line);
+                        blanks = CountLeadingBlanks(s);
+                        if ((blanks < -Count) && (blanks < (s?.Length ?? 0))) Count = -blanks;
                     }
                 if (Count != 0)
                 {
-                    i2 = FSelLength;
-                    i6 = FSelStart;
-                    selrect = FBlock;
+                    selLength = FSelLength;
+                    selStart = FSelStart;
+                    selBlock = FBlock;
                     BeginUpdate();
                     try 
                     {
-                        for (i4 = sl; i4 <= el; i4++)
+                        for (line = sl; line <= el; line++)
                         {
-                            s = Lines.get_Strings(i4);
-                            i = CountLeadingBlanks(s);
-                            if (i < (s?.Length ?? 0))
+                            s = Lines.get_Strings(line);
+                            blanks = CountLeadingBlanks(s);
+                            if (blanks < (s?.Length ?? 0))
                             {
-                                i5 = CaretPosToStrPos(Borland.Vcl.Types.Unit.Point(0, i4));
+                                lineStart = CaretPosToStrPos(Borland.Vcl.Types.Unit.Point(0, line));
                                 if (Count > 0)
                                 {
                                     s = Borland.Delphi.System.Unit.StringOfChar(' ', Count);
-                                    AddUndo(TTextOperation.toInsert, s, "", i5, true);
-                                    IntInsertText(i5, s);
+                                    AddUndo(TTextOperation.toInsert, s, "", lineStart, true);
+                                    IntInsertText(lineStart, s);
                                     // Keeps the saved selection over the same text: insertions
                                     // before the start move it, and insertions inside the
                                     // selection lengthen it.
-                                    if (i5 <= i6) i6 = i6 + Count;
-                                    else if (i5 < i6 + i2) i2 = i2 + Count;
-                                    if (CaretPos.Y == i4)
+                                    if (lineStart <= selStart) selStart = selStart + Count;
+                                    else if (lineStart < selStart + selLength) selLength = selLength + Count;
+                                    if (CaretPos.Y == line)
                                         CaretPos = Borland.Vcl.Types.Unit.Point(CaretPos.X + Count, CaretPos.Y);
                                 }
-                                else if (i != 0)
+                                else if (blanks != 0)
                                 {
-                                    if (i > -(Count)) i = -(Count);
-                                    AddUndo(TTextOperation.toDelete, "", s.Substring(0, i), i5, true);
-                                    IntDeleteText(i5, i);
+                                    if (blanks > -(Count)) blanks = -(Count);
+                                    AddUndo(TTextOperation.toDelete, "", s.Substring(0, blanks), lineStart, true);
+                                    IntDeleteText(lineStart, blanks);
                                     // Deletions that overlap the selection's start cut it back to
                                     // the line start and shorten its length by the overlapping
                                     // part.
-                                    if ((i5 + i) <= i6) i6 = i6 - i;
-                                    else if (i5 <= i6)
+                                    if ((lineStart + blanks) <= selStart) selStart = selStart - blanks;
+                                    else if (lineStart <= selStart)
                                     {
-                                        i2 = i2 - (i - (i6 - i5));
-                                        i6 = i5;
+                                        selLength = selLength - (blanks - (selStart - lineStart));
+                                        selStart = lineStart;
                                     }
-                                    else if (i5 < (i6 + i2)) i2 = i2 - Borland.Vcl.Math.Unit.Min(i, i6 + i2 - i5);
-                                    if (CaretPos.Y == i4)
-                                        CaretPos = Borland.Vcl.Types.Unit.Point(Borland.Vcl.Math.Unit.Max(0, CaretPos.X - i), CaretPos.Y);
+                                    else if (lineStart < (selStart + selLength)) selLength = selLength - Borland.Vcl.Math.Unit.Min(blanks, selStart + selLength - lineStart);
+                                    if (CaretPos.Y == line)
+                                        CaretPos = Borland.Vcl.Types.Unit.Point(Borland.Vcl.Math.Unit.Max(0, CaretPos.X - blanks), CaretPos.Y);
                                 }
                             }
                         }
                         if (SelectMode == TSyntSelectionMode.msColumn)
                         {
-                            FBlock = selrect;
+                            FBlock = selBlock;
                             FBlock.Left = FBlock.Left + Count;
                             FBlock.Right = FBlock.Right + Count;
                         }
-                        else IntSetSelection(i6, i2);
+                        else IntSetSelection(selStart, selLength);
                     }
                     finally
                     {
@@ -980,22 +980,22 @@ namespace lorvoRo
                 BeginUpdate();
                 try
                 {
-                    int i4, i2, i;
+                    int line, len, blanks;
                     string s;
-                    for (i4 = Lines.Count - 1; i4 >= 0; --i4)
+                    for (line = Lines.Count - 1; line >= 0; --line)
                     {
-                        s = Lines.get_Strings(i4);
-                        i2 = s?.Length ?? 0;
+                        s = Lines.get_Strings(line);
+                        len = s?.Length ?? 0;
                         // Counts whitespace from the end of the line. Lines are handled from last
                         // to first so earlier text positions stay valid.
-                        for (i = 0; i < i2 && evriLin.Unit.IsSpaceChar(s[i2-1-i]); ++i) ;
-                        if (i != 0)
+                        for (blanks = 0; blanks < len && evriLin.Unit.IsSpaceChar(s[len-1-blanks]); ++blanks) ;
+                        if (blanks != 0)
                         {
                             // p is one-based for SubString, while the deletion and the undo record
                             // use the zero-based p - 1.
-                            int p = Lines.LineIndex(i4) + i2 - i;
-                            if (WithUndo) AddUndo(TTextOperation.toDelete, "", Lines.SubString(p, i), p - 1, true);
-                            IntDeleteText(p - 1, i);
+                            int p = Lines.LineIndex(line) + len - blanks;
+                            if (WithUndo) AddUndo(TTextOperation.toDelete, "", Lines.SubString(p, blanks), p - 1, true);
+                            IntDeleteText(p - 1, blanks);
                         }
                     }
                     // Without undo records, the old history would no longer match the text, so it
@@ -1011,14 +1011,14 @@ namespace lorvoRo
 
         public ixteLio.TSyntaxFormat FormatAtPos(int aPos)
         {
-            int i;
+            int token;
             ixteLio.TSyntaxFormat res = null;
             if (SyntObj != null)
             {
-                i = SyntObj.TokenAtPos(aPos);
-                if (i != -1)
+                token = SyntObj.TokenAtPos(aPos);
+                if (token != -1)
                 {
-                    ixteLio.TSyntToken t = SyntObj.get_Tags(i);
+                    ixteLio.TSyntToken t = SyntObj.get_Tags(token);
                     if (t.Rule != null) res = t.Rule.Style;
                 }
             }
@@ -1030,24 +1030,24 @@ namespace lorvoRo
             bool res = false;
             if (SyntObj != null)
             {
-                int p = CaretStrPos;
-                ixteLio.TClientSyntAnalyzer r = SyntObj;
-                for (var i = 0; i <= r.RangeCount - 1; i++)
-                    if (r[i].EndIdx != -1)
+                int caret = CaretStrPos;
+                ixteLio.TClientSyntAnalyzer analyzer = SyntObj;
+                for (var i = 0; i <= analyzer.RangeCount - 1; i++)
+                    if (analyzer[i].EndIdx != -1)
                     {
                         // The caret jumps to the opposite delimiter when it touches either end of
                         // a closed range; the first matching range in analyzer order wins.
-                        if ((r.get_Tags(r[i].StartIdx).StartPos <= p) &&
-                        (r.get_Tags(r[i].StartIdx).EndPos >= p))
+                        if ((analyzer.get_Tags(analyzer[i].StartIdx).StartPos <= caret) &&
+                        (analyzer.get_Tags(analyzer[i].StartIdx).EndPos >= caret))
                         {
-                            CaretStrPos = r.get_Tags(r[i].EndIdx).StartPos;
+                            CaretStrPos = analyzer.get_Tags(analyzer[i].EndIdx).StartPos;
                             res = true;
                             break;
                         }
-                        else if ((r.get_Tags(r[i].EndIdx).StartPos <= p) &&
-                           (r.get_Tags(r[i].EndIdx).EndPos >= p))
+                        else if ((analyzer.get_Tags(analyzer[i].EndIdx).StartPos <= caret) &&
+                           (analyzer.get_Tags(analyzer[i].EndIdx).EndPos >= caret))
                         {
-                            CaretStrPos = r.get_Tags(r[i].StartIdx).StartPos;
+                            CaretStrPos = analyzer.get_Tags(analyzer[i].StartIdx).StartPos;
                             res = true;
                             break;
                         }
@@ -1080,12 +1080,12 @@ namespace lorvoRo
         public int GetStyleList(int CurPos, TList List, int Flags)
         {
             CursorResult cur = default(CursorResult);
-            int n, m;
+            int n, nextBreak;
             TSearchMark mark;
-            bool inter;
-            ixteLio.TSyntaxFormat f;
-            ixteLio.IecExternalFormatter f2;
-            object obj;
+            bool supported;
+            ixteLio.TSyntaxFormat style;
+            ixteLio.IecExternalFormatter formatter;
+            object intf;
 
             // cur.res starts at the text end and is narrowed by each source to the nearest next
             // style boundary, so that the caller can treat the returned span as uniform.
@@ -1104,9 +1104,9 @@ namespace lorvoRo
 
             if (FOnGetStyleEntry != null && (32 & Flags) != 0)
             {
-                m = -1;
-                FOnGetStyleEntry(this, cur.CurPos, List, ref m);
-                ClampNextBreak(ref cur, m);
+                nextBreak = -1;
+                FOnGetStyleEntry(this, cur.CurPos, List, ref nextBreak);
+                ClampNextBreak(ref cur, nextBreak);
             }
             if ((64 & Flags) != 0)
             {
@@ -1120,9 +1120,9 @@ namespace lorvoRo
                     else if (mark.MarkPos <= cur.CurPos && (mark.MarkPos + mark.MarkLength) > cur.CurPos)
                     {
                         if (SyntObj != null && SyntObj.Owner.SearchMatch != null)
-                            f = SyntObj.Owner.SearchMatch;
-                        else f = FDefaultStyles.FSearchMark;
-                        List.Add(new ixteLio.TStyleEntry(f, mark.MarkPos,
+                            style = SyntObj.Owner.SearchMatch;
+                        else style = FDefaultStyles.FSearchMark;
+                        List.Add(new ixteLio.TStyleEntry(style, mark.MarkPos,
                             (mark.MarkPos + mark.MarkLength), true));
                         ClampNextBreak(ref cur, mark.MarkPos + mark.MarkLength);
                         break;
@@ -1133,11 +1133,11 @@ namespace lorvoRo
             {
                 // Only syntax clients that implement the external formatter interface are asked
                 // for styles.
-                inter = Borland.Vcl.SysUtils.Unit.Supports(FSyntClients.get_Items(n),
-                    typeof(ixteLio.IecExternalFormatter).TypeHandle, out obj);
-                f2 = obj as ixteLio.IecExternalFormatter;
-                if (inter)
-                    ClampNextBreak(ref cur, f2.GetStyleList(cur.CurPos, List));
+                supported = Borland.Vcl.SysUtils.Unit.Supports(FSyntClients.get_Items(n),
+                    typeof(ixteLio.IecExternalFormatter).TypeHandle, out intf);
+                formatter = intf as ixteLio.IecExternalFormatter;
+                if (supported)
+                    ClampNextBreak(ref cur, formatter.GetStyleList(cur.CurPos, List));
             }
             ClampNextBreak(ref cur, FSyncEditing.GetStyleList(cur.CurPos, List));
             return cur.res;
@@ -1147,17 +1147,17 @@ namespace lorvoRo
         {
             if (EndPos > StartPos)
             {
-                int r = StrPosToCaretPos(StartPos).Y;
-                int rs;
-                int r2 = StrPosToCaretPos(EndPos).Y;
-                if (UpdateHeights) ResetLineHeights(false, r, r2);
-                rs = CaretToMouse(0, r).Y;
+                int startLine = StrPosToCaretPos(StartPos).Y;
+                int top;
+                int endLine = StrPosToCaretPos(EndPos).Y;
+                if (UpdateHeights) ResetLineHeights(false, startLine, endLine);
+                top = CaretToMouse(0, startLine).Y;
                 // Everything from the first changed line to the bottom of the client area is
                 // repainted, since height changes can move the lines below. Nothing is invalidated
                 // when that line starts below the visible area.
-                if (rs < ClientHeight)
+                if (top < ClientHeight)
                 {
-                    TRect rect = Borland.Vcl.Types.Unit.Rect(FMargine.Left, rs,
+                    TRect rect = Borland.Vcl.Types.Unit.Rect(FMargine.Left, top,
                         ClientWidth - FMargine.Right, ClientHeight - FMargine.Bottom);
                     Borland.Vcl.Windows.Unit.InvalidateRect(Handle, ref rect, false);
                 }
