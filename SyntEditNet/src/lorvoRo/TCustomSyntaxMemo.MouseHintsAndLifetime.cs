@@ -78,7 +78,7 @@ namespace lorvoRo
             }
             else if (FDragStaple != null)
             {
-                SetCursorShape(this, (Borland.Vcl.Controls.TCursor)(-14));
+                SetCursorShape(this, Borland.Vcl.Controls.TCursor.crHSplit);
             }
             else if (!(FDragText))
             {
@@ -89,7 +89,7 @@ namespace lorvoRo
                 }
                 else if (!(FReadOnly) && IsOverStaple(X, Y) != null && ((int)Shift & (int)Borland.Vcl.Classes.TShiftState.ssCtrl) != 0)
                 {
-                    SetCursorShape(this, (Borland.Vcl.Controls.TCursor)(-14));
+                    SetCursorShape(this, Borland.Vcl.Controls.TCursor.crHSplit);
                 }
                 else
                 {
@@ -731,15 +731,15 @@ namespace lorvoRo
         {
             var Pick = default(PopupMenuHolder);
             Pick.Result = new Borland.Vcl.Menus.TPopupMenu(this);
-            BuildPopupItem(this, ref Pick, 304);
-            BuildPopupItem(this, ref Pick, 305);
+            BuildPopupItem(this, ref Pick, ecCmdConst.Unit.smUndo);
+            BuildPopupItem(this, ref Pick, ecCmdConst.Unit.smRedo);
             AddPopupLine(this, ref Pick);
-            BuildPopupItem(this, ref Pick, 302);
-            BuildPopupItem(this, ref Pick, 301);
-            BuildPopupItem(this, ref Pick, 303);
-            BuildPopupItem(this, ref Pick, 307);
+            BuildPopupItem(this, ref Pick, ecCmdConst.Unit.smCut);
+            BuildPopupItem(this, ref Pick, ecCmdConst.Unit.smCopy);
+            BuildPopupItem(this, ref Pick, ecCmdConst.Unit.smPaste);
+            BuildPopupItem(this, ref Pick, ecCmdConst.Unit.smClearSelection);
             AddPopupLine(this, ref Pick);
-            BuildPopupItem(this, ref Pick, 306);
+            BuildPopupItem(this, ref Pick, ecCmdConst.Unit.smSelectAll);
             return Pick.Result;
         }
 
@@ -1003,8 +1003,8 @@ namespace lorvoRo
             Color = Borland.Vcl.Graphics.Unit.clWindow;
             Ctl3D = true;
             FBorderStyle = Borland.Vcl.Forms.TBorderStyle.bsSingle;
-            Cursor = (Borland.Vcl.Controls.TCursor)(-4);
-            DragCursor = (Borland.Vcl.Controls.TCursor)(-12);
+            Cursor = Borland.Vcl.Controls.TCursor.crIBeam;
+            DragCursor = Borland.Vcl.Controls.TCursor.crDrag;
             FLinesDesc = new Borland.Vcl.Contnrs.TObjectList();
             FDefaultLineDesc = new TLineInfo();
             FLines = new evriLin.TSyntMemoStrings();
