@@ -45,18 +45,18 @@ namespace lorvoRo
             if (FDragText)
             {
                 FDragText = false;
-                var P = MouseToCaret(X, Y);
+                var DropPos = MouseToCaret(X, Y);
 
                 // A drop back inside the selection is a plain click: it clears the selection and
                 // moves the caret there. Ctrl makes MoveText copy rather than move.
-                if (PosInSelection(P))
+                if (PosInSelection(DropPos))
                 {
                     ResetSelection();
-                    CaretPos = P;
+                    CaretPos = DropPos;
                 }
                 else
                 {
-                    MoveText(P, ((int)Shift & (int)Borland.Vcl.Classes.TShiftState.ssCtrl) != 0);
+                    MoveText(DropPos, ((int)Shift & (int)Borland.Vcl.Classes.TShiftState.ssCtrl) != 0);
                 }
 
             }
@@ -115,9 +115,9 @@ namespace lorvoRo
                 else
                 {
 
-                    var P = MouseToCaret(X, Y);
+                    var DropPos = MouseToCaret(X, Y);
 
-                    if (PosInSelection(P))
+                    if (PosInSelection(DropPos))
                     {
                         SetCursorShape(this, Borland.Vcl.Controls.TCursor.crDefault);
                     }
@@ -130,7 +130,7 @@ namespace lorvoRo
                     // caret follows the drop point only inside the text area.
                     if (FDragText && Borland.Vcl.Types.Unit.PtInRect(TextArea(), Borland.Vcl.Types.Unit.Point(X, Y)))
                     {
-                        CaretPos = P;
+                        CaretPos = DropPos;
                     }
 
                 }
@@ -173,12 +173,12 @@ namespace lorvoRo
             GetLineInfos(Line); try
             {
 
-                TCustomGutterObject O;
+                TCustomGutterObject GutterObj;
 
-                for (int A = 0, loopTo = FLineInfos.Count - 1; A <= loopTo; A++)
+                for (int I = 0, loopTo = FLineInfos.Count - 1; I <= loopTo; I++)
                 {
-                    O = FLineInfos[A] as TCustomGutterObject;
-                    if (!(Borland.Vcl.Types.Unit.IsRectEmpty(O.FBounds)) && Borland.Vcl.Types.Unit.PtInRect(O.FBounds, XY))
+                    GutterObj = FLineInfos[I] as TCustomGutterObject;
+                    if (!(Borland.Vcl.Types.Unit.IsRectEmpty(GutterObj.FBounds)) && Borland.Vcl.Types.Unit.PtInRect(GutterObj.FBounds, XY))
                     {
 
                         if (Button == Borland.Vcl.Controls.TMouseButton.mbLeft)
@@ -186,17 +186,17 @@ namespace lorvoRo
 
                             // A left click on an object without OnClick falls through to the
                             // following objects and then to the general gutter handling.
-                            if (O.get_OnClick() != null)
+                            if (GutterObj.get_OnClick() != null)
                             {
-                                O.get_OnClick()(O, Line, Shift);
+                                GutterObj.get_OnClick()(GutterObj, Line, Shift);
                                 return;
                             }
 
                         }
-                        else if (Button == Borland.Vcl.Controls.TMouseButton.mbRight && O.PopupMenu != null)
+                        else if (Button == Borland.Vcl.Controls.TMouseButton.mbRight && GutterObj.PopupMenu != null)
                         {
-                            var P = ClientToScreen(XY);
-                            O.PopupMenu.Popup(P.X, P.Y);
+                            var ScreenPt = ClientToScreen(XY);
+                            GutterObj.PopupMenu.Popup(ScreenPt.X, ScreenPt.Y);
                             return;
                         }
 
@@ -206,8 +206,8 @@ namespace lorvoRo
 
                 if (FGutter.PopupMenu != null && Button == Borland.Vcl.Controls.TMouseButton.mbRight)
                 {
-                    var P = ClientToScreen(XY);
-                    FGutter.PopupMenu.Popup(P.X, P.Y);
+                    var ScreenPt = ClientToScreen(XY);
+                    FGutter.PopupMenu.Popup(ScreenPt.X, ScreenPt.Y);
                 }
                 else if (FOnGutterClick != null)
                 {
@@ -299,8 +299,7 @@ namespace lorvoRo
 
         protected internal int CurrentFontHeight(Borland.Vcl.Graphics.TCanvas Canvas)
         {
-            var Result = Canvas.TextHeight("W");
-            return Result;
+            return Canvas.TextHeight("W");
         }
 
         /// <summary>
@@ -423,11 +422,11 @@ namespace lorvoRo
             for (int I = 0, loopTo = FSyntClients.Count - 1; I <= loopTo; I++)
             {
 
-                if (Borland.Vcl.SysUtils.Unit.Supports(FSyntClients[I], typeof(ixteLio.IlorvoRoClient).TypeHandle, out object By))
+                if (Borland.Vcl.SysUtils.Unit.Supports(FSyntClients[I], typeof(ixteLio.IlorvoRoClient).TypeHandle, out object Intf))
                 {
-                    var Cl = By as IlorvoRoClient;
+                    var Client = Intf as IlorvoRoClient;
 
-                    if (R || Cl.CaretPosChanged())
+                    if (R || Client.CaretPosChanged())
                     {
                         R = true;
                     }
@@ -449,9 +448,9 @@ namespace lorvoRo
 
             for (int I = 0, loopTo = FSyntClients.Count - 1; I <= loopTo; I++)
             {
-                if (Borland.Vcl.SysUtils.Unit.Supports(FSyntClients[I], typeof(ixteLio.IecExternalFormatter).TypeHandle, out object By))
+                if (Borland.Vcl.SysUtils.Unit.Supports(FSyntClients[I], typeof(ixteLio.IecExternalFormatter).TypeHandle, out object Intf))
                 {
-                    var Ext = By as IecExternalFormatter;
+                    var Ext = Intf as IecExternalFormatter;
 
                     if (!(Ext == null))
                     {
@@ -493,16 +492,16 @@ namespace lorvoRo
                 return;
             }
 
-            var P = ScreenToClient(Borland.Vcl.Controls.Unit.Mouse.CursorPos);
-            if (!Borland.Vcl.Types.Unit.PtInRect(ClientRect, P) || Lines.Count == 0)
+            var MousePt = ScreenToClient(Borland.Vcl.Controls.Unit.Mouse.CursorPos);
+            if (!Borland.Vcl.Types.Unit.PtInRect(ClientRect, MousePt) || Lines.Count == 0)
                 return;
-            var Y = P.Y;
+            var Y = MousePt.Y;
             var Line = LineAtPos(ref Y);
-            string S;
-            Borland.Vcl.Types.TPoint SP;
-            Borland.Vcl.Types.TRect R;
+            string HintText;
+            Borland.Vcl.Types.TPoint ScreenPt;
+            Borland.Vcl.Types.TRect HintRect;
 
-            if (P.X < FMargine.Left - FTextMargin)
+            if (MousePt.X < FMargine.Left - FTextMargin)
             {
                 if (Line < 0 || Line > Lines.Count - 1)
                     return;
@@ -513,15 +512,15 @@ namespace lorvoRo
                     {
                         for (int I = 0, loopTo = FLineInfos.Count - 1; I <= loopTo; I++)
                         {
-                            var O = FLineInfos[I] as TCustomGutterObject;
-                            if (!Borland.Vcl.Types.Unit.IsRectEmpty(O.FBounds) && Borland.Vcl.Types.Unit.PtInRect(O.FBounds, P) &&
-                                !string.IsNullOrEmpty(O.Hint))
+                            var GutterObj = FLineInfos[I] as TCustomGutterObject;
+                            if (!Borland.Vcl.Types.Unit.IsRectEmpty(GutterObj.FBounds) && Borland.Vcl.Types.Unit.PtInRect(GutterObj.FBounds, MousePt) &&
+                                !string.IsNullOrEmpty(GutterObj.Hint))
                             {
-                                FHintSense = O.FBounds;
-                                SP = ClientToScreen(Borland.Vcl.Types.Unit.Point(O.FBounds.Left, O.FBounds.Bottom));
-                                R = FHint.CalcHintRect(Borland.Vcl.Forms.Unit.Screen.Width - SP.X, O.Hint, null);
-                                Borland.Vcl.Types.Unit.OffsetRect(ref R, SP.X, SP.Y);
-                                ShowHintWnd(O.Hint, R, FHintProps.TimeGutter);
+                                FHintSense = GutterObj.FBounds;
+                                ScreenPt = ClientToScreen(Borland.Vcl.Types.Unit.Point(GutterObj.FBounds.Left, GutterObj.FBounds.Bottom));
+                                HintRect = FHint.CalcHintRect(Borland.Vcl.Forms.Unit.Screen.Width - ScreenPt.X, GutterObj.Hint, null);
+                                Borland.Vcl.Types.Unit.OffsetRect(ref HintRect, ScreenPt.X, ScreenPt.Y);
+                                ShowHintWnd(GutterObj.Hint, HintRect, FHintProps.TimeGutter);
                                 return;
                             }
                         }
@@ -534,42 +533,42 @@ namespace lorvoRo
 
                 if ((FHintProps.ShowHints & TSyntShowHints.shCollapsed) != 0 && FCollapsed.GetCollapsed(Line) != null)
                 {
-                    R = GetLineRect(Line);
-                    R.Left = 0;
-                    R.Right = FMargine.Left;
-                    ShowCollapsedHint(Line, R);
+                    HintRect = GetLineRect(Line);
+                    HintRect.Left = 0;
+                    HintRect.Right = FMargine.Left;
+                    ShowCollapsedHint(Line, HintRect);
                 }
 
                 return;
             }
 
-            if ((FHintProps.ShowHints & TSyntShowHints.shCollapsed) != 0 && CollapsedTextIconHint(P.X, P.Y))
+            if ((FHintProps.ShowHints & TSyntShowHints.shCollapsed) != 0 && CollapsedTextIconHint(MousePt.X, MousePt.Y))
                 return;
-            if ((FHintProps.ShowHints & TSyntShowHints.shGutter) != 0 && InTextImageHint(P.X, P.Y))
+            if ((FHintProps.ShowHints & TSyntShowHints.shGutter) != 0 && InTextImageHint(MousePt.X, MousePt.Y))
                 return;
 
             if ((FHintProps.ShowHints & TSyntShowHints.shTokens) != 0 && SyntObj != null)
             {
-                var Token = TokenAtPos(P);
+                var Token = TokenAtPos(MousePt);
                 if (Token != -1)
                 {
-                    S = "";
-                    GetTokenHint(Token, ref S);
-                    if (!string.IsNullOrEmpty(S))
+                    HintText = "";
+                    GetTokenHint(Token, ref HintText);
+                    if (!string.IsNullOrEmpty(HintText))
                     {
-                        var T = SyntObj.get_Tags(Token);
-                        var CS = StrPosToCaretPos(T.StartPos);
-                        var CE = StrPosToCaretPos(T.EndPos);
-                        FHintSense.TopLeft = CaretToMouse(CS.X, CS.Y);
-                        if (CE.Y == CS.Y)
-                            FHintSense.Right = CaretToMouse(CE.X, CE.Y).X;
+                        var TokenTag = SyntObj.get_Tags(Token);
+                        var StartPt = StrPosToCaretPos(TokenTag.StartPos);
+                        var EndPt = StrPosToCaretPos(TokenTag.EndPos);
+                        FHintSense.TopLeft = CaretToMouse(StartPt.X, StartPt.Y);
+                        if (EndPt.Y == StartPt.Y)
+                            FHintSense.Right = CaretToMouse(EndPt.X, EndPt.Y).X;
                         else
                             FHintSense.Right = ClientWidth;
-                        FHintSense.Bottom = FHintSense.Top + SingleLineHeight(CS.Y);
-                        SP = ClientToScreen(Borland.Vcl.Types.Unit.Point(P.X, FHintSense.Bottom));
-                        R = FHint.CalcHintRect(Borland.Vcl.Forms.Unit.Screen.Width - SP.X, S, null);
-                        Borland.Vcl.Types.Unit.OffsetRect(ref R, SP.X, SP.Y);
-                        ShowHintWnd(S, R, FHintProps.TimeTokens);
+                        FHintSense.Bottom = FHintSense.Top + SingleLineHeight(StartPt.Y);
+                        ScreenPt = ClientToScreen(Borland.Vcl.Types.Unit.Point(MousePt.X, FHintSense.Bottom));
+                        HintRect = FHint.CalcHintRect(Borland.Vcl.Forms.Unit.Screen.Width - ScreenPt.X, HintText, null);
+                        Borland.Vcl.Types.Unit.OffsetRect(ref HintRect, ScreenPt.X, ScreenPt.Y);
+                        ShowHintWnd(HintText, HintRect, FHintProps.TimeTokens);
                     }
                 }
             }
@@ -601,14 +600,14 @@ namespace lorvoRo
         /// </summary>
         protected internal void IntSetSelection(int sStart, int sLength)
         {
-            var TestLength = Lines.TextLength();
+            var TextLen = Lines.TextLength();
 
-            if (sStart > TestLength)
+            if (sStart > TextLen)
             {
-                sStart = TestLength;
+                sStart = TextLen;
             }
 
-            if (sLength + sStart > TestLength)
+            if (sLength + sStart > TextLen)
             {
                 sLength = 0;
             }
@@ -687,9 +686,9 @@ namespace lorvoRo
             for (int I = 0, loopTo = FSyntClients.Count - 1; I <= loopTo; I++)
             {
 
-                if (Borland.Vcl.SysUtils.Unit.Supports(FSyntClients[I], typeof(ixteLio.IlorvoRoPlugIn).TypeHandle, out object By))
+                if (Borland.Vcl.SysUtils.Unit.Supports(FSyntClients[I], typeof(ixteLio.IlorvoRoPlugIn).TypeHandle, out object Intf))
                 {
-                    (By as IlorvoRoPlugIn).UpdateCursor(X, Y, Shift, ref Result);
+                    (Intf as IlorvoRoPlugIn).UpdateCursor(X, Y, Shift, ref Result);
                 }
 
             }
@@ -753,29 +752,29 @@ namespace lorvoRo
             else
             {
 
-                Borland.Vcl.Classes.TList SL = new Borland.Vcl.Contnrs.TObjectList();
+                Borland.Vcl.Classes.TList Styles = new Borland.Vcl.Contnrs.TObjectList();
 
                 try
                 {
-                    GetStyleList(Pos, SL, 255);
+                    GetStyleList(Pos, Styles, 255);
 
-                    var R = !lorvoRo.Unit.HasReadOnly(SL);
+                    var Allowed = !lorvoRo.Unit.HasReadOnly(Styles);
 
                     // Typing at the first position after a read-only block is still allowed if the
                     // character before Pos is writable.
-                    if (!R && Pos > 0)
+                    if (!Allowed && Pos > 0)
                     {
-                        SL.Clear();
-                        GetStyleList(Pos - 1, SL, 255);
-                        R = !lorvoRo.Unit.HasReadOnly(SL);
+                        Styles.Clear();
+                        GetStyleList(Pos - 1, Styles, 255);
+                        Allowed = !lorvoRo.Unit.HasReadOnly(Styles);
                     }
 
-                    return R;
+                    return Allowed;
 
                 }
                 finally
                 {
-                    SL.Free();
+                    Styles.Free();
                 }
 
             }
@@ -792,32 +791,32 @@ namespace lorvoRo
             else
             {
 
-                Borland.Vcl.Classes.TList SL = new Borland.Vcl.Contnrs.TObjectList();
+                Borland.Vcl.Classes.TList Styles = new Borland.Vcl.Contnrs.TObjectList();
 
-                // Deletion is allowed if any styled segment in Pos..Pos+Count is not read-only. L
-                // is the end of the segment that holds I.
+                // Deletion is allowed if any styled segment in Pos..Pos+Count is not read-only.
+                // SegEnd is the end of the segment that holds I.
                 for (var I = Pos; I < Pos + Count;)
                 {
-                    var L = GetStyleList(I, SL, 255);
+                    var SegEnd = GetStyleList(I, Styles, 255);
 
-                    if (!lorvoRo.Unit.HasReadOnly(SL))
+                    if (!lorvoRo.Unit.HasReadOnly(Styles))
                     {
-                        SL.Free();
+                        Styles.Free();
                         return true;
                     }
 
                     // A segment end that does not move forward would loop forever, so the scan
                     // stops there.
-                    if (L < I)
+                    if (SegEnd < I)
                     {
                         break;
                     }
 
-                    I = L;
-                    SL.Clear();
+                    I = SegEnd;
+                    Styles.Clear();
                 }
 
-                SL.Free();
+                Styles.Free();
 
                 return false;
             }
@@ -835,15 +834,14 @@ namespace lorvoRo
                 // block's left edge have nothing to delete and are skipped.
                 if (SelectMode == TSyntSelectionMode.msColumn)
                 {
-	                int J;
+	                int StartX;
 
 	                for (int I = FBlock.Top, loopTo = FBlock.Bottom; I <= loopTo; I++) {
-                        var P = LogToLinesPos(Borland.Vcl.Types.Unit.Point(FBlock.Left, I));
-	                    J = P.X;
-	                    int K = LogToLinesPos(Borland.Vcl.Types.Unit.Point(FBlock.Right, I)).X;
-	                    int M = LineLength(I);
+	                    StartX = LogToLinesPos(Borland.Vcl.Types.Unit.Point(FBlock.Left, I)).X;
+	                    int EndX = LogToLinesPos(Borland.Vcl.Types.Unit.Point(FBlock.Right, I)).X;
+	                    int LineLen = LineLength(I);
 
-	                    if (M > J && !(CanDeleteText(CaretPosToStrPos(Borland.Vcl.Types.Unit.Point(J, I)), Borland.Vcl.Math.Unit.Min(M, K) - J)))
+	                    if (LineLen > StartX && !(CanDeleteText(CaretPosToStrPos(Borland.Vcl.Types.Unit.Point(StartX, I)), Borland.Vcl.Math.Unit.Min(LineLen, EndX) - StartX)))
 	                    {
 	                        return false;
 	                    }
@@ -984,11 +982,11 @@ namespace lorvoRo
             if (FTopSubLine > 0)
             {
 
-                var LI = GetLineInfo(TopLine);
+                var Info = GetLineInfo(TopLine);
 
                 for (var I = FTopSubLine - 1; I >= 0; I--)
                 {
-                    Result -= LI[I];
+                    Result -= Info[I];
                 }
 
             }
