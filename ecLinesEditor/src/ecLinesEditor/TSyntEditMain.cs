@@ -181,7 +181,7 @@ public class TSyntEditMain : TForm {
 	/// Status panel 0 shows the caret as "X: Y", padded with two leading spaces.
 	/// </summary>
 	public void SyntaxMemo1CaretPosChanged(Object Sender) {
-		SB.Panels[0].Text = $"  {((TCustomSyntaxMemo)SyntaxMemo1).CaretPos.X}: {((TCustomSyntaxMemo)SyntaxMemo1).CaretPos.Y}";
+		SB.Panels[0].Text = $"  {SyntaxMemo1.CaretPos.X}: {SyntaxMemo1.CaretPos.Y}";
 	}
 
 	/// <summary>
@@ -189,7 +189,7 @@ public class TSyntEditMain : TForm {
 	/// needs at least three panels.
 	/// </summary>
 	public void SyntaxMemo1Change(Object Sender) {
-		if (((TCustomSyntaxMemo)SyntaxMemo1).Modified)
+		if (SyntaxMemo1.Modified)
       SB.Panels[1].Text = "Modified";
     else
       SB.Panels[1].Text = "";
@@ -214,7 +214,7 @@ public class TSyntEditMain : TForm {
 	/// </summary>
 	public void actNewFileExecute(Object Sender) {
 		SyntaxMemo1.Lines.Clear();
-    ((TCustomSyntaxMemo)SyntaxMemo1).Modified = false;
+    SyntaxMemo1.Modified = false;
     FFileName = "";
 	}
 
@@ -225,7 +225,7 @@ public class TSyntEditMain : TForm {
 		SD.FileName = FFileName;
     if (SD.Execute())
     {
-      ((TCustomSyntaxMemo)SyntaxMemo1).SaveToFile(SD.FileName);
+      SyntaxMemo1.SaveToFile(SD.FileName);
       FFileName = SD.FileName;
     }
 	}
@@ -235,14 +235,14 @@ public class TSyntEditMain : TForm {
 	/// to toggle.
 	/// </summary>
 	public void Bookmark91Click(Object Sender) {
-    ((TCustomSyntaxMemo)SyntaxMemo1).ToggleBookmark(Borland.Vcl.Variants.VariantHelper.op_Implicit(TComponentHelper.get_Tag((Component)Sender)));
+    SyntaxMemo1.ToggleBookmark(Borland.Vcl.Variants.VariantHelper.op_Implicit(TComponentHelper.get_Tag((Component)Sender)));
 	}
 
 	/// <summary>
 	/// Shared handler for the "go to" bookmark items; the Tag again carries the bookmark number.
 	/// </summary>
 	public void Bookmark92Click(Object Sender) {
-    ((TCustomSyntaxMemo)SyntaxMemo1).GotoBookmark(Borland.Vcl.Variants.VariantHelper.op_Implicit(TComponentHelper.get_Tag((Component)Sender)));
+    SyntaxMemo1.GotoBookmark(Borland.Vcl.Variants.VariantHelper.op_Implicit(TComponentHelper.get_Tag((Component)Sender)));
 	}
 
 	/// <summary>
@@ -254,7 +254,7 @@ public class TSyntEditMain : TForm {
     for (int i = 0 ; i <= 9 ; i++)
       for (int j = 1 ; j <= 2 ; j++)
         ((TMenuItem)FindComponent("Bookmark" + Borland.Vcl.SysUtils.Unit.IntToStr(i) + Borland.Vcl.SysUtils.Unit.IntToStr(j))).Checked = 
-          ((TCustomSyntaxMemo)SyntaxMemo1).get_Bookmarks(i) != - 1;
+          SyntaxMemo1.get_Bookmarks(i) != - 1;
 	}
 
 	/// <summary>
@@ -274,7 +274,7 @@ public class TSyntEditMain : TForm {
 	/// Loads a file into the memo, remembers its name in FFileName and sets the window caption.
 	/// </summary>
 	internal void OpenFile(String AFileName) {
-		((TCustomSyntaxMemo)SyntaxMemo1).LoadFromFile(AFileName);
+		SyntaxMemo1.LoadFromFile(AFileName);
     FFileName = AFileName;
     Caption = "ValteVel syntax editor";
 	}

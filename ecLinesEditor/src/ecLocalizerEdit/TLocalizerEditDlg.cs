@@ -53,12 +53,12 @@ public class TLocalizerEditDlg : TForm {
 	}
 	public void actOpenExecute(Object Sender) {
 		if (OpenDialog1.Execute()) 
-      ((TCustomSyntaxMemo)SyntaxMemo1).LoadFromFile(OpenDialog1.FileName);
+      SyntaxMemo1.LoadFromFile(OpenDialog1.FileName);
 	}
 
 	public void actSaveExecute(Object Sender) {
 		if (SaveDialog1.Execute()) 
-        ((TCustomSyntaxMemo)SyntaxMemo1).SaveToFile(SaveDialog1.FileName);
+        SyntaxMemo1.SaveToFile(SaveDialog1.FileName);
 	}
 
 	/// <summary>

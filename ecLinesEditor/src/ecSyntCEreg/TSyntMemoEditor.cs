@@ -34,12 +34,12 @@ internal class TSyntMemoEditor : TComponentEditor {
 		switch (Index) 
     {
       case 0 :
-        if (ecCustEditDlg.Unit.CustomizeSyntaxMemo((TCustomSyntaxMemo)(Object)this.Component)) 
-            ((IDesigner60)this.Designer).Modified();
+        if (ecCustEditDlg.Unit.CustomizeSyntaxMemo((TCustomSyntaxMemo)this.Component)) 
+            this.Designer.Modified();
         break;
       case 1 :
-        if (Unit.EditMemoText((TCustomSyntaxMemo)(Object)this.Component)) 
-            ((IDesigner60)this.Designer).Modified();
+        if (Unit.EditMemoText((TCustomSyntaxMemo)this.Component)) 
+            this.Designer.Modified();
         break;
     }
  
