@@ -49,7 +49,7 @@ namespace ecPropListDlg
                 LForm.FRoot = Root;
                 LForm.FTempl = Template;
                 LForm.SyntaxMemo1.Lines.Text = List.Text;
-                Result = (LForm.ShowModal() == 1);
+                Result = (LForm.ShowModal() == Borland.Vcl.Controls.Unit.mrOk);
                 // On cancel, List is left untouched.
                 if (Result)
                     List.Assign(LForm.SyntaxMemo1.Lines);

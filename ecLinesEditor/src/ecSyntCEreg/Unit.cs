@@ -52,7 +52,7 @@ namespace ecSyntCEreg
                 // highlights are already in place when it is attached.
                 frm.SyntaxMemo1.SyntaxAnalyzer = Memo.SyntaxAnalyzer;
                 frm.SyntaxMemo1.UserRanges = Memo.UserRanges;
-                ((TCustomSyntaxMemo)frm.SyntaxMemo1).Modified = false;
+                frm.SyntaxMemo1.Modified = false;
                 frm.SyntaxMemo1.TabMode = Memo.TabMode;
                 // The component's Name is used as the dialog caption, so the developer can see
                 // which memo is being edited.
@@ -62,7 +62,7 @@ namespace ecSyntCEreg
                 // A modal result of 1 is the VCL value for OK; any other way of closing the
                 // dialog, including Cancel or the close box, leaves the component untouched and
                 // returns false.
-                Boolean result = frm.ShowModal() == 1;
+                Boolean result = frm.ShowModal() == Borland.Vcl.Controls.Unit.mrOk;
                 if (result)
                 {
                     // Only Lines and UserRanges are written back to the component. The styles, key

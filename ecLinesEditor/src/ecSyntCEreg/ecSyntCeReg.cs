@@ -251,7 +251,7 @@ namespace ecSyntCEreg
 
             // The component's owner is passed as the root, presumably so the dialog can resolve
             // names of sibling components.
-            if (ePropListDlg.Unit.EditPropertyList(oldComp.Properties, Borland.Vcl.Classes.TComponentHelper.get_Owner((System.ComponentModel.Component)oldComp), oldComp.Template))
+            if (ePropListDlg.Unit.EditPropertyList(oldComp.Properties, Borland.Vcl.Classes.TComponentHelper.get_Owner(oldComp), oldComp.Template))
                 Designer.Modified();
         }
 
@@ -290,10 +290,10 @@ namespace ecSyntCEreg
                 // The properties are copied into the memo as text, and written back only on OK, so
                 // cancelling leaves the component unchanged.
                 frm.SyntaxMemo1.Lines.Text = oldComp.Properties.Text;
-                frm.FCmpOwner = Borland.Vcl.Classes.TComponentHelper.get_Owner((System.ComponentModel.Component)oldComp);
+                frm.FCmpOwner = Borland.Vcl.Classes.TComponentHelper.get_Owner(oldComp);
 
                 // A modal result of 1 means OK. Any other result discards the edits.
-                if (frm.ShowModal() == 1)
+                if (frm.ShowModal() == Borland.Vcl.Controls.Unit.mrOk)
                 {
                     oldComp.Properties.Text = frm.SyntaxMemo1.Lines.Text;
                     Designer.Modified();
