@@ -153,9 +153,9 @@ namespace lorvoRo
 					{
 						// FreeAndNil takes an object by reference, so the field goes through a
 						// local and is read back, which leaves FBuffer null.
-						object b = FBuffer;
-						Borland.Vcl.SysUtils.Unit.FreeAndNil(ref b);
-						FBuffer = b as TBitmap;
+						object buffer = FBuffer;
+						Borland.Vcl.SysUtils.Unit.FreeAndNil(ref buffer);
+						FBuffer = buffer as TBitmap;
 					}
 		}
 		
@@ -201,19 +201,19 @@ namespace lorvoRo
 				FExpandButtons.LoadFromResourceName((int)Marshal.GetHINSTANCE(typeof(TGutter).Module), "STDEXPANDBUTTONS");
 				FVisible = true;
 				FWidth = 30;
-				FColor = (TColor)(-16777201);
+				FColor = TColor.clBtnFace;
 				FObjects = new TGutterObjects(this, TCustomGutterObject.GutterObjectFactory.TypeInfo);
 				FShowSeparator = true;
 				// -1 places the fold button in no band, so it aligns to the right edge of the
 				// whole gutter.
 				FExpBtnBand = -1;
 				FCollapsePen = new TPen();
-				FCollapsePen.Color = (TColor)8421504;
+				FCollapsePen.Color = TColor.clGray;
 				FShowCollapseLine = true;
 				// A buffer is created by default, so DoubleBufered starts true, matching its
 				// default attribute.
 				FBuffer = new TBitmap();
-				FSeparatorColor = (TColor)8421504;
+				FSeparatorColor = TColor.clGray;
 			}
 		
 		public virtual void Dispose()
@@ -239,53 +239,52 @@ namespace lorvoRo
 		{
 			if (Source is TGutter)
 				{
-					TGutter b = (TGutter)Source;
-					FWidth = b.Width;
-					FColor = b.Color;
-					FVisible = b.Visible;
-					FExpandButtons.Assign(b.ExpandButtons);
+					TGutter gutter = (TGutter)Source;
+					FWidth = gutter.Width;
+					FColor = gutter.Color;
+					FVisible = gutter.Visible;
+					FExpandButtons.Assign(gutter.ExpandButtons);
 					// Goes through the setter so the image list gets free notification; the image
 					// list is shared by reference, while bitmaps, pen and collections are copied.
-					Images = b.Images;
-					FBands.Assign(b.Bands);
-					FObjects.Assign(b.Objects);
-					FExpBtnBand = b.ExpBtnBand;
-					FShowSeparator = b.ShowSeparator;
-					FCollapsePen.Assign(b.CollapsePen);
-					FShowCollapseLine = b.ShowCollapseLine;
+					Images = gutter.Images;
+					FBands.Assign(gutter.Bands);
+					FObjects.Assign(gutter.Objects);
+					FExpBtnBand = gutter.ExpBtnBand;
+					FShowSeparator = gutter.ShowSeparator;
+					FCollapsePen.Assign(gutter.CollapsePen);
+					FShowCollapseLine = gutter.ShowCollapseLine;
 				}
 		}
 		
 		public TPoint GetBandBound(int BandIndex)
 		{
-			int b, c;
-			TPoint i = new TPoint();
-			i.X = 0;
+			int limit, band;
+			TPoint bound = new TPoint();
+			bound.X = 0;
 			// Bands are laid out left to right from the gutter's left edge; X is the sum of the
 			// widths of all bands before BandIndex and Y is X plus that band's own width. Example:
 			// widths 10, 16, 4 and BandIndex 2 give X = 26, Y = 30.
 			if (BandIndex >= 0 & BandIndex < Bands.Count)
 				{
-					int k = 0;
-					b = BandIndex - 1;
-					c = k;
+					limit = BandIndex - 1;
+					band = 0;
 					// For BandIndex 0 the range is empty, so the loop body never runs and X stays
 					// 0.
-					if (c <= b)
+					if (band <= limit)
 						{
-							b++;
+							limit++;
 							do
 								{
-									i.X = i.X + Bands[c].Width;
-									c++;
+									bound.X = bound.X + Bands[band].Width;
+									band++;
 								}
-							while (!(c==b));
+							while (!(band==limit));
 						}
-					i.Y = i.X + Bands[BandIndex].Width;
+					bound.Y = bound.X + Bands[BandIndex].Width;
 				}
 			else
-				i.Y = Width;
-			return i;
+				bound.Y = Width;
+			return bound;
 		}
 		
 		/// <summary>
@@ -294,24 +293,24 @@ namespace lorvoRo
 		/// </summary>
 		public TRect ExpBtnRect(int Y1, int Y2)
 		{
-			TSize b = new TSize();
+			TSize btnSize = new TSize();
 			// With no button bitmap loaded, the button is sized like a "+" in the editor's font,
 			// so the font is copied onto the canvas before measuring.
 			if (ExpandButtons.Empty)
 				{
 					Owner.Canvas.Font = Owner.Font;
-					b = Owner.Canvas.TextExtent("+");
+					btnSize = Owner.Canvas.TextExtent("+");
 				}
 			else
 				{
 					// The bitmap holds two button images side by side, so one button is half its
 					// width.
-					b.cx = ExpandButtons.Width / 2;
-					b.cy = ExpandButtons.Height;
+					btnSize.cx = ExpandButtons.Width / 2;
+					btnSize.cy = ExpandButtons.Height;
 				}
 			// Example: band bound Y = 30, button 9 wide and 9 high, Y1 = 0, Y2 = 16 gives left 20
 			// and top 3.
-			return Borland.Vcl.Types.Unit.Bounds(GetBandBound(ExpBtnBand).Y - b.cx - 1, (Y2 + Y1 - b.cy) / 2, b.cx, b.cy);
+			return Borland.Vcl.Types.Unit.Bounds(GetBandBound(ExpBtnBand).Y - btnSize.cx - 1, (Y2 + Y1 - btnSize.cy) / 2, btnSize.cx, btnSize.cy);
 		}
 		
 		[BrowsableAttribute(false)]

@@ -26,8 +26,7 @@ namespace lorvoRo
 		{
 			// The owner is always the TGutter given at construction, so this cast relies on the
 			// collection being created only by TGutter.
-			TGutter b = (TGutter)GetOwner();
-			b.Owner.InvalidateGutter();
+			((TGutter)GetOwner()).Owner.InvalidateGutter();
 		}
 		
 		public TGutterBand Add()

@@ -25,11 +25,11 @@ namespace lorvoRo
 		protected internal override void Update(TCollectionItem Item)
 		{
 			// The cast assumes the collection is owned by a TGutter.
-			TCustomSyntaxMemo b = ((TGutter)GetOwner()).Owner;
+			TCustomSyntaxMemo memo = ((TGutter)GetOwner()).Owner;
 			// Item changes repaint the editor only at design time; at run time the caller has to
 			// repaint.
-			if (((int)TComponentHelper.get_ComponentState(b) & (int)TComponentState.csDesigning) != 0)
-				b.Invalidate();
+			if (((int)TComponentHelper.get_ComponentState(memo) & (int)TComponentState.csDesigning) != 0)
+				memo.Invalidate();
 		}
 		
 		public TCustomGutterObject Add()
