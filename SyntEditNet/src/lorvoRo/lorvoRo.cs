@@ -75,10 +75,10 @@ namespace lorvoRo
     {
       if (Source is TInTextImage)
       {
-        TInTextImage b = (TInTextImage)Source;
-        ImageIndex = b.ImageIndex;
-        Hint = b.Hint;
-        Position = b.Position;
+        TInTextImage Src = (TInTextImage)Source;
+        ImageIndex = Src.ImageIndex;
+        Hint = Src.Hint;
+        Position = Src.Position;
       }
     }
     [Browsable(true)]
@@ -623,14 +623,14 @@ namespace lorvoRo
     {
       if (Source is TUserRange)
       {
-        TUserRange b = (TUserRange)Source;
+        TUserRange Src = (TUserRange)Source;
         // Style is assigned before the positions, so the line-height reset uses this range's old
         // start line.
-        LineBreaks = b.FLineBreaks;
-        Collapsable = b.FCollapsable;
-        Style = b.FStyle;
-        StartPos = b.StartPos;
-        EndPos = b.EndPos;
+        LineBreaks = Src.FLineBreaks;
+        Collapsable = Src.FCollapsable;
+        Style = Src.FStyle;
+        StartPos = Src.StartPos;
+        EndPos = Src.EndPos;
       }
     }
     [DefaultValue(0), Browsable(true)]

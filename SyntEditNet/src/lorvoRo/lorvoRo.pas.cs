@@ -34,7 +34,7 @@ namespace lorvoRo
         public bool IsOverCollapsedTextIcon(int X, int Y)
         {
             int vLine = 0;
-            bool iResult = false;
+            bool result = false;
             // With no collapse style there are no collapsed-text icons, so the result is always
             // false.
             if (FCollapseStyle != TCollapseStyle.csLineSeparator)
@@ -48,10 +48,10 @@ namespace lorvoRo
                     // A positive X from ProcessLine counts as a hit on the icon.
                     if (ProcessLine(Canvas, GetLineInfo(vLine), vLine, 5, GetLineRect(vLine), 
                       Borland.Vcl.Types.Unit.Point(X, Y)).X > 0)
-                            iResult = true;
+                            result = true;
                 }
             }
-            return iResult;
+            return result;
         } 
 
         /// <summary>
@@ -77,9 +77,8 @@ namespace lorvoRo
                 if (ToLine == -1 || ToLine >= Lines.Count)
                     stop = FLinesDesc.Count - 1;
                 else stop = ToLine;
-                int first = FromLine;
                 var last = stop;
-                int i = first;
+                int i = FromLine;
                 // When FromLine is greater than stop, the range is empty and nothing is touched.
                 if (last >= i)
                 {
@@ -119,9 +118,8 @@ namespace lorvoRo
             if (ToLine == -1 || ToLine >= Lines.Count)
                 stop = FLinesDesc.Count - 1;
             else stop = ToLine;
-            int first = FromLine;
             var last = stop;
-            int i = first;
+            int i = FromLine;
             if (last >= i)
             {
                 int limit = last + 1;
@@ -230,9 +228,8 @@ namespace lorvoRo
         /// </summary>
         public int BookmarkForLine(int Line)
         {
-            int first = 0;
             var last = FBookmarks.Count - 1;
-            int i = first;
+            int i = 0;
             if (last >= i)
             {
                 int limit = last + 1;
@@ -432,17 +429,17 @@ namespace lorvoRo
         /// <returns>Logical-line</returns>
         public int LineToLog(int Line, int SubLine)
         {
-            var fni = GetLineInfo(Line);
+            var lineInfo = GetLineInfo(Line);
             int startSubLine;
             // A sub-line index past the end of a wrapped line falls back to its first sub-line.
-            if (SubLine < fni.LineCount)
+            if (SubLine < lineInfo.LineCount)
                 startSubLine = SubLine;
             else startSubLine = 0;
-            int n0 = startSubLine;
+            int logLine = startSubLine;
             // Counting starts at Line - 1 and goes backwards. It adds the visible sub-lines of
             // every line above Line onto the sub-line offset.
-            IterateVisibleLines(new TLineIterator(CountLines), Line - 1, ref n0, ref Unit.NULL, false, false);
-            return n0;
+            IterateVisibleLines(new TLineIterator(CountLines), Line - 1, ref logLine, ref Unit.NULL, false, false);
+            return logLine;
         } 
 
         /// <summary>
@@ -450,24 +447,24 @@ namespace lorvoRo
         /// </summary>
         /// <returns>Recounted number of lines</returns>
         public int CalcLineCount()
-        { int ll;
-            ll = 0;
-            IterateVisibleLines(new TLineIterator(CountLines), 0, ref ll, ref Unit.NULL, false, true);
+        { int lineCount;
+            lineCount = 0;
+            IterateVisibleLines(new TLineIterator(CountLines), 0, ref lineCount, ref Unit.NULL, false, true);
             // The scroll bar is adjusted only when the count actually changes, so repeated calls
             // are cheap.
-            if (FLineCount != ll)
+            if (FLineCount != lineCount)
             {
-                FLineCount = ll;
+                FLineCount = lineCount;
                 AdjustScrollBar();
             };
-            return ll;
+            return lineCount;
         } 
 
         /// <summary>
         /// Scrolls screen to the caret.
         /// </summary>
         public void ScrollCaret()
-        { int ll; TPoint cp; int Left; int width; HeightHolder rr;
+        { int logLine; TPoint cp; int Left; int width; HeightHolder heightHolder;
             // If the caret line was hidden inside a collapsed range and had to be shown, the
             // collapsed state changed and the layout is refreshed before measuring.
             if (ShowLine(FCaretPos.Y))
@@ -479,7 +476,7 @@ namespace lorvoRo
             cp.X = cp.X - FMargine.Left;
             cp.Y = cp.Y - FMargine.Top;
             width = base.ClientWidth - FMargine.Right - FMargine.Left;
-            rr.tHeight = base.ClientHeight - FMargine.Top - FMargine.Bottom;
+            heightHolder.tHeight = base.ClientHeight - FMargine.Top - FMargine.Bottom;
             Left = FLeftTopPos.X;
             // Horizontal scrolling is skipped when word wrap keeps all text inside the view. It
             // still applies when lines break on the right margin.
@@ -495,7 +492,7 @@ namespace lorvoRo
             };
             // If the caret line fits vertically, only the horizontal position may change.
             // UpdateEditor runs only when it did.
-            if (cp.Y >= 0 && cp.Y + SingleLineHeight(FCaretPos.Y) <= rr.tHeight)
+            if (cp.Y >= 0 && cp.Y + SingleLineHeight(FCaretPos.Y) <= heightHolder.tHeight)
             {
                 if (Left != FLeftTopPos.X)
                 {
@@ -508,12 +505,12 @@ namespace lorvoRo
                 FLeftTopPos.X = Left;
                 // The target top line is the logical line of the caret's sub-line, so wrapped
                 // lines scroll to the exact row.
-                ll = LineToLog(FCaretPos.Y, GetLineInfo(FCaretPos.Y).SubLineForPos(FCaretPos.X));
+                logLine = LineToLog(FCaretPos.Y, GetLineInfo(FCaretPos.Y).SubLineForPos(FCaretPos.X));
                 // A caret above the view becomes the top line. A caret below the view is handled
-                // by AdjustTopLineForHeight, which uses the text area height in rr.
+                // by AdjustTopLineForHeight, which uses the text area height in heightHolder.
                 if (cp.Y < 0)
-                    ScrollPosY = ll;
-                else AdjustTopLineForHeight(this, ref rr);
+                    ScrollPosY = logLine;
+                else AdjustTopLineForHeight(this, ref heightHolder);
             }
         }
 
