@@ -126,7 +126,7 @@ namespace lorvoRo
         private static void ApplySelectionStyle(ref PaintState state, TCustomSyntaxMemo Self)
         {
             TSyntaxFormat format; // Highlight format
-            if (Self.SyntObj is TClientSyntAnalyzer && (object)Self.SyntObj.Owner.MarkedBlock != null) format = Self.SyntObj.Owner.MarkedBlock; else format = Self.FDefaultStyles.SelectioMark;
+            if (Self.SyntObj is TClientSyntAnalyzer && Self.SyntObj.Owner.MarkedBlock != null) format = Self.SyntObj.Owner.MarkedBlock; else format = Self.FDefaultStyles.SelectioMark;
             Self.ApplyStyle(state.Canvas, format);
             // For a column block the range is sLeft..sRight, offset by BasePos. For a stream
             // selection it is FSelStart..FSelStart+FSelLength. The entry is recorded in StlList as
@@ -182,7 +182,7 @@ namespace lorvoRo
             format = null;
             // The analyzer's CurrentLine format is used when it exists. Otherwise the default
             // style is used.
-            if (isCurrentLine) if (Self.SyntObj is TClientSyntAnalyzer && (object)Self.SyntObj.Owner.CurrentLine != null) format = Self.SyntObj.Owner.CurrentLine; else format = Self.FDefaultStyles.CurrentLine;
+            if (isCurrentLine) if (Self.SyntObj is TClientSyntAnalyzer && Self.SyntObj.Owner.CurrentLine != null) format = Self.SyntObj.Owner.CurrentLine; else format = Self.FDefaultStyles.CurrentLine;
             // Apply Current Line highlight
             if (isCurrentLine) Self.ApplyStyle(state.Canvas, format);
             Self.ApplyStyles(state.Canvas, state.StlList, true);
@@ -242,7 +242,7 @@ namespace lorvoRo
                 {
                     // When images were drawn and UnderColor is this special value, the number is
                     // skipped completely.
-                    if (Self.FLineNumbers.UnderColor == (TColor)0x1FFFFFFF)
+                    if (Self.FLineNumbers.UnderColor == TColor.clNone)
                     {
                         // The image already covers underlays
                         return;
@@ -321,17 +321,17 @@ namespace lorvoRo
         {
             Self.Canvas.Font.Name = "Arial";
             Self.Canvas.Font.Size = 8;
-            Self.Canvas.Font.Color = (TColor)0x800000;
+            Self.Canvas.Font.Color = TColor.clNavy;
             Self.Canvas.Font.Style = default(TFontStyles);
-            Self.Canvas.Brush.Color = (TColor)(-16777192);
+            Self.Canvas.Brush.Color = TColor.clInfoBk;
             Self.Canvas.Brush.Style = TBrushStyle.bsSolid;
             TRect rect;
             Borland.Vcl.Windows.Unit.SetRectEmpty(out rect);
             // DT_CALCRECT only measures the text into rect. The second call is the one that draws
             // it.
-            Borland.Vcl.Windows.Unit.DrawText(Self.Canvas.Handle, am.lb, -1, ref rect, 0x401 /* DT_CALCRECT | DT_CENTER */);
+            Borland.Vcl.Windows.Unit.DrawText(Self.Canvas.Handle, am.lb, -1, ref rect, Borland.Vcl.Windows.Unit.DT_CALCRECT | Borland.Vcl.Windows.Unit.DT_CENTER);
             Borland.Vcl.Types.Unit.OffsetRect(ref rect, Self.ClientWidth - rect.Right - 2, Self.ClientHeight - rect.Bottom - 2);
-            Borland.Vcl.Windows.Unit.DrawText(Self.Canvas.Handle, am.lb, -1, ref rect, 0x1 /* DT_CENTER */);
+            Borland.Vcl.Windows.Unit.DrawText(Self.Canvas.Handle, am.lb, -1, ref rect, Borland.Vcl.Windows.Unit.DT_CENTER);
             Borland.Vcl.Windows.Unit.ExcludeClipRect(Self.Canvas.Handle, rect.Left, rect.Top, rect.Right, rect.Bottom);
         }
         /// <summary>
@@ -373,11 +373,9 @@ namespace lorvoRo
         {
             int i; // Index
 
-            int Result;
             i = 0;
             while (i < (s?.Length ?? 0) && s[i + 1 - 1] <= 32) i++;
-            Result = i;
-            return Result;
+            return i;
         }
         /// <summary>
         /// Moves left to the start of the previous word. From the start of a line it goes to the
@@ -544,49 +542,49 @@ namespace lorvoRo
         private static int CountCharsForward(TCustomSyntaxMemo Self, int Pos)
         {
 
-            byte b, c;
-            int i;
-            i = 0;
-            // c starts at 3, above every class, so the first character is always counted.
-            c = 3;
+            byte charClass, prevClass;
+            int count;
+            count = 0;
+            // prevClass starts at 3, above every class, so the first character is always counted.
+            prevClass = 3;
             while (Pos < Self.Lines.TextLength())
             {
-                b = GetCharClass(Self.Lines[Pos + 1]);
-                if (b > c || c == 2 && b == 1)
+                charClass = GetCharClass(Self.Lines[Pos + 1]);
+                if (charClass > prevClass || prevClass == 2 && charClass == 1)
                 {
                     break;
                 }
 
-                i++;
+                count++;
                 Pos++;
-                c = b;
+                prevClass = charClass;
             }
 
-            return i;
+            return count;
         }
         /// <summary>
         /// This mirrors CountCharsForward but walks left. Lines[Pos] is the character before Pos.
         /// </summary>
         private static int CountCharsBackward(TCustomSyntaxMemo Self, int Pos)
         {
-            byte b, c;
-            int i;
-            i = 0;
-            c = 3;
+            byte charClass, prevClass;
+            int count;
+            count = 0;
+            prevClass = 3;
             if (Pos > 0) do
                 {
-                    b = GetCharClass(Self.Lines[Pos]);
-                    if (b > c || c == 2 && b == 1)
+                    charClass = GetCharClass(Self.Lines[Pos]);
+                    if (charClass > prevClass || prevClass == 2 && charClass == 1)
                     {
                         break;
                     }
 
-                    i++;
+                    count++;
                     Pos--;
-                    c = b;
+                    prevClass = charClass;
                 } while (!(Pos <= 0)); // while
 
-            return i;
+            return count;
         }
         private static void SetCharAt(ref string s, int index, char c)
         {
@@ -602,26 +600,26 @@ namespace lorvoRo
         {
             int i, len;
             char c;
-            string m;
-            string p;
-            m = Self.Lines.SubString(Pos + 1, Count);
-            p = m;
-            len = m?.Length ?? 0;
+            string text;
+            string original;
+            text = Self.Lines.SubString(Pos + 1, Count);
+            original = text;
+            len = text?.Length ?? 0;
             switch (Oper)
             {
                 case 0:
-                    for (i = 1; i <= len; i++) SetCharAt(ref m, i - 1, evriLin.Unit.ecUpCase(m[i - 1]));
+                    for (i = 1; i <= len; i++) SetCharAt(ref text, i - 1, evriLin.Unit.ecUpCase(text[i - 1]));
                     break;
                 case 1:
-                    for (i = 1; i <= len; i++) SetCharAt(ref m, i - 1, evriLin.Unit.ecLoCase(m[i - 1]));
+                    for (i = 1; i <= len; i++) SetCharAt(ref text, i - 1, evriLin.Unit.ecLoCase(text[i - 1]));
                     break;
                 case 2:
                     for (i = 1; i <= len; i++)
                     {
-                        c = evriLin.Unit.ecUpCase(m[i - 1]);
+                        c = evriLin.Unit.ecUpCase(text[i - 1]);
                         // Toggle case: a character that upper-casing does not change is lowered.
                         // This applies to capitals and also to non-letters, which stay the same.
-                        if (c == m[i - 1]) SetCharAt(ref m, i - 1, evriLin.Unit.ecLoCase(c)); else SetCharAt(ref m, i - 1, c);
+                        if (c == text[i - 1]) SetCharAt(ref text, i - 1, evriLin.Unit.ecLoCase(c)); else SetCharAt(ref text, i - 1, c);
                     }
 
                     break;
@@ -631,13 +629,13 @@ namespace lorvoRo
                         // Title case: a letter is capitalised when the character before it (Lines
                         // is 1-based) is whitespace. Any other letter is lowered. A letter at the
                         // very start of the text is lowered.
-                        if (evriLin.Unit.IsLetter(m[i - 1])) if (Pos + i - 1 > 0 && Self.Lines[Pos + i - 1] <= 32) SetCharAt(ref m, i - 1, evriLin.Unit.ecUpCase(m[i - 1])); else SetCharAt(ref m, i - 1, evriLin.Unit.ecLoCase(m[i - 1]));
+                        if (evriLin.Unit.IsLetter(text[i - 1])) if (Pos + i - 1 > 0 && Self.Lines[Pos + i - 1] <= 32) SetCharAt(ref text, i - 1, evriLin.Unit.ecUpCase(text[i - 1])); else SetCharAt(ref text, i - 1, evriLin.Unit.ecLoCase(text[i - 1]));
                     }
 
                     break;
             }
 
-            if (m != p) Self.ReplaceText(Pos, Count, m);
+            if (text != original) Self.ReplaceText(Pos, Count, text);
         }
         /// <summary>
         /// Applies the case change to each line of the column block inside one
@@ -729,23 +727,19 @@ namespace lorvoRo
         /// </summary>
         private static int GetPageUpLine(TCustomSyntaxMemo Self)
         {
-            int Result;
-            int i;
-            i = Self.CaretToMouse(0, Self.TopLine).Y;
-            i = i - (Self.ClientHeight - Self.FMargine.Top - Self.FMargine.Bottom - Self.DefTextExt().cy);
-            Result = Self.LineAtPos(ref i);
-            return Result;
+            int y;
+            y = Self.CaretToMouse(0, Self.TopLine).Y;
+            y = y - (Self.ClientHeight - Self.FMargine.Top - Self.FMargine.Bottom - Self.DefTextExt().cy);
+            return Self.LineAtPos(ref y);
         }
         private static int GetPageDownLine(TCustomSyntaxMemo Self)
         {
             // attempt to find the physical
             //     line at the bottom of the client area
-            int Result;
-            int i;
-            i = Self.CaretToMouse(0, Self.TopLine).Y;
-            i = i + (Self.ClientHeight - Self.FMargine.Top - Self.FMargine.Bottom - Self.DefTextExt().cy);
-            Result = Self.LineAtPos(ref i);
-            return Result;
+            int y;
+            y = Self.CaretToMouse(0, Self.TopLine).Y;
+            y = y + (Self.ClientHeight - Self.FMargine.Top - Self.FMargine.Bottom - Self.DefTextExt().cy);
+            return Self.LineAtPos(ref y);
         }
         /// <summary>
         /// Handles moves by one screen row (commands 3 and 4) and, with word wrap, home and end
@@ -760,7 +754,7 @@ namespace lorvoRo
             TLineInfo info;
             TPoint p = default;
             handled = false;
-            if (holder.Command == 3 || holder.Command == 4)
+            if (holder.Command == ecCmdConst.Unit.smUp || holder.Command == ecCmdConst.Unit.smDown)
             {
                 // move one screen line up or down
                 handled = true;
@@ -771,10 +765,10 @@ namespace lorvoRo
                 p.X = p.X + Self.DefTextExt().cx / 2;
                 switch (holder.Command)
                 {
-                    case 3:
+                    case ecCmdConst.Unit.smUp:
                         p.Y = p.Y - (i / 2);
                         break;
-                    case 4:
+                    case ecCmdConst.Unit.smDown:
                         // Going down adds one and a half rows so the point falls inside the next
                         // row, not on its border.
                         p.Y = p.Y + ((i / 2) + i);
@@ -794,10 +788,10 @@ namespace lorvoRo
                     {
                         switch (holder.Command)
                         {
-                            case 7:
-                            case 8:
-                            case 18:
-                            case 19:
+                            case ecCmdConst.Unit.smLineStart:
+                            case ecCmdConst.Unit.smLineEnd:
+                            case ecCmdConst.Unit.smFirstLetter:
+                            case ecCmdConst.Unit.smLastLetter:
                                 i = 0;
                                 k = info.LineCount - 2;
                                 if (k >= 0) do
@@ -820,12 +814,12 @@ namespace lorvoRo
                                 if (i >= info.LineCount - 1) p.Y = Self.LineLength(Self.FCaretPos.Y); else p.Y = info.get_WordBreaks(i) - 1;
                                 switch (holder.Command)
                                 {
-                                    case 7:
-                                    case 18:
+                                    case ecCmdConst.Unit.smLineStart:
+                                    case ecCmdConst.Unit.smFirstLetter:
                                         Self.CaretPos = Borland.Vcl.Types.Unit.Point(p.X, Self.FCaretPos.Y);
                                         break;
-                                    case 8:
-                                    case 19:
+                                    case ecCmdConst.Unit.smLineEnd:
+                                    case ecCmdConst.Unit.smLastLetter:
                                         Self.CaretPos = Borland.Vcl.Types.Unit.Point(p.Y, Self.FCaretPos.Y);
                                         break;
                                 }
@@ -866,7 +860,7 @@ namespace lorvoRo
             TLineInfo info;
             bool stop;
             stop = false;
-            if (Line >= Self.FLinesDesc.Count || (object)Self.FLinesDesc[Line] == null) if (state.DefinedLine) info = Self.GetLineInfo(Line); else info = null; else
+            if (Line >= Self.FLinesDesc.Count || Self.FLinesDesc[Line] == null) if (state.DefinedLine) info = Self.GetLineInfo(Line); else info = null; else
             {
                 info = Self.FLinesDesc[Line] as TLineInfo;
                 if (state.DefinedLine && info.Invalid) info = Self.GetLineInfo(Line);
@@ -952,7 +946,7 @@ namespace lorvoRo
         {
             holder.MenuItem = new TMenuItem(Self);
             holder.MenuItem.Caption = "-";
-            ((TMenu)holder.Result).Items.Add(holder.MenuItem);
+            holder.Result.Items.Add(holder.MenuItem);
         }
         /// <summary>
         /// Adds a popup item for command cmd when that command exists. Tag keeps the command id for
@@ -969,7 +963,7 @@ namespace lorvoRo
                 holder.MenuItem.Tag = cmd;
                 holder.MenuItem.Enabled = Self.IsCommandEnabled(cmd, null);
                 holder.MenuItem.OnClick = Self.StdCmdPopupExec;
-                ((TMenu)holder.Result).Items.Add(holder.MenuItem);
+                holder.Result.Items.Add(holder.MenuItem);
             }
         }
     }
