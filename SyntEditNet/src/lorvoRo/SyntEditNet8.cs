@@ -97,7 +97,7 @@ namespace lorvoRo
       FTabChar = (char)0x203A /* unicode char */;
       FLineBreakChar = (char)0xB6 /* unicode char */;
       FFont = new TFont();
-      FFont.@Color = (Borland.Vcl.Graphics.TColor)12632256;
+      FFont.@Color = Borland.Vcl.Graphics.TColor.clSilver;
     }
     /// <summary>
     /// The font is freed only once, even if Dispose is called again.
@@ -440,7 +440,7 @@ namespace lorvoRo
       FFont.Size = 7;
       FFont.OnChange = FontChanged;
       FVisible = true;
-      FUnderColor = (Borland.Vcl.Graphics.TColor)536870911;
+      FUnderColor = Borland.Vcl.Graphics.TColor.clNone;
       FMargin = 2;
       FAlignment = Borland.Vcl.Classes.TAlignment.taRightJustify;
       FVertAlignment = ixteLio.TVertAlignment.vaCenter;
@@ -769,9 +769,9 @@ namespace lorvoRo
     internal void DrawAnim()
     {
       TCanvas Canvas = FOwner.@Canvas;
-      Canvas.@Pen.@Mode = (Borland.Vcl.Graphics.TPenMode)(Borland.Vcl.Graphics.TPenMode.@pmNotXor);
-      Canvas.@Brush.Style = (Borland.Vcl.Graphics.TBrushStyle)(Borland.Vcl.Graphics.TBrushStyle.@bsClear);
-      Canvas.@Pen.@Color = (Borland.Vcl.Graphics.TColor)(0);
+      Canvas.@Pen.@Mode = Borland.Vcl.Graphics.TPenMode.@pmNotXor;
+      Canvas.@Brush.Style = Borland.Vcl.Graphics.TBrushStyle.@bsClear;
+      Canvas.@Pen.@Color = Borland.Vcl.Graphics.TColor.clBlack;
       // The bounding box is centred on FPoint with half-width FSize. For example, point (50,50)
       // and size 20 give the rectangle from 30,30 to 70,70.
       TRect R = Borland.Vcl.Types.Unit.Rect(FPoint.X - FSize, FPoint.Y - FSize, FPoint.X + FSize, FPoint.Y + FSize);
@@ -805,8 +805,8 @@ namespace lorvoRo
       }
       // Puts the brush and pen mode back to solid and copy, so later painting by the owner is not
       // done in NotXor mode.
-      Canvas.@Brush.Style = (Borland.Vcl.Graphics.TBrushStyle)(Borland.Vcl.Graphics.TBrushStyle.@bsSolid);
-      Canvas.@Pen.@Mode = (Borland.Vcl.Graphics.TPenMode)(Borland.Vcl.Graphics.TPenMode.@pmCopy);
+      Canvas.@Brush.Style = Borland.Vcl.Graphics.TBrushStyle.@bsSolid;
+      Canvas.@Pen.@Mode = Borland.Vcl.Graphics.TPenMode.@pmCopy;
     }
     /// <summary>
     /// Runs once per timer tick. The previous frame is erased by redrawing it, then the size
@@ -860,7 +860,7 @@ namespace lorvoRo
     {
       TPersistentHelper.Create(this);
       FTimer = new TTimer(AOwner);
-      FTimer.@Interval = (uint)(10);
+      FTimer.@Interval = 10;
       FTimer.OnTimer = DoTimer;
       FOwner = AOwner;
       FEnabled = true;

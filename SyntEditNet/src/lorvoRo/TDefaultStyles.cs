@@ -48,7 +48,7 @@ using Borland.Vcl.Graphics;
     /// </summary>
     internal void StyleChanged(object Sender)
     {
-      ((TWinControl)FOwner).Invalidate();
+      FOwner.Invalidate();
     }
 
     internal void SetCollapseMark(TSyntaxFormat Value)
@@ -67,25 +67,25 @@ using Borland.Vcl.Graphics;
       FOwner = AOwner;
       FCurrentLine = new TSyntaxFormat(null);
       FCurrentLine.FormatType = TFormatType.ftBackGround;
-      FCurrentLine.BgColor = (TColor)536870911;
+      FCurrentLine.BgColor = TColor.clNone;
       FCurrentLine.set_OnChange(new TNotifyEvent(StyleChanged));
       FSearchMark = new TSyntaxFormat(null);
       FSearchMark.FormatType = TFormatType.ftColor;
-      FSearchMark.Font.Color = (TColor)16777215;
-      FSearchMark.BgColor = (TColor)0;
+      FSearchMark.Font.Color = TColor.clWhite;
+      FSearchMark.BgColor = TColor.clBlack;
       FSearchMark.set_OnChange(new TNotifyEvent(StyleChanged));
       FSelectioMark = new TSyntaxFormat(null);
       FSelectioMark.FormatType = TFormatType.ftColor;
-      FSelectioMark.Font.Color = (TColor)(-16777202);
-      FSelectioMark.BgColor = (TColor)(-16777203);
+      FSelectioMark.Font.Color = TColor.clHighlightText;
+      FSelectioMark.BgColor = TColor.clHighlight;
       FSelectioMark.set_OnChange(new TNotifyEvent(StyleChanged));
       FCollapseMark = new TSyntaxFormat(null);
       FCollapseMark.FormatType = TFormatType.ftColor;
-      FCollapseMark.Font.Color = (TColor)12632256;
+      FCollapseMark.Font.Color = TColor.clSilver;
       // The collapse mark is boxed on all four sides, in the same colour as its text.
       for (int i = 0; i < 4; i++)
       {
-        FCollapseMark.set_BorderColors(i, (TColor)12632256);
+        FCollapseMark.set_BorderColors(i, TColor.clSilver);
         FCollapseMark[i] = TBorderLineType.blSolid;
       }
       FCollapseMark.set_OnChange(new TNotifyEvent(StyleChanged));
