@@ -21,24 +21,24 @@ namespace lorvoRo
         public override void Assign(System.MarshalByRefObject Source)
         {
             if (Source is TCustomSyntaxMemo) {
-                TCustomSyntaxMemo c = (TCustomSyntaxMemo)Source;;
-                ReplaceMode = c.ReplaceMode;
-                UndoLimit = c.UndoLimit;
-                SyntaxAnalyzer = c.SyntaxAnalyzer;
-                TabList = c.TabList;
-                TabMode = c.TabMode;
-                FLineNumbers = c.FLineNumbers;
-                Gutter = c.Gutter;
-                ShowRightMargin = c.ShowRightMargin;
-                RightMargin = c.RightMargin;
-                RightMarginColor = c.RightMarginColor;
-                NonPrinted = c.NonPrinted;
-                ScrollBars = c.ScrollBars;
-                Options = c.Options;
-                Cursor = c.Cursor;
-                Color = c.Color;
-                Align = c.Align;
-                Font = c.Font;
+                TCustomSyntaxMemo Src = (TCustomSyntaxMemo)Source;;
+                ReplaceMode = Src.ReplaceMode;
+                UndoLimit = Src.UndoLimit;
+                SyntaxAnalyzer = Src.SyntaxAnalyzer;
+                TabList = Src.TabList;
+                TabMode = Src.TabMode;
+                FLineNumbers = Src.FLineNumbers;
+                Gutter = Src.Gutter;
+                ShowRightMargin = Src.ShowRightMargin;
+                RightMargin = Src.RightMargin;
+                RightMarginColor = Src.RightMarginColor;
+                NonPrinted = Src.NonPrinted;
+                ScrollBars = Src.ScrollBars;
+                Options = Src.Options;
+                Cursor = Src.Cursor;
+                Color = Src.Color;
+                Align = Src.Align;
+                Font = Src.Font;
             }
         }
 
@@ -64,9 +64,9 @@ namespace lorvoRo
             FHintTimer.Tag = 0;
             FHintTimer.Interval = (uint)FHintProps.DelayBefore;
             FHintTimer.Enabled = false;
-            TCustomControl m = FHint;
-            if (m.HandleAllocated() && Borland.Vcl.Windows.Unit.IsWindowVisible(m.Handle) != false) {
-                Borland.Vcl.Windows.Unit.ShowWindow(m.Handle, 0);
+            TCustomControl hintWindow = FHint;
+            if (hintWindow.HandleAllocated() && Borland.Vcl.Windows.Unit.IsWindowVisible(hintWindow.Handle) != false) {
+                Borland.Vcl.Windows.Unit.ShowWindow(hintWindow.Handle, Borland.Vcl.Windows.Unit.SW_HIDE);
             }
         }
     }
