@@ -303,12 +303,12 @@ using Borland.Vcl.Types;
       FActiveWordsStyle.FormatType = TFormatType.ftBackGround;
       for (int i = 0; i < 4; i++)
       {
-        FActiveWordsStyle.set_BorderColors(i, (TColor)16711680);
+        FActiveWordsStyle.set_BorderColors(i, TColor.clBlue);
         FActiveWordsStyle[i] = TBorderLineType.blSolid;
       }
       FInactiveWordsStyle = new TSyntaxFormat(null);
       FInactiveWordsStyle.FormatType = TFormatType.ftBackGround;
-      FInactiveWordsStyle.BorderColorBottom = (TColor)(-16777201);
+      FInactiveWordsStyle.BorderColorBottom = TColor.clBtnFace;
       FInactiveWordsStyle.BorderTypeBottom = TBorderLineType.blSolid;
       // An X of -1 means the caret is in no sync range.
       FActiveCoord.X = -1;
@@ -395,7 +395,7 @@ using Borland.Vcl.Types;
       if (Result)
       {
         memo.ResetSelection();
-        ((TWinControl)memo).Invalidate();
+        memo.Invalidate();
       }
       return Result;
     }
@@ -458,7 +458,7 @@ using Borland.Vcl.Types;
       if (FSyncList == null)
         throw Borland.Vcl.SysUtils.ExceptionHelper.CreateFmt(Borland.Delphi.System.Unit.GetMetaFromHandle(typeof(EListError).TypeHandle), "List index out of bounds (%d)", new object[] { Index });
       FSyncList.Delete(Index);
-      ((TWinControl)FOwner).Invalidate();
+      FOwner.Invalidate();
     }
 
     public int SyncRangeAt(int Pos)
