@@ -221,7 +221,7 @@ namespace lorvoRo
 
         internal TSyntSyncEdit FSyncEditing;
 
-        [Borland.Delphi.System.MessageMethod(277)]
+        [Borland.Delphi.System.MessageMethod(Borland.Vcl.Messages.Unit.WM_VSCROLL)]
         internal virtual void WMVScroll(ref TWMScroll Message)
         {
             int i;
@@ -234,16 +234,16 @@ namespace lorvoRo
             switch (Message.ScrollCode)
             {
                 case SB_LINEUP:
-                    ExecCommand(311, null);
+                    ExecCommand(ecCmdConst.Unit.smScrollUp, null);
                     break;
                 case SB_LINEDOWN:
-                    ExecCommand(312, null);
+                    ExecCommand(ecCmdConst.Unit.smScrollDown, null);
                     break;
                 case SB_PAGEUP:
-                    ExecCommand(315, null);
+                    ExecCommand(ecCmdConst.Unit.smScrollPageUp, null);
                     break;
                 case SB_PAGEDOWN:
-                    ExecCommand(316, null);
+                    ExecCommand(ecCmdConst.Unit.smScrollPageDown, null);
                     break;
                 case SB_THUMBPOSITION:
                     break;
@@ -271,7 +271,7 @@ namespace lorvoRo
                     // is only accurate to i lines.
                     ScrollPosY = Message.Pos * i;
                     // Bit 1 of ShowHints enables a line-number hint while the thumb is dragged.
-                    if (((byte)FHintProps.ShowHints & 1) != 0)
+                    if (((byte)FHintProps.ShowHints & (byte)TSyntShowHints.shScroll) != 0)
                     {
                         S = "Line: " + Borland.Vcl.SysUtils.Unit.IntToStr(TopLine + 1);
                         R = FHint.CalcHintRect(100, S, null);
@@ -286,38 +286,38 @@ namespace lorvoRo
 
                     break;
                 case SB_TOP:
-                    ExecCommand(319, null);
+                    ExecCommand(ecCmdConst.Unit.smScrollAbsUp, null);
                     break;
                 case SB_BOTTOM:
-                    ExecCommand(320, null);
+                    ExecCommand(ecCmdConst.Unit.smScrollAbsDown, null);
                     break;
             }
 
             Message.Result = 0;
         }
 
-        [Borland.Delphi.System.MessageMethod(276)]
+        [Borland.Delphi.System.MessageMethod(Borland.Vcl.Messages.Unit.WM_HSCROLL)]
         internal virtual void WMHScroll(ref TWMScroll Message)
         {
             switch (Message.ScrollCode)
             {
                 case SB_LINEUP:
-                    ExecCommand(313, null);
+                    ExecCommand(ecCmdConst.Unit.smScrollLeft, null);
                     break;
                 case SB_LINEDOWN:
-                    ExecCommand(314, null);
+                    ExecCommand(ecCmdConst.Unit.smScrollRight, null);
                     break;
                 case SB_BOTTOM:
-                    ExecCommand(322, null);
+                    ExecCommand(ecCmdConst.Unit.smScrollAbsRight, null);
                     break;
                 case SB_TOP:
-                    ExecCommand(321, null);
+                    ExecCommand(ecCmdConst.Unit.smScrollAbsLeft, null);
                     break;
                 case SB_PAGEUP:
-                    ExecCommand(317, null);
+                    ExecCommand(ecCmdConst.Unit.smScrollPageLeft, null);
                     break;
                 case SB_PAGEDOWN:
-                    ExecCommand(318, null);
+                    ExecCommand(ecCmdConst.Unit.smScrollPageRight, null);
                     break;
                 case SB_THUMBPOSITION:
                 case SB_THUMBTRACK:
@@ -332,12 +332,12 @@ namespace lorvoRo
         /// Left empty so the background is not erased before painting, which avoids flicker;
         /// painting fills the whole area itself.
         /// </summary>
-        [Borland.Delphi.System.MessageMethod(20)]
+        [Borland.Delphi.System.MessageMethod(Borland.Vcl.Messages.Unit.WM_ERASEBKGND)]
         internal virtual void WMEraseBkgnd(ref TWMEraseBkgnd Message)
         {
         }
 
-        [Borland.Delphi.System.MessageMethod(7)]
+        [Borland.Delphi.System.MessageMethod(Borland.Vcl.Messages.Unit.WM_SETFOCUS)]
         internal virtual void WMSetFocus(ref TWMSetFocus Message)
         {
             base.WMSetFocus(ref Message);
@@ -345,11 +345,11 @@ namespace lorvoRo
             UpdateCaretPos();
             // Options in mask 192 change drawing with focus, so the view is repainted when focus
             // is gained or lost.
-            if ((192 & (int)(uint)FOptions) != 0) Invalidate();
+            if (((int)(TSyntaxMemoOptions.soHideSelection | TSyntaxMemoOptions.soHideDynamic) & (int)(uint)FOptions) != 0) Invalidate();
             if ((FOptions & TSyntaxMemoOptions.soAutoSelect) != 0) SelectAll();
         }
 
-        [Borland.Delphi.System.MessageMethod(8)]
+        [Borland.Delphi.System.MessageMethod(Borland.Vcl.Messages.Unit.WM_KILLFOCUS)]
         internal virtual void WMKillFocus(ref TWMKillFocus Message)
         {
             base.WMKillFocus(ref Message);
@@ -357,10 +357,10 @@ namespace lorvoRo
             Borland.Vcl.Windows.Unit.DestroyCaret();
             ResetHint();
             IncSearchStop();
-            if ((192 & (int)(uint)FOptions) != 0) Invalidate();
+            if (((int)(TSyntaxMemoOptions.soHideSelection | TSyntaxMemoOptions.soHideDynamic) & (int)(uint)FOptions) != 0) Invalidate();
         }
 
-        [Borland.Delphi.System.MessageMethod(45123)]
+        [Borland.Delphi.System.MessageMethod(Borland.Vcl.Messages.Unit.CM_MOUSEWHEEL)]
         internal virtual void CMMouseWheel(ref TCMMouseWheel Message)
         {
             // Each 40 units of wheel delta scroll one line; a standard notch of 120 scrolls 3
@@ -371,31 +371,31 @@ namespace lorvoRo
             ResetHint();
         }
 
-        [Borland.Delphi.System.MessageMethod(135)]
+        [Borland.Delphi.System.MessageMethod(Borland.Vcl.Messages.Unit.WM_GETDLGCODE)]
         internal virtual void WMGetDlgCode(ref TWMNoParams Message)
         {
             // The control asks for arrow keys, character input and all keys; tab keys are added
             // unless the tab mode leaves Tab to dialog navigation.
-            Message.Result = 5 | 128;
+            Message.Result = Borland.Vcl.Windows.Unit.DLGC_WANTARROWS | Borland.Vcl.Windows.Unit.DLGC_WANTALLKEYS | Borland.Vcl.Windows.Unit.DLGC_WANTCHARS;
             if (FTabMode != TTabMode.tmDialog)
                 Message.Result = Message.Result | 2;
         }
 
-        [Borland.Delphi.System.MessageMethod(48384)]
+        [Borland.Delphi.System.MessageMethod(Borland.Vcl.Messages.Unit.CN_KEYDOWN)]
         internal virtual void CNKeyDown(ref TWMKey Message)
         {
             // Key code 46 (Delete) is kept from the inherited key-down handling, so it reaches the
             // editor's own processing instead of being taken as a shortcut.
-            if (Message.CharCode != 46) base.CNKeyDown(ref Message);
+            if (Message.CharCode != Borland.Vcl.Windows.Unit.VK_DELETE) base.CNKeyDown(ref Message);
         }
 
-        [Borland.Delphi.System.MessageMethod(45075)]
+        [Borland.Delphi.System.MessageMethod(Borland.Vcl.Messages.Unit.CM_MOUSEENTER)]
         internal virtual void CMMouseEnter(ref TMessage Message)
         {
             MouseEnter();
         }
 
-        [Borland.Delphi.System.MessageMethod(45076)]
+        [Borland.Delphi.System.MessageMethod(Borland.Vcl.Messages.Unit.CM_MOUSELEAVE)]
         internal virtual void CMMouseLeave(ref TMessage Message)
         {
             MouseLeave();
@@ -423,20 +423,20 @@ namespace lorvoRo
             // (component state bit 16); read-only editors show it only with soAlwaysShowCaret.
             if (FUpdateCount == 0 && this.Focused())
                 if (!ReadOnly || (FOptions & TSyntaxMemoOptions.soAlwaysShowCaret) != 0)
-                    if (((int)TComponentHelper.get_ComponentState(this) & 16) == 0)
+                    if (((int)TComponentHelper.get_ComponentState(this) & (int)TComponentState.csDesigning) == 0)
                         if (((FCaretPos.Y < TopLine)))
                             Borland.Vcl.Windows.Unit.DestroyCaret();
                         else
                         {
-                            var CP2 = CaretToMouse(FCaretPos.X, FCaretPos.Y);
+                            var CaretPt = CaretToMouse(FCaretPos.X, FCaretPos.Y);
                             // A caret that falls into the gutter or margin, such as a horizontally
                             // scrolled-out position, is hidden instead of drawn over the gutter.
-                            if (((CP2.X < FMargine.Left)))
+                            if (((CaretPt.X < FMargine.Left)))
                                 Borland.Vcl.Windows.Unit.DestroyCaret();
                             else
                             {
                                 IntCreateCaret();
-                                Borland.Vcl.Windows.Unit.SetCaretPos(CP2.X, CP2.Y);
+                                Borland.Vcl.Windows.Unit.SetCaretPos(CaretPt.X, CaretPt.Y);
                             }
 
                         }
@@ -461,7 +461,7 @@ namespace lorvoRo
         {
             int CW, H;
             if (!ReadOnly || (FOptions & TSyntaxMemoOptions.soAlwaysShowCaret) != 0)
-                if (((int)TComponentHelper.get_ComponentState(this) & 16) == 0)
+                if (((int)TComponentHelper.get_ComponentState(this) & (int)TComponentState.csDesigning) == 0)
                 {
                     H = SingleLineHeight(FCaretPos.Y);
                     // Lines with zero height, such as hidden ones, fall back to the default font
@@ -650,16 +650,16 @@ namespace lorvoRo
                     case TScrollStyle.ssVertical:
                     case TScrollStyle.ssBoth:
                         var VL = VisibleLines();
-                        int r1;
-                        r1 = FLineCount;
+                        int TotalLines;
+                        TotalLines = FLineCount;
                         if ((FOptions & TSyntaxMemoOptions.soScrollLastLine) != 0)
                         {
-                            r1 = r1 + VisibleLines();
+                            TotalLines = TotalLines + VisibleLines();
                         }
 
                         // Same bucket size as the thumb-track handler in WMVScroll; the two must
                         // stay in step or dragging the thumb lands on the wrong line.
-                        LC = Borland.Vcl.Math.Unit.Ceil(r1 / 32767.0);
+                        LC = Borland.Vcl.Math.Unit.Ceil(TotalLines / 32767.0);
                         if (LC <= 0)
                         {
                             LC = 1;
@@ -669,7 +669,7 @@ namespace lorvoRo
                         // unit; e.g. 100000 lines and 40 visible give LC = 4, nPage = 10, nMax =
                         // 24999.
                         SI.nPage = (uint)(VL / LC);
-                        SI.nMax = r1 / LC - 1;
+                        SI.nMax = TotalLines / LC - 1;
                         if ((FOptions & TSyntaxMemoOptions.soScrollLastLine) != 0)
                         {
                             // Removes one extra bucket so the thumb stops where the last line
@@ -980,9 +980,8 @@ namespace lorvoRo
             int N;
 
             TPoint TR;
-            int tempLoopVar_ = FCollapsed.Count - 1;
             // Walked from the end because invalid entries are deleted during the loop.
-            for (N = tempLoopVar_; N >= 0; N--)
+            for (N = FCollapsed.Count - 1; N >= 0; N--)
             {
                 C = FCollapsed[N];
                 // User folds and already validated ones are kept; others are re-bound to the
@@ -997,22 +996,22 @@ namespace lorvoRo
                         TR = SyntObj.GetRangeBound(R);
                         if ((TR.X != TR.Y))
                         {
-                            int r1;
-                            r1 = StrPosToCaretPos(TR.X).Y;
-                            int r2;
-                            r2 = StrPosToCaretPos(TR.Y).Y;
+                            int FirstLine;
+                            FirstLine = StrPosToCaretPos(TR.X).Y;
+                            int LastLine;
+                            LastLine = StrPosToCaretPos(TR.Y).Y;
                             // A range that no longer spans more than one line cannot be folded and
                             // is removed.
-                            if ((r1 >= r2))
+                            if ((FirstLine >= LastLine))
                                 FCollapsed.Delete(N);
                             else
                             {
                                 C.FValide = true;
-                                C.FLine = r1;
+                                C.FLine = FirstLine;
                                 C.FEnd = TR.Y;
                                 // Line count includes both the first and last line; e.g. lines 4
                                 // to 9 give 6.
-                                C.FLineCount = r2 - r1 + 1;
+                                C.FLineCount = LastLine - FirstLine + 1;
                             }
 
                         }
