@@ -49,56 +49,56 @@ namespace selnoRo
       FIntItems.Assign(FItems);
       FIntDispItems.Assign(FDisplayItems);
       if (FOnGetAutoCompleteList != null)
-        FOnGetAutoCompleteList((object) this, FStart, FIntItems, FIntDispItems);
+        FOnGetAutoCompleteList(this, FStart, FIntItems, FIntDispItems);
       if (this.FSortType != TAutoCompleteSort.asNone)
       {
-        TStringList tstringList = new TStringList();
+        TStringList sortList = new TStringList();
         try
         {
           switch (this.FSortType)
           {
             case TAutoCompleteSort.asItems:
-              tstringList.Assign(this.FIntItems);
+              sortList.Assign(this.FIntItems);
               break;
             case TAutoCompleteSort.asDisplayItems:
-              tstringList.Assign(this.FIntDispItems);
+              sortList.Assign(this.FIntDispItems);
               break;
           }
-          int num1 = 0;
-          for (int last = tstringList.Count - 1; num1 <= last; ++num1)
-            tstringList.set_Objects(num1, (object) num1);
-          tstringList.Sort();
-          TStringList o1 = new TStringList();
-          TStringList o2 = new TStringList();
-          int num2 = 0;
-          for (int last = tstringList.Count - 1; num2 <= last; ++num2)
+          int i = 0;
+          for (int last = sortList.Count - 1; i <= last; ++i)
+            sortList.set_Objects(i, i);
+          sortList.Sort();
+          TStringList newItems = new TStringList();
+          TStringList newDispItems = new TStringList();
+          int j = 0;
+          for (int last = sortList.Count - 1; j <= last; ++j)
           {
-            int index3 = (int) tstringList.get_Objects(num2);
-            if (this.FIntItems.Count > index3)
-              o1.Add(this.FIntItems.get_Strings(index3));
+            int origIndex = (int) sortList.get_Objects(j);
+            if (this.FIntItems.Count > origIndex)
+              newItems.Add(this.FIntItems.get_Strings(origIndex));
             else
-              o1.Add("");
-            if (this.FIntDispItems.Count > index3)
-              o2.Add(this.FIntDispItems.get_Strings(index3));
+              newItems.Add("");
+            if (this.FIntDispItems.Count > origIndex)
+              newDispItems.Add(this.FIntDispItems.get_Strings(origIndex));
             else
-              o2.Add("");
+              newDispItems.Add("");
           }
-          TStringList tstringList2 = this.FIntItems;
-          this.FIntItems = o1;
-          tstringList2.Free();
-          tstringList2 = this.FIntDispItems;
-          this.FIntDispItems = o2;
-          tstringList2.Free();
+          TStringList oldList = this.FIntItems;
+          this.FIntItems = newItems;
+          oldList.Free();
+          oldList = this.FIntDispItems;
+          this.FIntDispItems = newDispItems;
+          oldList.Free();
         }
         finally
         {
-          tstringList.Free();
+          sortList.Free();
         }
       }
-      bool flag = this.FIntItems.Count > 0;
-      if (flag)
+      bool result = this.FIntItems.Count > 0;
+      if (result)
         this.ShowPopup(this.FStart, true);
-      return flag;
+      return result;
     }
 
     internal bool GetFilter(ref string S)
@@ -126,47 +126,47 @@ namespace selnoRo
 
     internal TPoint GetStartPosition([In] TPoint RefPos)
     {
-      TPoint tpoint;
+      TPoint startPos;
       if (this.SyntMemo.Lines.Count == 0)
       {
-        tpoint = Borland.Vcl.Types.Unit.Point(0, 0);
+        startPos = Borland.Vcl.Types.Unit.Point(0, 0);
       }
       else
       {
-        tpoint = RefPos;
-        string s = this.SyntMemo.Lines.get_Strings(tpoint.Y);
-        if (tpoint.X <= (s?.Length ?? 0))
+        startPos = RefPos;
+        string s = this.SyntMemo.Lines.get_Strings(startPos.Y);
+        if (startPos.X <= (s?.Length ?? 0))
         {
-          while (tpoint.X > 0 && evriLin.Unit.IsLetter(s[tpoint.X - 1]))
-            tpoint.X = tpoint.X - 1;
+          while (startPos.X > 0 && evriLin.Unit.IsLetter(s[startPos.X - 1]))
+            startPos.X = startPos.X - 1;
         }
         if (this.FOnDefineStartPos != null)
-          this.FOnDefineStartPos((object) this, ref tpoint);
+          this.FOnDefineStartPos(this, ref startPos);
       }
-      return tpoint;
+      return startPos;
     }
 
     internal bool FillListBox()
     {
       this.ListBox.Items.BeginUpdate();
       bool result;
-      string text = null;
+      string filter = null;
       try
       {
         this.ListBox.Items.Clear();
-        result = this.GetFilter(ref text);
+        result = this.GetFilter(ref filter);
         if (result)
         {
-          int num1 = 0;
-          for (int count = this.FIntItems.Count - 1; num1 <= count; ++num1)
+          int itemIdx = 0;
+          for (int lastItem = this.FIntItems.Count - 1; itemIdx <= lastItem; ++itemIdx)
           {
-            string strings = this.GetFilterItem(num1);
-            if ((strings?.Length ?? 0) >= (text?.Length ?? 0) && evriLin.Unit.CompStr(text, CopyStr(strings, 1, text?.Length ?? 0), true))
+            string filterItem = this.GetFilterItem(itemIdx);
+            if ((filterItem?.Length ?? 0) >= (filter?.Length ?? 0) && evriLin.Unit.CompStr(filter, CopyStr(filterItem, 1, filter?.Length ?? 0), true))
             {
-              if (num1 < this.FIntDispItems.Count)
-                this.ListBox.Items.AddObject("", (object) num1);
+              if (itemIdx < this.FIntDispItems.Count)
+                this.ListBox.Items.AddObject("", itemIdx);
               else
-                this.ListBox.Items.AddObject("", (object) num1);
+                this.ListBox.Items.AddObject("", itemIdx);
             }
           }
         }
@@ -174,15 +174,15 @@ namespace selnoRo
           this.ListBox.ItemIndex = 0;
         // The only match is the word typed in full: it is taken, and the list is not (or no
         // longer) shown.
-        if (this.ListBox.Items.Count == 1 && evriLin.Unit.CompStr(this.GetLBItem(0), text, true))
+        if (this.ListBox.Items.Count == 1 && evriLin.Unit.CompStr(this.GetLBItem(0), filter, true))
         {
           this.CloseUp(true);
           result = false;
         }
         this.FColumns = new int[0];
-        int num6 = 0;
-        for (int count1 = this.ListBox.Items.Count - 1; num6 <= count1; ++num6)
-          this.ParseItem(this.GetLBItem(num6), Borland.Vcl.Types.Unit.Rect(0, 0, 0, this.ListBox.ItemHeight), false, false);
+        int row = 0;
+        for (int lastRow = this.ListBox.Items.Count - 1; row <= lastRow; ++row)
+          this.ParseItem(this.GetLBItem(row), Borland.Vcl.Types.Unit.Rect(0, 0, 0, this.ListBox.ItemHeight), false, false);
       }
       finally
       {
@@ -193,8 +193,8 @@ namespace selnoRo
 
     internal void DoTimer(object Sender)
     {
-      string text = null;
-      if (!this.FVisible && this.GetFilter(ref text))
+      string filter = null;
+      if (!this.FVisible && this.GetFilter(ref filter))
         this.ShowAutoComplete();
       this.FTimer.Enabled = false;
     }
@@ -207,7 +207,7 @@ namespace selnoRo
 
     internal void SetImages([In] TImageList Value)
     {
-      if (object.Equals((object) this.FImages, (object) Value))
+      if (object.Equals(this.FImages, Value))
         return;
       this.CloseUp(false);
       this.FImages = Value;
@@ -221,7 +221,7 @@ namespace selnoRo
 
     internal void SetStyles([In] TSyntStyles Value)
     {
-      if (object.Equals((object) this.FStyles, (object) Value))
+      if (object.Equals(this.FStyles, Value))
         return;
       this.CloseUp(false);
       this.FStyles = Value;
@@ -241,8 +241,8 @@ namespace selnoRo
 
     internal void TextChanged(object Sender, int Pos, int Count, int LineChange)
     {
-      int count = this.FStartString?.Length ?? 0;
-      if (!string.IsNullOrEmpty(this.FStartString) && Count > 0 && Pos + Count >= count && string.CompareOrdinal(this.SyntMemo.Lines.SubString(Pos + Count - count + 1, count), this.FStartString) == 0)
+      int startLen = this.FStartString?.Length ?? 0;
+      if (!string.IsNullOrEmpty(this.FStartString) && Count > 0 && Pos + Count >= startLen && string.CompareOrdinal(this.SyntMemo.Lines.SubString(Pos + Count - startLen + 1, startLen), this.FStartString) == 0)
       {
         this.FStart = this.GetStartPosition(this.SyntMemo.StrPosToCaretPos(Pos + Count));
         this.FTimer.Enabled = false;
@@ -261,7 +261,7 @@ namespace selnoRo
       TRect Rect,
       TOwnerDrawState State)
     {
-      ((TCustomListBox) (Control as TListBox)).Canvas.FillRect(Rect);
+      (Control as TListBox).Canvas.FillRect(Rect);
       this.ParseItem(this.GetLBItem(Index), Rect, true, (State & TOwnerDrawState.odSelected) != 0);
     }
 
@@ -291,15 +291,15 @@ namespace selnoRo
 
     internal string GetItem(int Index)
     {
-      string str = "";
+      string result = "";
       if (Index >= 0)
       {
         if (Index < this.FIntDispItems.Count)
-          str = this.FIntDispItems.get_Strings(Index);
+          result = this.FIntDispItems.get_Strings(Index);
         else if (Index < this.FIntItems.Count)
-          str = this.FIntItems.get_Strings(Index);
+          result = this.FIntItems.get_Strings(Index);
       }
-      return str;
+      return result;
     }
 
     /// <summary>
@@ -316,15 +316,15 @@ namespace selnoRo
     protected internal override bool PreparePopup()
     {
       this.ListBox.Font = this.FFont;
-      bool flag = this.FillListBox();
-      if (flag)
+      bool result = this.FillListBox();
+      if (result)
       {
         if (this.ListBox.ClientHeight < this.ListBox.ItemHeight)
           this.ListBox.ClientHeight = this.ListBox.ItemHeight;
         if (this.ListBox.ClientWidth < 30)
           this.ListBox.ClientWidth = 30;
       }
-      return flag;
+      return result;
     }
 
     protected internal override void AcceptValue()
@@ -346,20 +346,17 @@ namespace selnoRo
       }
       string Text = this.FIntItems.get_Strings((int) this.ListBox.Items.get_Objects(this.ListBox.ItemIndex));
       if (this.FOnBeforeComplete != null)
-        this.FOnBeforeComplete((object) this, ref Text);
+        this.FOnBeforeComplete(this, ref Text);
       syntMemo.InsertText(Text);
       if (this.FOnAfterComplete == null)
         return;
-      this.FOnAfterComplete((object) this, Text);
+      this.FOnAfterComplete(this, Text);
     }
 
     protected internal override void ParentWndProc(ref Borland.Vcl.Messages.TMessage Message)
     {
-      if (Message.Msg == 258 && !evriLin.Unit.IsLetterA((char) Message.WParam))
-      {
-        int num = this.FillListBox() && this.ListBox.Items.Count > 0 ? 1 : 0;
-        this.CloseUp(num != 0);
-      }
+      if (Message.Msg == Borland.Vcl.Messages.Unit.WM_CHAR && !evriLin.Unit.IsLetterA((char) Message.WParam))
+        this.CloseUp(this.FillListBox() && this.ListBox.Items.Count > 0);
       base.ParentWndProc(ref Message);
     }
 
@@ -368,15 +365,15 @@ namespace selnoRo
       base.Notification(AComponent, Operation);
       if (Operation != TOperation.opRemove)
         return;
-      if (object.Equals((object) AComponent, (object) this.FStyles))
+      if (object.Equals(AComponent, this.FStyles))
       {
         this.CloseUp(false);
-        this.FStyles = (TSyntStyles) null;
+        this.FStyles = null;
       }
-      if (!object.Equals((object) AComponent, (object) this.FImages))
+      if (!object.Equals(AComponent, this.FImages))
         return;
       this.CloseUp(false);
-      this.FImages = (TImageList) null;
+      this.FImages = null;
     }
 
     protected internal TSize GetItemSize(int Index)
@@ -399,7 +396,7 @@ namespace selnoRo
       state.Text = S;
       state.Index = 1;
       state.Key = 1;
-      int num = -1;
+      int imageIndex = -1;
       state.ColumnIdx = 0;
       state.ColumnSize = 0;
       int length = state.Text?.Length ?? 0;
@@ -415,26 +412,26 @@ namespace selnoRo
           if (state.Text[state.Index - 1] == '\\')
           {
             FlushText(this, ref state);
-            int num1 = state.Index + 1;
-            while (num1 <= length && state.Text[num1 - 1] != '\\')
-              ++num1;
+            int tagEnd = state.Index + 1;
+            while (tagEnd <= length && state.Text[tagEnd - 1] != '\\')
+              ++tagEnd;
             if (state.Index == length)
               return state.Result;
             switch (evriLin.Unit.ecUpCase(state.Text[state.Index]))
             {
               case 'I':
-                num = Borland.Vcl.SysUtils.Unit.StrToInt(CopyStr(state.Text, state.Index + 2, num1 - state.Index - 2));
+                imageIndex = Borland.Vcl.SysUtils.Unit.StrToInt(CopyStr(state.Text, state.Index + 2, tagEnd - state.Index - 2));
                 break;
               case 'S':
-                int num2 = Borland.Vcl.SysUtils.Unit.StrToInt(CopyStr(state.Text, state.Index + 2, num1 - state.Index - 2)) - 1;
-                ApplyStyle(this, ref state, num2);
+                int styleIndex = Borland.Vcl.SysUtils.Unit.StrToInt(CopyStr(state.Text, state.Index + 2, tagEnd - state.Index - 2)) - 1;
+                ApplyStyle(this, ref state, styleIndex);
                 break;
               case 'T':
                 FinishColumn(ref state, this);
                 break;
             }
-            state.Index = num1;
-            state.Key = num1 + 1;
+            state.Index = tagEnd;
+            state.Key = tagEnd + 1;
           }
           ++state.Index;
         }
@@ -442,8 +439,8 @@ namespace selnoRo
       }
       FlushText(this, ref state);
       FinishColumn(ref state, this);
-      if (state.DoDraw && num >= 0 && this.FImages != null && num < this.FImages.Count)
-        this.FImages.Draw(this.ListBox.Canvas, 1, 1 + (state.Rect.Top + state.Rect.Bottom - this.FImages.Height) / 2, num, true);
+      if (state.DoDraw && imageIndex >= 0 && this.FImages != null && imageIndex < this.FImages.Count)
+        this.FImages.Draw(this.ListBox.Canvas, 1, 1 + (state.Rect.Top + state.Rect.Bottom - this.FImages.Height) / 2, imageIndex, true);
       return state.Result;
     }
 
@@ -453,7 +450,7 @@ namespace selnoRo
       : base(AOwner)
     {
       this.FShortCut = (TShortCut) 16416;
-      this.FTimer = new TTimer((Component) null);
+      this.FTimer = new TTimer(null);
       this.FTimer.OnTimer = new TNotifyEvent(this.DoTimer);
       this.FTimer.Interval = 500U;
       this.FTimer.Enabled = false;
@@ -464,7 +461,7 @@ namespace selnoRo
       this.FIntDispItems = new TStringList();
       this.FSize.cx = 200;
       this.FSize.cy = 100;
-      TecPopupListbox listBox = (object) this.ListBox as TecPopupListbox;
+      TecPopupListbox listBox = this.ListBox as TecPopupListbox;
       listBox.Sizable = true;
       listBox.OnDrawItem = new TDrawItemEvent(this.DrawItem);
       listBox.OnMeasureItem = new TMeasureItemEvent(this.MeasureItem);
@@ -523,7 +520,7 @@ namespace selnoRo
       {
         if ((object) this.get_OnGetAutoCompleteList() != (object) value)
           return;
-        this.set_OnGetAutoCompleteList((TGetAutoCompleteList) null);
+        this.set_OnGetAutoCompleteList(null);
       }
     }
 
@@ -543,7 +540,7 @@ namespace selnoRo
       {
         if ((object) this.get_OnBeforeComplete() != (object) value)
           return;
-        this.set_OnBeforeComplete((TBeforeAutoComplete) null);
+        this.set_OnBeforeComplete(null);
       }
     }
 
@@ -563,7 +560,7 @@ namespace selnoRo
       {
         if ((object) this.get_OnAfterComplete() != (object) value)
           return;
-        this.set_OnAfterComplete((TAfterAutoComplete) null);
+        this.set_OnAfterComplete(null);
       }
     }
 
@@ -583,7 +580,7 @@ namespace selnoRo
       {
         if ((object) this.get_OnDefineStartPos() != (object) value)
           return;
-        this.set_OnDefineStartPos((TDefineStartPosition) null);
+        this.set_OnDefineStartPos(null);
       }
     }
 
@@ -703,11 +700,11 @@ namespace selnoRo
       canvas.Font = Self.FFont;
       if (State.IsSel)
       {
-        canvas.Font.Color = (TColor) (-16777202);
-        canvas.Brush.Color = (TColor) (-16777203);
+        canvas.Font.Color = TColor.clHighlightText;
+        canvas.Brush.Color = TColor.clHighlight;
       }
       else
-        canvas.Brush.Color = (TColor) (-16777211);
+        canvas.Brush.Color = TColor.clWindow;
     }
 
     private static void ApplyStyle(TAutoCompletePopup Self, ref ColumnDrawState State, int StIndex)
@@ -717,7 +714,7 @@ namespace selnoRo
         return;
       TSyntaxFormat format = Self.FStyles.Styles[StIndex];
       TCanvas canvas = Self.ListBox.Canvas;
-      if (format.BgColor != (TColor) 536870911)
+      if (format.BgColor != TColor.clNone)
         canvas.Brush.Color = format.BgColor;
       if (format.FormatType == TFormatType.ftCustomFont)
       {
@@ -730,8 +727,8 @@ namespace selnoRo
         if (format.FormatType != TFormatType.ftBackGround)
           canvas.Font.Color = format.Font.Color;
       }
-      if (State.IsSel && canvas.Brush.Color == (TColor) (-16777203))
-        canvas.Font.Color = (TColor) (-16777202);
+      if (State.IsSel && canvas.Brush.Color == TColor.clHighlight)
+        canvas.Font.Color = TColor.clHighlightText;
     }
 
     private static void FinishColumn(ref ColumnDrawState State, TAutoCompletePopup Self)
@@ -782,7 +779,7 @@ namespace selnoRo
         RuntimeHelpers.RunClassConstructor(typeof (TAutoCompletePopup).TypeHandle);
       }
 
-      public override object CreateInstance(Component AOwner) => (object) new TAutoCompletePopup(AOwner);
+      public override object CreateInstance(Component AOwner) => new TAutoCompletePopup(AOwner);
     }
   }
 }
