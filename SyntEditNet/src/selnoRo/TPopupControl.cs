@@ -95,24 +95,24 @@ using Borland.Delphi;
       {
         switch (Message.Msg)
         {
-          case (int)Borland.Vcl.Messages.Unit.WM_KILLFOCUS:
-          case (int)Borland.Vcl.Messages.Unit.WM_CANCELMODE:
-          case (int)Borland.Vcl.Messages.Unit.WM_NCLBUTTONDOWN:
-          case (int)Borland.Vcl.Messages.Unit.WM_NCRBUTTONDOWN:
-          case (int)Borland.Vcl.Messages.Unit.WM_NCMBUTTONDOWN:
-          case (int)Borland.Vcl.Messages.Unit.WM_LBUTTONDOWN:
-          case (int)Borland.Vcl.Messages.Unit.WM_RBUTTONDOWN:
-          case (int)Borland.Vcl.Messages.Unit.WM_MBUTTONDOWN:
-          case (int)Borland.Vcl.Messages.Unit.WM_MOUSEWHEEL:
+          case Borland.Vcl.Messages.Unit.WM_KILLFOCUS:
+          case Borland.Vcl.Messages.Unit.WM_CANCELMODE:
+          case Borland.Vcl.Messages.Unit.WM_NCLBUTTONDOWN:
+          case Borland.Vcl.Messages.Unit.WM_NCRBUTTONDOWN:
+          case Borland.Vcl.Messages.Unit.WM_NCMBUTTONDOWN:
+          case Borland.Vcl.Messages.Unit.WM_LBUTTONDOWN:
+          case Borland.Vcl.Messages.Unit.WM_RBUTTONDOWN:
+          case Borland.Vcl.Messages.Unit.WM_MBUTTONDOWN:
+          case Borland.Vcl.Messages.Unit.WM_MOUSEWHEEL:
             {
               CloseUp(false);
             }
             break;
           // Escape closes the popup and returns before forwarding, so the parent's original
           // procedure never sees that key press. Other keys are forwarded as usual.
-          case (int)Borland.Vcl.Messages.Unit.WM_KEYDOWN:
+          case Borland.Vcl.Messages.Unit.WM_KEYDOWN:
             {
-              if (Message.WParam == (int)Borland.Vcl.Windows.Unit.VK_ESCAPE)
+              if (Message.WParam == Borland.Vcl.Windows.Unit.VK_ESCAPE)
               {
                 CloseUp(false);
                 return;
@@ -263,8 +263,8 @@ using Borland.Delphi;
         Borland.Vcl.Windows.Unit.SetWindowPos(FPopup.Handle, Borland.Vcl.Windows.Unit.HWND_TOP, 0, 0, 0, 0, Borland.Vcl.Windows.Unit.SWP_HIDEWINDOW | Borland.Vcl.Windows.Unit.SWP_NOMOVE | Borland.Vcl.Windows.Unit.SWP_NOACTIVATE | Borland.Vcl.Windows.Unit.SWP_NOSIZE | Borland.Vcl.Windows.Unit.SWP_NOZORDER);
         // Restoring both saved procedures ends subclassing. Until Show runs again, the parent hook
         // no longer sees messages.
-        Borland.Vcl.Windows.Unit.SetWindowLong(FPopup.Handle, Borland.Vcl.Windows.Unit.GWL_WNDPROC, (Int32)(IntPtr)_FPopupWndProc);
-        Borland.Vcl.Windows.Unit.SetWindowLong(FParent.Handle, Borland.Vcl.Windows.Unit.GWL_WNDPROC, (Int32)(IntPtr)_FParentWndProc);
+        Borland.Vcl.Windows.Unit.SetWindowLong(FPopup.Handle, Borland.Vcl.Windows.Unit.GWL_WNDPROC, (Int32)_FPopupWndProc);
+        Borland.Vcl.Windows.Unit.SetWindowLong(FParent.Handle, Borland.Vcl.Windows.Unit.GWL_WNDPROC, (Int32)_FParentWndProc);
       }
     }
 
