@@ -60,17 +60,17 @@ namespace selnoRo
       }
       if (i == 0)
         return false;
-      int e = i - 1;
-      while (e > 0 && s[e - 1] == ' ')
-        e--;
-      int b = e;
-      while (b > 0 && evriLin.Unit.IsLetter(s[b - 1]))
-        b--;
-      if (b == e)
+      int nameEnd = i - 1;
+      while (nameEnd > 0 && s[nameEnd - 1] == ' ')
+        nameEnd--;
+      int nameStart = nameEnd;
+      while (nameStart > 0 && evriLin.Unit.IsLetter(s[nameStart - 1]))
+        nameStart--;
+      if (nameStart == nameEnd)
         return false;
-      FFuncName = s.Substring(b, e - b);
+      FFuncName = s.Substring(nameStart, nameEnd - nameStart);
       FParamNumber = count;
-      FStart = Borland.Vcl.Types.Unit.Point(b, Caret.Y);
+      FStart = Borland.Vcl.Types.Unit.Point(nameStart, Caret.Y);
       return true;
     }
 
