@@ -26,13 +26,13 @@ namespace ecPrint
 		{
 			// Free notification is registered only for a new, non-null memo, so Notification can
 			// clear the reference when that memo is removed.
-			if (!object.Equals((object)FSyntMemo, (object)Value))
+			if (!object.Equals(FSyntMemo, Value))
 			{
 				FSyntMemo = Value;
 				TCustomSyntaxMemo fSyntMemo = FSyntMemo;
 				if (fSyntMemo != null)
 				{
-					fSyntMemo.FreeNotification((System.ComponentModel.Component)this);
+					fSyntMemo.FreeNotification(this);
 				}
 			}
 		}
@@ -49,15 +49,13 @@ namespace ecPrint
 
 		internal void CanvasChanging(object Sender)
 		{
-			int inch = PrnInfo.Inch.Y;
-			TFont font = PrnCanvas.Font;
 			// The font size is kept in points. Setting PixelsPerInch to the printer's vertical
 			// resolution and then restoring Size makes text measure at printer scale.
-			if (inch != font.PixelsPerInch)
+			if (PrnInfo.Inch.Y != PrnCanvas.Font.PixelsPerInch)
 			{
-				TFont font2 = PrnCanvas.Font;
+				TFont font = PrnCanvas.Font;
 				int size = PrnCanvas.Font.Size;
-				font2.PixelsPerInch = PrnInfo.Inch.Y;
+				font.PixelsPerInch = PrnInfo.Inch.Y;
 				PrnCanvas.Font.Size = size;
 			}
 		}
@@ -65,9 +63,9 @@ namespace ecPrint
 		protected internal override void Notification(System.ComponentModel.Component AComponent, TOperation Operation)
 		{
 			base.Notification(AComponent, Operation);
-			if (Operation == TOperation.opRemove && object.Equals((object)AComponent, (object)FSyntMemo))
+			if (Operation == TOperation.opRemove && object.Equals(AComponent, FSyntMemo))
 			{
-				FSyntMemo = (TCustomSyntaxMemo)null;
+				FSyntMemo = null;
 			}
 		}
 
@@ -78,8 +76,8 @@ namespace ecPrint
 
 		protected internal override void PrintToCanvas(TCanvas Canvas, int Page)
 		{
-			TCustomSyntaxMemo tCustomSyntaxMemo = FSyntMemo;
-			if (tCustomSyntaxMemo != null && Page > 0 && Page <= PageCount)
+			TCustomSyntaxMemo syntMemo = FSyntMemo;
+			if (syntMemo != null && Page > 0 && Page <= PageCount)
 			{
 				uint handle = Canvas.Handle;
 				TRect printRect = GetPrintRect();
@@ -101,7 +99,7 @@ namespace ecPrint
 				TRect clipRect = Canvas.ClipRect;
 				uint textRgn = Borland.Vcl.Windows.Unit.CreateRectRgn(textRect.Left, textRect.Top, textRect.Right, textRect.Bottom);
 				Borland.Vcl.Windows.Unit.GetClipRgn(handle, textRgn);
-				tCustomSyntaxMemo.PrintOptions = FOptions;
+				syntMemo.PrintOptions = FOptions;
 				FCurPage = Page;
 				// The header and footer are drawn within the whole print rectangle. Line text is
 				// later clipped to the inner text area only.
@@ -127,7 +125,7 @@ namespace ecPrint
 				int lastLine;
 				if (Page >= FPageLines.Count)
 				{
-					lastLine = tCustomSyntaxMemo.Lines.Count - 1;
+					lastLine = syntMemo.Lines.Count - 1;
 				}
 				else
 				{
@@ -147,7 +145,7 @@ namespace ecPrint
 				{
 					// Hidden or collapsed lines have no entry in FLineHeights, so they are skipped
 					// here and take no space on the page.
-					if (FLineHeights[line] is TLineInfo tLineInfo)
+					if (FLineHeights[line] is TLineInfo lineInfo)
 					{
 						int lastSubLine;
 						// Only the last line of a page that is not the final page stops early. For
@@ -159,12 +157,12 @@ namespace ecPrint
 						}
 						else
 						{
-							lastSubLine = tLineInfo.LineCount - 1;
+							lastSubLine = lineInfo.LineCount - 1;
 						}
 						int bottom = top;
 						for (int i = subLine; i <= lastSubLine; i++)
 						{
-							bottom += tLineInfo[i];
+							bottom += lineInfo[i];
 						}
 						// Lines that start below the canvas clip rectangle are not drawn, and top
 						// stops advancing for them.
@@ -185,7 +183,7 @@ namespace ecPrint
 								}
 								Borland.Vcl.Windows.Unit.SelectClipRgn(Canvas.Handle, textRgn);
 							}
-							tCustomSyntaxMemo.ProcessLine(Canvas, tLineInfo, line, 1, Borland.Vcl.Types.Unit.Rect(textRect.Left, top, textRect.Right, bottom), Borland.Vcl.Types.Unit.Point(subLine, lastSubLine));
+							syntMemo.ProcessLine(Canvas, lineInfo, line, 1, Borland.Vcl.Types.Unit.Rect(textRect.Left, top, textRect.Right, bottom), Borland.Vcl.Types.Unit.Point(subLine, lastSubLine));
 							top = bottom;
 							// Only the first line of a page can start part-way through its wrapped
 							// sub-lines. Every later line starts at sub-line 0.
@@ -208,16 +206,16 @@ namespace ecPrint
 				case TecPrintSide.psFooter:
 				{
 					string text = "Page " + Borland.Vcl.SysUtils.Unit.IntToStr(FCurPage);
-					TSize val2 = Canvas.TextExtent(text);
-					Canvas.TextOut((R.Left + R.Right - val2.cx) / 2, R.Bottom - val2.cy, text);
+					TSize extent = Canvas.TextExtent(text);
+					Canvas.TextOut((R.Left + R.Right - extent.cx) / 2, R.Bottom - extent.cy, text);
 					break;
 				}
 				case TecPrintSide.psLineLeft:
 				{
 					// Line numbers are shown 1-based.
 					string text = Borland.Vcl.SysUtils.Unit.IntToStr(FCurLine + 1);
-					TSize val = Canvas.TextExtent(text);
-					Canvas.TextOut(R.Left, (R.Bottom + R.Top - val.cy) / 2, text);
+					TSize extent = Canvas.TextExtent(text);
+					Canvas.TextOut(R.Left, (R.Bottom + R.Top - extent.cy) / 2, text);
 					break;
 				}
 			}
@@ -232,7 +230,7 @@ namespace ecPrint
 			TNotifyEvent onChanging = Canvas.OnChanging;
 			if (onChanging != null)
 			{
-				onChanging((object)Canvas);
+				onChanging(Canvas);
 			}
 			// The footer band is two text lines tall. The left band is wide enough for six digits,
 			// but only when line numbers are on.
@@ -305,33 +303,33 @@ namespace ecPrint
 				{
 					if ((FOptions & TSyntMemoPrintOptions.mpHideCollapsed) == 0 || FSyntMemo.Collapsed.IsLineVisible(line))
 					{
-						TLineInfo tLineInfo = new TLineInfo();
-						FSyntMemo.ProcessLine(PrnCanvas, tLineInfo, line, 2, printRect, Borland.Vcl.Types.Unit.Point(0, 0));
-						if (tLineInfo.FHidden)
+						TLineInfo lineInfo = new TLineInfo();
+						FSyntMemo.ProcessLine(PrnCanvas, lineInfo, line, 2, printRect, Borland.Vcl.Types.Unit.Point(0, 0));
+						if (lineInfo.FHidden)
 						{
-							tLineInfo.Free();
+							lineInfo.Free();
 						}
 						else
 						{
-							FLineHeights[line] = tLineInfo;
+							FLineHeights[line] = lineInfo;
 							TOnForceNewPage onForceNewPage = FOnForceNewPage;
 							if (onForceNewPage != null)
 							{
 								bool forceNewPage = false;
-								onForceNewPage(this, printRect, line, tLineInfo.Height, top, ref forceNewPage);
+								onForceNewPage(this, printRect, line, lineInfo.Height, top, ref forceNewPage);
 								if (forceNewPage)
 								{
 									// A forced break puts the whole line at the top of a new page.
 									// The sub-line loop is skipped, so the line's full height is
 									// counted at once and it is never split.
-									top = printRect.Top + tLineInfo.Height;
+									top = printRect.Top + lineInfo.Height;
 									FPageLines.Add(new TPageBreak(line, 0));
 									continue;
 								}
 							}
-							for (int subLine = 0; subLine <= tLineInfo.LineCount - 1; subLine++)
+							for (int subLine = 0; subLine <= lineInfo.LineCount - 1; subLine++)
 							{
-								int lineHeight = tLineInfo[subLine];
+								int lineHeight = lineInfo[subLine];
 								// A sub-line that would overflow the text area opens a new page.
 								// That sub-line becomes the first thing on the new page, so top
 								// starts at its height. A sub-line taller than the whole area
@@ -367,14 +365,14 @@ namespace ecPrint
 		/// </summary>
 		public override void Assign(MarshalByRefObject Source)
 		{
-			if (Source is TecSyntPrinter tecSyntPrinter)
+			if (Source is TecSyntPrinter srcPrinter)
 			{
-				FMarginRight = tecSyntPrinter.FMarginRight;
-				FMarginLeft = tecSyntPrinter.FMarginLeft;
-				FMarginBottom = tecSyntPrinter.FMarginBottom;
-				FMarginTop = tecSyntPrinter.FMarginTop;
-				FOptions = tecSyntPrinter.FOptions;
-				Orientation = tecSyntPrinter.Orientation;
+				FMarginRight = srcPrinter.FMarginRight;
+				FMarginLeft = srcPrinter.FMarginLeft;
+				FMarginBottom = srcPrinter.FMarginBottom;
+				FMarginTop = srcPrinter.FMarginTop;
+				FOptions = srcPrinter.FOptions;
+				Orientation = srcPrinter.Orientation;
 			}
 		}
 
