@@ -442,8 +442,8 @@ namespace ecPrint
         Borland.Vcl.Windows.Unit.ShowScrollBar(Handle, Borland.Vcl.Windows.Consts.SB_VERT, VertCust);
         if (VertCust)
         {
-          TPreviewZoomMode flag = FZoomMode;
-          if (flag == TPreviewZoomMode.zmPageWidth)
+          TPreviewZoomMode Mode = FZoomMode;
+          if (Mode == TPreviewZoomMode.zmPageWidth)
           {
             SI.nMax = PSize.Y + FViewMargin.Top + FViewMargin.Bottom;
             SI.nPos = FScrollOffset.Y;
@@ -452,7 +452,7 @@ namespace ecPrint
           }
           else
           {
-            if (flag == TPreviewZoomMode.zmWholePage)
+            if (Mode == TPreviewZoomMode.zmWholePage)
             {
               // In whole page mode the range is 1..PageCount with one page visible, so the thumb
               // position is the page number.
@@ -587,8 +587,7 @@ namespace ecPrint
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
     public Borland.Vcl.Classes.TNotifyEvent get_OnZoomChanged()
     {
-      Borland.Vcl.Classes.TNotifyEvent result = FOnZoomChanged;
-      return result;
+      return FOnZoomChanged;
     }
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
     public void set_OnZoomChanged(Borland.Vcl.Classes.TNotifyEvent Value)
@@ -598,8 +597,7 @@ namespace ecPrint
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
     public Borland.Vcl.Classes.TNotifyEvent get_OnPageChanged()
     {
-      Borland.Vcl.Classes.TNotifyEvent result = FOnPageChanged;
-      return result;
+      return FOnPageChanged;
     }
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
     public void set_OnPageChanged(Borland.Vcl.Classes.TNotifyEvent Value)
