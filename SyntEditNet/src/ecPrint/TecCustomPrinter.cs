@@ -69,7 +69,6 @@ namespace ecPrint
         /// </summary>
         internal double GetMargin(int Index)
         {
-            double GetMargin_result;
             {
                 double Result;
                 switch (Index)
@@ -100,9 +99,8 @@ namespace ecPrint
                         Result = CheckOverflow(Result * 1000);
                         break;
                 }
-                GetMargin_result = Result;
+                return Result;
             }
-            return GetMargin_result;
         }
 
         /// <summary>
@@ -131,22 +129,22 @@ namespace ecPrint
             switch (Index)
             {
                 case 0:
-                    if (CheckOverflow((double)Value * (double)PrnInfo.Inch.X) >=
+                    if (CheckOverflow(Value * (double)PrnInfo.Inch.X) >=
                         (double)PrnInfo.MinMargin.Left)
                         FMarginLeft = Value;
                     break;
                 case 1:
-                    if (CheckOverflow((double)Value * (double)PrnInfo.Inch.X) >=
+                    if (CheckOverflow(Value * (double)PrnInfo.Inch.X) >=
                         (double)PrnInfo.MinMargin.Right)
                         FMarginRight = Value;
                     break;
                 case 2:
-                    if (CheckOverflow((double)Value * (double)PrnInfo.Inch.Y) >=
+                    if (CheckOverflow(Value * (double)PrnInfo.Inch.Y) >=
                         (double)PrnInfo.MinMargin.Top)
                         FMarginTop = Value;
                     break;
                 default:
-                    if (CheckOverflow((double)Value * (double)PrnInfo.Inch.Y) >=
+                    if (CheckOverflow(Value * (double)PrnInfo.Inch.Y) >=
                             (double)PrnInfo.MinMargin.Bottom)
                         FMarginBottom = Value;
                     break;
@@ -159,16 +157,16 @@ namespace ecPrint
         /// </summary>
         internal TPrinterOrientation GetOrientation()
         {
-            TPrinterOrientation GetOrientation_result;
+            TPrinterOrientation Result;
             {
                 // Capabilities is a set, tested here as a bit mask on the pcOrientation bit.
                 if (Borland.Vcl.Printers.Unit.Printer().Printers.Count == 0 ||
                         ((int)Borland.Vcl.Printers.Unit.Printer().Capabilities & (1 << (int)TPrinterCapability.pcOrientation)) == 0)
-                    GetOrientation_result = FOrientation;
+                    Result = FOrientation;
                 else
-                    GetOrientation_result = Borland.Vcl.Printers.Unit.Printer().Orientation;
+                    Result = Borland.Vcl.Printers.Unit.Printer().Orientation;
             }
-            return GetOrientation_result;
+            return Result;
         }
 
         /// <summary>
@@ -193,7 +191,6 @@ namespace ecPrint
         protected internal Rect GetPrintRect()
         {
             TecPrinterInfo pi = PrnInfo;
-            Rect GetPrintRect_result;
             {
                 Rect r;
                 // The checked cast throws OverflowException when a rounded margin does not fit in
@@ -208,9 +205,8 @@ namespace ecPrint
                 r.Top = (int)(checked((long)Math.Round(FMarginTop * (double)pi.Inch.Y)) - (long)pi.MinMargin.Top);
                 r.Bottom = (int)((long)pi.PrintSize.Y - checked((long)Math.Round(FMarginBottom * (double)pi.Inch.Y)) +
                                  (long)pi.MinMargin.Bottom);
-                GetPrintRect_result = r;
+                return r;
             }
-            return GetPrintRect_result;
         }
 
         /// <summary>
