@@ -17,7 +17,7 @@ namespace ecPrint
     static BorderStyleTable()
     {
       // Order must follow TBorderStyle, since CreateParams indexes this array by the enum value.
-      BorderStyles = new uint[]{0x00000000, 0x00800000};
+      BorderStyles = new uint[]{0x00000000, Borland.Vcl.Windows.Consts.WS_BORDER};
     }
 
     internal static uint[] BorderStyles;
@@ -50,38 +50,38 @@ namespace ecPrint
 
     public static string ClassName(TPageBreak.ObjectClassRef Self)
     {
-      return TObjectHelper.ClassName((Borland.Delphi.System.ClassReference)Self);
+      return TObjectHelper.ClassName(Self);
     }
 
     public static bool ClassNameIs(TPageBreak.ObjectClassRef Self, [In] string Name)
     {
-      return TObjectHelper.ClassNameIs((Borland.Delphi.System.ClassReference)Self, Name);
+      return TObjectHelper.ClassNameIs(Self, Name);
     }
 
     [return: TAliasType(typeof(TClass))]
     public static Borland.Delphi.System.ClassReference ClassParent(TPageBreak.ObjectClassRef Self)
     {
-      return TObjectHelper.ClassParent((Borland.Delphi.System.ClassReference)Self);
+      return TObjectHelper.ClassParent(Self);
     }
 
     public static Type ClassInfo(TPageBreak.ObjectClassRef Self)
     {
-      return TObjectHelper.ClassInfo((Borland.Delphi.System.ClassReference)Self);
+      return TObjectHelper.ClassInfo(Self);
     }
 
     public static bool InheritsFrom(TPageBreak.ObjectClassRef Self, Borland.Delphi.System.ClassReference AClass)
     {
-      return TObjectHelper.InheritsFrom((Borland.Delphi.System.ClassReference)Self, AClass);
+      return TObjectHelper.InheritsFrom(Self, AClass);
     }
 
     public static System.Reflection.MemberInfo MethodAddress(TPageBreak.ObjectClassRef Self, [In] string AName)
     {
-      return TObjectHelper.MethodAddress((Borland.Delphi.System.ClassReference)Self, AName);
+      return TObjectHelper.MethodAddress(Self, AName);
     }
 
     public static string MethodName(TPageBreak.ObjectClassRef Self, System.Reflection.MemberInfo ACode)
     {
-      return TObjectHelper.MethodName((Borland.Delphi.System.ClassReference)Self, ACode);
+      return TObjectHelper.MethodName(Self, ACode);
     }
 
     public object FieldAddress([In] string AName)
