@@ -378,9 +378,9 @@ namespace selnoRo
 
     protected internal TSize GetItemSize(int Index)
     {
-      TSize popupSize = this.ParseItem(this.GetLBItem(Index), Borland.Vcl.Types.Unit.Rect(0, 0, 0, this.ListBox.ItemHeight), false, false);
-      popupSize.cy = popupSize.cy + 2;
-      return popupSize;
+      TSize itemSize = this.ParseItem(this.GetLBItem(Index), Borland.Vcl.Types.Unit.Rect(0, 0, 0, this.ListBox.ItemHeight), false, false);
+      itemSize.cy = itemSize.cy + 2;
+      return itemSize;
     }
 
     protected internal TSize ParseItem(
