@@ -106,7 +106,7 @@ namespace Borland.Vcl.DBCtrls
 						// WM_SETREDRAW off stops flicker while ItemIndex changes. The finally
 						// block always turns it back on and repaints, even if setting ItemIndex
 						// throws.
-						Borland.Vcl.Windows.Unit.SendMessage(Handle, 0x000B, 0, 0);
+						Borland.Vcl.Windows.Unit.SendMessage(Handle, Borland.Vcl.Messages.Unit.WM_SETREDRAW, 0, 0);
 					}
 					try
 					{
@@ -126,7 +126,7 @@ namespace Borland.Vcl.DBCtrls
 					{
 						if (redraw)
 						{
-							Borland.Vcl.Windows.Unit.SendMessage(Handle, 0x000B, 1, 0);
+							Borland.Vcl.Windows.Unit.SendMessage(Handle, Borland.Vcl.Messages.Unit.WM_SETREDRAW, 1, 0);
 							Invalidate();
 						}
 					}
@@ -180,7 +180,7 @@ namespace Borland.Vcl.DBCtrls
 		/// </summary>
 		internal void UpdateData(object Sender) => FDataLink.Field.Text = GetComboText();
 
-		[MessageMethod(0xB01A)]
+		[MessageMethod(Borland.Vcl.Messages.Unit.CM_ENTER)]
 		public virtual void CMEnter(ref TWMNoParams Message)
 		{
 			base.CMEnter(ref Message);
@@ -192,7 +192,7 @@ namespace Borland.Vcl.DBCtrls
 			}
 		}
 
-		[MessageMethod(0xB01B)]
+		[MessageMethod(Borland.Vcl.Messages.Unit.CM_EXIT)]
 		public virtual void CMExit(ref TWMNoParams Message)
 		{
 			// A failed record update keeps focus here with the text selected and re-raises the
@@ -210,7 +210,7 @@ namespace Borland.Vcl.DBCtrls
 			base.CMExit(ref Message);
 		}
 
-		[MessageMethod(0x0F)]
+		[MessageMethod(Borland.Vcl.Messages.Unit.WM_PAINT)]
 		public virtual void WMPaint(ref TWMPaint Message)
 		{
 			// csPaintCopy means this paint is for a copy of the control in a repeated record
@@ -229,12 +229,12 @@ namespace Borland.Vcl.DBCtrls
 				}
 				if (Style == TComboBoxStyle.csDropDown)
 				{
-					Borland.Vcl.Messages.Unit.SendTextMessage(FPaintControl.Handle, 0x000C, 0, text);
-					Borland.Vcl.Windows.Unit.SendMessage(FPaintControl.Handle, 0x000F, (int)Message.DC, 0);
+					Borland.Vcl.Messages.Unit.SendTextMessage(FPaintControl.Handle, Borland.Vcl.Messages.Unit.WM_SETTEXT, 0, text);
+					Borland.Vcl.Windows.Unit.SendMessage(FPaintControl.Handle, Borland.Vcl.Messages.Unit.WM_PAINT, (int)Message.DC, 0);
 					// GW_CHILD gets the edit child of the paint combo. The DC origin is shifted
 					// and clipped to the edit's client area, so the edit paints in its own place
 					// and does not cover the combo's button.
-					uint editWindow = Borland.Vcl.Windows.Unit.GetWindow(FPaintControl.Handle, 5);
+					uint editWindow = Borland.Vcl.Windows.Unit.GetWindow(FPaintControl.Handle, Borland.Vcl.Windows.Unit.GW_CHILD);
 					if (editWindow != 0)
 					{
 						TRect rect;
@@ -249,7 +249,7 @@ namespace Borland.Vcl.DBCtrls
 						Borland.Vcl.Windows.Unit.GetWindowOrgEx(Message.DC, out origin);
 						Borland.Vcl.Windows.Unit.SetWindowOrgEx(Message.DC, origin.X - rect.Left, origin.Y - rect.Top, IntPtr.Zero);
 						Borland.Vcl.Windows.Unit.IntersectClipRect(Message.DC, 0, 0, rect.Right - rect.Left, rect.Bottom - rect.Top);
-						Borland.Vcl.Windows.Unit.SendMessage(editWindow, 0x000F, (int)Message.DC, 0);
+						Borland.Vcl.Windows.Unit.SendMessage(editWindow, Borland.Vcl.Messages.Unit.WM_PAINT, (int)Message.DC, 0);
 					}
 				}
 				else
@@ -263,7 +263,7 @@ namespace Borland.Vcl.DBCtrls
 						Borland.Vcl.Messages.Unit.SendTextMessage(FPaintControl.Handle, 0x0143, 0, text);
 						Borland.Vcl.Windows.Unit.SendMessage(FPaintControl.Handle, 0x014E, 0, 0);
 					}
-					Borland.Vcl.Windows.Unit.SendMessage(FPaintControl.Handle, 0x000F, (int)Message.DC, 0);
+					Borland.Vcl.Windows.Unit.SendMessage(FPaintControl.Handle, Borland.Vcl.Messages.Unit.WM_PAINT, (int)Message.DC, 0);
 				}
 			}
 			else
@@ -304,7 +304,7 @@ namespace Borland.Vcl.DBCtrls
 				// In the simple style, a mouse-down on the list part (not the edit box) is
 				// swallowed when the dataset cannot enter edit mode. This stops a read-only
 				// record's selection from being changed with the mouse.
-				if (Message.Msg == 0x0201 && Style == TComboBoxStyle.csSimple && ComboWnd != EditHandle && !FDataLink.Edit())
+				if (Message.Msg == Borland.Vcl.Messages.Unit.WM_LBUTTONDOWN && Style == TComboBoxStyle.csSimple && ComboWnd != EditHandle && !FDataLink.Edit())
 				{
 					return;
 				}
@@ -326,12 +326,12 @@ namespace Borland.Vcl.DBCtrls
 		{
 			base.KeyDown(ref Key, Shift);
 			// Backspace and keys 32 to 255 try to start editing. If that fails, the Up and Down
-			// arrow codes (38 and 40) are cleared so they cannot move the selection.
-			if (Key == 8 || (Key >= 32 && Key < 256))
+			// arrow codes (VK_UP and VK_DOWN) are cleared so they cannot move the selection.
+			if (Key == Borland.Vcl.Windows.Unit.VK_BACK || (Key >= 32 && Key < 256))
 			{
 				if (!FDataLink.Edit())
 				{
-					if (Key == 38 || Key == 40)
+					if (Key == Borland.Vcl.Windows.Unit.VK_UP || Key == Borland.Vcl.Windows.Unit.VK_DOWN)
 					{
 						Key = 0;
 					}
@@ -417,14 +417,14 @@ namespace Borland.Vcl.DBCtrls
 			{
 				switch (Message.Msg)
 				{
-					// On create, position change or message 0xB00E, the paint control's handle is
+					// On create, position change or CM_FONTCHANGED, the paint control's handle is
 					// destroyed so it is rebuilt to match the new window.
-					case 0x0001:
-					case 0x0047:
-					case 0xB00E:
+					case Borland.Vcl.Messages.Unit.WM_CREATE:
+					case Borland.Vcl.Messages.Unit.WM_WINDOWPOSCHANGED:
+					case Borland.Vcl.Messages.Unit.CM_FONTCHANGED:
 						FPaintControl.DestroyHandle();
 						break;
-					case 0x0111:
+					case Borland.Vcl.Messages.Unit.WM_COMMAND:
 						{
 							TWMCommand command = new TWMCommand(Message);
 							// CBN_SELCHANGE with no way into edit mode is not passed on. A posted
