@@ -59,19 +59,19 @@ public partial class TDBRadioGroup : TCustomRadioGroup, IDataControl
             FInSetValue = true;
             try
             {
-                Int32 i = -1;
-                for (Int32 I = 0, stop_1 = Items.Count - 1; I <= stop_1; I++)
+                Int32 matchIndex = -1;
+                for (Int32 I = 0, last = Items.Count - 1; I <= last; I++)
                 {
                     if (Value == GetButtonValue(I))
                     {
-                        i = I;
+                        matchIndex = I;
                         break;
                     }
                 }
 
-                // No matching button leaves i at -1, so an unmatched or empty field value clears
+                // No matching button leaves matchIndex at -1, so an unmatched or empty field value clears
                 // the selection instead of keeping the previous button.
-                ItemIndex = i;
+                ItemIndex = matchIndex;
             }
             finally
             {
@@ -103,7 +103,7 @@ public partial class TDBRadioGroup : TCustomRadioGroup, IDataControl
         DataChange(this);
     }
 
-    [Borland.Delphi.System.MessageMethodAttribute(45083)]
+    [Borland.Delphi.System.MessageMethodAttribute(Borland.Vcl.Messages.Unit.CM_EXIT)]
     public virtual void  CMExit(ref TWMNoParams Message)
     {
         try

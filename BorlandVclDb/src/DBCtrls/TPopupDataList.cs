@@ -26,11 +26,11 @@ namespace Borland.Vcl.DBCtrls
 			base.CreateParams(ref Params);
 			// Assigned, not OR'd: drops every inherited style, leaving only WS_POPUP and
 			// WS_BORDER.
-			Params.Style = (uint)(0x80000000 | 0x00800000);
+			Params.Style = Borland.Vcl.Windows.Unit.WS_POPUP | Borland.Vcl.Windows.Unit.WS_BORDER;
 			Params.ExStyle = (uint)0x00000080;
 			AddBiDiModeExStyle(ref Params.ExStyle);
 			// CS_SAVEBITS lets Windows restore what the dropdown covered without repainting it.
-			Params.WindowClass.style = (uint)0x00000800;
+			Params.WindowClass.style = Borland.Vcl.Windows.Unit.CS_SAVEBITS;
 		}
 
 		public TPopupDataList(Component AOwner) : base(AOwner)
