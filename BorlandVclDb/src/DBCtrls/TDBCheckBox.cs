@@ -134,15 +134,15 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
         else if(FDataLink.Field.DataType == TFieldType.ftBoolean)
             FDataLink.Field.AsBoolean = Checked;
         else {
-            string TempS;
+            string ValueList;
             if(Checked)
-                TempS = FValueCheck;
+                ValueList = FValueCheck;
             else
-                TempS = FValueUncheck;
+                ValueList = FValueUncheck;
             // Only the first entry of the list is written back. With ValueChecked "Yes;Y",
             // checking the box stores "Yes". The other entries are only accepted when reading.
             int Pos = 1;
-            FDataLink.Field.Text = Borland.Vcl.Db.Unit.ExtractFieldName(TempS, ref Pos);
+            FDataLink.Field.Text = Borland.Vcl.Db.Unit.ExtractFieldName(ValueList, ref Pos);
         }
     }
     
@@ -203,9 +203,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     }
     
     protected internal TDataLink GetDataLink() {
-        TDataLink result;
-        result = this.FDataLink;
-        return result;
+        return this.FDataLink;
     }
     
     TDataLink IDataControl.GetDataLink()
@@ -257,7 +255,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
             : base(AOwner) {
         // Replicatable lets grid-style containers paint copies of this control through the
         // csPaintCopy path in WMPaint.
-        ControlStyle = ((TControlStyle)(ControlStyle | TControlStyle.csReplicatable));
+        ControlStyle = ControlStyle | TControlStyle.csReplicatable;
         State = TCheckBoxState.cbUnchecked;
         // The default lists are the localized resource strings for true and false, so text fields
         // holding those words map without further setup.
@@ -313,9 +311,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     }
     
     public bool get_Checked() {
-        bool result;
-        result = base.Checked;
-        return result;
+        return base.Checked;
     }
     
     public void set_Checked( bool Value ) {
@@ -333,9 +329,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     [System.ComponentModel.Browsable(false)]
     public TField Field {
         get {
-            TField result;
-            result = GetField();
-            return result;
+            return GetField();
         }
     }
     
@@ -346,9 +340,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     [System.ComponentModel.Browsable(false)]
     public TCheckBoxState State {
         get {
-            TCheckBoxState result;
-            result = base.State;
-            return result;
+            return base.State;
         }
         
         set {
@@ -359,9 +351,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     [System.ComponentModel.Browsable(true)]
     public TBasicAction Action {
         get {
-            TBasicAction result;
-            result = base.Action;
-            return result;
+            return base.Action;
         }
         set {
             base.Action = value;
@@ -372,9 +362,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     [System.ComponentModel.DefaultValue((short)1)]
     public TLeftRight Alignment {
         get {
-            TLeftRight result;
-            result = base.Alignment;
-            return result;
+            return base.Alignment;
         }
         set {
             base.Alignment = value;
@@ -385,9 +373,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     [System.ComponentModel.DefaultValue((short)0)]
     public bool AllowGrayed {
         get {
-            bool result;
-            result = base.AllowGrayed;
-            return result;
+            return base.AllowGrayed;
         }
         set {
             base.AllowGrayed = value;
@@ -395,9 +381,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     }
     
     public TAnchors get_Anchors() {
-        TAnchors result;
-        result = base.Anchors;
-        return result;
+        return base.Anchors;
     }
     
     public void set_Anchors( TAnchors Value ) {
@@ -409,9 +393,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     }
     
     public TBiDiMode get_BiDiMode() {
-        TBiDiMode result;
-        result = base.BiDiMode;
-        return result;
+        return base.BiDiMode;
     }
     
     public void set_BiDiMode( TBiDiMode Value ) {
@@ -424,9 +406,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     
     [return: TCaption]
     public string get_Caption() {
-        string result;
-        result = base.Caption;
-        return result;
+        return base.Caption;
     }
     
     public void set_Caption( [In] [TCaption] string Value ) {
@@ -438,9 +418,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     }
     
     public TColor get_Color() {
-        TColor result;
-        result = base.Color;
-        return result;
+        return base.Color;
     }
     
     public void set_Color( TColor Value ) {
@@ -454,9 +432,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     [System.ComponentModel.Browsable(true)]
     public TSizeConstraints Constraints {
         get {
-            TSizeConstraints result;
-            result = base.Constraints;
-            return result;
+            return base.Constraints;
         }
         
         [param: In]
@@ -466,9 +442,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     }
     
     public bool get_Ctl3D() {
-        bool result;
-        result = base.Ctl3D;
-        return result;
+        return base.Ctl3D;
     }
     
     public void set_Ctl3D( bool Value ) {
@@ -482,9 +456,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     [System.ComponentModel.Browsable(true)]
     public string DataField {
         get {
-            string result;
-            result = GetDataField();
-            return result;
+            return GetDataField();
         }
         [param: In]
         set {
@@ -495,9 +467,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     [System.ComponentModel.Browsable(true)]
     public TDataSource DataSource {
         get {
-            TDataSource result;
-            result = GetDataSource();
-            return result;
+            return GetDataSource();
         }
         set {
             SetDataSource(value);
@@ -508,9 +478,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     [System.ComponentModel.DefaultValue((short)(-12))]
     public TCursor DragCursor {
         get {
-            TCursor result;
-            result = base.DragCursor;
-            return result;
+            return base.DragCursor;
         }
         set {
             base.DragCursor = value;
@@ -521,9 +489,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     [System.ComponentModel.DefaultValue((short)0)]
     public TDragKind DragKind {
         get {
-            TDragKind result;
-            result = base.DragKind;
-            return result;
+            return base.DragKind;
         }
         set {
             base.DragKind = value;
@@ -534,9 +500,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     [System.ComponentModel.DefaultValue((short)0)]
     public TDragMode DragMode {
         get {
-            TDragMode result;
-            result = base.DragMode;
-            return result;
+            return base.DragMode;
         }
         set {
             base.DragMode = value;
@@ -544,9 +508,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     }
     
     public bool get_Enabled() {
-        bool result;
-        result = base.Enabled;
-        return result;
+        return base.Enabled;
     }
     
     public void set_Enabled( bool Value ) {
@@ -558,9 +520,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     }
     
     public TFont get_Font() {
-        TFont result;
-        result = base.Font;
-        return result;
+        return base.Font;
     }
     
     public void set_Font( TFont Value ) {
@@ -575,9 +535,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     [System.ComponentModel.DefaultValue((short)(-1))]
     public bool ParentBiDiMode {
         get {
-            bool result;
-            result = base.ParentBiDiMode;
-            return result;
+            return base.ParentBiDiMode;
         }
         set {
             base.ParentBiDiMode = value;
@@ -588,9 +546,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     [System.ComponentModel.DefaultValue((short)(-1))]
     public bool ParentColor {
         get {
-            bool result;
-            result = base.ParentColor;
-            return result;
+            return base.ParentColor;
         }
         set {
             base.ParentColor = value;
@@ -601,9 +557,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     [System.ComponentModel.DefaultValue((short)(-1))]
     public bool ParentCtl3D {
         get {
-            bool result;
-            result = base.ParentCtl3D;
-            return result;
+            return base.ParentCtl3D;
         }
         set {
             base.ParentCtl3D = value;
@@ -614,9 +568,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     [System.ComponentModel.DefaultValue((short)(-1))]
     public bool ParentFont {
         get {
-            bool result;
-            result = base.ParentFont;
-            return result;
+            return base.ParentFont;
         }
         set {
             base.ParentFont = value;
@@ -627,9 +579,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     [System.ComponentModel.DefaultValue((short)(-1))]
     public bool ParentShowHint {
         get {
-            bool result;
-            result = base.ParentShowHint;
-            return result;
+            return base.ParentShowHint;
         }
         set {
             base.ParentShowHint = value;
@@ -639,9 +589,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     [System.ComponentModel.Browsable(true)]
     public TPopupMenu PopupMenu {
         get {
-            TPopupMenu result;
-            result = base.PopupMenu;
-            return result;
+            return base.PopupMenu;
         }
         set {
             base.PopupMenu = value;
@@ -656,9 +604,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     [System.ComponentModel.DefaultValue((short)0)]
     public bool ReadOnly {
         get {
-            bool result;
-            result = GetReadOnly();
-            return result;
+            return GetReadOnly();
         }
         set {
             SetReadOnly(value);
@@ -666,9 +612,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     }
     
     public bool get_ShowHint() {
-        bool result;
-        result = base.ShowHint;
-        return result;
+        return base.ShowHint;
     }
     
     public void set_ShowHint( bool Value ) {
@@ -683,9 +627,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     [System.ComponentModel.DefaultValue((short)(-1))]
     public TTabOrder TabOrder {
         get {
-            TTabOrder result;
-            result = base.TabOrder;
-            return result;
+            return base.TabOrder;
         }
         set {
             base.TabOrder = value;
@@ -696,9 +638,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     [System.ComponentModel.DefaultValue((short)(-1))]
     public bool TabStop {
         get {
-            bool result;
-            result = base.TabStop;
-            return result;
+            return base.TabStop;
         }
         set {
             base.TabStop = value;
@@ -712,9 +652,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     [System.ComponentModel.Browsable(true)]
     public string ValueChecked {
         get {
-            string result;
-            result = FValueCheck;
-            return result;
+            return FValueCheck;
         }
         [param: In]
         set {
@@ -725,9 +663,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     [System.ComponentModel.Browsable(true)]
     public string ValueUnchecked {
         get {
-            string result;
-            result = FValueUncheck;
-            return result;
+            return FValueUncheck;
         }
         [param: In]
         set {
@@ -736,9 +672,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     }
     
     public bool get_Visible() {
-        bool result;
-        result = base.Visible;
-        return result;
+        return base.Visible;
     }
     
     public void set_Visible( bool Value ) {
@@ -753,9 +687,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     [System.ComponentModel.DefaultValue((short)0)]
     public bool WordWrap {
         get {
-            bool result;
-            result = base.WordWrap;
-            return result;
+            return base.WordWrap;
         }
         [param: In]
         set {
@@ -765,9 +697,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     
     [MethodImpl(MethodImplOptions.Synchronized)]
     public TNotifyEvent get_OnClick() {
-        TNotifyEvent result;
-        result = base.OnClick;
-        return result;
+        return base.OnClick;
     }
     
     [MethodImpl(MethodImplOptions.Synchronized)]
@@ -782,9 +712,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     
     [MethodImpl(MethodImplOptions.Synchronized)]
     public TContextPopupEvent get_OnContextPopup() {
-        TContextPopupEvent result;
-        result = base.OnContextPopup;
-        return result;
+        return base.OnContextPopup;
     }
     
     [MethodImpl(MethodImplOptions.Synchronized)]
@@ -794,9 +722,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     
     [MethodImpl(MethodImplOptions.Synchronized)]
     public TDragDropEvent get_OnDragDrop() {
-        TDragDropEvent result;
-        result = base.OnDragDrop;
-        return result;
+        return base.OnDragDrop;
     }
     
     [MethodImpl(MethodImplOptions.Synchronized)]
@@ -806,9 +732,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     
     [MethodImpl(MethodImplOptions.Synchronized)]
     public TDragOverEvent get_OnDragOver() {
-        TDragOverEvent result;
-        result = base.OnDragOver;
-        return result;
+        return base.OnDragOver;
     }
     
     [MethodImpl(MethodImplOptions.Synchronized)]
@@ -818,9 +742,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     
     [MethodImpl(MethodImplOptions.Synchronized)]
     public TEndDragEvent get_OnEndDock() {
-        TEndDragEvent result;
-        result = base.OnEndDock;
-        return result;
+        return base.OnEndDock;
     }
     
     [MethodImpl(MethodImplOptions.Synchronized)]
@@ -830,9 +752,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     
     [MethodImpl(MethodImplOptions.Synchronized)]
     public TEndDragEvent get_OnEndDrag() {
-        TEndDragEvent result;
-        result = base.OnEndDrag;
-        return result;
+        return base.OnEndDrag;
     }
     
     [MethodImpl(MethodImplOptions.Synchronized)]
@@ -842,9 +762,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     
     [MethodImpl(MethodImplOptions.Synchronized)]
     public TNotifyEvent get_OnEnter() {
-        TNotifyEvent result;
-        result = base.OnEnter;
-        return result;
+        return base.OnEnter;
     }
     
     [MethodImpl(MethodImplOptions.Synchronized)]
@@ -854,9 +772,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     
     [MethodImpl(MethodImplOptions.Synchronized)]
     public TNotifyEvent get_OnExit() {
-        TNotifyEvent result;
-        result = base.OnExit;
-        return result;
+        return base.OnExit;
     }
     
     [MethodImpl(MethodImplOptions.Synchronized)]
@@ -866,9 +782,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     
     [MethodImpl(MethodImplOptions.Synchronized)]
     public TKeyEvent get_OnKeyDown() {
-        TKeyEvent result;
-        result = base.OnKeyDown;
-        return result;
+        return base.OnKeyDown;
     }
     
     [MethodImpl(MethodImplOptions.Synchronized)]
@@ -878,9 +792,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     
     [MethodImpl(MethodImplOptions.Synchronized)]
     public TKeyPressEvent get_OnKeyPress() {
-        TKeyPressEvent result;
-        result = base.OnKeyPress;
-        return result;
+        return base.OnKeyPress;
     }
     
     [MethodImpl(MethodImplOptions.Synchronized)]
@@ -890,9 +802,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     
     [MethodImpl(MethodImplOptions.Synchronized)]
     public TKeyEvent get_OnKeyUp() {
-        TKeyEvent result;
-        result = base.OnKeyUp;
-        return result;
+        return base.OnKeyUp;
     }
     
     [MethodImpl(MethodImplOptions.Synchronized)]
@@ -902,9 +812,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     
     [MethodImpl(MethodImplOptions.Synchronized)]
     public TMouseEvent get_OnMouseDown() {
-        TMouseEvent result;
-        result = base.OnMouseDown;
-        return result;
+        return base.OnMouseDown;
     }
     
     [MethodImpl(MethodImplOptions.Synchronized)]
@@ -914,9 +822,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     
     [MethodImpl(MethodImplOptions.Synchronized)]
     public TMouseMoveEvent get_OnMouseMove() {
-        TMouseMoveEvent result;
-        result = base.OnMouseMove;
-        return result;
+        return base.OnMouseMove;
     }
     
     [MethodImpl(MethodImplOptions.Synchronized)]
@@ -926,9 +832,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     
     [MethodImpl(MethodImplOptions.Synchronized)]
     public TMouseEvent get_OnMouseUp() {
-        TMouseEvent result;
-        result = base.OnMouseUp;
-        return result;
+        return base.OnMouseUp;
     }
     
     [MethodImpl(MethodImplOptions.Synchronized)]
@@ -938,9 +842,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     
     [MethodImpl(MethodImplOptions.Synchronized)]
     public TStartDockEvent get_OnStartDock() {
-        TStartDockEvent result;
-        result = base.OnStartDock;
-        return result;
+        return base.OnStartDock;
     }
     
     [MethodImpl(MethodImplOptions.Synchronized)]
@@ -950,9 +852,7 @@ public partial class TDBCheckBox : TCustomCheckBox, IDataControl {
     
     [MethodImpl(MethodImplOptions.Synchronized)]
     public TStartDragEvent get_OnStartDrag() {
-        TStartDragEvent result;
-        result = base.OnStartDrag;
-        return result;
+        return base.OnStartDrag;
     }
     
     [MethodImpl(MethodImplOptions.Synchronized)]
