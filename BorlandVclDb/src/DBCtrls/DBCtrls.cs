@@ -38,12 +38,12 @@ namespace Borland.Vcl.DBCtrls
 			RuntimeHelpers.RunClassConstructor(typeof(Borland.Vcl.DBCtrls.Unit).TypeHandle);
 			// Rows 0 and 1 swap which of columns 0 and 1 holds 4096; column 2 is 0 in both rows.
 			uint[,] styles = new uint[ 2, 2 + 1 ];
-			styles[ 0, 0 ] = (uint) (0u);
-			styles[ 0, 1 ] = (uint) (4096u);
-			styles[ 0, 2 ] = (uint) (0u);
-			styles[ 1, 0 ] = (uint) (4096u);
-			styles[ 1, 1 ] = (uint) (0u);
-			styles[ 1, 2 ] = (uint) (0u);
+			styles[ 0, 0 ] = 0u;
+			styles[ 0, 1 ] = 4096u;
+			styles[ 0, 2 ] = 0u;
+			styles[ 1, 0 ] = 4096u;
+			styles[ 1, 1 ] = 0u;
+			styles[ 1, 2 ] = 0u;
 			AlignStyle=styles;
 		}
 	}
@@ -57,21 +57,15 @@ namespace Borland.Vcl.DBCtrls
 		}
 		internal string GetDataField()
 		{
-			{ string Result = default(string);
-				Result = FDataLink.FieldName;
-				return Result; }
+			return FDataLink.FieldName;
 		}
 		internal Borland.Vcl.Db.TDataSource GetDataSource()
 		{
-			{ Borland.Vcl.Db.TDataSource Result = default(Borland.Vcl.Db.TDataSource);
-				Result = FDataLink.DataSource;
-				return Result; }
+			return FDataLink.DataSource;
 		}
 		internal Borland.Vcl.Db.TField GetField()
 		{
-			{ Borland.Vcl.Db.TField Result = default(Borland.Vcl.Db.TField);
-				Result = FDataLink.Field;
-				return Result; }
+			return FDataLink.Field;
 		}
 		internal string GetFieldText()
 		{
@@ -84,10 +78,10 @@ namespace Borland.Vcl.DBCtrls
 				}
 				else
 				{
-					// ComponentState bit 16 is tested here and in Loaded; when it is set and no
+					// csDesigning is tested here and in Loaded; when it is set and no
 					// field is bound, the control shows its own Name so it stays visible and
 					// identifiable while empty; otherwise an unbound label shows the empty string.
-					if (((int) (Borland.Vcl.Classes.TComponentHelper.get_ComponentState(this))&16)!=0)
+					if (((int) (Borland.Vcl.Classes.TComponentHelper.get_ComponentState(this))&(int) Borland.Vcl.Classes.TComponentState.csDesigning)!=0)
 					{
 						Result = Name;
 					}
@@ -104,10 +98,10 @@ namespace Borland.Vcl.DBCtrls
 		}
 		internal void SetDataSource(Borland.Vcl.Db.TDataSource Value)
 		{
-			// The data source is replaced unless the link's source is fixed and ComponentState bit
-			// 1 is set; both conditions must hold to keep the old source, so a fixed source can
-			// still be changed while bit 1 is clear.
-			if (!FDataLink.DataSourceFixed|| ((int) (Borland.Vcl.Classes.TComponentHelper.get_ComponentState(this))&1)==0)
+			// The data source is replaced unless the link's source is fixed and csLoading
+			// is set; both conditions must hold to keep the old source, so a fixed source can
+			// still be changed while csLoading is clear.
+			if (!FDataLink.DataSourceFixed|| ((int) (Borland.Vcl.Classes.TComponentHelper.get_ComponentState(this))&(int) Borland.Vcl.Classes.TComponentState.csLoading)==0)
 			FDataLink.DataSource = Value;
 			// FreeNotification asks the data source to call Notification with opRemove when it is
 			// freed, which clears DataSource so the link never keeps a reference to a destroyed
@@ -118,9 +112,7 @@ namespace Borland.Vcl.DBCtrls
 		protected internal TFieldDataLink FDataLink = default(TFieldDataLink);
 		protected internal Borland.Vcl.Db.TDataLink GetDataLink()
 		{
-			{ Borland.Vcl.Db.TDataLink Result = default(Borland.Vcl.Db.TDataLink);
-				Result = FDataLink;
-				return Result; }
+			return FDataLink;
 		}
 		Borland.Vcl.Db.TDataLink IDataControl.GetDataLink()
 		{
@@ -146,9 +138,9 @@ namespace Borland.Vcl.DBCtrls
 		protected internal override void Loaded()
 		{
 			base.Loaded();
-			// After streaming finishes, bit 16 triggers one refresh so the caption shows the Name
+			// After streaming finishes, csDesigning triggers one refresh so the caption shows the Name
 			// (or field text) straight away instead of waiting for the first data change.
-			if (((int) (Borland.Vcl.Classes.TComponentHelper.get_ComponentState(this))&16)!=0)
+			if (((int) (Borland.Vcl.Classes.TComponentHelper.get_ComponentState(this))&(int) Borland.Vcl.Classes.TComponentState.csDesigning)!=0)
 			DataChange(this);
 		}
 		protected internal override void Notification(System.ComponentModel.Component AComponent, Borland.Vcl.Classes.TOperation Operation)
@@ -235,20 +227,16 @@ namespace Borland.Vcl.DBCtrls
 		}
 		public override bool UseRightToLeftAlignment()
 		{
-			{ bool Result = default(bool);
-				// Right-to-left alignment is decided from both this control and the bound field,
-				// so it can change when the field changes or is null.
-				Result = Borland.Vcl.DBCtrls.Unit.DBUseRightToLeftAlignment(this, Field);
-				return Result; }
+			// Right-to-left alignment is decided from both this control and the bound field,
+			// so it can change when the field changes or is null.
+			return Borland.Vcl.DBCtrls.Unit.DBUseRightToLeftAlignment(this, Field);
 		}
 		[Browsable(false)]
 		public TField Field
 		{
 			get
 			{
-				{ Borland.Vcl.Db.TField Result = default(Borland.Vcl.Db.TField);
-					Result = GetField();
-					return Result; }
+				return GetField();
 			}
 		}
 		[DefaultValue((short) 0)]
@@ -257,9 +245,7 @@ namespace Borland.Vcl.DBCtrls
 		{
 			get
 			{
-				{ Borland.Vcl.Controls.TAlign Result = default(Borland.Vcl.Controls.TAlign);
-					Result = base.Align;
-					return Result; }
+				return base.Align;
 			}
 			set
 			{
@@ -272,9 +258,7 @@ namespace Borland.Vcl.DBCtrls
 		{
 			get
 			{
-				{ Borland.Vcl.Classes.TAlignment Result = default(Borland.Vcl.Classes.TAlignment);
-					Result = base.Alignment;
-					return Result; }
+				return base.Alignment;
 			}
 			set
 			{
@@ -284,9 +268,7 @@ namespace Borland.Vcl.DBCtrls
 		[SpecialName]
 		public Borland.Vcl.Controls.TAnchors get_Anchors()
 		{
-			{ Borland.Vcl.Controls.TAnchors Result = default(Borland.Vcl.Controls.TAnchors);
-				Result = base.Anchors;
-				return Result; }
+			return base.Anchors;
 		}
 		[SpecialName]
 		public void set_Anchors(Borland.Vcl.Controls.TAnchors Value)
@@ -295,9 +277,7 @@ namespace Borland.Vcl.DBCtrls
 		}
 		public new bool stored_Anchors()
 		{
-			{ bool Result = default(bool);
-				Result = base.stored_Anchors();
-				return Result; }
+			return base.stored_Anchors();
 		}
 		[DefaultValue((short) 0)]
 		[Browsable(true)]
@@ -305,9 +285,7 @@ namespace Borland.Vcl.DBCtrls
 		{
 			get
 			{
-				{ bool Result = default(bool);
-					Result = base.AutoSize;
-					return Result; }
+				return base.AutoSize;
 			}
 			set
 			{
@@ -317,9 +295,7 @@ namespace Borland.Vcl.DBCtrls
 		[SpecialName]
 		public new Borland.Vcl.Classes.TBiDiMode get_BiDiMode()
 		{
-			{ Borland.Vcl.Classes.TBiDiMode Result = default(Borland.Vcl.Classes.TBiDiMode);
-				Result = base.BiDiMode;
-				return Result; }
+			return base.BiDiMode;
 		}
 		[SpecialName]
 		public new void set_BiDiMode(Borland.Vcl.Classes.TBiDiMode Value)
@@ -328,16 +304,12 @@ namespace Borland.Vcl.DBCtrls
 		}
 		public new bool stored_BiDiMode()
 		{
-			{ bool Result = default(bool);
-				Result = base.stored_BiDiMode();
-				return Result; }
+			return base.stored_BiDiMode();
 		}
 		[SpecialName]
 		public new Borland.Vcl.Graphics.TColor get_Color()
 		{
-			{ Borland.Vcl.Graphics.TColor Result = default(Borland.Vcl.Graphics.TColor);
-				Result = base.Color;
-				return Result; }
+			return base.Color;
 		}
 		[SpecialName]
 		public new void set_Color(Borland.Vcl.Graphics.TColor Value)
@@ -346,18 +318,14 @@ namespace Borland.Vcl.DBCtrls
 		}
 		public new bool stored_Color()
 		{
-			{ bool Result = default(bool);
-				Result = base.stored_Color();
-				return Result; }
+			return base.stored_Color();
 		}
 		[Browsable(true)]
 		public new Borland.Vcl.Controls.TSizeConstraints Constraints
 		{
 			get
 			{
-				{ Borland.Vcl.Controls.TSizeConstraints Result = default(Borland.Vcl.Controls.TSizeConstraints);
-					Result = base.Constraints;
-					return Result; }
+				return base.Constraints;
 			}
 			[param: In] set
 			{
@@ -369,9 +337,7 @@ namespace Borland.Vcl.DBCtrls
 		{
 			get
 			{
-				{ string Result = default(string);
-					Result = GetDataField();
-					return Result; }
+				return GetDataField();
 			}
 			[param: In] set
 			{
@@ -383,9 +349,7 @@ namespace Borland.Vcl.DBCtrls
 		{
 			get
 			{
-				{ Borland.Vcl.Db.TDataSource Result = default(Borland.Vcl.Db.TDataSource);
-					Result = GetDataSource();
-					return Result; }
+				return GetDataSource();
 			}
 			set
 			{
@@ -398,9 +362,7 @@ namespace Borland.Vcl.DBCtrls
 		{
 			get
 			{
-				{ Borland.Vcl.Controls.TCursor Result = default(Borland.Vcl.Controls.TCursor);
-					Result = base.DragCursor;
-					return Result; }
+				return base.DragCursor;
 			}
 			set
 			{
@@ -413,9 +375,7 @@ namespace Borland.Vcl.DBCtrls
 		{
 			get
 			{
-				{ Borland.Vcl.Controls.TDragKind Result = default(Borland.Vcl.Controls.TDragKind);
-					Result = base.DragKind;
-					return Result; }
+				return base.DragKind;
 			}
 			set
 			{
@@ -428,9 +388,7 @@ namespace Borland.Vcl.DBCtrls
 		{
 			get
 			{
-				{ Borland.Vcl.Controls.TDragMode Result = default(Borland.Vcl.Controls.TDragMode);
-					Result = base.DragMode;
-					return Result; }
+				return base.DragMode;
 			}
 			set
 			{
@@ -440,9 +398,7 @@ namespace Borland.Vcl.DBCtrls
 		[SpecialName]
 		public new bool get_Enabled()
 		{
-			{ bool Result = default(bool);
-				Result = base.Enabled;
-				return Result; }
+			return base.Enabled;
 		}
 		[SpecialName]
 		public new void set_Enabled(bool Value)
@@ -451,16 +407,12 @@ namespace Borland.Vcl.DBCtrls
 		}
 		public new bool stored_Enabled()
 		{
-			{ bool Result = default(bool);
-				Result = base.stored_Enabled();
-				return Result; }
+			return base.stored_Enabled();
 		}
 		[SpecialName]
 		public new Borland.Vcl.Graphics.TFont get_Font()
 		{
-			{ Borland.Vcl.Graphics.TFont Result = default(Borland.Vcl.Graphics.TFont);
-				Result = base.Font;
-				return Result; }
+			return base.Font;
 		}
 		[SpecialName]
 		public new void set_Font(Borland.Vcl.Graphics.TFont Value)
@@ -469,9 +421,7 @@ namespace Borland.Vcl.DBCtrls
 		}
 		public new bool stored_Font()
 		{
-			{ bool Result = default(bool);
-				Result = base.stored_Font();
-				return Result; }
+			return base.stored_Font();
 		}
 		[DefaultValue((short) -1)]
 		[Browsable(true)]
@@ -479,9 +429,7 @@ namespace Borland.Vcl.DBCtrls
 		{
 			get
 			{
-				{ bool Result = default(bool);
-					Result = base.ParentBiDiMode;
-					return Result; }
+				return base.ParentBiDiMode;
 			}
 			set
 			{
@@ -494,9 +442,7 @@ namespace Borland.Vcl.DBCtrls
 		{
 			get
 			{
-				{ bool Result = default(bool);
-					Result = base.ParentColor;
-					return Result; }
+				return base.ParentColor;
 			}
 			set
 			{
@@ -509,9 +455,7 @@ namespace Borland.Vcl.DBCtrls
 		{
 			get
 			{
-				{ bool Result = default(bool);
-					Result = base.ParentFont;
-					return Result; }
+				return base.ParentFont;
 			}
 			set
 			{
@@ -524,9 +468,7 @@ namespace Borland.Vcl.DBCtrls
 		{
 			get
 			{
-				{ bool Result = default(bool);
-					Result = base.ParentShowHint;
-					return Result; }
+				return base.ParentShowHint;
 			}
 			set
 			{
@@ -538,9 +480,7 @@ namespace Borland.Vcl.DBCtrls
 		{
 			get
 			{
-				{ Borland.Vcl.Menus.TPopupMenu Result = default(Borland.Vcl.Menus.TPopupMenu);
-					Result = base.PopupMenu;
-					return Result; }
+				return base.PopupMenu;
 			}
 			set
 			{
@@ -550,9 +490,7 @@ namespace Borland.Vcl.DBCtrls
 		[SpecialName]
 		public new bool get_Transparent()
 		{
-			{ bool Result = default(bool);
-				Result = base.Transparent;
-				return Result; }
+			return base.Transparent;
 		}
 		[SpecialName]
 		public new void set_Transparent(bool Value)
@@ -561,16 +499,12 @@ namespace Borland.Vcl.DBCtrls
 		}
 		public new bool stored_Transparent()
 		{
-			{ bool Result = default(bool);
-				Result = base.stored_Transparent();
-				return Result; }
+			return base.stored_Transparent();
 		}
 		[SpecialName]
 		public new bool get_ShowHint()
 		{
-			{ bool Result = default(bool);
-				Result = base.ShowHint;
-				return Result; }
+			return base.ShowHint;
 		}
 		[SpecialName]
 		public new void set_ShowHint(bool Value)
@@ -579,16 +513,12 @@ namespace Borland.Vcl.DBCtrls
 		}
 		public new bool stored_ShowHint()
 		{
-			{ bool Result = default(bool);
-				Result = base.stored_ShowHint();
-				return Result; }
+			return base.stored_ShowHint();
 		}
 		[SpecialName]
 		public new bool get_Visible()
 		{
-			{ bool Result = default(bool);
-				Result = base.Visible;
-				return Result; }
+			return base.Visible;
 		}
 		[SpecialName]
 		public new void set_Visible(bool Value)
@@ -597,9 +527,7 @@ namespace Borland.Vcl.DBCtrls
 		}
 		public new bool stored_Visible()
 		{
-			{ bool Result = default(bool);
-				Result = base.stored_Visible();
-				return Result; }
+			return base.stored_Visible();
 		}
 		[DefaultValue((short) 0)]
 		[Browsable(true)]
@@ -607,9 +535,7 @@ namespace Borland.Vcl.DBCtrls
 		{
 			get
 			{
-				{ bool Result = default(bool);
-					Result = base.WordWrap;
-					return Result; }
+				return base.WordWrap;
 			}
 			set
 			{
@@ -619,9 +545,7 @@ namespace Borland.Vcl.DBCtrls
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new Borland.Vcl.Classes.TNotifyEvent get_OnClick()
 		{
-			{ Borland.Vcl.Classes.TNotifyEvent Result = default(Borland.Vcl.Classes.TNotifyEvent);
-				Result = base.OnClick;
-				return Result; }
+			return base.OnClick;
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new void set_OnClick(Borland.Vcl.Classes.TNotifyEvent Value)
@@ -631,16 +555,12 @@ namespace Borland.Vcl.DBCtrls
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new bool stored_OnClick()
 		{
-			{ bool Result = default(bool);
-				Result = base.stored_OnClick();
-				return Result; }
+			return base.stored_OnClick();
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new Borland.Vcl.Controls.TContextPopupEvent get_OnContextPopup()
 		{
-			{ Borland.Vcl.Controls.TContextPopupEvent Result = default(Borland.Vcl.Controls.TContextPopupEvent);
-				Result = base.OnContextPopup;
-				return Result; }
+			return base.OnContextPopup;
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new void set_OnContextPopup(Borland.Vcl.Controls.TContextPopupEvent Value)
@@ -650,9 +570,7 @@ namespace Borland.Vcl.DBCtrls
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new Borland.Vcl.Classes.TNotifyEvent get_OnDblClick()
 		{
-			{ Borland.Vcl.Classes.TNotifyEvent Result = default(Borland.Vcl.Classes.TNotifyEvent);
-				Result = base.OnDblClick;
-				return Result; }
+			return base.OnDblClick;
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new void set_OnDblClick(Borland.Vcl.Classes.TNotifyEvent Value)
@@ -662,9 +580,7 @@ namespace Borland.Vcl.DBCtrls
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new Borland.Vcl.Controls.TDragDropEvent get_OnDragDrop()
 		{
-			{ Borland.Vcl.Controls.TDragDropEvent Result = default(Borland.Vcl.Controls.TDragDropEvent);
-				Result = base.OnDragDrop;
-				return Result; }
+			return base.OnDragDrop;
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new void set_OnDragDrop(Borland.Vcl.Controls.TDragDropEvent Value)
@@ -674,9 +590,7 @@ namespace Borland.Vcl.DBCtrls
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new Borland.Vcl.Controls.TDragOverEvent get_OnDragOver()
 		{
-			{ Borland.Vcl.Controls.TDragOverEvent Result = default(Borland.Vcl.Controls.TDragOverEvent);
-				Result = base.OnDragOver;
-				return Result; }
+			return base.OnDragOver;
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new void set_OnDragOver(Borland.Vcl.Controls.TDragOverEvent Value)
@@ -686,9 +600,7 @@ namespace Borland.Vcl.DBCtrls
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new Borland.Vcl.Controls.TEndDragEvent get_OnEndDock()
 		{
-			{ Borland.Vcl.Controls.TEndDragEvent Result = default(Borland.Vcl.Controls.TEndDragEvent);
-				Result = base.OnEndDock;
-				return Result; }
+			return base.OnEndDock;
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new void set_OnEndDock(Borland.Vcl.Controls.TEndDragEvent Value)
@@ -698,9 +610,7 @@ namespace Borland.Vcl.DBCtrls
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new Borland.Vcl.Controls.TEndDragEvent get_OnEndDrag()
 		{
-			{ Borland.Vcl.Controls.TEndDragEvent Result = default(Borland.Vcl.Controls.TEndDragEvent);
-				Result = base.OnEndDrag;
-				return Result; }
+			return base.OnEndDrag;
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new void set_OnEndDrag(Borland.Vcl.Controls.TEndDragEvent Value)
@@ -710,9 +620,7 @@ namespace Borland.Vcl.DBCtrls
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new Borland.Vcl.Controls.TMouseEvent get_OnMouseDown()
 		{
-			{ Borland.Vcl.Controls.TMouseEvent Result = default(Borland.Vcl.Controls.TMouseEvent);
-				Result = base.OnMouseDown;
-				return Result; }
+			return base.OnMouseDown;
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new void set_OnMouseDown(Borland.Vcl.Controls.TMouseEvent Value)
@@ -722,9 +630,7 @@ namespace Borland.Vcl.DBCtrls
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new Borland.Vcl.Controls.TMouseMoveEvent get_OnMouseMove()
 		{
-			{ Borland.Vcl.Controls.TMouseMoveEvent Result = default(Borland.Vcl.Controls.TMouseMoveEvent);
-				Result = base.OnMouseMove;
-				return Result; }
+			return base.OnMouseMove;
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new void set_OnMouseMove(Borland.Vcl.Controls.TMouseMoveEvent Value)
@@ -734,9 +640,7 @@ namespace Borland.Vcl.DBCtrls
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new Borland.Vcl.Controls.TMouseEvent get_OnMouseUp()
 		{
-			{ Borland.Vcl.Controls.TMouseEvent Result = default(Borland.Vcl.Controls.TMouseEvent);
-				Result = base.OnMouseUp;
-				return Result; }
+			return base.OnMouseUp;
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new void set_OnMouseUp(Borland.Vcl.Controls.TMouseEvent Value)
@@ -746,9 +650,7 @@ namespace Borland.Vcl.DBCtrls
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new Borland.Vcl.Controls.TStartDockEvent get_OnStartDock()
 		{
-			{ Borland.Vcl.Controls.TStartDockEvent Result = default(Borland.Vcl.Controls.TStartDockEvent);
-				Result = base.OnStartDock;
-				return Result; }
+			return base.OnStartDock;
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new void set_OnStartDock(Borland.Vcl.Controls.TStartDockEvent Value)
@@ -758,9 +660,7 @@ namespace Borland.Vcl.DBCtrls
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new Borland.Vcl.Controls.TStartDragEvent get_OnStartDrag()
 		{
-			{ Borland.Vcl.Controls.TStartDragEvent Result = default(Borland.Vcl.Controls.TStartDragEvent);
-				Result = base.OnStartDrag;
-				return Result; }
+			return base.OnStartDrag;
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public new void set_OnStartDrag(Borland.Vcl.Controls.TStartDragEvent Value)
