@@ -35,13 +35,13 @@ namespace Borland.Vcl.DBCtrls
       // navigator window itself has focus.
       if (Borland.Vcl.Windows.Unit.GetFocus() == Parent.Handle && FIndex == (Parent as TDBNavigator).FocusedButton)
       {
-        Borland.Vcl.Types.TRect p = Borland.Vcl.Types.Unit.Bounds(0, 0, Width, Height);
-        Borland.Vcl.Windows.Unit.InflateRect(ref p, -3, -3);
+        Borland.Vcl.Types.TRect focusRect = Borland.Vcl.Types.Unit.Bounds(0, 0, Width, Height);
+        Borland.Vcl.Windows.Unit.InflateRect(ref focusRect, -3, -3);
         // Shifted by one pixel when pressed to follow the sunken face of the button.
-        if (FState == Borland.Vcl.Buttons.TButtonState.bsDown) Borland.Vcl.Types.Unit.OffsetRect(ref p, 1, 1);
+        if (FState == Borland.Vcl.Buttons.TButtonState.bsDown) Borland.Vcl.Types.Unit.OffsetRect(ref focusRect, 1, 1);
         Canvas.Brush.Style = Borland.Vcl.Graphics.TBrushStyle.bsSolid;
         Font.Color = Borland.Vcl.Graphics.Unit.clBtnShadow;
-        Borland.Vcl.Windows.Unit.DrawFocusRect(Canvas.Handle, ref p);
+        Borland.Vcl.Windows.Unit.DrawFocusRect(Canvas.Handle, ref focusRect);
       }
     }
     protected internal override void MouseDown(Borland.Vcl.Controls.TMouseButton Button, Borland.Vcl.Classes.TShiftState Shift, int X, int Y)
@@ -60,7 +60,7 @@ namespace Borland.Vcl.DBCtrls
     {
       base.MouseUp(Button, Shift, X, Y);
       // Releasing the mouse always stops repetition, whether or not the timer style is set.
-      if (FRepeatTimer != null) FRepeatTimer.Enabled = (bool)(false);
+      if (FRepeatTimer != null) FRepeatTimer.Enabled = false;
     }
     public override void Destroy()
     {
@@ -68,9 +68,9 @@ namespace Borland.Vcl.DBCtrls
       {
         if (FRepeatTimer != null)
         {
-          object p1 = FRepeatTimer;
-          global::Borland.Vcl.SysUtils.Unit.FreeAndNil(ref p1);
-          FRepeatTimer = p1 as Borland.Vcl.ExtCtrls.TTimer;
+          object repeatTimer = FRepeatTimer;
+          global::Borland.Vcl.SysUtils.Unit.FreeAndNil(ref repeatTimer);
+          FRepeatTimer = repeatTimer as Borland.Vcl.ExtCtrls.TTimer;
         }
         base.Destroy();
         Disposed_ = true;
@@ -130,7 +130,7 @@ namespace Borland.Vcl.DBCtrls
     {
       // A null Field means the whole record changed; otherwise only a change to the master field
       // updates the key.
-      if (!(Field != null) || object.Equals((object)Field, (object)FMasterField))
+      if (!(Field != null) || object.Equals(Field, FMasterField))
         if (FMasterField != null) SetKeyValue(FMasterField.Value); else SetKeyValue(Borland.Vcl.Variants.Unit.Null());
     }
     internal Borland.Vcl.Db.TDataSource GetDataSource()
@@ -208,13 +208,13 @@ namespace Borland.Vcl.DBCtrls
           FMasterField = global::Borland.Vcl.Db.Unit.GetFieldProperty(FDataField.DataSet, this, FDataField.KeyFields);
           FLookupSource.DataSet = FDataField.LookupDataSet;
           FKeyFieldName = FDataField.LookupKeyFields;
-          FLookupMode = (bool)(true);
+          FLookupMode = true;
           FListLink.DataSource = FLookupSource;
         }
         else
         {
           FListLink.DataSource = null;
-          FLookupMode = (bool)(false);
+          FLookupMode = false;
           FKeyFieldName = "";
           FLookupSource.DataSet = null;
           FMasterField = FDataField;
@@ -245,7 +245,7 @@ namespace Borland.Vcl.DBCtrls
     [global::Borland.Delphi.System.MessageMethod(global::Borland.Vcl.Messages.Unit.WM_KILLFOCUS)]
     public virtual void WMKillFocus(ref Borland.Vcl.Messages.TWMKillFocus Message)
     {
-      FHasFocus = (bool)(false);
+      FHasFocus = false;
       base.WMKillFocus(ref Message);
       Invalidate();
     }
@@ -253,7 +253,7 @@ namespace Borland.Vcl.DBCtrls
     public virtual void WMSetFocus(ref Borland.Vcl.Messages.TWMSetFocus Message)
     {
       SearchText = "";
-      FHasFocus = (bool)(true);
+      FHasFocus = true;
       base.WMSetFocus(ref Message);
       Invalidate();
     }
@@ -281,24 +281,24 @@ namespace Borland.Vcl.DBCtrls
     }
     protected internal virtual int GetBorderSize()
     {
-      Borland.Vcl.Controls.TCreateParams p = default(Borland.Vcl.Controls.TCreateParams);
-      CreateParams(ref p);
-      Borland.Vcl.Types.TRect arg_4;
-      global::Borland.Vcl.Windows.Unit.SetRect(out arg_4, 0, 0, 0, 0);
+      Borland.Vcl.Controls.TCreateParams createParams = default(Borland.Vcl.Controls.TCreateParams);
+      CreateParams(ref createParams);
+      Borland.Vcl.Types.TRect frameRect;
+      global::Borland.Vcl.Windows.Unit.SetRect(out frameRect, 0, 0, 0, 0);
       // Adjusting an empty rectangle yields the total vertical frame the window style adds.
-      global::Borland.Vcl.Windows.Unit.AdjustWindowRectEx(ref arg_4, p.Style, (global::Borland.Delphi.System.LongBool)false, p.ExStyle);
-      return arg_4.Bottom - arg_4.Top;
+      global::Borland.Vcl.Windows.Unit.AdjustWindowRectEx(ref frameRect, createParams.Style, (global::Borland.Delphi.System.LongBool)false, createParams.ExStyle);
+      return frameRect.Bottom - frameRect.Top;
     }
     protected internal virtual int GetTextHeight()
     {
       // Uses the screen DC with the control's font selected, then restores the old font before
       // releasing the DC.
-      uint p = global::Borland.Vcl.Windows.Unit.GetDC(0);
-      uint oldFont = global::Borland.Vcl.Windows.Unit.SelectObject(p, Font.Handle);
+      uint dc = global::Borland.Vcl.Windows.Unit.GetDC(0);
+      uint oldFont = global::Borland.Vcl.Windows.Unit.SelectObject(dc, Font.Handle);
       global::Borland.Vcl.Windows.tagTEXTMETRIC tm;
-      global::Borland.Vcl.Windows.Unit.GetTextMetrics(p, out tm);
-      global::Borland.Vcl.Windows.Unit.SelectObject(p, oldFont);
-      global::Borland.Vcl.Windows.Unit.ReleaseDC(0, p);
+      global::Borland.Vcl.Windows.Unit.GetTextMetrics(dc, out tm);
+      global::Borland.Vcl.Windows.Unit.SelectObject(dc, oldFont);
+      global::Borland.Vcl.Windows.Unit.ReleaseDC(0, dc);
       return tm.tmHeight;
     }
     protected internal virtual void KeyValueChanged(){}
@@ -315,7 +315,7 @@ namespace Borland.Vcl.DBCtrls
         // a hit. Any error counts as not found.
         if (!global::Borland.Vcl.Variants.Unit.VarIsNull(FKeyValue) && FListLink.DataSet.Active && FListLink.DataSet.Locate(FKeyFieldName, FKeyValue, new Borland.Vcl.Db.TLocateOptions()))
         {
-          result = (bool)(true);
+          result = true;
           FKeyValue = SaveKeyValue;
         }
       }
@@ -330,8 +330,8 @@ namespace Borland.Vcl.DBCtrls
       if (Operation == Borland.Vcl.Classes.TOperation.opRemove)
       {
         // Drops references to a data source being freed so no dangling link remains.
-        if (FDataLink != null && object.Equals((object)AComponent, (object)DataSource)) DataSource = null;
-        if (FListLink != null && object.Equals((object)AComponent, (object)ListSource)) ListSource = null;
+        if (FDataLink != null && object.Equals(AComponent, DataSource)) DataSource = null;
+        if (FListLink != null && object.Equals(AComponent, ListSource)) ListSource = null;
       }
     }
     protected internal virtual void ProcessSearchKey(char Key)
@@ -368,10 +368,10 @@ namespace Borland.Vcl.DBCtrls
                     // control.
                     if (Ticks - Unit.SearchTickCount > 2000) SearchText = "";
                     Unit.SearchTickCount = Ticks;
-                    int LOCAL_0 = SearchText == null ? 0 : SearchText.Length;
+                    int SearchLength = SearchText == null ? 0 : SearchText.Length;
                     // Search text is capped at 32 characters; further keys are ignored until the
                     // text is cleared or the pause resets it.
-                    if (LOCAL_0 < 32)
+                    if (SearchLength < 32)
                     {
                       string s; s = System.String.Format("{0}{1}", SearchText, (System.Object)Key);
                       try
@@ -429,7 +429,7 @@ namespace Borland.Vcl.DBCtrls
     }
     protected internal virtual void UpdateListFields()
     {
-      FListActive = (bool)(false);
+      FListActive = false;
       FKeyField = null;
       FListField = null;
       FListFields.Clear();
@@ -467,7 +467,7 @@ namespace Borland.Vcl.DBCtrls
           else
             FListField = FListFields[0] as global::Borland.Vcl.Db.TField;
         }
-        FListActive = (bool)(true);
+        FListActive = true;
       }
     }
 
@@ -558,8 +558,8 @@ namespace Borland.Vcl.DBCtrls
         ControlStyle = Borland.Vcl.Controls.TControlStyle.csOpaque | Borland.Vcl.Controls.TControlStyle.csNeedsBorderPaint;
       else
         ControlStyle = Borland.Vcl.Controls.TControlStyle.csOpaque | Borland.Vcl.Controls.TControlStyle.csFramed | Borland.Vcl.Controls.TControlStyle.csNeedsBorderPaint;
-      ParentColor = (bool)(false);
-      TabStop = (bool)(true);
+      ParentColor = false;
+      TabStop = true;
       FLookupSource = new Borland.Vcl.Db.TDataSource(this);
       FDataLink = new TDataSourceLink();
       FDataLink.FDBLookupControl = this;
@@ -576,17 +576,17 @@ namespace Borland.Vcl.DBCtrls
         // Base destruction runs first; each link is detached from this control before it is freed
         // so it cannot call back into it.
         base.Destroy();
-        object p1 = FListFields;
-        global::Borland.Vcl.SysUtils.Unit.FreeAndNil(ref p1);
-        FListFields = p1 as Borland.Vcl.Contnrs.TObjectList;
+        object listFields = FListFields;
+        global::Borland.Vcl.SysUtils.Unit.FreeAndNil(ref listFields);
+        FListFields = listFields as Borland.Vcl.Contnrs.TObjectList;
         if (FListLink != null) FListLink.FDBLookupControl = null;
-        object p2 = FListLink;
-        global::Borland.Vcl.SysUtils.Unit.FreeAndNil(ref p2);
-        FListLink = p2 as TListSourceLink;
+        object listLink = FListLink;
+        global::Borland.Vcl.SysUtils.Unit.FreeAndNil(ref listLink);
+        FListLink = listLink as TListSourceLink;
         if (FDataLink != null) FDataLink.FDBLookupControl = null;
-        object p3 = FDataLink;
-        global::Borland.Vcl.SysUtils.Unit.FreeAndNil(ref p3);
-        FDataLink = p3 as TDataSourceLink;
+        object dataLink = FDataLink;
+        global::Borland.Vcl.SysUtils.Unit.FreeAndNil(ref dataLink);
+        FDataLink = dataLink as TDataSourceLink;
         Disposed_ = true;
       }
     }
