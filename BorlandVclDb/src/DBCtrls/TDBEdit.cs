@@ -34,7 +34,7 @@ namespace Borland.Vcl.DBCtrls
 
         internal void DataChange(object Sender)
         {
-            if (this.FDataLink.Field != (Borland.Vcl.Db.TField)null)
+            if (this.FDataLink.Field != null)
             {
                 // A change of field alignment clears the edit text before the new alignment is
                 // stored, so text laid out for the old alignment is not kept.
@@ -44,10 +44,10 @@ namespace Borland.Vcl.DBCtrls
                     this.FAlignment = this.FDataLink.Field.Alignment;
                 }
                 base.EditMask = this.FDataLink.Field.EditMask;
-                // Flag 16 of ComponentState marks design time; MaxLength is taken from the field
+                // csDesigning in ComponentState marks design time; MaxLength is taken from the field
                 // size only outside it, and only when MaxLength is still 0, so a width set by hand
                 // is never overwritten.
-                if (((int)Borland.Vcl.Classes.TComponentHelper.get_ComponentState(this) & 16) == 0)
+                if (((int)Borland.Vcl.Classes.TComponentHelper.get_ComponentState(this) & (int)Borland.Vcl.Classes.TComponentState.csDesigning) == 0)
                 {
                     switch (this.FDataLink.Field.DataType)
                     {
@@ -76,7 +76,7 @@ namespace Borland.Vcl.DBCtrls
                 base.EditMask = "";
                 // At design time with no field the component's name is shown, so an unbound box
                 // stays recognisable on the form.
-                if (((int)Borland.Vcl.Classes.TComponentHelper.get_ComponentState(this) & 16) != 0)
+                if (((int)Borland.Vcl.Classes.TComponentHelper.get_ComponentState(this) & (int)Borland.Vcl.Classes.TComponentState.csDesigning) != 0)
                     base.EditText = base.Name;
                 else
                     base.EditText = "";
@@ -110,49 +110,49 @@ namespace Borland.Vcl.DBCtrls
 
         internal Borland.Vcl.Types.TPoint GetTextMargins()
         {
-            int num;
-            uint num1;
-            uint num2;
+            int margin;
+            uint dc;
+            uint oldFont;
             Borland.Vcl.Types.TPoint result;
 
             if (Borland.Vcl.Controls.Unit.NewStyleControls)
             {
                 if (this.BorderStyle == Borland.Vcl.Forms.TBorderStyle.bsNone)
-                    num = 0;
+                    margin = 0;
                 else if (this.Ctl3D)
-                    num = 1;
+                    margin = 1;
                 else
-                    num = 2;
+                    margin = 2;
                 // The EM_GETMARGINS reply packs the left margin in the low word, so masking with
                 // 65535 keeps only the left margin before the border width is added.
-                result.X = ((int)Borland.Vcl.Windows.Unit.SendMessage(this.Handle, 212, (uint)0, (int)0) & 65535) + num;
-                result.Y = num;
+                result.X = ((int)Borland.Vcl.Windows.Unit.SendMessage(this.Handle, 212, (uint)0, (int)0) & 65535) + margin;
+                result.Y = margin;
             }
             else
             {
                 if (this.BorderStyle == Borland.Vcl.Forms.TBorderStyle.bsNone)
-                    num = 0;
+                    margin = 0;
                 else
                 {
                     // The screen DC is needed only to measure fonts; the original font is selected
                     // back before the DC is released, so nothing leaks into the shared DC.
-                    num1 = Borland.Vcl.Windows.Unit.GetDC(0);
-                    Borland.Vcl.Windows.tagTEXTMETRIC local1;
-                    Borland.Vcl.Windows.Unit.GetTextMetrics(num1, out local1);
-                    num2 = Borland.Vcl.Windows.Unit.SelectObject(num1, this.Font.Handle);
-                    Borland.Vcl.Windows.tagTEXTMETRIC local2;
-                    Borland.Vcl.Windows.Unit.GetTextMetrics(num1, out local2);
-                    Borland.Vcl.Windows.Unit.SelectObject(num1, num2);
-                    Borland.Vcl.Windows.Unit.ReleaseDC(0, num1);
-                    num = local1.tmHeight;
-                    if (num > local2.tmHeight)
-                        num = local2.tmHeight;
+                    dc = Borland.Vcl.Windows.Unit.GetDC(0);
+                    Borland.Vcl.Windows.tagTEXTMETRIC sysMetrics;
+                    Borland.Vcl.Windows.Unit.GetTextMetrics(dc, out sysMetrics);
+                    oldFont = Borland.Vcl.Windows.Unit.SelectObject(dc, this.Font.Handle);
+                    Borland.Vcl.Windows.tagTEXTMETRIC fontMetrics;
+                    Borland.Vcl.Windows.Unit.GetTextMetrics(dc, out fontMetrics);
+                    Borland.Vcl.Windows.Unit.SelectObject(dc, oldFont);
+                    Borland.Vcl.Windows.Unit.ReleaseDC(0, dc);
+                    margin = sysMetrics.tmHeight;
+                    if (margin > fontMetrics.tmHeight)
+                        margin = fontMetrics.tmHeight;
                     // The margin is a quarter of the smaller of the system font height and the
                     // control font height; for heights 16 and 13 it is 13 / 4 = 3 pixels.
-                    num = num / 4;
+                    margin = margin / 4;
                 }
-                result.X = num;
-                result.Y = num;
+                result.X = margin;
+                result.Y = margin;
             }
             return result;
         }
@@ -161,16 +161,16 @@ namespace Borland.Vcl.DBCtrls
         {
             // MaxLength is reset to 0 only when it equals the string field's size, meaning it was
             // copied from the field; any other value counts as set by hand and stays.
-            if (this.MaxLength > 0 && this.DataSource != (Borland.Vcl.Db.TDataSource)null && this.DataSource.DataSet != (Borland.Vcl.Db.TDataSet)null)
+            if (this.MaxLength > 0 && this.DataSource != null && this.DataSource.DataSet != null)
             {
-                Borland.Vcl.Db.TField local = this.DataSource.DataSet.FindField(this.DataField);
-                if (local != (Borland.Vcl.Db.TField)null)
+                Borland.Vcl.Db.TField boundField = this.DataSource.DataSet.FindField(this.DataField);
+                if (boundField != null)
                 {
-                    switch (local.DataType)
+                    switch (boundField.DataType)
                     {
                         case Borland.Vcl.Db.TFieldType.ftString:
                         case Borland.Vcl.Db.TFieldType.ftWideString:
-                            if (local.Size == this.MaxLength)
+                            if (boundField.Size == this.MaxLength)
                                 this.MaxLength = 0;
                             break;
                     }
@@ -182,20 +182,20 @@ namespace Borland.Vcl.DBCtrls
         {
             // ResetMaxLength runs before the field name changes, so a length copied from the old
             // field is dropped before DataChange can copy the new field's size.
-            if (((int)Borland.Vcl.Classes.TComponentHelper.get_ComponentState(this) & 16) == 0)
+            if (((int)Borland.Vcl.Classes.TComponentHelper.get_ComponentState(this) & (int)Borland.Vcl.Classes.TComponentState.csDesigning) == 0)
                 this.ResetMaxLength();
             this.FDataLink.FieldName = Value;
         }
 
         internal void SetDataSource(Borland.Vcl.Db.TDataSource Value)
         {
-            // Flag 1 of ComponentState marks loading; a fixed data source can be assigned only
+            // csLoading in ComponentState marks loading; a fixed data source can be assigned only
             // while loading.
-            if (!this.FDataLink.DataSourceFixed || ((int)Borland.Vcl.Classes.TComponentHelper.get_ComponentState(this) & 1) == 0)
+            if (!this.FDataLink.DataSourceFixed || ((int)Borland.Vcl.Classes.TComponentHelper.get_ComponentState(this) & (int)Borland.Vcl.Classes.TComponentState.csLoading) == 0)
                 this.FDataLink.DataSource = Value;
             // FreeNotification makes Notification clear DataSource when that source is destroyed,
             // so no reference to a freed source is kept.
-            if (Value != (Borland.Vcl.Db.TDataSource)null)
+            if (Value != null)
                 Value.FreeNotification(this);
         }
 
@@ -227,7 +227,7 @@ namespace Borland.Vcl.DBCtrls
             this.FDataLink.Field.Text = base.Text;
         }
 
-        [Borland.Delphi.System.MessageMethod(768)]
+        [Borland.Delphi.System.MessageMethod(Borland.Vcl.Messages.Unit.WM_CUT)]
         public virtual void WMCut(ref Borland.Vcl.Messages.TMessage Message)
         {
             // The record goes into edit mode before the cut or paste changes the text, so the
@@ -236,27 +236,26 @@ namespace Borland.Vcl.DBCtrls
             base.WMCut(ref Message);
         }
 
-        [Borland.Delphi.System.MessageMethod(770)]
+        [Borland.Delphi.System.MessageMethod(Borland.Vcl.Messages.Unit.WM_PASTE)]
         public virtual void WMPaste(ref Borland.Vcl.Messages.TMessage Message)
         {
             this.FDataLink.Edit();
             base.WMPaste(ref Message);
         }
 
-        [Borland.Delphi.System.MessageMethod(772)]
+        [Borland.Delphi.System.MessageMethod(Borland.Vcl.Messages.Unit.WM_UNDO)]
         public virtual void WMUndo(ref Borland.Vcl.Messages.TMessage Message)
         {
             this.FDataLink.Edit();
-            Borland.Vcl.Messages.TMessage local = Message;
-            object RefObject = local;
+            object boxedMessage = Message;
 
             // Undo goes straight to the default window handler with the message boxed as an object
             // and copied back after, so its result reaches the caller.
-            this.DefaultHandler(ref RefObject);
-            Message = (local = RefObject as Borland.Vcl.Messages.TMessage);
+            this.DefaultHandler(ref boxedMessage);
+            Message = boxedMessage as Borland.Vcl.Messages.TMessage;
         }
 
-        [Borland.Delphi.System.MessageMethod(45082)]
+        [Borland.Delphi.System.MessageMethod(Borland.Vcl.Messages.Unit.CM_ENTER)]
         public virtual void CMEnter(ref Borland.Vcl.Messages.TWMNoParams Message)
         {
             this.SetFocused(true);
@@ -267,7 +266,7 @@ namespace Borland.Vcl.DBCtrls
                 base.ReadOnly = false;
         }
 
-        [Borland.Delphi.System.MessageMethod(45083)]
+        [Borland.Delphi.System.MessageMethod(Borland.Vcl.Messages.Unit.CM_EXIT)]
         public virtual void CMExit(ref Borland.Vcl.Messages.TWMNoParams Message)
         {
             try
@@ -278,10 +277,10 @@ namespace Borland.Vcl.DBCtrls
             }
             catch (System.Exception ex)
             {
-                object Ex = ex;
-                if (Ex is System.Runtime.CompilerServices.RuntimeWrappedException)
-                    Ex = ((System.Runtime.CompilerServices.RuntimeWrappedException)Ex).WrappedException;
-                Borland.Delphi.System.Unit.__n27183e02080b4dd4d85181a9 = Ex;
+                object exceptObject = ex;
+                if (exceptObject is System.Runtime.CompilerServices.RuntimeWrappedException)
+                    exceptObject = ((System.Runtime.CompilerServices.RuntimeWrappedException)exceptObject).WrappedException;
+                Borland.Delphi.System.Unit.__n27183e02080b4dd4d85181a9 = exceptObject;
                 this.SelectAll();
                 this.SetFocus();
                 throw;
@@ -293,78 +292,78 @@ namespace Borland.Vcl.DBCtrls
             this.DoExit();
         }
 
-        [Borland.Delphi.System.MessageMethod(15)]
+        [Borland.Delphi.System.MessageMethod(Borland.Vcl.Messages.Unit.WM_PAINT)]
         public virtual void WMPaint(ref Borland.Vcl.Messages.TWMPaint Message)
         {
-            Borland.Vcl.Windows.tagPAINTSTRUCT local1 = default(Borland.Vcl.Windows.tagPAINTSTRUCT);
-            local1.__Initialize__();
-            Borland.Vcl.Controls.TControlCanvas local2;
-            uint num1;
-            Borland.Vcl.Classes.TAlignment local3;
-            int num2;
-            uint num3;
-            Borland.Vcl.Types.TPoint local4;
-            Borland.Vcl.Types.TRect local5;
+            Borland.Vcl.Windows.tagPAINTSTRUCT paintStruct = default(Borland.Vcl.Windows.tagPAINTSTRUCT);
+            paintStruct.__Initialize__();
+            Borland.Vcl.Controls.TControlCanvas canvas;
+            uint dc;
+            Borland.Vcl.Classes.TAlignment alignment;
+            int left;
+            uint exStyle;
+            Borland.Vcl.Types.TPoint margins;
+            Borland.Vcl.Types.TRect rect;
             string text;
 
-            local3 = this.FAlignment;
+            alignment = this.FAlignment;
             if (this.UseRightToLeftAlignment())
-                Borland.Vcl.Controls.Unit.ChangeBiDiModeAlignment(ref local3);
-            // Left-aligned or focused text, outside the state tested by flag 128, is drawn by the
+                Borland.Vcl.Controls.Unit.ChangeBiDiModeAlignment(ref alignment);
+            // Left-aligned or focused text, outside csPaintCopy, is drawn by the
             // native edit control; every other case is painted here so that right or centre
             // alignment shows while the control is unfocused.
-            if ((local3 == Borland.Vcl.Classes.TAlignment.taLeftJustify || this.FFocused) && ((int)this.ControlState & 128) == 0)
+            if ((alignment == Borland.Vcl.Classes.TAlignment.taLeftJustify || this.FFocused) && ((int)this.ControlState & (int)Borland.Vcl.Controls.TControlState.csPaintCopy) == 0)
             {
                 if (Borland.Vcl.SysUtils.Unit.SysLocale.MiddleEast && this.HandleAllocated() && this.IsRightToLeft())
                 {
                     // The right-to-left reading, scroll bar and alignment bits are cleared first,
                     // so that each repaint sets them again from the current BiDi settings instead
                     // of adding to stale ones.
-                    num3 = (uint)(Borland.Vcl.Windows.Unit.GetWindowLong(this.Handle, -20) & -4097 & -8193 & -16385);
+                    exStyle = (uint)(Borland.Vcl.Windows.Unit.GetWindowLong(this.Handle, -20) & -4097 & -8193 & -16385);
                     if (this.UseRightToLeftReading())
-                        num3 = num3 | 8192;
+                        exStyle = exStyle | 8192;
                     if (this.UseRightToLeftScrollBar())
-                        num3 = num3 | 16384;
-                    num3 = num3 | Borland.Vcl.Controls.Unit.AlignStyle[this.UseRightToLeftAlignment() ? 1 : 0, (int)local3];
+                        exStyle = exStyle | 16384;
+                    exStyle = exStyle | Borland.Vcl.Controls.Unit.AlignStyle[this.UseRightToLeftAlignment() ? 1 : 0, (int)alignment];
                     // The extended style is written only when it differs, so a paint does not
                     // trigger a style change on every pass.
-                    if (Borland.Vcl.Windows.Unit.GetWindowLong(this.Handle, -20) != (int)num3)
-                        Borland.Vcl.Windows.Unit.SetWindowLong(this.Handle, -20, (int)num3);
+                    if (Borland.Vcl.Windows.Unit.GetWindowLong(this.Handle, -20) != (int)exStyle)
+                        Borland.Vcl.Windows.Unit.SetWindowLong(this.Handle, -20, (int)exStyle);
                 }
                 base.WMPaint(ref Message);
                 return;
             }
-            if (this.FCanvas == (Borland.Vcl.Controls.TControlCanvas)null)
+            if (this.FCanvas == null)
             {
                 this.FCanvas = new Borland.Vcl.Controls.TControlCanvas();
                 this.FCanvas.Control = this;
             }
-            num1 = Message.DC;
+            dc = Message.DC;
             // A WM_PAINT with no DC supplied needs BeginPaint here, and the matching EndPaint runs
             // only in that case, in the finally block.
-            if (num1 == 0)
-                num1 = Borland.Vcl.Windows.Unit.BeginPaint(this.Handle, out local1);
-            ((Borland.Vcl.Graphics.TCanvas)this.FCanvas).Handle = num1;
+            if (dc == 0)
+                dc = Borland.Vcl.Windows.Unit.BeginPaint(this.Handle, out paintStruct);
+            this.FCanvas.Handle = dc;
             try
             {
-                ((Borland.Vcl.Graphics.TCanvas)this.FCanvas).Font = this.Font;
-                local2 = this.FCanvas;
-                local5 = this.ClientRect;
+                this.FCanvas.Font = this.Font;
+                canvas = this.FCanvas;
+                rect = this.ClientRect;
                 if (!Borland.Vcl.Controls.Unit.NewStyleControls || !this.Ctl3D)
                 {
                     if (this.BorderStyle == Borland.Vcl.Forms.TBorderStyle.bsSingle)
                     {
-                        ((Borland.Vcl.Graphics.TCanvas)local2).Brush.Color = unchecked((Borland.Vcl.Graphics.TColor)(-16777210));
-                        ((Borland.Vcl.Graphics.TCanvas)local2).FrameRect(local5);
-                        Borland.Vcl.Windows.Unit.InflateRect(ref local5, -1, -1);
+                        canvas.Brush.Color = Borland.Vcl.Graphics.TColor.clWindowFrame;
+                        canvas.FrameRect(rect);
+                        Borland.Vcl.Windows.Unit.InflateRect(ref rect, -1, -1);
                     }
                 }
-                ((Borland.Vcl.Graphics.TCanvas)local2).Brush.Color = this.Color;
+                canvas.Brush.Color = this.Color;
                 if (!this.Enabled)
-                    ((Borland.Vcl.Graphics.TCanvas)local2).Font.Color = unchecked((Borland.Vcl.Graphics.TColor)(-16777199));
-                // Under the state tested by flag 128 the field's display text is painted with
+                    canvas.Font.Color = Borland.Vcl.Graphics.TColor.clGrayText;
+                // Under csPaintCopy the field's display text is painted with
                 // CharCase applied here, because the edit text may not match the field then.
-                if (((int)this.ControlState & 128) != 0 && this.FDataLink.Field != (Borland.Vcl.Db.TField)null)
+                if (((int)this.ControlState & (int)Borland.Vcl.Controls.TControlState.csPaintCopy) != 0 && this.FDataLink.Field != null)
                 {
                     text = this.FDataLink.Field.DisplayText;
                     switch (this.CharCase)
@@ -382,34 +381,34 @@ namespace Borland.Vcl.DBCtrls
                 // With a password character set, only the length of the text is shown, so the
                 // field value is never painted.
                 if (this.PasswordChar != '\0')
-                    text = Borland.Delphi.System.Unit.StringOfChar(this.PasswordChar, text != (string)null ? text.Length : 0);
-                local4 = this.GetTextMargins();
-                switch (local3)
+                    text = Borland.Delphi.System.Unit.StringOfChar(this.PasswordChar, text != null ? text.Length : 0);
+                margins = this.GetTextMargins();
+                switch (alignment)
                 {
                     case Borland.Vcl.Classes.TAlignment.taLeftJustify:
-                        num2 = local4.X;
+                        left = margins.X;
                         break;
                     case Borland.Vcl.Classes.TAlignment.taRightJustify:
                         // The right-aligned start is the client width minus the text width, the
                         // margin and one pixel; with width 100, text 40 and margin 3 the text
                         // starts at x = 56.
-                        num2 = this.ClientWidth - ((Borland.Vcl.Graphics.TCanvas)local2).TextWidth(text) - local4.X - 1;
+                        left = this.ClientWidth - canvas.TextWidth(text) - margins.X - 1;
                         break;
                     default:
                         // The centred start ignores the margin; with width 100 and text 40 it is
                         // (100 - 40) / 2 = 30.
-                        num2 = (this.ClientWidth - ((Borland.Vcl.Graphics.TCanvas)local2).TextWidth(text)) / 2;
+                        left = (this.ClientWidth - canvas.TextWidth(text)) / 2;
                         break;
                 }
                 if (Borland.Vcl.SysUtils.Unit.SysLocale.MiddleEast)
-                    local2.UpdateTextFlags();
-                ((Borland.Vcl.Graphics.TCanvas)local2).TextRect(local5, num2, local4.Y, text);
+                    canvas.UpdateTextFlags();
+                canvas.TextRect(rect, left, margins.Y, text);
             }
             finally
             {
-                ((Borland.Vcl.Graphics.TCanvas)this.FCanvas).Handle = (uint)0;
+                this.FCanvas.Handle = (uint)0;
                 if (Message.DC == 0)
-                    Borland.Vcl.Windows.Unit.EndPaint(this.Handle, ref local1);
+                    Borland.Vcl.Windows.Unit.EndPaint(this.Handle, ref paintStruct);
             }
         }
 
@@ -444,9 +443,9 @@ namespace Borland.Vcl.DBCtrls
         protected internal override void KeyDown(ref ushort Key, Borland.Vcl.Classes.TShiftState Shift)
         {
             base.KeyDown(ref Key, Shift);
-            // Delete (46) and Shift+Insert (45 with the shift bit) change text without a KeyPress,
+            // Delete (VK_DELETE) and Shift+Insert (VK_INSERT with ssShift) change text without a KeyPress,
             // so they put the record into edit mode here.
-            if ((Key == 46) || (Key == 45 && ((int)Shift & 1) != 0))
+            if ((Key == Borland.Vcl.Windows.Unit.VK_DELETE) || (Key == Borland.Vcl.Windows.Unit.VK_INSERT && ((int)Shift & (int)Borland.Vcl.Classes.TShiftState.ssShift) != 0))
                 this.FDataLink.Edit();
         }
 
@@ -455,7 +454,7 @@ namespace Borland.Vcl.DBCtrls
             base.KeyPress(ref Key);
             // A printable character the field rejects is turned into #0 after a beep, so the later
             // switch treats it as no key and no edit starts.
-            if (Key >= 32 && this.FDataLink.Field != (Borland.Vcl.Db.TField)null)
+            if (Key >= 32 && this.FDataLink.Field != null)
             {
                 if (!this.FDataLink.Field.IsValidChar(Key))
                 {
@@ -492,7 +491,7 @@ namespace Borland.Vcl.DBCtrls
             this.ResetMaxLength();
             // At design time DataChange is forced once after loading, so the name or field value
             // shows without waiting for a data event.
-            if (((int)Borland.Vcl.Classes.TComponentHelper.get_ComponentState(this) & 16) != 0)
+            if (((int)Borland.Vcl.Classes.TComponentHelper.get_ComponentState(this) & (int)Borland.Vcl.Classes.TComponentState.csDesigning) != 0)
                 this.DataChange(this);
         }
 
@@ -501,10 +500,10 @@ namespace Borland.Vcl.DBCtrls
             base.Notification(AComponent, Operation);
             // The FDataLink test guards against notifications that come before the constructor
             // creates the link or after Destroy frees it.
-            if (Operation == Borland.Vcl.Classes.TOperation.opRemove && this.FDataLink != (Borland.Vcl.Db.TFieldDataLink)null)
+            if (Operation == Borland.Vcl.Classes.TOperation.opRemove && this.FDataLink != null)
             {
-                if (object.Equals((object)AComponent, (object)this.DataSource))
-                    this.DataSource = (Borland.Vcl.Db.TDataSource)null;
+                if (object.Equals(AComponent, this.DataSource))
+                    this.DataSource = null;
             }
         }
 
@@ -520,7 +519,7 @@ namespace Borland.Vcl.DBCtrls
             // The box starts read-only; EditingChange makes it writable only while the link is in
             // edit mode.
             base.ReadOnly = true;
-            base.ControlStyle = base.ControlStyle | (Borland.Vcl.Controls.TControlStyle)2048;
+            base.ControlStyle = base.ControlStyle | Borland.Vcl.Controls.TControlStyle.csReplicatable;
             // The link's events send data, editing, update and active changes back into this
             // control; from here on the link is owned by the control and freed in Destroy.
             this.FDataLink = new Borland.Vcl.Db.TFieldDataLink();
@@ -537,12 +536,12 @@ namespace Borland.Vcl.DBCtrls
             // before the base control is destroyed.
             if (!this.Disposed_)
             {
-                object tmp0 = this.FDataLink;
-                Borland.Vcl.SysUtils.Unit.FreeAndNil(ref tmp0);
-                this.FDataLink = tmp0 as Borland.Vcl.Db.TFieldDataLink;
-                object tmp7 = this.FCanvas;
-                Borland.Vcl.SysUtils.Unit.FreeAndNil(ref tmp7);
-                this.FCanvas = tmp7 as Borland.Vcl.Controls.TControlCanvas;
+                object dataLink = this.FDataLink;
+                Borland.Vcl.SysUtils.Unit.FreeAndNil(ref dataLink);
+                this.FDataLink = dataLink as Borland.Vcl.Db.TFieldDataLink;
+                object canvas = this.FCanvas;
+                Borland.Vcl.SysUtils.Unit.FreeAndNil(ref canvas);
+                this.FCanvas = canvas as Borland.Vcl.Controls.TControlCanvas;
                 base.Destroy();
                 this.Disposed_ = true;
             }
@@ -552,19 +551,19 @@ namespace Borland.Vcl.DBCtrls
         {
             // An action the base edit does not take is passed to the data link, so dataset actions
             // also work while this box is focused.
-            return base.ExecuteAction(Action) || (this.FDataLink != (Borland.Vcl.Db.TDataLink)null && this.FDataLink.ExecuteAction(Action));
+            return base.ExecuteAction(Action) || (this.FDataLink != null && this.FDataLink.ExecuteAction(Action));
         }
 
         public override bool UpdateAction(Borland.Vcl.Classes.TBasicAction Action)
         {
-            return base.UpdateAction(Action) || (this.FDataLink != (Borland.Vcl.Db.TDataLink)null && this.FDataLink.UpdateAction(Action));
+            return base.UpdateAction(Action) || (this.FDataLink != null && this.FDataLink.UpdateAction(Action));
         }
 
         public override bool UseRightToLeftAlignment()
         {
             // Right-to-left alignment depends on the bound field as well as on the control, so a
             // field's alignment is taken into account.
-            return Borland.Vcl.DBCtrls.Unit.DBUseRightToLeftAlignment((Borland.Vcl.Controls.TWinControl)this, this.Field);
+            return Borland.Vcl.DBCtrls.Unit.DBUseRightToLeftAlignment(this, this.Field);
         }
 
         [System.ComponentModel.Browsable(false)]
