@@ -34,7 +34,7 @@ namespace Borland.Vcl.DBCtrls
 		/// </summary>
 		internal void DataChange(System.Object Sender)
 		{
-			if ((System.Object)FDataLink.Field != null)
+			if (FDataLink.Field != null)
 			{
 				if ( ( (Borland.Vcl.Db.TField.ac)Borland.Delphi.System.Unit.__nef0726f7190bd53527b35cfc(FDataLink.Field) ).IsBlob() )
 				{
@@ -89,7 +89,7 @@ namespace Borland.Vcl.DBCtrls
 			};
 			if ( (HandleAllocated()) )
 			{
-				Windows.Unit.RedrawWindow(this.Handle, new IntPtr(0), 0U, 1029U);
+				Windows.Unit.RedrawWindow(this.Handle, new IntPtr(0), 0U, Windows.Unit.RDW_INVALIDATE | Windows.Unit.RDW_ERASE | Windows.Unit.RDW_FRAME);
 			};
 		}
 		
@@ -102,30 +102,22 @@ namespace Borland.Vcl.DBCtrls
 		
 		internal System.String GetDataField()
 		{
-			System.String Result = default(System.String);
-			Result = FDataLink.FieldName;
-			return Result;
+			return FDataLink.FieldName;
 		}
 		
 		internal Borland.Vcl.Db.TDataSource GetDataSource()
 		{
-			Borland.Vcl.Db.TDataSource Result = default(Borland.Vcl.Db.TDataSource);
-			Result = FDataLink.DataSource;
-			return Result;
+			return FDataLink.DataSource;
 		}
 		
 		internal Borland.Vcl.Db.TField GetField()
 		{
-			Borland.Vcl.Db.TField Result = default(Borland.Vcl.Db.TField);
-			Result = FDataLink.Field;
-			return Result;
+			return FDataLink.Field;
 		}
 		
 		internal bool GetReadOnly()
 		{
-			bool Result = default(bool);
-			Result = FDataLink.ReadOnly;
-			return Result;
+			return FDataLink.ReadOnly;
 		}
 		
 		internal void SetDataField([System.Runtime.InteropServices.In] System.String Value)
@@ -175,7 +167,7 @@ namespace Borland.Vcl.DBCtrls
 				// Reset makes the data link refresh the text, so DataChange picks Text or
 				// DisplayText for the new focus state. Blobs are skipped so a loaded memo is not
 				// reloaded, and its edits are not lost, on every focus change.
-				if ( ( (System.Object)FDataLink.Field == null ||
+				if ( ( FDataLink.Field == null ||
 				!( ( (Borland.Vcl.Db.TField.ac)Borland.Delphi.System.Unit.__nef0726f7190bd53527b35cfc(FDataLink.Field) ).IsBlob() ) ) )
 				{
 					FDataLink.Reset();
@@ -295,7 +287,7 @@ namespace Borland.Vcl.DBCtrls
 			}
 			else
 			{
-				if ((System.Object)FDataLink.Field != null)
+				if (FDataLink.Field != null)
 				{
 					if ( ( (Borland.Vcl.Db.TField.ac)Borland.Delphi.System.Unit.__nef0726f7190bd53527b35cfc(FDataLink.Field) ).IsBlob() )
 					{
@@ -325,9 +317,7 @@ namespace Borland.Vcl.DBCtrls
 		
 		protected internal Borland.Vcl.Db.TDataLink GetDataLink()
 		{
-			Borland.Vcl.Db.TDataLink Result = default(Borland.Vcl.Db.TDataLink);
-			Result = FDataLink;
-			return Result;
+			return FDataLink;
 		}
 		
 		Borland.Vcl.Db.TDataLink IDataControl.GetDataLink() { return GetDataLink(); }
@@ -353,7 +343,7 @@ namespace Borland.Vcl.DBCtrls
 			{
 				// These keys change text without going through KeyPress, so edit mode is started
 				// here before the control acts on them.
-				if ( Key == 46 || Key == 45 && ( Shift & Borland.Vcl.Classes.TShiftState.ssShift ) != 0 )
+				if ( Key == Windows.Unit.VK_DELETE || Key == Windows.Unit.VK_INSERT && ( Shift & Borland.Vcl.Classes.TShiftState.ssShift ) != 0 )
 				{
 					FDataLink.Edit();
 				};
@@ -367,7 +357,7 @@ namespace Borland.Vcl.DBCtrls
 			{
 				// Printable characters (space and above) that the field rejects are beeped and
 				// discarded. Setting Key to 0 also makes the switch below take no action.
-				if ( Key >= 0x00000020 && (System.Object)FDataLink.Field != null && ! ( FDataLink.Field.IsValidChar(Key) ) )
+				if ( Key >= 0x00000020 && FDataLink.Field != null && ! ( FDataLink.Field.IsValidChar(Key) ) )
 				{
 					Windows.Unit.MessageBeep(0U);
 					Key = (char)0;
@@ -425,7 +415,7 @@ namespace Borland.Vcl.DBCtrls
 			// Clears the reference when the linked data source is freed. The FDataLink check
 			// covers notifications that arrive during or after Destroy, once FDataLink has been
 			// set to null.
-			if ( Operation == Borland.Vcl.Classes.TOperation.opRemove && (System.Object)FDataLink != null && ( System.Object.Equals(AComponent, DataSource) ) )
+			if ( Operation == Borland.Vcl.Classes.TOperation.opRemove && FDataLink != null && ( System.Object.Equals(AComponent, DataSource) ) )
 			{
 				DataSource = null;
 			};
@@ -480,7 +470,7 @@ namespace Borland.Vcl.DBCtrls
 			bool Result = default(bool);
 			// The base control gets the action first. The data link is tried only if the base does
 			// not handle it and the link still exists.
-			if ( ! ( (base.ExecuteAction(Action)) ) && ( (System.Object)FDataLink == null || ! ( FDataLink.ExecuteAction(Action) ) ) )
+			if ( ! ( (base.ExecuteAction(Action)) ) && ( FDataLink == null || ! ( FDataLink.ExecuteAction(Action) ) ) )
 			{
 				Result = false;
 			}
@@ -495,7 +485,7 @@ namespace Borland.Vcl.DBCtrls
 		{
 			// Runs only for an unloaded blob field. A repeat call, a missing field or a non-blob
 			// field does nothing.
-			if ( ! ( FMemoLoaded ) && (System.Object)FDataLink.Field != null && ( (Borland.Vcl.Db.TField.ac)Borland.Delphi.System.Unit.__nef0726f7190bd53527b35cfc(FDataLink.Field) ).IsBlob() )
+			if ( ! ( FMemoLoaded ) && FDataLink.Field != null && ( (Borland.Vcl.Db.TField.ac)Borland.Delphi.System.Unit.__nef0726f7190bd53527b35cfc(FDataLink.Field) ).IsBlob() )
 			{
 				try
 				{
@@ -506,7 +496,7 @@ namespace Borland.Vcl.DBCtrls
 				{
 					Borland.Delphi.System.Unit.__n27183e02080b4dd4d85181a9 = E;
 					
-					base.Lines.Text = SysUtils.Unit.Format(@"(%s)", new System.Object[] { ((Exception)E).Message});
+					base.Lines.Text = SysUtils.Unit.Format(@"(%s)", new System.Object[] { E.Message});
 					Borland.Delphi.System.Unit.__n27183e02080b4dd4d85181a9 = null;
 				};
 				// Runs on success and on failure, so ReadOnly always matches the final loaded
@@ -520,7 +510,7 @@ namespace Borland.Vcl.DBCtrls
 			bool Result = default(bool);
 			// Same order as ExecuteAction: the base control first, then the data link if it
 			// exists.
-			if ( ! ( (base.UpdateAction(Action)) ) && ( (System.Object)FDataLink == null || ! ( FDataLink.UpdateAction(Action) ) ) )
+			if ( ! ( (base.UpdateAction(Action)) ) && ( FDataLink == null || ! ( FDataLink.UpdateAction(Action) ) ) )
 			{
 				Result = false;
 			}
@@ -533,10 +523,8 @@ namespace Borland.Vcl.DBCtrls
 		
 		public override bool UseRightToLeftAlignment()
 		{
-			bool Result = default(bool);
 			// Right-to-left alignment takes the bound field into account as well as the control.
-			Result = Unit.DBUseRightToLeftAlignment(this, Field);
-			return Result;
+			return Unit.DBUseRightToLeftAlignment(this, Field);
 		}
 		
 		[System.ComponentModel.BrowsableAttribute(false)]
