@@ -117,30 +117,22 @@ namespace Borland.Vcl.DBCtrls
 		
 		internal string GetDataField()
 		{
-			string Result;
-			Result = FDataLink.FieldName;
-			return Result;
+			return FDataLink.FieldName;
 		}
 		
 		internal TDataSource GetDataSource()
 		{
-			TDataSource Result;
-			Result = FDataLink.DataSource;
-			return Result;
+			return FDataLink.DataSource;
 		}
 		
 		internal TField GetField()
 		{
-			TField Result;
-			Result = FDataLink.Field;
-			return Result;
+			return FDataLink.Field;
 		}
 		
 		internal bool GetReadOnly()
 		{
-			bool Result;
-			Result = FDataLink.ReadOnly;
-			return Result;
+			return FDataLink.ReadOnly;
 		}
 		
 		internal void SetDataField([In] string Value)
@@ -259,9 +251,7 @@ namespace Borland.Vcl.DBCtrls
 		
 		protected internal TDataLink GetDataLink()
 		{
-			TDataLink Result;
-			Result = FDataLink;
-			return Result;
+			return FDataLink;
 		}
 		
 		TDataLink IDataControl.GetDataLink()
@@ -388,10 +378,8 @@ namespace Borland.Vcl.DBCtrls
 		
 		public override bool ExecuteAction(TBasicAction Action)
 		{
-			bool Result;
 			// The data link is asked only when the control itself didn't handle the action.
-			Result = base.ExecuteAction(Action) || (FDataLink != null) && FDataLink.ExecuteAction(Action);
-			return Result;
+			return base.ExecuteAction(Action) || (FDataLink != null) && FDataLink.ExecuteAction(Action);
 		}
 		
 		public virtual void LoadMemo()
@@ -420,16 +408,12 @@ namespace Borland.Vcl.DBCtrls
 		
 		public override bool UpdateAction(TBasicAction Action)
 		{
-			bool Result;
-			Result = base.UpdateAction(Action) || (FDataLink != null) && FDataLink.UpdateAction(Action);
-			return Result;
+			return base.UpdateAction(Action) || (FDataLink != null) && FDataLink.UpdateAction(Action);
 		}
 		
 		public override bool UseRightToLeftAlignment()
 		{
-			bool Result;
-			Result = Unit.DBUseRightToLeftAlignment(this, Field);
-			return Result;
+			return Unit.DBUseRightToLeftAlignment(this, Field);
 		}
 		
 		[Browsable(false)]
@@ -487,9 +471,7 @@ namespace Borland.Vcl.DBCtrls
 		{
 			get
 			{
-				bool Result;
-				Result = FAutoDisplay;
-				return Result;
+				return FAutoDisplay;
 			}
 			set
 			{
@@ -891,9 +873,7 @@ namespace Borland.Vcl.DBCtrls
 		{
 			get
 			{
-				bool Result;
-				Result = GetReadOnly();
-				return Result;
+				return GetReadOnly();
 			}
 			set
 			{
