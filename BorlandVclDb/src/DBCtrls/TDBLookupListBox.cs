@@ -32,7 +32,7 @@ namespace Borland.Vcl.DBCtrls
         internal int FMousePos;
         internal string FSelectedItem;
 
-        [MessageMethod(45072)]
+        [MessageMethod(Borland.Vcl.Messages.Unit.CM_CTL3DCHANGED)]
         public virtual void CMCtl3DChanged(ref TMessage Message)
         {
             if (Borland.Vcl.Controls.Unit.NewStyleControls && (BorderStyle == Borland.Vcl.Forms.TBorderStyle.bsSingle))
@@ -45,7 +45,7 @@ namespace Borland.Vcl.DBCtrls
             base.CMCtl3DChanged(ref Message);
         }
 
-        [MessageMethod(45070)]
+        [MessageMethod(Borland.Vcl.Messages.Unit.CM_FONTCHANGED)]
         public virtual void CMFontChanged(ref TMessage Message)
         {
             base.CMFontChanged(ref Message);
@@ -57,13 +57,13 @@ namespace Borland.Vcl.DBCtrls
         protected internal override void CreateParams(ref TCreateParams Params)
         {
             base.CreateParams(ref Params);
-            // A single border uses the sunken client edge (extended style 512) for 3D new-style
-            // controls, and the flat window border (style 8388608) otherwise.
+            // A single border uses the sunken client edge (WS_EX_CLIENTEDGE) for 3D new-style
+            // controls, and the flat window border (WS_BORDER) otherwise.
             if (FBorderStyle == Borland.Vcl.Forms.TBorderStyle.bsSingle)
                 if (Borland.Vcl.Controls.Unit.NewStyleControls && Ctl3D)
-                    Params.ExStyle = Params.ExStyle | 512;
+                    Params.ExStyle = Params.ExStyle | Borland.Vcl.Windows.Unit.WS_EX_CLIENTEDGE;
                 else
-                    Params.Style = Params.Style | 8388608;
+                    Params.Style = Params.Style | Borland.Vcl.Windows.Unit.WS_BORDER;
         }
 
         protected internal override void CreateWnd()
@@ -255,29 +255,29 @@ namespace Borland.Vcl.DBCtrls
             }
             Borland.Vcl.Windows.tagSCROLLINFO Info = new Borland.Vcl.Windows.tagSCROLLINFO();
             Info.cbSize = (uint)sizeof(Borland.Vcl.Windows.tagSCROLLINFO);
-            Info.fMask = 5;
+            Info.fMask = Borland.Vcl.Windows.Unit.SIF_RANGE | Borland.Vcl.Windows.Unit.SIF_POS;
             // Write back only when the bar is unreadable or differs, so repeated data changes do
-            // not keep resetting the bar. The mask 5 covers range and position, and bar 1 is the
-            // vertical bar.
-            if ((Borland.Vcl.Windows.Unit.GetScrollInfo(Handle, 1, ref Info) == false) || ((Info.nPos != Pos) || (Info.nMax != Max)))
+            // not keep resetting the bar. SIF_RANGE | SIF_POS covers range and position, and
+            // SB_VERT is the vertical bar.
+            if ((Borland.Vcl.Windows.Unit.GetScrollInfo(Handle, Borland.Vcl.Windows.Unit.SB_VERT, ref Info) == false) || ((Info.nPos != Pos) || (Info.nMax != Max)))
             {
                 Info.nMin = 0;
                 Info.nMax = Max;
                 Info.nPos = Pos;
-                Borland.Vcl.Windows.Unit.SetScrollInfo(Handle, 1, ref Info, true);
+                Borland.Vcl.Windows.Unit.SetScrollInfo(Handle, Borland.Vcl.Windows.Unit.SB_VERT, ref Info, true);
             }
         }
 
         public override void SetBounds(int ALeft, int ATop, int AWidth, int AHeight)
         {
-            int S = 0;
-            int H = 0;
-            S = GetBorderSize();
-            H = GetTextHeight();
+            int BorderSize = 0;
+            int RowHeight = 0;
+            BorderSize = GetBorderSize();
+            RowHeight = GetTextHeight();
             // The row count follows from the height rather than the other way round. With a border
             // of 4 and a text height of 13, a requested height of 100 gives (100 - 4) / 13 = 7
             // rows, and the control is resized to 7 * 13 + 4 = 95.
-            FRowCount = (AHeight - S) / H;
+            FRowCount = (AHeight - BorderSize) / RowHeight;
             if (FRowCount < 1)
                 FRowCount = 1;
             // The list link buffers exactly one record per visible row. Changing the buffer size
@@ -288,20 +288,20 @@ namespace Borland.Vcl.DBCtrls
                 ListLinkDataChanged();
             }
             // Pass the snapped height, not AHeight, so the client area always holds whole rows.
-            base.SetBounds(ALeft, ATop, AWidth, FRowCount * H + S);
+            base.SetBounds(ALeft, ATop, AWidth, FRowCount * RowHeight + BorderSize);
         }
 
         /// <summary>
         /// When the mouse capture is lost, end the drag so the timer and capture do not outlive it.
         /// </summary>
-        [MessageMethod(31)]
+        [MessageMethod(Borland.Vcl.Messages.Unit.WM_CANCELMODE)]
         public virtual void WMCancelMode(ref TWMNoParams Message)
         {
             StopTracking();
             base.WMCancelMode(ref Message);
         }
 
-        [MessageMethod(275)]
+        [MessageMethod(Borland.Vcl.Messages.Unit.WM_TIMER)]
         public virtual void WMTimer(ref TWMTimer Message)
         {
             TimerScroll();
@@ -313,30 +313,30 @@ namespace Borland.Vcl.DBCtrls
         /// position (4), top (6) and bottom (7). Moves are relative to the current record so that
         /// the cursor lands just outside the visible window and the buffer scrolls.
         /// </summary>
-        [MessageMethod(277)]
+        [MessageMethod(Borland.Vcl.Messages.Unit.WM_VSCROLL)]
         public virtual void WMVScroll(ref TWMScroll Message)
         {
             SearchText = "";
             if (ListLink.DataSet != null)
                 switch (Message.ScrollCode)
                 {
-                    case 0:
+                    case Borland.Vcl.Windows.Unit.SB_LINEUP:
                         // Step to one record above the top row, so the window scrolls up by one.
                         // From row 3 this moves by -4.
                         ListLink.DataSet.MoveBy(-FRecordIndex - 1);
                         break;
-                    case 1:
+                    case Borland.Vcl.Windows.Unit.SB_LINEDOWN:
                         ListLink.DataSet.MoveBy(FRecordCount - FRecordIndex);
                         break;
-                    case 2:
+                    case Borland.Vcl.Windows.Unit.SB_PAGEUP:
                         // Land above the top row by one page less one, so one old row stays
                         // visible.
                         ListLink.DataSet.MoveBy(-FRecordIndex - FRecordCount + 1);
                         break;
-                    case 3:
+                    case Borland.Vcl.Windows.Unit.SB_PAGEDOWN:
                         ListLink.DataSet.MoveBy(FRecordCount - FRecordIndex + FRecordCount - 2);
                         break;
-                    case 4:
+                    case Borland.Vcl.Windows.Unit.SB_THUMBPOSITION:
                         // The thumb position maps onto the 0..4 range set in UpdateScrollBar.
                         // Position 2, the middle, does nothing.
                         switch (Message.Pos)
@@ -355,10 +355,10 @@ namespace Borland.Vcl.DBCtrls
                                 break;
                         }
                         break;
-                    case 7:
+                    case Borland.Vcl.Windows.Unit.SB_BOTTOM:
                         ListLink.DataSet.Last();
                         break;
-                    case 6:
+                    case Borland.Vcl.Windows.Unit.SB_TOP:
                         ListLink.DataSet.First();
                         break;
                 }
@@ -377,24 +377,24 @@ namespace Borland.Vcl.DBCtrls
                 int Delta = 0;
                 switch (Key)
                 {
-                    case 37:
-                    case 38:
+                    case Borland.Vcl.Windows.Unit.VK_LEFT:
+                    case Borland.Vcl.Windows.Unit.VK_UP:
                         Delta = -1;
                         break;
-                    case 39:
-                    case 40:
+                    case Borland.Vcl.Windows.Unit.VK_RIGHT:
+                    case Borland.Vcl.Windows.Unit.VK_DOWN:
                         Delta = 1;
                         break;
-                    case 33:
+                    case Borland.Vcl.Windows.Unit.VK_PRIOR:
                         Delta = 1 - FRowCount;
                         break;
-                    case 34:
+                    case Borland.Vcl.Windows.Unit.VK_NEXT:
                         Delta = FRowCount - 1;
                         break;
-                    case 36:
+                    case Borland.Vcl.Windows.Unit.VK_HOME:
                         Delta = -2147483647;
                         break;
-                    case 35:
+                    case Borland.Vcl.Windows.Unit.VK_END:
                         Delta = 2147483647;
                         break;
                 }
@@ -558,7 +558,7 @@ namespace Borland.Vcl.DBCtrls
             bool Selected = false;
             SW = Canvas.TextWidth("0");
             RH = Canvas.TextHeight("0");
-            int stop0 = ListFields.Count - 1;
+            int LastField = ListFields.Count - 1;
             // Column separators use the button-face color, unless that would match the background,
             // in which case the shadow color is used.
             if (Graphics.Unit.ColorToRGB(Color) != Graphics.Unit.ColorToRGB(Graphics.Unit.clBtnFace))
@@ -585,12 +585,12 @@ namespace Borland.Vcl.DBCtrls
                         Selected = true;
                     }
                     R.Right = 0;
-                    for (int J = 0; J <= stop0; J++)
+                    for (int J = 0; J <= LastField; J++)
                     {
                         F = ListFields[J] as TField;
                         // Every column but the last is sized from its DisplayWidth in digit widths
                         // plus 4 pixels. The last column takes the rest of the client width.
-                        if (J < stop0)
+                        if (J < LastField)
                             W = F.DisplayWidth * SW + 4;
                         else
                             W = ClientWidth - R.Right;
@@ -611,7 +611,7 @@ namespace Borland.Vcl.DBCtrls
                         if (Borland.Vcl.SysUtils.Unit.SysLocale.MiddleEast)
                             ((TControlCanvas)Canvas).UpdateTextFlags();
                         Canvas.TextRect(R, R.Left + O, R.Top, Text);
-                        if (J < stop0)
+                        if (J < LastField)
                         {
                             Canvas.MoveTo(R.Right, R.Top);
                             Canvas.LineTo(R.Right, R.Bottom);
