@@ -315,7 +315,7 @@ namespace Borland.Vcl.DBCtrls
 		[Borland.Delphi.System.MessageMethod(WM_KILLFOCUS)]
 		public virtual void WMKillFocus(ref TWMKillFocus Message) => Buttons[(int)FocusedButton].Invalidate();
 		[Borland.Delphi.System.MessageMethod(WM_GETDLGCODE)]
-		public virtual void WMGetDlgCode(ref TWMNoParams Message) => Message.Result = 1;
+		public virtual void WMGetDlgCode(ref TWMNoParams Message) => Message.Result = DLGC_WANTARROWS;
 		[Borland.Delphi.System.MessageMethod(Borland.Vcl.Controls.Unit.CM_ENABLEDCHANGED)]
 		public virtual void CMEnabledChanged(ref TMessage Message)
 		{
@@ -331,7 +331,7 @@ namespace Borland.Vcl.DBCtrls
 			// Only size changes are clamped; a pure move passes through untouched. The copy is
 			// needed because the window-position struct cannot be passed by ref through the
 			// property.
-			if ( ( uint ) ( Message.WindowPos.flags & SWP_NOSIZE ) == 0 )
+			if ( ( Message.WindowPos.flags & SWP_NOSIZE ) == 0 )
 			{
 				Borland.Vcl.Windows.tagWINDOWPOS TempWindowPos = Message.WindowPos;
 				CalcMinSize(ref TempWindowPos.cx, ref TempWindowPos.cy);
