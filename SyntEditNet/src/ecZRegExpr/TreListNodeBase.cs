@@ -35,19 +35,16 @@ namespace ecZRegExpr {
         public override bool Match([In] string InputString, ref int aPos)
         {
             int i;
-            bool Result_;
             // Alternatives are tried in order and the first that matches wins; on failure the
             // start is reset to -1.
             FStart = aPos;
             for (i = 0; i <= FList.Count - 1; i++) {
                 if ((FList[i] as TreBranchNode).Match(InputString, ref aPos)) {
-                    Result_ = true;
-                    return Result_;
+                    return true;
                 }
             }
-            Result_ = false;
             FStart = -1;
-            return Result_;
+            return false;
         }
     }
     // TreListNodeBase

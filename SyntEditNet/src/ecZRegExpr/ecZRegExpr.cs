@@ -114,28 +114,28 @@ namespace ecZRegExpr
         /// </summary>
         internal static char GetEscape(string Expression, ref int aPos)
         {
-            char k_result = default(char);
+            char EscChar = default(char);
 
-            k_result = '\0';
+            EscChar = '\0';
             switch (Expression[aPos - 1])
             {
                 case 't':
-                    k_result = '\t';
+                    EscChar = '\t';
                     break;
                 case 'n':
-                    k_result = '\n';
+                    EscChar = '\n';
                     break;
                 case 'r':
-                    k_result = '\r';
+                    EscChar = '\r';
                     break;
                 case 'f':
-                    k_result = '\f';
+                    EscChar = '\f';
                     break;
                 case 'a':
-                    k_result = '\a';
+                    EscChar = '\a';
                     break;
                 case 'e':
-                    k_result = '\x1B';
+                    EscChar = '\x1B';
                     break;
                 case 'x':
                     aPos++;
@@ -146,19 +146,19 @@ namespace ecZRegExpr
                         int Pos = aPos;
                         while ((aPos < (Expression?.Length ?? 0)) && (Expression[aPos - 1] != '}')) aPos++;
                         // \x{...} reads hex up to '}'; a missing '}' takes the text to the end.
-                        k_result = (char)Borland.Vcl.SysUtils.Unit.StrToInt("$" + Borland.Vcl.SysUtils.Unit.Trim(Borland.Delphi.System.Unit.Copy(Expression, Pos, aPos - Pos)));
+                        EscChar = (char)Borland.Vcl.SysUtils.Unit.StrToInt("$" + Borland.Vcl.SysUtils.Unit.Trim(Borland.Delphi.System.Unit.Copy(Expression, Pos, aPos - Pos)));
                     }
                     else
                     {
                         // Plain \x takes exactly two hex digits, for example \x41 gives 'A'. A
                         // zero value throws.
-                        k_result = (char)Borland.Vcl.SysUtils.Unit.StrToInt("$" + Borland.Delphi.System.Unit.Copy(Expression, aPos, 2));
+                        EscChar = (char)Borland.Vcl.SysUtils.Unit.StrToInt("$" + Borland.Delphi.System.Unit.Copy(Expression, aPos, 2));
                         aPos++;
                     }
-                    if (k_result == '\0') throw new System.Exception("Invalid HEX char");
+                    if (EscChar == '\0') throw new System.Exception("Invalid HEX char");
                     break;
             }
-            return k_result;
+            return EscChar;
         }
 
         internal static bool IsLineBreak(char C)
@@ -188,8 +188,8 @@ namespace ecZRegExpr
         /// </summary>
         internal static bool MatchNode(TRENodeBase Node, string InputString, ref int aPos)
         {
-            bool k_result = true;
-            bool k_done;
+            bool Matched = true;
+            bool Done;
 
             int I;
             int NodePos;
@@ -232,23 +232,23 @@ namespace ecZRegExpr
                     }
                     BackupPos = aPos;
                     // Stops when the maximum count is reached or another repetition fails.
-                    k_done = (!((Node.FLoopMax <= 0) || (I < Node.FLoopMax)) || !Node.Match(InputString, ref aPos));
+                    Done = (!((Node.FLoopMax <= 0) || (I < Node.FLoopMax)) || !Node.Match(InputString, ref aPos));
                     // For the last node in a group, a further repetition counts as a place where
                     // the group may end only if the text after the group matches from there; the
                     // repetitions go on either way.
-                    if ((!k_done) && (Node.Next == null) && (Node.Owner != null))
+                    if ((!Done) && (Node.Next == null) && (Node.Owner != null))
                     {
                         Node.Owner.FEnd = aPos;
                         SavePos = aPos;
                         Record = MatchNode(Node.Owner.Next, InputString, ref aPos);
                         aPos = SavePos;
                     }
-                    if (k_done) break;
+                    if (Done) break;
                 }
                 // MatchPos 0 means no continuation matched; positions are 1-based, so a real match
                 // is never 0.
-                k_result = MatchPos > 0;
-                if (k_result)
+                Matched = MatchPos > 0;
+                if (Matched)
                 {
                     aPos = EndPos;
                     if (TryNext) Node.Owner.FEnd = MatchPos;
@@ -259,7 +259,7 @@ namespace ecZRegExpr
                     if (TryNext) Node.Owner.FEnd = 0;
                 }
             }
-            return k_result;
+            return Matched;
         }
     }
 }
