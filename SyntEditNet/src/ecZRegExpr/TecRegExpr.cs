@@ -30,19 +30,19 @@ namespace ecZRegExpr {
         internal string GetModifierStr() {
             int i;
             string s;
-            string p;
-            string n;
-            n = "";
-            p = "";
+            string offLetters;
+            string onLetters;
+            onLetters = "";
+            offLetters = "";
             // Builds "(?on-off)"; with every flag set the "-" part is left out.
             for (i = 0; i <= 5; i++) {
                 if ((FModifiers & (1 << i)) != 0)
-                    n = n + ModifierLetters.ModLet[i];
+                    onLetters = onLetters + ModifierLetters.ModLet[i];
                 else
-                    p = p + ModifierLetters.ModLet[i];
+                    offLetters = offLetters + ModifierLetters.ModLet[i];
             }
-            s = "(?" + n;
-            if (!string.IsNullOrEmpty(p)) s = s + "-" + p;
+            s = "(?" + onLetters;
+            if (!string.IsNullOrEmpty(offLetters)) s = s + "-" + offLetters;
             s = s + ")";
             return s;
         }
@@ -56,11 +56,11 @@ namespace ecZRegExpr {
         internal void SetModifierStr([In] string Value) {
             // Parsing starts after "(?", at the third character, one-based; strings without that
             // prefix are ignored.
-            int k = 3;
-            int o = FModifiers;
+            int pos = 3;
+            int modifiers = FModifiers;
             if (((Value?.Length ?? 0) >= 3) && (Value.Substring((1) - 1, 2) == "(?")) {
-                Unit.ParseModifiers(Value, ref k, ref o);
-                FModifiers = (ushort)o;
+                Unit.ParseModifiers(Value, ref pos, ref modifiers);
+                FModifiers = (ushort)modifiers;
                 (FProgRoot as TreRootNode).Clear();
             }
         }
@@ -206,44 +206,44 @@ namespace ecZRegExpr {
         }
         [System.ComponentModel.Browsable(false)]
         public bool ModifierI { get {
-            return GetModifier(1);
+            return GetModifier(Unit.MaskModI);
         } set {
-            SetModifier(1, value);
+            SetModifier(Unit.MaskModI, value);
         }
         }
         [System.ComponentModel.Browsable(false)]
         public bool ModifierR { get {
-            return GetModifier(2);
+            return GetModifier(Unit.MaskModR);
         } set {
-            SetModifier(2, value);
+            SetModifier(Unit.MaskModR, value);
         }
         }
         [System.ComponentModel.Browsable(false)]
         public bool ModifierS { get {
-            return GetModifier(4);
+            return GetModifier(Unit.MaskModS);
         } set {
-            SetModifier(4, value);
+            SetModifier(Unit.MaskModS, value);
         }
         }
         [System.ComponentModel.Browsable(false)]
         public bool ModifierG { get {
-            return GetModifier(8);
+            return GetModifier(Unit.MaskModG);
         } set {
-            SetModifier(8, value);
+            SetModifier(Unit.MaskModG, value);
         }
         }
         [System.ComponentModel.Browsable(false)]
         public bool ModifierM { get {
-            return GetModifier(16);
+            return GetModifier(Unit.MaskModM);
         } set {
-            SetModifier(16, value);
+            SetModifier(Unit.MaskModM, value);
         }
         }
         [System.ComponentModel.Browsable(false)]
         public bool ModifierX { get {
-            return GetModifier(32);
+            return GetModifier(Unit.MaskModX);
         } set {
-            SetModifier(32, value);
+            SetModifier(Unit.MaskModX, value);
         }
         }
         [System.ComponentModel.Browsable(false)]
