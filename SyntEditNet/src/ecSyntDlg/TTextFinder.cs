@@ -24,7 +24,7 @@ namespace ecSyntDlg
         /// </summary>
         internal void SetControl(lorvoRo.TCustomSyntaxMemo Value)
         {
-            if (Value != null) Value.FreeNotification((System.ComponentModel.Component)this);
+            if (Value != null) Value.FreeNotification(this);
             FControl = Value;
         }
         /// <summary>
@@ -34,10 +34,10 @@ namespace ecSyntDlg
         protected internal bool MatchAtPos([System.Runtime.InteropServices.In] string Text, int StrtPos, ref int mLen)
         {
             bool Result;
-            int I;
-            int L;
+            int CmpFlags;
+            int PhraseLen;
             {
-                L = (FFindText == null) ? 0 : FFindText.Length;
+                PhraseLen = (FFindText == null) ? 0 : FFindText.Length;
                 if ((int)(Flags & TSearchOptions.ftRegularExpr) != 0)
                 {
                     // For the regular expression, mLen goes in as the start position and comes
@@ -50,13 +50,13 @@ namespace ecSyntDlg
                 else
                 {
                     // Flag 0 compares exactly. NORM_IGNORECASE makes the comparison ignore case.
-                    if ((int)(Flags & TSearchOptions.ftCaseSensitive) != 0) I = 0; else I = NORM_IGNORECASE;
-                    // Only the first L chars of the tail starting at StrtPos are compared with the
+                    if ((int)(Flags & TSearchOptions.ftCaseSensitive) != 0) CmpFlags = 0; else CmpFlags = NORM_IGNORECASE;
+                    // Only the first PhraseLen chars of the tail starting at StrtPos are compared with the
                     // phrase. The Windows call returns CSTR_EQUAL when the two are equal under the
                     // chosen case rule. StrtPos - 1 converts the 1-based position to the 0-based
                     // index that Substring expects.
-                    Result = Borland.Vcl.Windows.Unit.CompareString(LOCALE_SYSTEM_DEFAULT, (uint)I, (Text.Substring(StrtPos - 1)), L, FFindText, L) == CSTR_EQUAL;
-                    if (Result) mLen = L;
+                    Result = Borland.Vcl.Windows.Unit.CompareString(LOCALE_SYSTEM_DEFAULT, (uint)CmpFlags, (Text.Substring(StrtPos - 1)), PhraseLen, FFindText, PhraseLen) == CSTR_EQUAL;
+                    if (Result) mLen = PhraseLen;
                 }
                 // A whole-word hit is rejected when a letter touches either side of it. The left
                 // neighbour is the char at StrtPos - 1, and the right neighbour is the char at
@@ -64,12 +64,12 @@ namespace ecSyntDlg
                 // checked.
                 if (Result && (int)(Flags & TSearchOptions.ftWholeWordOnly) != 0)
                 {
-                    int J;
+                    int WholeWord;
                     // The neighbour test uses mLen, the match length, not the FindText length.
                     if ((StrtPos > 1 && evriLin.Unit.IsLetter(Text[(StrtPos - 1) - 1]))
                         || (StrtPos + mLen <= (Text == null ? 0 : Text.Length) && evriLin.Unit.IsLetter(Text[(StrtPos + mLen) - 1])))
-                        J = 0; else J = 1;
-                    Result = J != 0;
+                        WholeWord = 0; else WholeWord = 1;
+                    Result = WholeWord != 0;
                 }
             }
             return Result;
@@ -98,7 +98,7 @@ namespace ecSyntDlg
         protected internal bool CanAccept(int StrtPos, int EndPos)
         {
             bool Result = true;
-            if (FOnFind != null) FOnFind((System.ComponentModel.Component)this, StrtPos, EndPos, Result);
+            if (FOnFind != null) FOnFind(this, StrtPos, EndPos, Result);
             return Result;
         }
         /// <summary>
@@ -107,7 +107,7 @@ namespace ecSyntDlg
         /// </summary>
         public TTextFinder(System.ComponentModel.Component AOwner)
         {
-            Borland.Vcl.Classes.TComponentHelper.Create((System.ComponentModel.Component)this, AOwner);
+            Borland.Vcl.Classes.TComponentHelper.Create(this, AOwner);
             FRegExpr = new ecZRegExpr.TecRegExpr();
         }
         /// <summary>
@@ -133,8 +133,8 @@ namespace ecSyntDlg
         /// </summary>
         public bool Find([System.Runtime.InteropServices.In] string Text, ref int StrtPos, ref int EndPos, bool ToBack)
         {
-            int I;
-            int F;
+            int CurPos;
+            int StopPos;
             int L;
             bool Result = false;
             L = (Text == null ? 0 : Text.Length);
@@ -172,20 +172,20 @@ namespace ecSyntDlg
                 if (ToBack)
                 {
                     for (
-                        I = EndPos, F = StrtPos - 1;
-                        I > F;
-                        I--)
+                        CurPos = EndPos, StopPos = StrtPos - 1;
+                        CurPos > StopPos;
+                        CurPos--)
                     {
                         // L is passed by ref and overwritten with the match length. Because the
                         // loop breaks on the first hit, the changed L is never reused as the
                         // phrase length in this loop.
-                        if (MatchAtPos(Text, I, ref L))
+                        if (MatchAtPos(Text, CurPos, ref L))
                         {
                             Result = true;
-                            StrtPos = I;
+                            StrtPos = CurPos;
                             // The end is exclusive. A 3-char match at position 4 gives StrtPos 4
                             // and EndPos 7.
-                            EndPos = I + L;
+                            EndPos = CurPos + L;
                             break;
                         }
                     }
@@ -193,15 +193,15 @@ namespace ecSyntDlg
                 else
                 {
                     for (
-                        I = StrtPos, F = EndPos + 1;
-                        I < F;
-                        I++)
+                        CurPos = StrtPos, StopPos = EndPos + 1;
+                        CurPos < StopPos;
+                        CurPos++)
                     {
-                        if (MatchAtPos(Text, I, ref L))
+                        if (MatchAtPos(Text, CurPos, ref L))
                         {
                             Result = true;
-                            StrtPos = I;
-                            EndPos = I + L;
+                            StrtPos = CurPos;
+                            EndPos = CurPos + L;
                             break;
                         }
                     }
