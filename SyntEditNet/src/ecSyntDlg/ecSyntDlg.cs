@@ -44,9 +44,7 @@ namespace ecSyntDlg
 			}
 			public override object CreateInstance(System.ComponentModel.Component AOwner)
 			{
-				object Result;
-				Result = new TSyntFindDialog(AOwner);
-				return Result;
+				return new TSyntFindDialog(AOwner);
 			}
 		}
 		static TSyntFindDialog()
@@ -94,7 +92,7 @@ namespace ecSyntDlg
 				if(Res != TModalResult.mrCancel)
 				{
 					GetDlgControls(Dlg);
-					if((object)FAfterExecute != null) 
+					if(FAfterExecute != null) 
 						FAfterExecute(this);
 
 					GetSearchBound(ref Start, ref End);
@@ -297,7 +295,7 @@ namespace ecSyntDlg
 		/// </summary>
 		protected internal virtual void TextNotFound()
 		{
-			if((object)FOnNotFound != null) 
+			if(FOnNotFound != null) 
 				FOnNotFound(this);
 			else if(FNoSearchMsg != "")
 			{
@@ -420,9 +418,7 @@ namespace ecSyntDlg
 			}
 			public override object CreateInstance(System.ComponentModel.Component AOwner)
 			{
-				object Result;
-				Result = new TSyntReplaceDialog(AOwner);
-				return Result;
+				return new TSyntReplaceDialog(AOwner);
 			}
 		}
 		static TSyntReplaceDialog()
@@ -457,31 +453,31 @@ namespace ecSyntDlg
 		
 		protected internal override void SetDlgControls(TFindTextDlg Dlg)
 		{
-			TReplaceTextDlg Dlg2;
+			TReplaceTextDlg ReplDlg;
 
 			base.SetDlgControls(Dlg);
 
-			Dlg2 = (TReplaceTextDlg) Dlg;
-			Dlg2.ComboBox2.Items = FReplHistory;
-			Dlg2.ComboBox2.Text = FReplaceText;
-			Dlg2.CheckBox4.Checked = (FFlags & TSearchOptions.ftPromtOnReplace) != 0;
-			Dlg2.CheckBox5.Checked = (FFlags & TSearchOptions.ftReplaceTemplate) != 0;
+			ReplDlg = (TReplaceTextDlg) Dlg;
+			ReplDlg.ComboBox2.Items = FReplHistory;
+			ReplDlg.ComboBox2.Text = FReplaceText;
+			ReplDlg.CheckBox4.Checked = (FFlags & TSearchOptions.ftPromtOnReplace) != 0;
+			ReplDlg.CheckBox5.Checked = (FFlags & TSearchOptions.ftReplaceTemplate) != 0;
 			// The template option only has an effect with regular expressions, so it is enabled
 			// only while that box is checked.
-			Dlg2.CheckBox5.Enabled = Dlg2.CheckBox3.Checked;
+			ReplDlg.CheckBox5.Enabled = ReplDlg.CheckBox3.Checked;
 		}
 		
 		protected internal override void GetDlgControls(TFindTextDlg Dlg)
 		{
-			TReplaceTextDlg Dlg2;
+			TReplaceTextDlg ReplDlg;
 
 			base.GetDlgControls(Dlg);
 
-			Dlg2 = (TReplaceTextDlg) Dlg;
-			FReplaceText = Dlg2.ComboBox2.Text;
+			ReplDlg = (TReplaceTextDlg) Dlg;
+			FReplaceText = ReplDlg.ComboBox2.Text;
 			if(FReplaceText != "") SaveHistory(FReplaceText, FReplHistory);
-			if(Dlg2.CheckBox4.Checked) FFlags |= TSearchOptions.ftPromtOnReplace;
-			if(Dlg2.CheckBox5.Checked) FFlags |= TSearchOptions.ftReplaceTemplate;
+			if(ReplDlg.CheckBox4.Checked) FFlags |= TSearchOptions.ftPromtOnReplace;
+			if(ReplDlg.CheckBox5.Checked) FFlags |= TSearchOptions.ftReplaceTemplate;
 		}
 		
 		protected internal override TFindTextDlg CreateDlg()
