@@ -703,7 +703,7 @@ namespace ecSyntLexFm {
 		}
 
 		public void SyntaxMemo2KeyDown(System.Object Sender, ref ushort Key, TShiftState Shift) {
-			if (Key == 32 && ListBox1.ItemIndex >= 0 && SyntaxMemo2.Lines.Count > 0) {
+			if (Key == Borland.Vcl.Windows.Unit.VK_SPACE && ListBox1.ItemIndex >= 0 && SyntaxMemo2.Lines.Count > 0) {
 				ToggleTokeType(SyntaxMemo2.CaretPos.Y);
 			}
 		}
@@ -983,24 +983,24 @@ namespace ecSyntLexFm {
 		/// so the temporary list can be freed afterwards.
 		/// </summary>
 		internal void FillTagBlockCombos(System.Object Sender) {
-			TStringList l;
+			TStringList blockList;
 			FSelfChange = true;
-			l = new TStringList();
-			l.AddObject("-", null);
-			for (int _I = 0, _end = FSynt.BlockRules.Count; _I < _end; _I ++) {
-				if (FSynt.BlockRules[_I].BlockType == TTagBlockType.btRangeStart)
-					l.AddObject(FSynt.BlockRules[_I].DisplayName, FSynt.BlockRules[_I]);
+			blockList = new TStringList();
+			blockList.AddObject("-", null);
+			for (int I = 0, loopEnd = FSynt.BlockRules.Count; I < loopEnd; I ++) {
+				if (FSynt.BlockRules[I].BlockType == TTagBlockType.btRangeStart)
+					blockList.AddObject(FSynt.BlockRules[I].DisplayName, FSynt.BlockRules[I]);
 			}
-			ComboBox24.Items = l;
-			ComboBox26.Items = l;
-			ComboBox31.Items = l;
+			ComboBox24.Items = blockList;
+			ComboBox26.Items = blockList;
+			ComboBox31.Items = blockList;
 			if (SyntColFrame3.LB.ItemIndex >= 0)
-				ComboBox26.ItemIndex = l.IndexOfObject(CurrentBlockRule().Block);
+				ComboBox26.ItemIndex = blockList.IndexOfObject(CurrentBlockRule().Block);
 			if (SyntColFrame2.LB.ItemIndex >= 0)
-				ComboBox24.ItemIndex = l.IndexOfObject(CurrentTokenRule().Block);
+				ComboBox24.ItemIndex = blockList.IndexOfObject(CurrentTokenRule().Block);
 			if (SyntColFrame4.LB.ItemIndex >= 0)
-				ComboBox31.ItemIndex = l.IndexOfObject(CurrentSubLexRule().Block);
-			l.Free();
+				ComboBox31.ItemIndex = blockList.IndexOfObject(CurrentSubLexRule().Block);
+			blockList.Free();
 			FillRefEndCombo();
 			FSelfChange = false;
 		}
@@ -1061,35 +1061,35 @@ namespace ecSyntLexFm {
 		/// without a selection.
 		/// </summary>
 		internal void FillTagFormats() {
-			LexerStringHolder st;
+			LexerStringHolder styles;
 
-			st.Strings = new TStringList();
-			st.Strings.AddObject("-", null);
+			styles.Strings = new TStringList();
+			styles.Strings.AddObject("-", null);
 			for (int I = 0, loopEnd = FSynt.Formats.Count; I < loopEnd; I++) {
-				st.Strings.AddObject(FSynt.Formats[I].DisplayName, FSynt.Formats[I]);
+				styles.Strings.AddObject(FSynt.Formats[I].DisplayName, FSynt.Formats[I]);
 			}
-			AssignStyleItems(ref st, ComboBox22, FSynt.MarkedBlock);
-			AssignStyleItems(ref st, ComboBox1, FSynt.SearchMatch);
-			AssignStyleItems(ref st, ComboBox2, FSynt.CurrentLine);
+			AssignStyleItems(ref styles, ComboBox22, FSynt.MarkedBlock);
+			AssignStyleItems(ref styles, ComboBox1, FSynt.SearchMatch);
+			AssignStyleItems(ref styles, ComboBox2, FSynt.CurrentLine);
 			if (SyntColFrame2.LB.ItemIndex >= 0)
-				AssignStyleItems(ref st, ComboBox21, CurrentTokenRule().Style);
+				AssignStyleItems(ref styles, ComboBox21, CurrentTokenRule().Style);
 			else
-				ComboBox21.Items = st.Strings;
+				ComboBox21.Items = styles.Strings;
 			if (SyntColFrame3.LB.ItemIndex >= 0) {
-				AssignStyleItems(ref st, ComboBox20, CurrentBlockRule().Style);
-				AssignStyleItems(ref st, ComboBox5, CurrentBlockRule().TreeItemStyleObj);
-				AssignStyleItems(ref st, ComboBox6, CurrentBlockRule().TreeGroupStyleObj);
+				AssignStyleItems(ref styles, ComboBox20, CurrentBlockRule().Style);
+				AssignStyleItems(ref styles, ComboBox5, CurrentBlockRule().TreeItemStyleObj);
+				AssignStyleItems(ref styles, ComboBox6, CurrentBlockRule().TreeGroupStyleObj);
 			} else {
-				ComboBox20.Items = st.Strings;
-				ComboBox5.Items = st.Strings;
-				ComboBox6.Items = st.Strings;
+				ComboBox20.Items = styles.Strings;
+				ComboBox5.Items = styles.Strings;
+				ComboBox6.Items = styles.Strings;
 			}
 			if (SyntColFrame4.LB.ItemIndex >= 0)
-				AssignStyleItems(ref st, ComboBox30, CurrentSubLexRule().Style);
+				AssignStyleItems(ref styles, ComboBox30, CurrentSubLexRule().Style);
 			else
-				ComboBox30.Items = st.Strings;
+				ComboBox30.Items = styles.Strings;
 			// The combos have copied the items by now, so the shared list can be freed.
-			st.Strings.Free();
+			styles.Strings.Free();
 		}
 
 		/// <summary>
@@ -1132,22 +1132,22 @@ namespace ecSyntLexFm {
 		/// set too. Example: index 3 with only bit 1 set gives "3   &lt;name1&gt;".
 		/// </summary>
 		internal string GetConditionString(int I) {
-			TTagBlockCondition _cr;
+			TTagBlockCondition cr;
 			TSingleTagCondition cond;
 
 			string s = SysUtils.IntToStr(I);
 			// Pads the index to a width of four. Example: "12" gets two spaces. From four digits
 			// up, StringOfChar gets a count of zero or less.
 			s = s + Borland.Delphi.System.Unit.StringOfChar(' ', 4 - (s?.Length ?? 0));
-			_cr = CurrentBlockRule();
+			cr = CurrentBlockRule();
 			// An index past the end of the list yields only the padded number.
-			if (I < _cr.ConditionList.Count) {
-				cond = _cr.ConditionList[I];
+			if (I < cr.ConditionList.Count) {
+				cond = cr.ConditionList[I];
 				if (cond.TagList.Count == 0) {
-					for (int _I = 0, _end = FSynt.TokenTypeNames.Count; _I < _end; _I ++) {
-						if ((1 << _I & (int)cond.TokenTypes) != 0) {
-							s = s + "<" + FSynt.TokenTypeNames.get_Strings(_I);
-							if ((~(1 << _I) & (int)cond.TokenTypes) != 0)
+					for (int tokenType = 0, loopEnd = FSynt.TokenTypeNames.Count; tokenType < loopEnd; tokenType ++) {
+						if ((1 << tokenType & (int)cond.TokenTypes) != 0) {
+							s = s + "<" + FSynt.TokenTypeNames.get_Strings(tokenType);
+							if ((~(1 << tokenType) & (int)cond.TokenTypes) != 0)
 								s = s + ", ...";
 							s = s + ">";
 							break;
@@ -1237,13 +1237,13 @@ namespace ecSyntLexFm {
 		/// rebuilt so both show the new mask.
 		/// </summary>
 		internal void ToggleTokeType(int TokenType) {
-			int n;
-			n = (int)CurrentCondition().TokenTypes;
-			if ((n & (1 << TokenType)) == 0)
-				n |= 1 << TokenType;
+			int mask;
+			mask = (int)CurrentCondition().TokenTypes;
+			if ((mask & (1 << TokenType)) == 0)
+				mask |= 1 << TokenType;
 			else
-				n &= ~(1 << TokenType);
-			CurrentCondition().TokenTypes = (uint)n;
+				mask &= ~(1 << TokenType);
+			CurrentCondition().TokenTypes = (uint)mask;
 			SyntaxMemo2.Invalidate();
 			UpdateCurCond();
 		}
