@@ -38,7 +38,7 @@ namespace ixteLio
 		/// </summary>
 		internal static bool InLoading(System.ComponentModel.Component C)
 		{
-			return C != null && ((int)TComponentHelper.get_ComponentState(C) & 1) != 0;
+			return C != null && (TComponentHelper.get_ComponentState(C) & TComponentState.csLoading) != 0;
 		}
 
 		static Unit()
@@ -211,7 +211,7 @@ namespace ixteLio
 
 		public static void SaveComponentToFile(System.ComponentModel.Component /* or descendant */ Component, [In] string FileName)
 		{
-			TStream Stream = new TFileStream(FileName, (ushort)65535);
+			TStream Stream = new TFileStream(FileName, TFileStream.fmCreate);
 			try
 			{
 				SaveComponentToStream(Component, Stream);
@@ -251,7 +251,7 @@ namespace ixteLio
 
 		public static void LoadComponentFromFile(System.ComponentModel.Component /* or descendant */ Component, [In] string FileName, [DefaultParameterValue(null)] TReaderError OnError)
 		{
-			TStream Stream = new TFileStream(FileName, 32);
+			TStream Stream = new TFileStream(FileName, TFileStream.fmOpenRead | TFileStream.fmShareDenyWrite);
 			try
 			{
 				LoadComponentFromStream(Component, Stream, OnError);
