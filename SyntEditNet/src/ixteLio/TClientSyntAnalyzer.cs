@@ -817,7 +817,7 @@ namespace ixteLio {
     /// </summary>
     public int GetLineState(int Line) {
       Analyze();
-      int Res = -3;
+      int Res = Unit.csOutCollapse;
       for (int i = 0; i < FRanges.Count; i++) {
         TTextRange R = GetRanges(i);
         if (R.FEndIdx == -1 || R.FRule.NotCollapsed) continue;
@@ -825,10 +825,10 @@ namespace ixteLio {
         int S = LineOfPos(B.X), E = LineOfPos(B.Y);
         if (E <= S) continue;
         int St;
-        if (Line == S) St = 0;
-        else if (Line == E) St = -1;
-        else if (Line > S && Line < E) St = -2;
-        else St = -3;
+        if (Line == S) St = Unit.csCollapsible;
+        else if (Line == E) St = Unit.csCollapseEnd;
+        else if (Line > S && Line < E) St = Unit.csInCollapse;
+        else St = Unit.csOutCollapse;
         if (St > Res) Res = St;
       }
       return Res;
