@@ -253,7 +253,7 @@ namespace ixteLio {
 
     internal bool IsLoading() {
       TSyntAnalyzer SA = GetAnalyzer();
-      return SA != null && ((int)TComponentHelper.get_ComponentState(SA) & 1) != 0;
+      return SA != null && (TComponentHelper.get_ComponentState(SA) & TComponentState.csLoading) != 0;
     }
 
     internal void SetConditions([In] TConditionCollection Value) {
