@@ -61,9 +61,7 @@ namespace ixteLio {
 		internal bool FAlwaysEnabled;
 		internal string GetStyleName()
 		{
-			string Result;
-			Result = this.ValidStyleName(this.FStyleName, this.FFormat);
-			return Result;
+			return this.ValidStyleName(this.FStyleName, this.FFormat);
 		}
 			
 		internal void SetStyleName([In]string Value)
@@ -72,7 +70,7 @@ namespace ixteLio {
 		}
 			
 		/// <summary>
-		/// While bit 1 is set it returns the stored name. Otherwise it returns the DisplayName of
+		/// While csLoading is set it returns the stored name. Otherwise it returns the DisplayName of
 		/// the resolved block, or "" if there is none. Without an owning analyzer it returns null.
 		/// </summary>
 		internal string GetBlockName()
@@ -81,7 +79,7 @@ namespace ixteLio {
 			TSyntAnalyzer SA = ((TSyntCollection)this.Collection).SyntOwner;
 			if (SA != null)
 			{
-				if (((int)TComponentHelper.get_ComponentState(SA) & 1) != 0)
+				if ((TComponentHelper.get_ComponentState(SA) & TComponentState.csLoading) != 0)
 				{
 					Result = this.FBlockName;
 				}
@@ -101,7 +99,7 @@ namespace ixteLio {
 		}
 			
 		/// <summary>
-		/// Once bit 1 is clear, a name that matches no block leaves FBlock null. The name itself is
+		/// Once csLoading is clear, a name that matches no block leaves FBlock null. The name itself is
 		/// not kept.
 		/// </summary>
 		internal void SetBlockName([In]string Value)
@@ -109,7 +107,7 @@ namespace ixteLio {
 			TSyntAnalyzer SA = ((TSyntCollection)this.Collection).SyntOwner;
 			if (SA != null)
 			{
-				if (((int)TComponentHelper.get_ComponentState(SA) & 1) != 0)
+				if ((TComponentHelper.get_ComponentState(SA) & TComponentState.csLoading) != 0)
 				{
 					this.FBlockName = Value;
 				}
@@ -150,9 +148,9 @@ namespace ixteLio {
 			Result = "";
 			if (SA != null)
 			{
-				if (((int)TComponentHelper.get_ComponentState(SA) & 1) != 0)
+				if ((TComponentHelper.get_ComponentState(SA) & TComponentState.csLoading) != 0)
 				{
-					Result = (string)(AStyleName);
+					Result = AStyleName;
 				}
 				else
 				{
@@ -175,7 +173,7 @@ namespace ixteLio {
 			TSyntAnalyzer SA = ((TSyntCollection)this.Collection).SyntOwner;
 			if (SA != null)
 			{
-				if (((int)TComponentHelper.get_ComponentState(SA) & 1) != 0)
+				if ((TComponentHelper.get_ComponentState(SA) & TComponentState.csLoading) != 0)
 				{
 					AStyleField = AStyleName;
 				}
@@ -232,8 +230,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				TSyntaxFormat Result = this.FFormat;
-				return Result;
+				return this.FFormat;
 			}
 			set
 			{
@@ -245,8 +242,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				TTagBlockCondition Result = this.FBlock;
-				return Result;
+				return this.FBlock;
 			}
 			set
 			{
@@ -258,8 +254,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				string Result = this.GetStyleName();
-				return Result;
+				return this.GetStyleName();
 			}
 			[param: In]
 			set
@@ -272,8 +267,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				string Result = this.GetBlockName();
-				return Result;
+				return this.GetBlockName();
 			}
 			[param: In]
 			set
@@ -287,8 +281,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				bool Result = this.FStrictParent;
-				return Result;
+				return this.FStrictParent;
 			}
 			[param: In]
 			set
@@ -302,8 +295,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				bool Result = this.FNotParent;
-				return Result;
+				return this.FNotParent;
 			}
 			[param: In]
 			set
@@ -317,8 +309,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				bool Result = this.FAlwaysEnabled;
-				return Result;
+				return this.FAlwaysEnabled;
 			}
 			[param: In]
 			set
@@ -386,9 +377,7 @@ namespace ixteLio {
 		internal int FColumnFrom;
 		internal string GetExpression()
 		{
-			string Result;
-			Result = this.FRegExpr.Expression;
-			return Result;
+			return this.FRegExpr.Expression;
 		}
 			
 		/// <summary>
@@ -446,9 +435,7 @@ namespace ixteLio {
 			
 		protected internal override string GetItemBaseName()
 		{
-			string Result;
-			Result = "Token rule";
-			return Result;
+			return "Token rule";
 		}
 			
 		/// <summary>
@@ -457,9 +444,7 @@ namespace ixteLio {
 		/// </summary>
 		protected internal override bool GetIsInvalid()
 		{
-			bool Result;
-			Result = this.FRegExpr == null || this.FRegExpr.IsInvalid;
-			return Result;
+			return this.FRegExpr == null || this.FRegExpr.IsInvalid;
 		}
 		
 		/// <summary>
@@ -507,8 +492,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				int Result = FTokenType;
-				return Result;
+				return FTokenType;
 			}
 			[param: In]
 			set
@@ -521,8 +505,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				string Result = GetExpression();
-				return Result;
+				return GetExpression();
 			}
 			[param: In]
 			set
@@ -535,8 +518,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				int Result = FColumnFrom;
-				return Result;
+				return FColumnFrom;
 			}
 			[param: In]
 			set
@@ -549,8 +531,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				int Result = FColumnTo;
-				return Result;
+				return FColumnTo;
 			}
 			[param: In]
 			set
@@ -561,8 +542,7 @@ namespace ixteLio {
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public TOnMatchToken get_OnMatchToken() 
 		{
-			TOnMatchToken Result = FOnMatchToken;
-			return Result;
+			return FOnMatchToken;
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void set_OnMatchToken(TOnMatchToken Value) 
@@ -586,8 +566,7 @@ namespace ixteLio {
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public TMouseClickEvent get_OnMouseClick() 
 		{
-			TMouseClickEvent Result = FOnMouseClick;
-			return Result;
+			return FOnMouseClick;
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void set_OnMouseClick(TMouseClickEvent Value) 
