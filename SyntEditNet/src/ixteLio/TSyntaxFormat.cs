@@ -207,9 +207,7 @@ namespace ixteLio {
 			
 		protected internal override string GetItemBaseName()
 		{
-			string Result;
-			Result = "Style";
-			return Result;
+			return "Style";
 		}
 			
 		/// <summary>
@@ -235,7 +233,7 @@ namespace ixteLio {
 			this.FFont.OnChange = FontChanged;
 			// This value must match the DefaultValue on BgColor, or the designer writes the
 			// default out as if it had been changed.
-			this.FBgColor = (TColor)536870911;
+			this.FBgColor = Borland.Vcl.Graphics.Unit.clNone;
 			this.FVertAlign = TVertAlignment.vaCenter;
 			this.FFormatType = TFormatType.ftFontAttr;
 			int i = 0;
@@ -266,8 +264,7 @@ namespace ixteLio {
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public TNotifyEvent get_OnChange() 
 		{
-			TNotifyEvent Result = FOnChange;
-			return Result;
+			return FOnChange;
 		}
 		[MethodImpl(MethodImplOptions.Synchronized)]
 		public void set_OnChange(TNotifyEvent Value) 
@@ -303,8 +300,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				TBorderLineType Result = GetBorderType(Index);
-				return Result;
+				return GetBorderType(Index);
 			}
 			[param: In]
 			set
@@ -314,8 +310,7 @@ namespace ixteLio {
 		}
 		public TColor get_BorderColors(int Index) 
 		{
-			TColor Result = GetBorderColor(Index);
-			return Result;
+			return GetBorderColor(Index);
 		}
 		public void set_BorderColors(int Index, [In]TColor Value) 
 		{
@@ -326,8 +321,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				TFont Result = FFont;
-				return Result;
+				return FFont;
 			}
 			[param: In]
 			set
@@ -341,8 +335,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				TColor Result = FBgColor;
-				return Result;
+				return FBgColor;
 			}
 			[param: In]
 			set
@@ -356,8 +349,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				TVertAlignment Result = FVertAlign;
-				return Result;
+				return FVertAlign;
 			}
 			[param: In]
 			set
@@ -371,8 +363,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				TFormatType Result = FFormatType;
-				return Result;
+				return FFormatType;
 			}
 			[param: In]
 			set
@@ -386,8 +377,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				bool Result = FHidden;
-				return Result;
+				return FHidden;
 			}
 			[param: In]
 			set
@@ -401,8 +391,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				TBorderLineType Result = GetBorderType(0);
-				return Result;
+				return GetBorderType(0);
 			}
 			[param: In]
 			set
@@ -416,8 +405,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				TColor Result = GetBorderColor(0);
-				return Result;
+				return GetBorderColor(0);
 			}
 			[param: In]
 			set
@@ -431,8 +419,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				TBorderLineType Result = GetBorderType(1);
-				return Result;
+				return GetBorderType(1);
 			}
 			[param: In]
 			set
@@ -446,8 +433,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				TColor Result = GetBorderColor(1);
-				return Result;
+				return GetBorderColor(1);
 			}
 			[param: In]
 			set
@@ -461,8 +447,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				TBorderLineType Result = GetBorderType(2);
-				return Result;
+				return GetBorderType(2);
 			}
 			[param: In]
 			set
@@ -476,8 +461,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				TColor Result = GetBorderColor(2);
-				return Result;
+				return GetBorderColor(2);
 			}
 			[param: In]
 			set
@@ -491,8 +475,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				TBorderLineType Result = GetBorderType(3);
-				return Result;
+				return GetBorderType(3);
 			}
 			[param: In]
 			set
@@ -506,8 +489,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				TColor Result = GetBorderColor(3);
-				return Result;
+				return GetBorderColor(3);
 			}
 			[param: In]
 			set
@@ -521,8 +503,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				bool Result = FMultiLineBorder;
-				return Result;
+				return FMultiLineBorder;
 			}
 			[param: In]
 			set
@@ -536,8 +517,7 @@ namespace ixteLio {
 		{
 			get
 			{
-				bool Result = FReadOnly;
-				return Result;
+				return FReadOnly;
 			}
 			[param: In]
 			set
