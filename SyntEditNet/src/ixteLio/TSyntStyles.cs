@@ -45,9 +45,7 @@ namespace ixteLio {
       }
     }
     public bool Customize()  {
-      bool result;
-      result = ecStlDlg.Unit.EditStylesCollection(Styles);
-      return result;
+      return ecStlDlg.Unit.EditStylesCollection(Styles);
     }
     [Browsable(true)]
     public TStylesCollection Styles {
