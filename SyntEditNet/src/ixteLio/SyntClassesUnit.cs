@@ -26,7 +26,7 @@ namespace ixteLio {
                 this.LoadFromStream(Stream);
                 this.FFileName = FileName;
             } finally {
-                ((Borland.Vcl.Classes.TStream)Stream).Free();
+                Stream.Free();
             }
         }
         public virtual void LoadFromResourceID(uint Instance, int ResID, string ResType) {
@@ -36,7 +36,7 @@ namespace ixteLio {
             try {
                 this.LoadFromStream(Stream);
             } finally {
-                ((Borland.Vcl.Classes.TStream)Stream).Free();
+                Stream.Free();
             }
         }
         public virtual void LoadFromResourceName(uint Instance, [System.Runtime.InteropServices.In] string ResName, string ResType) {
@@ -44,7 +44,7 @@ namespace ixteLio {
             try {
                 this.LoadFromStream(Stream);
             } finally {
-                ((Borland.Vcl.Classes.TStream)Stream).Free();
+                Stream.Free();
             }
         }
         public virtual void LoadFromStream([System.Runtime.InteropServices.In] Borland.Vcl.Classes.TStream Stream) {
@@ -71,14 +71,14 @@ namespace ixteLio {
             // is not taken as is. A free name is built from the class name, after the call below
             // adjusts it, plus the first free number counting up from 1. If that adjusted text is
             // "Foo" and Foo1 and Foo2 exist, the component becomes Foo3.
-            if (!this.FSkipNewName) if (Unit.CheckExistingName && Borland.Vcl.Classes.TComponentHelper.FindComponent(Borland.Vcl.Classes.TComponentHelper.get_Owner((System.ComponentModel.Component)this), NewName) != null) {
+            if (!this.FSkipNewName) if (Unit.CheckExistingName && Borland.Vcl.Classes.TComponentHelper.FindComponent(Borland.Vcl.Classes.TComponentHelper.get_Owner(this), NewName) != null) {
                     int I;
                     string ClsName = TLoadableComponent.ClassName(Borland.Delphi.System.Unit.__nef0726f7190bd53527b35cfc(this) as TLoadableComponent.LoadableComponentMetaclass);
                     Borland.Delphi.System.Unit.__n69a0037439630d3c9fbaef53(ref ClsName, 1, 1);
                     I = 1;
-                    while (Borland.Vcl.Classes.TComponentHelper.FindComponent(Borland.Vcl.Classes.TComponentHelper.get_Owner((System.ComponentModel.Component)this), ClsName + Borland.Vcl.SysUtils.Unit.IntToStr(I)) != null)++I;
-                    Borland.Vcl.Classes.TComponentHelper.SetName((System.ComponentModel.Component)this, ClsName + Borland.Vcl.SysUtils.Unit.IntToStr(I));
-                } else Borland.Vcl.Classes.TComponentHelper.SetName((System.ComponentModel.Component)this, NewName);
+                    while (Borland.Vcl.Classes.TComponentHelper.FindComponent(Borland.Vcl.Classes.TComponentHelper.get_Owner(this), ClsName + Borland.Vcl.SysUtils.Unit.IntToStr(I)) != null)++I;
+                    Borland.Vcl.Classes.TComponentHelper.SetName(this, ClsName + Borland.Vcl.SysUtils.Unit.IntToStr(I));
+                } else Borland.Vcl.Classes.TComponentHelper.SetName(this, NewName);
         }
         /// <summary>
         /// The interface call goes to the virtual SetName, so loads done by the framework also get
@@ -97,86 +97,86 @@ namespace ixteLio {
             set => this.LoadFromFile(value);
         }
         [return: Borland.Vcl.Classes.TComponentName]
-        protected internal string GetName() => Borland.Vcl.Classes.TComponentHelper.GetName((System.ComponentModel.Component)this);
+        protected internal string GetName() => Borland.Vcl.Classes.TComponentHelper.GetName(this);
         [System.Runtime.CompilerServices.SpecialName][return: Borland.Vcl.Classes.TComponentName]
         public string get_Name() => GetName();
         [System.Runtime.CompilerServices.SpecialName]
         public void set_Name([System.Runtime.InteropServices.In] [Borland.Vcl.Classes.TComponentName] string NewName) => SetName(NewName);
-        public bool stored_Name() => Borland.Vcl.Classes.TComponentHelper.stored_Name((System.ComponentModel.Component)this);
+        public bool stored_Name() => Borland.Vcl.Classes.TComponentHelper.stored_Name(this);
         [return: Borland.Vcl.Variants.Variant]
-        protected internal object GetTag() => Borland.Vcl.Classes.TComponentHelper.GetTag((System.ComponentModel.Component)this);
+        protected internal object GetTag() => Borland.Vcl.Classes.TComponentHelper.GetTag(this);
         [System.ComponentModel.Browsable(true), Borland.Vcl.Variants.Variant]
         public object Tag { [return: Borland.Vcl.Variants.Variant]get => GetTag();[param: Borland.Vcl.Variants.Variant]set => this.SetTag(value);
         }
-        protected internal void SetTag([Borland.Vcl.Variants.Variant] object Value) => Borland.Vcl.Classes.TComponentHelper.SetTag((System.ComponentModel.Component)this, Value);
-        protected internal void ChangeName([System.Runtime.InteropServices.In] [Borland.Vcl.Classes.TComponentName] string NewName) => Borland.Vcl.Classes.TComponentHelper.ChangeName((System.ComponentModel.Component)this, NewName);
-        protected internal virtual void DefineProperties(Borland.Vcl.Classes.TFiler Filer) => Borland.Vcl.Classes.TComponentHelper.DefineProperties((System.ComponentModel.Component)this, Filer);
+        protected internal void SetTag([Borland.Vcl.Variants.Variant] object Value) => Borland.Vcl.Classes.TComponentHelper.SetTag(this, Value);
+        protected internal void ChangeName([System.Runtime.InteropServices.In] [Borland.Vcl.Classes.TComponentName] string NewName) => Borland.Vcl.Classes.TComponentHelper.ChangeName(this, NewName);
+        protected internal virtual void DefineProperties(Borland.Vcl.Classes.TFiler Filer) => Borland.Vcl.Classes.TComponentHelper.DefineProperties(this, Filer);
         void Borland.Vcl.Classes.IPersistent.DefineProperties(Borland.Vcl.Classes.TFiler Filer) {
             this.DefineProperties(Filer);
         }
-        protected internal virtual void GetChildren(Borland.Vcl.Classes.TGetChildProc Proc, System.ComponentModel.Component Root) => Borland.Vcl.Classes.TComponentHelper.GetChildren((System.ComponentModel.Component)this, Proc, Root);
+        protected internal virtual void GetChildren(Borland.Vcl.Classes.TGetChildProc Proc, System.ComponentModel.Component Root) => Borland.Vcl.Classes.TComponentHelper.GetChildren(this, Proc, Root);
         void Borland.Vcl.Classes.IComponentEvents.GetChildren(Borland.Vcl.Classes.TGetChildProc Proc, System.ComponentModel.Component Root) {
             this.GetChildren(Proc, Root);
         }
-        protected internal virtual System.ComponentModel.Component GetChildOwner() => Borland.Vcl.Classes.TComponentHelper.GetChildOwner((System.ComponentModel.Component)this);
+        protected internal virtual System.ComponentModel.Component GetChildOwner() => Borland.Vcl.Classes.TComponentHelper.GetChildOwner(this);
         System.ComponentModel.Component Borland.Vcl.Classes.IComponentEvents.GetChildOwner() {
             return this.GetChildOwner();
         }
-        protected internal virtual System.ComponentModel.Component GetChildParent() => Borland.Vcl.Classes.TComponentHelper.GetChildParent((System.ComponentModel.Component)this);
+        protected internal virtual System.ComponentModel.Component GetChildParent() => Borland.Vcl.Classes.TComponentHelper.GetChildParent(this);
         System.ComponentModel.Component Borland.Vcl.Classes.IComponentEvents.GetChildParent() {
             return this.GetChildParent();
         }
-        protected internal virtual System.MarshalByRefObject GetOwner() => Borland.Vcl.Classes.TComponentHelper.GetOwner((System.ComponentModel.Component)this);
+        protected internal virtual System.MarshalByRefObject GetOwner() => Borland.Vcl.Classes.TComponentHelper.GetOwner(this);
         System.MarshalByRefObject Borland.Vcl.Classes.IPersistent.GetOwner() {
             return this.GetOwner();
         }
-        protected internal Borland.Vcl.Classes.TComponentSite GetSiteObject() => Borland.Vcl.Classes.TComponentHelper.GetSiteObject((System.ComponentModel.Component)this);
-        protected internal void HandleDisposed(object Sender, System.EventArgs Args) => Borland.Vcl.Classes.TComponentHelper.HandleDisposed((System.ComponentModel.Component)this, Sender, Args);
-        protected internal virtual void Loaded() => Borland.Vcl.Classes.TComponentHelper.Loaded((System.ComponentModel.Component)this);
+        protected internal Borland.Vcl.Classes.TComponentSite GetSiteObject() => Borland.Vcl.Classes.TComponentHelper.GetSiteObject(this);
+        protected internal void HandleDisposed(object Sender, System.EventArgs Args) => Borland.Vcl.Classes.TComponentHelper.HandleDisposed(this, Sender, Args);
+        protected internal virtual void Loaded() => Borland.Vcl.Classes.TComponentHelper.Loaded(this);
         void Borland.Vcl.Classes.IComponentEvents.Loaded() {
             this.Loaded();
         }
-        protected internal virtual void Notification(System.ComponentModel.Component AComponent, Borland.Vcl.Classes.TOperation Operation) => Borland.Vcl.Classes.TComponentHelper.Notification((System.ComponentModel.Component)this, AComponent, Operation);
+        protected internal virtual void Notification(System.ComponentModel.Component AComponent, Borland.Vcl.Classes.TOperation Operation) => Borland.Vcl.Classes.TComponentHelper.Notification(this, AComponent, Operation);
         void Borland.Vcl.Classes.IComponentEvents.Notification(System.ComponentModel.Component AComponent, Borland.Vcl.Classes.TOperation Operation) {
             this.Notification(AComponent, Operation);
         }
-        protected internal virtual void PaletteCreated() => Borland.Vcl.Classes.TComponentHelper.PaletteCreated((System.ComponentModel.Component)this);
+        protected internal virtual void PaletteCreated() => Borland.Vcl.Classes.TComponentHelper.PaletteCreated(this);
         void Borland.Vcl.Classes.IComponentEvents.PaletteCreated() {
             this.PaletteCreated();
         }
-        protected internal virtual void ReadState(Borland.Vcl.Classes.TReader Reader) => Borland.Vcl.Classes.TComponentHelper.ReadState((System.ComponentModel.Component)this, Reader);
+        protected internal virtual void ReadState(Borland.Vcl.Classes.TReader Reader) => Borland.Vcl.Classes.TComponentHelper.ReadState(this, Reader);
         void Borland.Vcl.Classes.IComponentEvents.ReadState(Borland.Vcl.Classes.TReader Reader) {
             this.ReadState(Reader);
         }
-        protected internal void SetAncestor(bool Value) => Borland.Vcl.Classes.TComponentHelper.SetAncestor((System.ComponentModel.Component)this, Value);
-        protected internal void SetDesigning(bool Value, [System.Runtime.InteropServices.DefaultParameterValue(true)] bool SetChildren) => Borland.Vcl.Classes.TComponentHelper.SetDesigning((System.ComponentModel.Component)this, Value, SetChildren);
-        protected internal void SetInline(bool Value) => Borland.Vcl.Classes.TComponentHelper.SetInline((System.ComponentModel.Component)this, Value);
-        protected internal void SetDesignInstance(bool Value) => Borland.Vcl.Classes.TComponentHelper.SetDesignInstance((System.ComponentModel.Component)this, Value);
-        protected internal virtual void SetChildOrder(System.ComponentModel.Component Child, int Order) => Borland.Vcl.Classes.TComponentHelper.SetChildOrder((System.ComponentModel.Component)this, Child, Order);
+        protected internal void SetAncestor(bool Value) => Borland.Vcl.Classes.TComponentHelper.SetAncestor(this, Value);
+        protected internal void SetDesigning(bool Value, [System.Runtime.InteropServices.DefaultParameterValue(true)] bool SetChildren) => Borland.Vcl.Classes.TComponentHelper.SetDesigning(this, Value, SetChildren);
+        protected internal void SetInline(bool Value) => Borland.Vcl.Classes.TComponentHelper.SetInline(this, Value);
+        protected internal void SetDesignInstance(bool Value) => Borland.Vcl.Classes.TComponentHelper.SetDesignInstance(this, Value);
+        protected internal virtual void SetChildOrder(System.ComponentModel.Component Child, int Order) => Borland.Vcl.Classes.TComponentHelper.SetChildOrder(this, Child, Order);
         void Borland.Vcl.Classes.IComponentEvents.SetChildOrder(System.ComponentModel.Component Child, int Order) {
             this.SetChildOrder(Child, Order);
         }
-        protected internal virtual void Updating() => Borland.Vcl.Classes.TComponentHelper.Updating((System.ComponentModel.Component)this);
+        protected internal virtual void Updating() => Borland.Vcl.Classes.TComponentHelper.Updating(this);
         void Borland.Vcl.Classes.IComponentEvents.Updating() {
             this.Updating();
         }
-        protected internal virtual void Updated() => Borland.Vcl.Classes.TComponentHelper.Updated((System.ComponentModel.Component)this);
+        protected internal virtual void Updated() => Borland.Vcl.Classes.TComponentHelper.Updated(this);
         void Borland.Vcl.Classes.IComponentEvents.Updated() {
             this.Updated();
         }
-        protected internal virtual void ValidateRename(System.ComponentModel.Component AComponent, [System.Runtime.InteropServices.In] string CurName, [System.Runtime.InteropServices.In] string NewName) => Borland.Vcl.Classes.TComponentHelper.ValidateRename((System.ComponentModel.Component)this, AComponent, CurName, NewName);
+        protected internal virtual void ValidateRename(System.ComponentModel.Component AComponent, [System.Runtime.InteropServices.In] string CurName, [System.Runtime.InteropServices.In] string NewName) => Borland.Vcl.Classes.TComponentHelper.ValidateRename(this, AComponent, CurName, NewName);
         void Borland.Vcl.Classes.IComponentEvents.ValidateRename(System.ComponentModel.Component AComponent, [System.Runtime.InteropServices.In] string CurName, [System.Runtime.InteropServices.In] string NewName) {
             this.ValidateRename(AComponent, CurName, NewName);
         }
-        protected internal virtual void ValidateContainer(System.ComponentModel.Component AComponent) => Borland.Vcl.Classes.TComponentHelper.ValidateContainer((System.ComponentModel.Component)this, AComponent);
+        protected internal virtual void ValidateContainer(System.ComponentModel.Component AComponent) => Borland.Vcl.Classes.TComponentHelper.ValidateContainer(this, AComponent);
         void Borland.Vcl.Classes.IComponentEvents.ValidateContainer(System.ComponentModel.Component AComponent) {
             this.ValidateContainer(AComponent);
         }
-        protected internal virtual void ValidateInsert(System.ComponentModel.Component AComponent) => Borland.Vcl.Classes.TComponentHelper.ValidateInsert((System.ComponentModel.Component)this, AComponent);
+        protected internal virtual void ValidateInsert(System.ComponentModel.Component AComponent) => Borland.Vcl.Classes.TComponentHelper.ValidateInsert(this, AComponent);
         void Borland.Vcl.Classes.IComponentEvents.ValidateInsert(System.ComponentModel.Component AComponent) {
             this.ValidateInsert(AComponent);
         }
-        protected internal virtual void WriteState(Borland.Vcl.Classes.TWriter Writer) => Borland.Vcl.Classes.TComponentHelper.WriteState((System.ComponentModel.Component)this, Writer);
+        protected internal virtual void WriteState(Borland.Vcl.Classes.TWriter Writer) => Borland.Vcl.Classes.TComponentHelper.WriteState(this, Writer);
         void Borland.Vcl.Classes.IComponentEvents.WriteState(Borland.Vcl.Classes.TWriter Writer) {
             this.WriteState(Writer);
         }
@@ -184,34 +184,34 @@ namespace ixteLio {
         /// The component is registered with AOwner through the helper. FindComponent on the owner
         /// in SetName searches that owner's components.
         /// </summary>
-        public TLoadableComponent(System.ComponentModel.Component AOwner) => Borland.Vcl.Classes.TComponentHelper.Create((System.ComponentModel.Component)this, AOwner);
-        public void DestroyComponents() => Borland.Vcl.Classes.TComponentHelper.DestroyComponents((System.ComponentModel.Component)this);
-        public void Destroying() => Borland.Vcl.Classes.TComponentHelper.Destroying((System.ComponentModel.Component)this);
-        public virtual bool ExecuteAction(Borland.Vcl.Classes.TBasicAction Action) => Borland.Vcl.Classes.TComponentHelper.ExecuteAction((System.ComponentModel.Component)this, Action);
-        public System.ComponentModel.Component FindComponent([System.Runtime.InteropServices.In] string AName) => Borland.Vcl.Classes.TComponentHelper.FindComponent((System.ComponentModel.Component)this, AName);
-        public void FreeNotification(System.ComponentModel.Component AComponent) => Borland.Vcl.Classes.TComponentHelper.FreeNotification((System.ComponentModel.Component)this, AComponent);
-        public void RemoveFreeNotification(System.ComponentModel.Component AComponent) => Borland.Vcl.Classes.TComponentHelper.RemoveFreeNotification((System.ComponentModel.Component)this, AComponent);
-        public virtual System.ComponentModel.Component GetParentComponent() => Borland.Vcl.Classes.TComponentHelper.GetParentComponent((System.ComponentModel.Component)this);
-        public virtual string GetNamePath() => Borland.Vcl.Classes.TComponentHelper.GetNamePath((System.ComponentModel.Component)this);
-        public virtual bool HasParent() => Borland.Vcl.Classes.TComponentHelper.HasParent((System.ComponentModel.Component)this);
-        public void InsertComponent(System.ComponentModel.Component AComponent) => Borland.Vcl.Classes.TComponentHelper.InsertComponent((System.ComponentModel.Component)this, AComponent);
-        public void RemoveComponent(System.ComponentModel.Component AComponent) => Borland.Vcl.Classes.TComponentHelper.RemoveComponent((System.ComponentModel.Component)this, AComponent);
-        public virtual void SetParentComponent(System.ComponentModel.Component Value) => Borland.Vcl.Classes.TComponentHelper.SetParentComponent((System.ComponentModel.Component)this, Value);
-        public void SetSubComponent(bool IsSubComponent) => Borland.Vcl.Classes.TComponentHelper.SetSubComponent((System.ComponentModel.Component)this, IsSubComponent);
-        public virtual bool UpdateAction(Borland.Vcl.Classes.TBasicAction Action) => Borland.Vcl.Classes.TComponentHelper.UpdateAction((System.ComponentModel.Component)this, Action);
-        public bool IsImplementorOf([System.Runtime.InteropServices.In] object I) => Borland.Vcl.Classes.TComponentHelper.IsImplementorOf((System.ComponentModel.Component)this, I);
-        public bool ReferenceInterface([System.Runtime.InteropServices.In] object I, Borland.Vcl.Classes.TOperation Operation) => Borland.Vcl.Classes.TComponentHelper.ReferenceInterface((System.ComponentModel.Component)this, I, Operation);
+        public TLoadableComponent(System.ComponentModel.Component AOwner) => Borland.Vcl.Classes.TComponentHelper.Create(this, AOwner);
+        public void DestroyComponents() => Borland.Vcl.Classes.TComponentHelper.DestroyComponents(this);
+        public void Destroying() => Borland.Vcl.Classes.TComponentHelper.Destroying(this);
+        public virtual bool ExecuteAction(Borland.Vcl.Classes.TBasicAction Action) => Borland.Vcl.Classes.TComponentHelper.ExecuteAction(this, Action);
+        public System.ComponentModel.Component FindComponent([System.Runtime.InteropServices.In] string AName) => Borland.Vcl.Classes.TComponentHelper.FindComponent(this, AName);
+        public void FreeNotification(System.ComponentModel.Component AComponent) => Borland.Vcl.Classes.TComponentHelper.FreeNotification(this, AComponent);
+        public void RemoveFreeNotification(System.ComponentModel.Component AComponent) => Borland.Vcl.Classes.TComponentHelper.RemoveFreeNotification(this, AComponent);
+        public virtual System.ComponentModel.Component GetParentComponent() => Borland.Vcl.Classes.TComponentHelper.GetParentComponent(this);
+        public virtual string GetNamePath() => Borland.Vcl.Classes.TComponentHelper.GetNamePath(this);
+        public virtual bool HasParent() => Borland.Vcl.Classes.TComponentHelper.HasParent(this);
+        public void InsertComponent(System.ComponentModel.Component AComponent) => Borland.Vcl.Classes.TComponentHelper.InsertComponent(this, AComponent);
+        public void RemoveComponent(System.ComponentModel.Component AComponent) => Borland.Vcl.Classes.TComponentHelper.RemoveComponent(this, AComponent);
+        public virtual void SetParentComponent(System.ComponentModel.Component Value) => Borland.Vcl.Classes.TComponentHelper.SetParentComponent(this, Value);
+        public void SetSubComponent(bool IsSubComponent) => Borland.Vcl.Classes.TComponentHelper.SetSubComponent(this, IsSubComponent);
+        public virtual bool UpdateAction(Borland.Vcl.Classes.TBasicAction Action) => Borland.Vcl.Classes.TComponentHelper.UpdateAction(this, Action);
+        public bool IsImplementorOf([System.Runtime.InteropServices.In] object I) => Borland.Vcl.Classes.TComponentHelper.IsImplementorOf(this, I);
+        public bool ReferenceInterface([System.Runtime.InteropServices.In] object I, Borland.Vcl.Classes.TOperation Operation) => Borland.Vcl.Classes.TComponentHelper.ReferenceInterface(this, I, Operation);
         public static void ChangeComponentName(System.ComponentModel.Component Instance, [System.Runtime.InteropServices.In] string NewName) => Borland.Vcl.Classes.TComponentHelper.ChangeComponentName(Instance, NewName);
         public static void SetComponentParent(System.ComponentModel.Component Instance, System.ComponentModel.Component Parent) => Borland.Vcl.Classes.TComponentHelper.SetComponentParent(Instance, Parent);
-        protected internal virtual void AssignTo(System.MarshalByRefObject Dest) => Borland.Vcl.Classes.TPersistentHelper.AssignTo((System.MarshalByRefObject)this, Dest);
+        protected internal virtual void AssignTo(System.MarshalByRefObject Dest) => Borland.Vcl.Classes.TPersistentHelper.AssignTo(this, Dest);
         void Borland.Vcl.Classes.IPersistent.AssignTo(System.MarshalByRefObject Dest) {
             this.AssignTo(Dest);
         }
-        public virtual void Assign(System.MarshalByRefObject Source) => Borland.Vcl.Classes.TPersistentHelper.Assign((System.MarshalByRefObject)this, Source);
-        public virtual Borland.Vcl.Classes.IDesignerNotify GetRootDesigner() => Borland.Vcl.Classes.TPersistentHelper.GetRootDesigner((System.MarshalByRefObject)this);
-        public void Free() => Borland.Delphi.System.TObjectHelper.Free((System.Object)this);
+        public virtual void Assign(System.MarshalByRefObject Source) => Borland.Vcl.Classes.TPersistentHelper.Assign(this, Source);
+        public virtual Borland.Vcl.Classes.IDesignerNotify GetRootDesigner() => Borland.Vcl.Classes.TPersistentHelper.GetRootDesigner(this);
+        public void Free() => Borland.Delphi.System.TObjectHelper.Free(this);
         [return: Borland.Delphi.System.TAliasType(typeof(Borland.Delphi.System.TClass))]
-        public Borland.Delphi.System.ClassReference ClassType() => Borland.Delphi.System.TObjectHelper.ClassType((System.Object)this);
+        public Borland.Delphi.System.ClassReference ClassType() => Borland.Delphi.System.TObjectHelper.ClassType(this);
         public static string ClassName(TLoadableComponent.LoadableComponentMetaclass Self) => Borland.Delphi.System.TObjectHelper.ClassName(Self);
         public static bool ClassNameIs(TLoadableComponent.LoadableComponentMetaclass Self, [System.Runtime.InteropServices.In] string Name) => Borland.Delphi.System.TObjectHelper.ClassNameIs(Self, Name);
         [return: Borland.Delphi.System.TAliasType(typeof(Borland.Delphi.System.TClass))]
@@ -220,8 +220,8 @@ namespace ixteLio {
         public static bool InheritsFrom(TLoadableComponent.LoadableComponentMetaclass Self, Borland.Delphi.System.ClassReference AClass) => Borland.Delphi.System.TObjectHelper.InheritsFrom(Self, AClass);
         public static System.Reflection.MemberInfo MethodAddress(TLoadableComponent.LoadableComponentMetaclass Self, [System.Runtime.InteropServices.In] string AName) => Borland.Delphi.System.TObjectHelper.MethodAddress(Self, AName);
         public static string MethodName(TLoadableComponent.LoadableComponentMetaclass Self, System.Reflection.MemberInfo ACode) => Borland.Delphi.System.TObjectHelper.MethodName(Self, ACode);
-        public object FieldAddress([System.Runtime.InteropServices.In] string AName) => Borland.Delphi.System.TObjectHelper.FieldAddress((System.Object)this, AName);
-        public void Dispatch(ref object Message) => Borland.Delphi.System.TObjectHelper.Dispatch((System.Object)this, ref Message);
+        public object FieldAddress([System.Runtime.InteropServices.In] string AName) => Borland.Delphi.System.TObjectHelper.FieldAddress(this, AName);
+        public void Dispatch(ref object Message) => Borland.Delphi.System.TObjectHelper.Dispatch(this, ref Message);
         /// <summary>
         /// Runs the unit's class constructor before this type is first used, so values shared
         /// through Unit, such as CheckExistingName, are set up by then.
