@@ -320,16 +320,16 @@ namespace ecsnStyleEdit {
     /// Shows Color in the colour box and makes sure the box repaints.
     /// </summary>
     public static void SetColorBox(TColorBox ColorBox, Borland.Vcl.Graphics.TColor Color) {
-      int i;
+      int oldIndex;
       // Before selecting, the object stored for the first item is overwritten with a fixed value.
       ColorBox.Items.set_Objects(0, 65793u);
       // The old index is saved so the code can tell afterwards whether setting Selected moved the
       // selection.
-      i = ColorBox.ItemIndex;
+      oldIndex = ColorBox.ItemIndex;
       ColorBox.Selected = Color;
       // When the index did not change, the box would not repaint on its own. Invalidate forces a
       // redraw so the newly chosen colour becomes visible.
-      if (i == ColorBox.ItemIndex) {
+      if (oldIndex == ColorBox.ItemIndex) {
         ColorBox.Invalidate();
       }
     }
@@ -356,7 +356,7 @@ namespace ecCustDlg {
   public class Unit {
     /// <summary>
     /// Edits a copy of the analyzer's styles in a modal dialog. The changes are copied back into
-    /// Synt only when the dialog returns a result of 1. On any other result Synt is left untouched,
+    /// Synt only when the dialog returns mrOk. On any other result Synt is left untouched,
     /// and the result is returned as false.
     /// </summary>
     public static bool CustomizeHighlightingStyles(TSyntAnalyzer Synt) {
@@ -368,7 +368,7 @@ namespace ecCustDlg {
       try {
         // The dialog works on its own copy, so cancelling never changes the caller's analyzer.
         SyntDlg.FSynt.Assign(Synt);
-        result = (SyntDlg.ShowModal() == 1);
+        result = (SyntDlg.ShowModal() == Borland.Vcl.Controls.Unit.mrOk);
         if (result) {
           // Copying back only after a confirmed close keeps Synt unchanged whenever the dialog is
           // dismissed.
