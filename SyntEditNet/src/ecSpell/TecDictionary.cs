@@ -92,7 +92,7 @@ namespace ecSpell
         /// </summary>
         public virtual void Dispose()
         {
-            object ud;
+            object clients;
 
             if (!Disposed_)
             {
@@ -100,9 +100,9 @@ namespace ecSpell
                     TObjectHelper.Free(FDictionaries.get_Items(i));
 
                 FDictionaries.Free();
-                ud = FClients as object;
-                evriLin.Unit.FreeObject(ref ud);
-                FClients = ud as TList;
+                clients = FClients;
+                evriLin.Unit.FreeObject(ref clients);
+                FClients = clients as TList;
                 base.Dispose();
                 Disposed_ = true;
             }
@@ -113,10 +113,10 @@ namespace ecSpell
         /// </summary>
         public bool Customize()
         {
-            TDictionariesDlg ud = new TDictionariesDlg(null);
-            ud.Dictionary = this;
-            ud.ShowModal();
-            ud.Free();
+            TDictionariesDlg Dlg = new TDictionariesDlg(null);
+            Dlg.Dictionary = this;
+            Dlg.ShowModal();
+            Dlg.Free();
             return true;
         }
 
@@ -133,10 +133,10 @@ namespace ecSpell
             {
                 // Count holds only the extra dictionaries; the skipped and user entries are read
                 // from their own keys.
-                int j = ini.ReadInteger("Dectionaries", "Count", 0);
+                int ExtraCount = ini.ReadInteger("Dectionaries", "Count", 0);
                 ReadDictionary(this, ref ini, S, FSkipped, "SkipDict");
                 ReadDictionary(this, ref ini, S, FUser, "UserDict");
-                for (int k = 1; k <= j; k++)
+                for (int k = 1; k <= ExtraCount; k++)
                     ReadDictionary(this, ref ini, S, null, "Dectionary" + Borland.Vcl.SysUtils.Unit.IntToStr(k));
             }
             finally
