@@ -89,32 +89,32 @@ namespace ecSpell {
     /// whole range and skips word splitting.
     /// </summary>
     protected internal override int ValidateRange([In] string AText, int AStart, int AEnd) {
-      TextPosition b = default(TextPosition);
-      b.AText = AText;
-      b.Count = (AText?.Length ?? 0);
+      TextPosition TextPos = default(TextPosition);
+      TextPos.AText = AText;
+      TextPos.Count = (AText?.Length ?? 0);
       int Result = AEnd;
       // A start past the end of the text has nothing to check, so AEnd comes back unchanged.
-      if (AStart > b.Count) return Result;
+      if (AStart > TextPos.Count) return Result;
       // The end is clamped to one past the last character so the final word is still scanned.
-      if (AEnd > b.Count) AEnd = b.Count + 1;
+      if (AEnd > TextPos.Count) AEnd = TextPos.Count + 1;
       if (FOnCheckText != null) {
         FOnCheckText(this, AText, AStart, AEnd);
         return Result;
       }
       // If the range starts in the middle of a word, the rest of that word is skipped so a partial
       // word is never checked.
-      if (AStart > 1 && IsWordChar(AText[AStart - 1 - 1])) SkipWord(this, ref b, ref AStart, true);
-      SkipWord(this, ref b, ref AStart, false);
+      if (AStart > 1 && IsWordChar(AText[AStart - 1 - 1])) SkipWord(this, ref TextPos, ref AStart, true);
+      SkipWord(this, ref TextPos, ref AStart, false);
       // Each pass takes one word run, checks it, and then skips the non-word characters that
       // follow.
       if (AStart < AEnd) do {
         int iWord;
         iWord = AStart;
-        SkipWord(this, ref b, ref iWord, true);
-        if (iWord > AStart) CheckRange(ref b, this, AStart, iWord - AStart);
+        SkipWord(this, ref TextPos, ref iWord, true);
+        if (iWord > AStart) CheckRange(ref TextPos, this, AStart, iWord - AStart);
         else iWord++;
         AStart = iWord;
-        SkipWord(this, ref b, ref AStart, false);
+        SkipWord(this, ref TextPos, ref AStart, false);
       } while (AStart < AEnd);
       // Returns the 1-based position where scanning stopped, minus one. This can go past AEnd when
       // the last word runs over it.
@@ -141,14 +141,14 @@ namespace ecSpell {
     /// </summary>
     protected internal int RemoveErrors([In] string AWord) {
       TRange Range;
-      int i, Cnt, Result = 0;
+      int i, TextLen, Result = 0;
       if (Editor != null) {
-        Cnt = this.Editor.Lines.TextLength();
+        TextLen = this.Editor.Lines.TextLength();
         for (i = FRanges.Count - 1; i >= 0; i--) {
           Range = FRanges[i];
           // Range positions are 0-based, so one is added for the 1-based WStrCopy. Ranges that
           // start at or past the text length are skipped.
-          if (Range.StartPos < Cnt && Borland.Delphi.System.Unit.WStrCmp(
+          if (Range.StartPos < TextLen && Borland.Delphi.System.Unit.WStrCmp(
             Borland.Delphi.System.Unit.WStrCopy(Editor.Lines.FText, Range.StartPos + 1, Range.EndPos - Range.StartPos), AWord) == 0) {
             FRanges.Delete(i);
             Result++;
@@ -163,20 +163,20 @@ namespace ecSpell {
     /// dictionary. A special dictionary counts only when it holds words.
     /// </summary>
     protected internal bool GetCanCheck() {
-      int i, j;
+      int LastIdx, j;
       bool Result = Editor != null;
       if (Result) {
         Result = (FOnCheckText != null || FOnCheckWord != null);
         if (!Result && FDictionary != null) {
-          j = 0; i = FDictionary.Count - 1;
-          if (i >= j) do {
+          j = 0; LastIdx = FDictionary.Count - 1;
+          if (LastIdx >= j) do {
             if (FDictionary[j].Active) {
               if (!FDictionary.IsSpecial(FDictionary[j]) || FDictionary[j].Words.Count > 0) {
                 Result = true;
                 break;
               }
             }
-          } while (j++ != i);
+          } while (j++ != LastIdx);
         }
       }
       return Result;
@@ -224,11 +224,11 @@ namespace ecSpell {
     // Constructors
 
     public TecSpellChecker(Component AOwner): base(AOwner) {
-      // Errors are shown by a wavy bottom border drawn in colour value 255 over the background
-      // value set below; the text format itself is not changed.
+      // Errors are shown by a wavy bottom border drawn in clRed over the clNone background set
+      // below; the text format itself is not changed.
       Style.FormatType = ixteLio.TFormatType.ftBackGround;
-      Style.BgColor = (Borland.Vcl.Graphics.TColor)536870911;
-      Style.BorderColorBottom = (Borland.Vcl.Graphics.TColor)255;
+      Style.BgColor = Borland.Vcl.Graphics.TColor.clNone;
+      Style.BorderColorBottom = Borland.Vcl.Graphics.TColor.clRed;
       Style.BorderTypeBottom = ixteLio.TBorderLineType.blWavyLine;
     }
 
