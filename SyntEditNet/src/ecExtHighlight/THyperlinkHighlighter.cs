@@ -35,20 +35,20 @@ namespace ecExtHighlight
 
         protected internal override bool HandleMouse(TMouseButton Button, TShiftState Shift, int X, int Y)
         {
-            // Bit 4 of the shift state is tested as the Ctrl modifier; a plain click falls through
-            // and only returns false.
-            if (FActive && ((int)Shift & 4) != 0)
+            // The ssCtrl bit of the shift state is tested as the Ctrl modifier; a plain click falls
+            // through and only returns false.
+            if (FActive && ((int)Shift & (int)TShiftState.ssCtrl) != 0)
             {
                 // Looks up the link under the caret position, not under X and Y, so the caret must
                 // already sit on the link when the click arrives.
-                int j = FRanges.RangeAt(Editor.CaretStrPos);
-                if (j != -1)
+                int RangeIdx = FRanges.RangeAt(Editor.CaretStrPos);
+                if (RangeIdx != -1)
                 {
-                    var HyperlinkRange = FRanges[j] as THyperlinkRange;
+                    var HyperlinkRange = FRanges[RangeIdx] as THyperlinkRange;
                     // A range whose rule has no shell command keeps an empty command, and clicking
                     // it does nothing.
                     if (!string.IsNullOrEmpty(HyperlinkRange.FShellCommand))
-                        Borland.Vcl.ShellAPI.Unit.ShellExecute(((TWinControl)Borland.Vcl.Forms.Unit.Application.MainForm).Handle, "open", HyperlinkRange.FShellCommand, "", "", 1);
+                        Borland.Vcl.ShellAPI.Unit.ShellExecute(Borland.Vcl.Forms.Unit.Application.MainForm.Handle, "open", HyperlinkRange.FShellCommand, "", "", 1);
                 }
             }
 
@@ -87,12 +87,12 @@ namespace ecExtHighlight
         {
             FRules = new THyperlinkRuleCollection(this);
             this.Style.FormatType = ixteLio.TFormatType.ftFontAttr;
-            this.Style.BgColor = (TColor)536870911;
-            this.Style.Font.Color = (TColor)16711680;
-            this.Style.Font.Style = (TFontStyles)4;
-            // Default rules are added only when component state bit 16 is set; otherwise the rule
-            // list starts empty.
-            if (((int)TComponentHelper.get_ComponentState(this) & 16) != 0) CreateStandardRules();
+            this.Style.BgColor = TColor.clNone;
+            this.Style.Font.Color = TColor.clBlue;
+            this.Style.Font.Style = TFontStyles.fsUnderline;
+            // Default rules are added only when csDesigning is in the component state; otherwise
+            // the rule list starts empty.
+            if (((int)TComponentHelper.get_ComponentState(this) & (int)TComponentState.csDesigning) != 0) CreateStandardRules();
         }
         public override void Dispose()
         {
