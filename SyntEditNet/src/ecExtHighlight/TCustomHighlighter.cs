@@ -213,10 +213,10 @@ namespace ecExtHighlight {
 							// The linear scan moves in steps of at most FProcessDelta characters
 							// and is clamped to the text length. Positions passed to ValidateRange
 							// are 1-based, so add 1.
-							int L = FCheckPos + FProcessDelta;
-							if (L > Editor.Lines.TextLength())
-								L = Editor.Lines.TextLength();
-							FCheckPos = ValidateRange(Editor.Lines.FText, FCheckPos + 1, L + 1);
+							int scanEnd = FCheckPos + FProcessDelta;
+							if (scanEnd > Editor.Lines.TextLength())
+								scanEnd = Editor.Lines.TextLength();
+							FCheckPos = ValidateRange(Editor.Lines.FText, FCheckPos + 1, scanEnd + 1);
 						}
 						// Pumping messages between slices keeps the editor responsive, but it lets
 						// edits run TextChanged in the middle of this loop. FChecking stops
@@ -343,14 +343,14 @@ namespace ecExtHighlight {
 		public void Free() { TObjectHelper.Free(this); }
 		[return: TAliasType(typeof(TClass))]
 		public ClassReference ClassType() { return TObjectHelper.ClassType(this); }
-		public static string ClassName(HighlighterClass Self) { return TObjectHelper.ClassName((ClassReference)Self); }
-		public static bool ClassNameIs(HighlighterClass Self, [In] string Name) { return TObjectHelper.ClassNameIs((ClassReference)Self, Name); }
+		public static string ClassName(HighlighterClass Self) { return TObjectHelper.ClassName(Self); }
+		public static bool ClassNameIs(HighlighterClass Self, [In] string Name) { return TObjectHelper.ClassNameIs(Self, Name); }
 		[return: TAliasType(typeof(TClass))]
-		public static ClassReference ClassParent(HighlighterClass Self) { return TObjectHelper.ClassParent((ClassReference)Self); }
-		public static Type ClassInfo(HighlighterClass Self) { return TObjectHelper.ClassInfo((ClassReference)Self); }
-		public static bool InheritsFrom(HighlighterClass Self, ClassReference AClass) { return TObjectHelper.InheritsFrom((ClassReference)Self, AClass); }
-		public static System.Reflection.MemberInfo MethodAddress(HighlighterClass Self, [In] string AName) { return TObjectHelper.MethodAddress((ClassReference)Self, AName); }
-		public static string MethodName(HighlighterClass Self, System.Reflection.MemberInfo ACode) { return TObjectHelper.MethodName((ClassReference)Self, ACode); }
+		public static ClassReference ClassParent(HighlighterClass Self) { return TObjectHelper.ClassParent(Self); }
+		public static Type ClassInfo(HighlighterClass Self) { return TObjectHelper.ClassInfo(Self); }
+		public static bool InheritsFrom(HighlighterClass Self, ClassReference AClass) { return TObjectHelper.InheritsFrom(Self, AClass); }
+		public static System.Reflection.MemberInfo MethodAddress(HighlighterClass Self, [In] string AName) { return TObjectHelper.MethodAddress(Self, AName); }
+		public static string MethodName(HighlighterClass Self, System.Reflection.MemberInfo ACode) { return TObjectHelper.MethodName(Self, ACode); }
 		public object FieldAddress([In] string AName) { return TObjectHelper.FieldAddress(this, AName); }
 		public void Dispatch(ref object Message) { TObjectHelper.Dispatch(this, ref Message); }
 
