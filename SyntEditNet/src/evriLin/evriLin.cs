@@ -102,9 +102,9 @@ namespace evriLin {
         protected internal override void Put(int Index, [In] string S) {
             // The line is replaced in place at its start offset; its break stays because only
             // LineLength characters are deleted.
-            int I = (int)FLines[Index];
-            DeleteTxt(I, LineLength(Index));
-            InsertTxt(S, I);
+            int lineStart = (int)FLines[Index];
+            DeleteTxt(lineStart, LineLength(Index));
+            InsertTxt(S, lineStart);
         }
         /// <summary>
         /// Replacing the whole text reports position -1, meaning listeners should treat everything
@@ -237,15 +237,15 @@ namespace evriLin {
         // AddStrings
         public override void AddStrings(TStrings Strings) {
             if (Strings.Count == 0) return;
-            int sz = FText?.Length ?? 0;
-            int n = GetCount();
+            int oldLen = FText?.Length ?? 0;
+            int lineCount = GetCount();
             // Closes an unterminated last line so the appended text starts on a new line.
-            if ((n > 0) && IsNullEnd()) FText += "\r\n";
-            int i = Count;
+            if ((lineCount > 0) && IsNullEnd()) FText += "\r\n";
+            int oldCount = Count;
             FText += Strings.Text;
             UpdateLines();
             // Reports the appended span and how many lines were gained.
-            Changed(sz, (FText?.Length ?? 0) - sz, Count - i);
+            Changed(oldLen, (FText?.Length ?? 0) - oldLen, Count - oldCount);
         }
         // LoadFromStream
         /// <summary>
@@ -290,8 +290,8 @@ namespace evriLin {
         // InsertTxt
         public void InsertTxt([In] string s, int Pos)
         {
-            int sl, i, j;
-            int n = FLines.Count;
+            int sl, nextLine, j;
+            int oldLineCount = FLines.Count;
             // Round-tripping through a caret clamps Pos into a valid line and column, so text past
             // a line's end goes before its break.
             TPoint p = StrToCaret(Pos);
@@ -301,47 +301,47 @@ namespace evriLin {
             if (FLines.Count == 0)
                 UpdateLines();
             else {
-                TList tmp = new TList();
+                TList insStarts = new TList();
                 try {
-                    GetLines(s, tmp);
-                    i = p.Y + 1;
+                    GetLines(s, insStarts);
+                    nextLine = p.Y + 1;
                     // Every line starting after the insertion line shifts by the inserted length;
                     // walking downward keeps indices stable.
-                    for (j = FLines.Count - 1; j >= i; j--)
+                    for (j = FLines.Count - 1; j >= nextLine; j--)
                         FLines[j] = (int)FLines[j] + sl;
-                    FLines.Capacity = FLines.Count + tmp.Count;
-                    // Entry 0 of tmp is the insertion line itself, which already exists, so only
+                    FLines.Capacity = FLines.Count + insStarts.Count;
+                    // Entry 0 of insStarts is the insertion line itself, which already exists, so only
                     // the breaks inside s add starts.
-                    for (j = 1; j <= tmp.Count - 1; j++)
-                        InsertLineStart(this, p.Y + j, (int)FLines[p.Y] + p.X + (int)tmp[j]);
+                    for (j = 1; j <= insStarts.Count - 1; j++)
+                        InsertLineStart(this, p.Y + j, (int)FLines[p.Y] + p.X + (int)insStarts[j]);
                     // GetLines adds no start after a trailing break, so a new line beginning right
                     // after s is added here.
-                    if (sl > 0 && Unit.IsLineBreak(s[sl - 1])) InsertLineStart(this, p.Y + tmp.Count, (int)FLines[p.Y] + p.X + sl);
+                    if (sl > 0 && Unit.IsLineBreak(s[sl - 1])) InsertLineStart(this, p.Y + insStarts.Count, (int)FLines[p.Y] + p.X + sl);
                 } finally {
-                    tmp.Free();
+                    insStarts.Free();
                 }
             }
             // The third argument is the net number of lines added.
-            Changed(Pos, sl, FLines.Count - n);
+            Changed(Pos, sl, FLines.Count - oldLineCount);
         }
         // DeleteTxt
         public void DeleteTxt(int Pos, int Count)
         {
-            int i, j;
-            int n = FLines.Count;
+            int lineStart, j;
+            int oldLineCount = FLines.Count;
             TPoint p = StrToCaret(Pos);
             // DeleteStr is one-based, hence Pos + 1.
             Unit.DeleteStr(ref FText, Pos + 1, Count);
             for (j = FLines.Count - 1; j >= p.Y + 1; j--) {
-                i = (int)FLines[j];
+                lineStart = (int)FLines[j];
                 // Line starts inside or right at the end of the deleted span disappear with the
                 // text; later ones shift left by Count.
-                if (i <= (Pos + Count))
+                if (lineStart <= (Pos + Count))
                     FLines.Delete(j);
                 else
-                    FLines[j] = i - Count;
+                    FLines[j] = lineStart - Count;
             }
-            Changed(Pos, -Count, FLines.Count - n);
+            Changed(Pos, -Count, FLines.Count - oldLineCount);
         }
         // SubString
         public string SubString(int Pos, int Count) => Borland.Delphi.System.Unit.Copy(FText, Pos, Count);
