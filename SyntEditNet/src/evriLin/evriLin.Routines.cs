@@ -147,31 +147,31 @@ namespace evriLin
             // A negative remaining size produces an empty buffer.
             Size = (int)(Stream.Size - Stream.Position);
             {
-                var rhs = Buffer;
-                int count = Size;
+                var oldBuffer = Buffer;
+                int newLen = Size;
 
                 if (Size < 0)
                 {
-                    count = 0;
+                    newLen = 0;
                 }
 
-                var dest = new byte[count];
+                var newBuffer = new byte[newLen];
 
-                if (Size > 0 && rhs != null)
+                if (Size > 0 && oldBuffer != null)
                 {
-                    int n = rhs.Length;
+                    int copyLen = oldBuffer.Length;
 
-                    if (n > Size)
+                    if (copyLen > Size)
                     {
-                        n = Size;
+                        copyLen = Size;
                     }
 
-                    if (n > 0)
+                    if (copyLen > 0)
                     {
-                        Array.Copy(rhs, dest, n);
+                        Array.Copy(oldBuffer, newBuffer, copyLen);
                     }
                 }
-                Buffer = dest;
+                Buffer = newBuffer;
             }
             Stream.Read(ref Buffer, Size);
             Text = Encoding.GetString(Buffer, 0, Buffer?.Length ?? 0);
@@ -302,9 +302,9 @@ namespace evriLin
 
         public static bool CompStr(string S1, string S2, [System.Runtime.InteropServices.DefaultParameterValue(true)] bool NoCase)
         {
-            // CompareStringW returns 2 for equal strings; flag 1 ignores case and 2048 is the
-            // locale argument passed.
-            return Borland.Vcl.Windows.Unit.CompareStringW(2048, NoCase ? 1U : 0, S1, -1, S2, -1) == 2;
+            // CompareStringW returns 2 for equal strings; flag NORM_IGNORECASE ignores case and 2048
+            // is the locale argument passed.
+            return Borland.Vcl.Windows.Unit.CompareStringW(2048, NoCase ? Borland.Vcl.Windows.Unit.NORM_IGNORECASE : 0, S1, -1, S2, -1) == 2;
         }
 
         /// <summary>
@@ -407,31 +407,31 @@ namespace evriLin
                             k_result = (int)Borland.Vcl.Windows.Unit.GlobalSize(H);
                             if (k_result > Size) k_result = Size;
                             {
-                                var rhs = Buffer;
-                                int count = Size;
+                                var oldBuffer = Buffer;
+                                int newLen = Size;
 
                                 if (Size < 0)
                                 {
-                                    count = 0;
+                                    newLen = 0;
                                 }
 
-                                var dest = new byte[count];
+                                var newBuffer = new byte[newLen];
 
-                                if (Size > 0 && rhs != null)
+                                if (Size > 0 && oldBuffer != null)
                                 {
-                                    int n = rhs.Length;
+                                    int copyLen = oldBuffer.Length;
 
-                                    if (n > Size)
+                                    if (copyLen > Size)
                                     {
-                                        n = Size;
+                                        copyLen = Size;
                                     }
 
-                                    if (n > 0)
+                                    if (copyLen > 0)
                                     {
-                                        Array.Copy(rhs, dest, n);
+                                        Array.Copy(oldBuffer, newBuffer, copyLen);
                                     }
                                 }
-                                Buffer = dest;
+                                Buffer = newBuffer;
                             }
                             // Buffer is the caller's variable, sized to Size, and receives the data.
                             Marshal.Copy(P, Buffer, 0, k_result);
@@ -504,27 +504,25 @@ namespace evriLin
 
             try
             {
-                var rhs = B;
-                int count = 1;
+                var oldBuffer = B;
+                var newBuffer = new byte[1];
 
-                var dest = new byte[count];
-
-                if (rhs != null)
+                if (oldBuffer != null)
                 {
-                    int n = rhs.Length;
+                    int copyLen = oldBuffer.Length;
 
-                    if (n > 1)
+                    if (copyLen > 1)
                     {
-                        n = 1;
+                        copyLen = 1;
                     }
 
-                    if (n > 0)
+                    if (copyLen > 0)
                     {
-                        Array.Copy(rhs, dest, n);
+                        Array.Copy(oldBuffer, newBuffer, copyLen);
                     }
                 }
 
-                B = dest;
+                B = newBuffer;
                 if (GetClipboardToBuffer(CF_BLOCKTYPE, ref B, 1) == 1)
                     k_result = B[0];
                 else
@@ -557,27 +555,25 @@ namespace evriLin
 
             try
             {
-                var rhs = B;
-                int count = 1;
+                var oldBuffer = B;
+                var newBuffer = new byte[1];
 
-                var dest = new byte[count];
-
-                if (rhs != null)
+                if (oldBuffer != null)
                 {
-                    int n = rhs.Length;
+                    int copyLen = oldBuffer.Length;
 
-                    if (n > 1)
+                    if (copyLen > 1)
                     {
-                        n = 1;
+                        copyLen = 1;
                     }
 
-                    if (n > 0)
+                    if (copyLen > 0)
                     {
-                        Array.Copy(rhs, dest, n);
+                        Array.Copy(oldBuffer, newBuffer, copyLen);
                     }
                 }
 
-                B = dest;
+                B = newBuffer;
                 B[0] = BlockType;
                 SetClipboardFromBuffer(CF_BLOCKTYPE, B, 1);
             }
