@@ -54,19 +54,19 @@ namespace ecPropManager
 		if (Source != null)
 			try 
 			{
-				int I, Key;
+				int BracketPos, Key;
 				string NewProp = Prop;
-				I = Borland.Delphi.System.Unit.Pos("[", Prop);
-				if (I > 0)
+				BracketPos = Borland.Delphi.System.Unit.Pos("[", Prop);
+				if (BracketPos > 0)
 				{
 					// The index text lies between "[" and the final character, which is taken to
 					// be "]"; text that is not a number throws and ends with null.
-					Key = Borland.Vcl.SysUtils.Unit.StrToInt(Copy(Prop, I + 1, Prop.Length - I - 1));
-					NewProp = Copy(Prop, 1, I - 1);
+					Key = Borland.Vcl.SysUtils.Unit.StrToInt(Copy(Prop, BracketPos + 1, Prop.Length - BracketPos - 1));
+					NewProp = Copy(Prop, 1, BracketPos - 1);
 				}
 				else
 				Key = -1;
-				MemberInfo pi = TypInfo.Unit.GetPropInfo(Source, NewProp, (TypInfo.TTypeKinds) (1 << (int) TypInfo.TTypeKind.tkClass));
+				MemberInfo pi = TypInfo.Unit.GetPropInfo(Source, NewProp, TypInfo.TTypeKinds.tkClass);
 				if ((pi != null) && (TypeKind(pi) == TypInfo.TTypeKind.tkClass))
 				{
 					Result = TypInfo.Unit.GetOrdProp(Source, NewProp);
@@ -115,31 +115,31 @@ namespace ecPropManager
 	/// </summary>
 	public static object ExtractObject(object Source, Component Root, ref string Path, bool WithProp)
 	{
-		PropertyWalkState b = new PropertyWalkState();
-		b.Root = Root;
-		b.Source = Source;
-		b.IsFirst = true;
+		PropertyWalkState Walk = new PropertyWalkState();
+		Walk.Root = Root;
+		Walk.Source = Source;
+		Walk.IsFirst = true;
 		int P = Borland.Delphi.System.Unit.Pos(".", Path);
 		object Result;
 		if (P > 0)
 			do
 			{
-				Result = ResolvePathSegment(ref b, Copy(Path, 1, P - 1));
+				Result = ResolvePathSegment(ref Walk, Copy(Path, 1, P - 1));
 				if (Result == null) 
 					return Result;
-				b.IsFirst = false;
-				b.Source = Result;
+				Walk.IsFirst = false;
+				Walk.Source = Result;
 				Path = Copy(Path, P + 1, Path.Length - P);
 				P = Borland.Delphi.System.Unit.Pos(".", Path);
 			}
 			while (P > 0);
 		if (string.IsNullOrEmpty(Path) || WithProp)
-			Result = b.Source;
+			Result = Walk.Source;
 		else
 		{
-			Result = ResolvePathSegment(ref b, Path);
+			Result = ResolvePathSegment(ref Walk, Path);
 			if (Result == null)
-				Result = b.Source;
+				Result = Walk.Source;
 			else
 				Path = "";
 		}
@@ -153,7 +153,7 @@ namespace ecPropManager
 	/// </summary>
 	private static void WriteProperties(ref StringListHolder b, object AObj, string /*In*/ BaseName)
 	{
-		int J, I, K, M;
+		int PropStop, I, K, LineStop;
 		MemberInfo[] PropList = TypInfo.Unit.GetPropList(AObj);
 		int PropCount;
 		if (PropList == null)
@@ -164,13 +164,11 @@ namespace ecPropManager
 		{
 			PropCount = PropList.Length;
 		}
-		int _PropCount = PropCount;
-		int StartValue_i = 0;
-		J = _PropCount - 1;
-		I = StartValue_i;
-		if (J >= I)
+		PropStop = PropCount - 1;
+		I = 0;
+		if (PropStop >= I)
 		{
-			J = J + 1;
+			PropStop = PropStop + 1;
 			do
 			{
 				string p = PropList[I].Name;
@@ -188,12 +186,11 @@ namespace ecPropManager
 						if ((pobj != null) && (pobj is TStrings))
 						{
 							Strings = (TStrings) pobj;
-							int StartValue = 0;
-							M = Strings.Count - 1;
-							K = StartValue;
-							if (M >= K)
+							LineStop = Strings.Count - 1;
+							K = 0;
+							if (LineStop >= K)
 							{
-								M = M + 1;
+								LineStop = LineStop + 1;
 								do
 								{
 									if (K > 0)
@@ -201,7 +198,7 @@ namespace ecPropManager
 									Value += Strings.get_Strings(K);
 									K += 1;
 								}
-								while (K != M);
+								while (K != LineStop);
 							}
 						}
 						break;
@@ -213,7 +210,7 @@ namespace ecPropManager
 					b.List.Add(BaseName + p + "=" + Value);
 				I += 1;
 			}
-			while (I != J);
+			while (I != PropStop);
 		}
 	}
 
@@ -224,13 +221,12 @@ namespace ecPropManager
 	/// </summary>
 	private static void WriteChildComponents(ref StringListHolder b, Component Root, string BaseName)
 	{
-		int J = 0;
 		Component Comp;
-		int I = TComponentHelper.get_ComponentCount(Root) - 1;
-		int K = J;
-		if (I >= K)
+		int CompStop = TComponentHelper.get_ComponentCount(Root) - 1;
+		int K = 0;
+		if (CompStop >= K)
 		{
-			I++;
+			CompStop++;
 			do
 			{
 				Comp = TComponentHelper.get_Components(Root, K);
@@ -242,7 +238,7 @@ namespace ecPropManager
 				}
 				K++;
 			}
-			while (K != I);
+			while (K != CompStop);
 		}
 	}
 
@@ -252,13 +248,13 @@ namespace ecPropManager
 	/// </summary>
 	public static void AddLocalizableProps(object Obj, TStrings List)
 	{
-		StringListHolder b = new StringListHolder();
-		b.List = List;
-		b.List.Add("[" + TObjectHelper.ClassName(Obj) + "]");
-		string n1 = TObjectHelper.ClassName(Obj) + ".";
-		WriteProperties(ref b, Obj, n1);
+		StringListHolder Holder = new StringListHolder();
+		Holder.List = List;
+		Holder.List.Add("[" + TObjectHelper.ClassName(Obj) + "]");
+		string BaseName = TObjectHelper.ClassName(Obj) + ".";
+		WriteProperties(ref Holder, Obj, BaseName);
 		if (Obj is Component)
-			WriteChildComponents(ref b, (Component) Obj, n1);
+			WriteChildComponents(ref Holder, (Component) Obj, BaseName);
 	}
 
 	internal static TList ecLocalizers = null;
@@ -268,23 +264,23 @@ namespace ecPropManager
 	/// </summary>
 	public static bool LocalizeObject(object Obj)
 	{
-		int I, J;
+		int LastIndex, Index;
 		bool Result = false;
 		if (ecLocalizers != null)
 		{
-			J = 0;
-			I = ecLocalizers.Count - 1;
-		if (J <= I) 
-		for(;;J++)
+			Index = 0;
+			LastIndex = ecLocalizers.Count - 1;
+		if (Index <= LastIndex) 
+		for(;;Index++)
 			{
-				if (((TecLocalizer) ecLocalizers.get_Items(J)).Enabled)
+				if (((TecLocalizer) ecLocalizers.get_Items(Index)).Enabled)
 				{
-					if (!((TecLocalizer) ecLocalizers.get_Items(J)).LocalizeObject(Obj) && !Result)
+					if (!((TecLocalizer) ecLocalizers.get_Items(Index)).LocalizeObject(Obj) && !Result)
 						Result = false;
 					else
 						Result = true;
 				}
-		if (J == I) break;
+		if (Index == LastIndex) break;
 				} 
 		}
 		return Result;
