@@ -214,7 +214,7 @@ namespace ecPropManager
 
 			protected internal virtual void UpdateRegistry(bool Register, [In] string ClassID, [In] string ProgID)
 			{
-				TComponentHelper.UpdateRegistry((ClassReference)this, Register, ClassID, ProgID);
+				TComponentHelper.UpdateRegistry(this, Register, ClassID, ProgID);
 			}
 		} /* TecLocalizer.LocalizerClass */
 
@@ -223,7 +223,7 @@ namespace ecPropManager
 		{
 			// The new text is copied rather than stored by reference, so the caller keeps
 			// ownership of Value. The copy fires OnChange and rebuilds the lookup.
-			FProperties.Assign((MarshalByRefObject)Value);
+			FProperties.Assign(Value);
 		}
 
 		/// <summary>
