@@ -234,19 +234,17 @@ namespace ecPropManager
 		internal void ClearCls()
 		{
 			int i;
-			int b;
-			int Temp_4;
-			Temp_4 = 0;
-			b = FClasses.Count - 1;
-			i = Temp_4;
-			if (b >= i)
+			int stop;
+			stop = FClasses.Count - 1;
+			i = 0;
+			if (stop >= i)
 			{
-				b++;
+				stop++;
 				do
 				{
 					TObjectHelper.Free(FClasses.get_Objects(i));
 					i++;
-				} while (i != b);
+				} while (i != stop);
 			}
 			FClasses.Clear();
 		}
@@ -260,18 +258,17 @@ namespace ecPropManager
 		{
 			int i;
 			int j;
-			int k;
-			string m;
+			int stop;
+			string classKey;
 			string s;
 			// Must run before the rebuild; otherwise the old inner lists would be orphaned and
 			// stale entries would linger beside new ones.
 			ClearCls();
-			const int a = 0;
-			k = FProperties.Count - 1;
-			i = a;
-			if (k >= i)
+			stop = FProperties.Count - 1;
+			i = 0;
+			if (stop >= i)
 			{
-				k = k + 1;
+				stop = stop + 1;
 				do
 				{
 					s = FProperties.get_Strings(i);
@@ -342,7 +339,7 @@ namespace ecPropManager
 								{
 									// The class key is upper-cased, so matching against component
 									// class names in LocalizeObject ignores case.
-									m = SysUtils.Unit.UpperCase(SystemUnit.__n96faef23f3f411bd0cf79c45(s
+									classKey = SysUtils.Unit.UpperCase(SystemUnit.__n96faef23f3f411bd0cf79c45(s
 										, 1
 										, j - 1
 									));
@@ -354,9 +351,9 @@ namespace ecPropManager
 									// search. Each class key appears once, and repeated entries
 									// for the same class collect in one inner list in their
 									// original order.
-									j = FClasses.IndexOf(m);
+									j = FClasses.IndexOf(classKey);
 									if (j == -1)
-										j = FClasses.AddObject(m
+										j = FClasses.AddObject(classKey
 											, new TStringList()
 										);
 									(FClasses.get_Objects(j) as TStringList).Add(s);
@@ -367,7 +364,7 @@ namespace ecPropManager
 						}
 					}
 					i = i + 1;
-				} while (i != k);
+				} while (i != stop);
 			}
 
 		}
@@ -435,28 +432,25 @@ namespace ecPropManager
 		{
 			int i, k;
 			Component com;
-			bool bool_;
-			int Temp_8;
-			int Temp_9;
-			string s, s_;
-			object var_;
-			TStrings ts, ts_;
-			int Temp_10;
-			int Temp_11;
-			int Temp_12;
-			bool_ = false;
+			bool result;
+			int compStop;
+			string s, value;
+			object target;
+			TStrings entries, lines;
+			int lineStop;
+			int j;
+			result = false;
 			if (Obj is Component)
 				com = Obj as Component;
 			else
 				com = null;
 			if (com != null)
 			{
-				Temp_8 = 0;
-				Temp_9 = TComponentHelper.get_ComponentCount(com) - 1;
-				i = Temp_8;
-				if (Temp_9 >= i)
+				compStop = TComponentHelper.get_ComponentCount(com) - 1;
+				i = 0;
+				if (compStop >= i)
 				{
-					Temp_9 = Temp_9 + 1;
+					compStop = compStop + 1;
 					do
 					{
 						// Only owned components whose upper-cased class name has a key are
@@ -470,7 +464,7 @@ namespace ecPropManager
 							);
 						}
 						i = i + 1;
-					} while (i != Temp_9);
+					} while (i != compStop);
 				}
 			}
 			// The class key is looked up after the children are processed. Entries for the object
@@ -480,26 +474,25 @@ namespace ecPropManager
 				);
 			if (k != -1)
 			{
-				ts = FClasses.get_Objects(k) as TStrings;
+				entries = FClasses.get_Objects(k) as TStrings;
 				// The charset is applied only when the object's class has entries, even if none of
 				// them end up valid.
 				SetObjCharset(Obj);
-				Temp_12 = 0;
-				Temp_10 = ts.Count - 1;
-				Temp_11 = Temp_12;
-				if (Temp_10 >= Temp_11)
+				lineStop = entries.Count - 1;
+				j = 0;
+				if (lineStop >= j)
 				{
-					Temp_10++;
+					lineStop++;
 					do
 					{
-						s = ts.get_Strings(Temp_11);
+						s = entries.get_Strings(j);
 						k = SystemUnit.Pos("=", s);
 						// k > 1 requires a non-empty property path before the first "=".
 						// Everything after that "=" is the value, so the value may itself contain
 						// "=". For example, "Caption=A=B" yields path "Caption" and value "A=B".
 						if (k > 1)
 						{
-							s_ = SystemUnit.__n96faef23f3f411bd0cf79c45(s
+							value = SystemUnit.__n96faef23f3f411bd0cf79c45(s
 								, k + 1
 								, (s == null ? 0 : s.Length)
 								- k
@@ -510,12 +503,12 @@ namespace ecPropManager
 							);
 							// s holds the property path and is passed by reference. After the call
 							// it names the final property on the object that was returned.
-							var_ = Unit.ExtractObject(Obj
+							target = Unit.ExtractObject(Obj
 								, com
 								, ref s
 								, true
 							);
-							if (var_ != null)
+							if (target != null)
 							{
 								try
 								{
@@ -523,27 +516,27 @@ namespace ecPropManager
 									// The value is split on "|", so "One|Two|Three" gives three
 									// lines. A trailing "|" adds no empty last line, but an empty
 									// part between two bars adds an empty line.
-									if (var_ is TStrings)
+									if (target is TStrings)
 									{
-										ts_ = var_ as TStrings;
+										lines = target as TStrings;
 										// BeginUpdate and EndUpdate bracket the refill so
 										// listeners see one change. The finally block keeps the
 										// update count balanced if Add throws.
-										ts_.BeginUpdate();
-										ts_.Clear();
+										lines.BeginUpdate();
+										lines.Clear();
 										try
 										{
 											do
 											{
-												k = SystemUnit.Pos("|", s_);
+												k = SystemUnit.Pos("|", value);
 												if (k > 0)
 												{
-													ts_.Add(SystemUnit.__n96faef23f3f411bd0cf79c45(s_
+													lines.Add(SystemUnit.__n96faef23f3f411bd0cf79c45(value
 														, 1
 														, k - 1
 													)
 													);
-													SystemUnit.__n69a0037439630d3c9fbaef53(ref s_
+													SystemUnit.__n69a0037439630d3c9fbaef53(ref value
 													, 1
 													, k
 													);
@@ -551,24 +544,24 @@ namespace ecPropManager
 											} while (k != 0);
 											// Whatever follows the last "|" becomes the final
 											// line. An empty value leaves the list cleared.
-											if (!string.IsNullOrEmpty(s_))
-												ts_.Add(s_);
+											if (!string.IsNullOrEmpty(value))
+												lines.Add(value);
 										}
 
 										finally
 										{
-											ts_.EndUpdate();
+											lines.EndUpdate();
 										}
 									}
 									else
-										TypInfo.Unit.SetPropValue(var_
+										TypInfo.Unit.SetPropValue(target
 											, s
-											, s_
+											, value
 										);
 									// Only reached when the assignment did not throw. A failing
 									// entry leaves the result untouched and the loop continues
 									// with the next entry.
-									bool_ = true;
+									result = true;
 								}
 
 								catch (Exception e)
@@ -581,11 +574,11 @@ namespace ecPropManager
 								}
 							}
 						}
-						Temp_11 = Temp_11 + 1;
-					} while (Temp_11 != Temp_10);
+						j = j + 1;
+					} while (j != lineStop);
 				}
 			}
-			return bool_;
+			return result;
 		}
 
 		[Browsable(true)]
@@ -1063,25 +1056,23 @@ namespace ecPropManager
 		/// </summary>
 		private static void SetControlCharset([In] TecLocalizer Self, TControl Control)
 		{
-			int i, j;
-			int Temp_13;
+			int stop, j;
 			Control.Font.Charset = Self.FCharset;
 			if (Control is TWinControl)
 			{
 				TWinControl wc = (TWinControl)Control;
-				Temp_13 = 0;
-				i = wc.ControlCount - 1;
-				j = Temp_13;
-				if (i >= j)
+				stop = wc.ControlCount - 1;
+				j = 0;
+				if (stop >= j)
 				{
-					i++;
+					stop++;
 					do
 					{
 						SetControlCharset(Self
 							, wc.get_Controls(j)
 						);
 						j++;
-					} while (j != i);
+					} while (j != stop);
 				}
 			}
 		}
