@@ -69,16 +69,12 @@ namespace ecPropManager
 
         internal int GetCount()
         {
-            int result;
-            result = FList.Count;
-            return result;
+            return FList.Count;
         }
 
         internal object GetItems(int Index)
         {
-            object result;
-            result = FList[Index];
-            return result;
+            return FList[Index];
         }
 
         /// <summary>
@@ -562,9 +558,7 @@ namespace ecPropManager
         [return: TComponentName]
         protected internal string GetName()
         {
-            string result;
-            result = TComponentHelper.GetName(this);
-            return result;
+            return TComponentHelper.GetName(this);
         }
 
         ///<summary>Get property Name</summary>
@@ -572,9 +566,7 @@ namespace ecPropManager
         [return: TComponentName]
         public string get_Name()
         {
-            string result;
-            result = GetName();
-            return result;
+            return GetName();
         }
 
         protected internal virtual void SetName([In][TComponentName] string NewName)
@@ -596,17 +588,13 @@ namespace ecPropManager
 
         public bool stored_Name()
         {
-            bool result;
-            result = TComponentHelper.stored_Name(this);
-            return result;
+            return TComponentHelper.stored_Name(this);
         }
 
         [return: Variant]
         protected internal object GetTag()
         {
-            object result;
-            result = TComponentHelper.GetTag(this);
-            return result;
+            return TComponentHelper.GetTag(this);
         }
 
         [Variant]
@@ -651,9 +639,7 @@ namespace ecPropManager
 
         protected internal virtual Component GetChildOwner()
         {
-            Component result;
-            result = TComponentHelper.GetChildOwner(this);
-            return result;
+            return TComponentHelper.GetChildOwner(this);
         }
 
         Component IComponentEvents.GetChildOwner()
@@ -663,9 +649,7 @@ namespace ecPropManager
 
         protected internal virtual Component GetChildParent()
         {
-            Component result;
-            result = TComponentHelper.GetChildParent(this);
-            return result;
+            return TComponentHelper.GetChildParent(this);
         }
 
         Component IComponentEvents.GetChildParent()
@@ -675,9 +659,7 @@ namespace ecPropManager
 
         protected internal virtual MarshalByRefObject GetOwner()
         {
-            MarshalByRefObject result;
-            result = TComponentHelper.GetOwner(this);
-            return result;
+            return TComponentHelper.GetOwner(this);
         }
 
         MarshalByRefObject IPersistent.GetOwner()
@@ -687,9 +669,7 @@ namespace ecPropManager
 
         protected internal TComponentSite GetSiteObject()
         {
-            TComponentSite result;
-            result = TComponentHelper.GetSiteObject(this);
-            return result;
+            return TComponentHelper.GetSiteObject(this);
         }
 
         protected internal void HandleDisposed(object Sender, EventArgs Args)
@@ -829,16 +809,12 @@ namespace ecPropManager
 
         public virtual bool ExecuteAction(TBasicAction Action)
         {
-            bool result;
-            result = TComponentHelper.ExecuteAction(this, Action);
-            return result;
+            return TComponentHelper.ExecuteAction(this, Action);
         }
 
         public Component FindComponent([In] string AName)
         {
-            Component result;
-            result = TComponentHelper.FindComponent(this, AName);
-            return result;
+            return TComponentHelper.FindComponent(this, AName);
         }
 
         public void FreeNotification(Component AComponent)
@@ -853,23 +829,17 @@ namespace ecPropManager
 
         public virtual Component GetParentComponent()
         {
-            Component result;
-            result = TComponentHelper.GetParentComponent(this);
-            return result;
+            return TComponentHelper.GetParentComponent(this);
         }
 
         public virtual string GetNamePath()
         {
-            string result;
-            result = TComponentHelper.GetNamePath(this);
-            return result;
+            return TComponentHelper.GetNamePath(this);
         }
 
         public virtual bool HasParent()
         {
-            bool result;
-            result = TComponentHelper.HasParent(this);
-            return result;
+            return TComponentHelper.HasParent(this);
         }
 
         public void InsertComponent(Component AComponent)
@@ -894,23 +864,17 @@ namespace ecPropManager
 
         public virtual bool UpdateAction(TBasicAction Action)
         {
-            bool result;
-            result = TComponentHelper.UpdateAction(this, Action);
-            return result;
+            return TComponentHelper.UpdateAction(this, Action);
         }
 
         public bool IsImplementorOf([In] object I)
         {
-            bool result;
-            result = TComponentHelper.IsImplementorOf(this, I);
-            return result;
+            return TComponentHelper.IsImplementorOf(this, I);
         }
 
         public bool ReferenceInterface([In] object I, TOperation Operation)
         {
-            bool result;
-            result = TComponentHelper.ReferenceInterface(this, I, Operation);
-            return result;
+            return TComponentHelper.ReferenceInterface(this, I, Operation);
         }
 
         public static void ChangeComponentName(Component Instance, [In] string NewName)
@@ -940,9 +904,7 @@ namespace ecPropManager
 
         public virtual IDesignerNotify GetRootDesigner()
         {
-            IDesignerNotify result;
-            result = TPersistentHelper.GetRootDesigner(this);
-            return result;
+            return TPersistentHelper.GetRootDesigner(this);
         }
 
         public void Free()
@@ -953,9 +915,7 @@ namespace ecPropManager
         [return: TAliasType(typeof(TClass))]
         public ClassReference ClassType()
         {
-            ClassReference result;
-            result = TObjectHelper.ClassType(this);
-            return result;
+            return TObjectHelper.ClassType(this);
         }
 
         /// <summary>
@@ -981,9 +941,7 @@ namespace ecPropManager
 
             public virtual object CreateInstance(Component AOwner)
             {
-                object result;
-                result = new TCustomPropsManager(AOwner);
-                return result;
+                return new TCustomPropsManager(AOwner);
             }
 
             protected internal virtual void UpdateRegistry(bool Register, [In] string ClassID, [In] string ProgID)
@@ -994,59 +952,43 @@ namespace ecPropManager
 
         public static string ClassName(PropsManagerClass Self)
         {
-            string result;
-            result = TObjectHelper.ClassName(Self);
-            return result;
+            return TObjectHelper.ClassName(Self);
         }
 
         public static bool ClassNameIs(PropsManagerClass Self, [In] string Name)
         {
-            bool result;
-            result = TObjectHelper.ClassNameIs(Self, Name);
-            return result;
+            return TObjectHelper.ClassNameIs(Self, Name);
         }
 
         [return: TAliasType(typeof(TClass))]
         public static ClassReference ClassParent(PropsManagerClass Self)
         {
-            ClassReference result;
-            result = TObjectHelper.ClassParent(Self);
-            return result;
+            return TObjectHelper.ClassParent(Self);
         }
 
         public static Type ClassInfo(PropsManagerClass Self)
         {
-            Type result;
-            result = TObjectHelper.ClassInfo(Self);
-            return result;
+            return TObjectHelper.ClassInfo(Self);
         }
 
         public static bool InheritsFrom(PropsManagerClass Self, ClassReference AClass)
         {
-            bool result;
-            result = TObjectHelper.InheritsFrom(Self, AClass);
-            return result;
+            return TObjectHelper.InheritsFrom(Self, AClass);
         }
 
         public static MemberInfo MethodAddress(PropsManagerClass Self, [In] string AName)
         {
-            MemberInfo result;
-            result = TObjectHelper.MethodAddress(Self, AName);
-            return result;
+            return TObjectHelper.MethodAddress(Self, AName);
         }
 
         public static string MethodName(PropsManagerClass Self, MemberInfo ACode)
         {
-            string result;
-            result = TObjectHelper.MethodName(Self, ACode);
-            return result;
+            return TObjectHelper.MethodName(Self, ACode);
         }
 
         public object FieldAddress([In] string AName)
         {
-            object result;
-            result = TObjectHelper.FieldAddress(this, AName);
-            return result;
+            return TObjectHelper.FieldAddress(this, AName);
         }
 
         public void Dispatch(ref object Message)
