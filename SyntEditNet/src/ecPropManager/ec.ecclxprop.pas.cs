@@ -61,7 +61,7 @@ namespace ecPropManager
                 {
                     // Lets Notification clear the template if the component is freed elsewhere.
                     if (FTemplateObj is Component)
-                        TComponentHelper.FreeNotification((Component)FTemplateObj, (Component)this);
+                        TComponentHelper.FreeNotification((Component)FTemplateObj, this);
                     UpdateAll();
                 }
             }
@@ -345,7 +345,7 @@ namespace ecPropManager
                 try
                 {
                     PropPath = FProperties[i];
-                    Obj = Unit.ExtractObject(Source, TComponentHelper.get_Owner((Component)this), ref PropPath, true);
+                    Obj = Unit.ExtractObject(Source, TComponentHelper.get_Owner(this), ref PropPath, true);
                     if (Obj != null)
                         EnumProperty(ref R, Obj, TypInfo.Unit.GetPropInfo(Obj, PropPath, 0), FProperties[i]);
                 }
@@ -449,7 +449,7 @@ namespace ecPropManager
                 {
                     FList.Add(Obj);
                     if (Obj is Component)
-                        TComponentHelper.FreeNotification((Component)Obj, (Component)this);
+                        TComponentHelper.FreeNotification((Component)Obj, this);
                     CopyTo(Obj);
                 }
         }
