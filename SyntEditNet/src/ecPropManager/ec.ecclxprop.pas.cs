@@ -1003,8 +1003,8 @@ namespace ecPropManager
         /// </summary>
         private static void EnumProperty([In] ref EnumProcHolder b, object Instance, MemberInfo pInfo, [In] string PropPath)
         {
-            object O;
-            MemberInfo[] L;
+            object PropObj;
+            MemberInfo[] PropList;
             int i, Cnt;
 
             if (pInfo != null)
@@ -1012,26 +1012,25 @@ namespace ecPropManager
                 {
                     // Class-typed properties are read as ordinals here. A null reference stops the
                     // descent, so nothing is saved or loaded beneath it.
-                    O = TypInfo.Unit.GetOrdProp(Instance, pInfo);
-                    if (O != null)
-                        if (O is TStrings)
+                    PropObj = TypInfo.Unit.GetOrdProp(Instance, pInfo);
+                    if (PropObj != null)
+                        if (PropObj is TStrings)
                             b.Proc.Invoke(Instance, pInfo, PropPath);
                         else
                         {
-                            L = TypInfo.Unit.GetPropList(O);
-                            Cnt = L != null ? L.Length : 0;
+                            PropList = TypInfo.Unit.GetPropList(PropObj);
+                            Cnt = PropList != null ? PropList.Length : 0;
                             if (Cnt > 0)
                             {
                                 try
                                 {
-                                    for (int i_ = 0; i_ <= Cnt - 1; i_++)
+                                    for (i = 0; i <= Cnt - 1; i++)
                                     {
-                                        i = i_;
                                         // Only properties reported as stored are visited, which
                                         // keeps non-streamed values out of the registry or INI
                                         // file.
-                                        if (TypInfo.Unit.IsStoredProp(O, L[i]))
-                                            EnumProperty(ref b, O, L[i], PropPath + "." + L[i].Name);
+                                        if (TypInfo.Unit.IsStoredProp(PropObj, PropList[i]))
+                                            EnumProperty(ref b, PropObj, PropList[i], PropPath + "." + PropList[i].Name);
                                     }
                                 }
                                 finally
