@@ -47,9 +47,9 @@ namespace ecAutoReplDlg
 				else
 					f.SyntAnalyzer1.TokenRules[0].Expression = Borland.Vcl.SysUtils.Unit.Format("\\x%2x", new object[1] { (ushort)ARepl.Separator });
 				f.SyntaxMemo1.Lines.Text = ARepl.Items.Text;
-				// Settings are copied back only when the dialog returns 1; any other result leaves
+				// Settings are copied back only when the dialog returns mrOk; any other result leaves
 				// ARepl unchanged.
-				res = (f.ShowModal() == 1);
+				res = (f.ShowModal() == Borland.Vcl.Controls.Unit.mrOk);
 				if (res)
 				{
 					ARepl.CorrCurKey = f.HotKey1.HotKey;

@@ -38,8 +38,8 @@ namespace ecPageSetup
       {
         // The dialog edits a copy, so cancelling leaves APrinter untouched.
         f.ecSyntPrinter1.Assign(APrinter);
-        res = f.ShowModal() == 1;
-        // Only a result of 1 copies the edited settings back into APrinter.
+        res = f.ShowModal() == Borland.Vcl.Controls.Unit.mrOk;
+        // Only a result of mrOk copies the edited settings back into APrinter.
         if (res)
           APrinter.Assign(f.ecSyntPrinter1);
       }
