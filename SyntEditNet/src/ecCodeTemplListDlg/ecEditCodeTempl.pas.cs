@@ -51,7 +51,7 @@ public static bool EditTemplates(TCodeTemplates Templ, [DefaultParameterValue(nu
    bool Result;
    TCodeTemplatesDlg F;
    // The form has no owner, so the finally block below must free it.
-   F = new TCodeTemplatesDlg((Component)null);
+   F = new TCodeTemplatesDlg(null);
 try
 {
    // The dialog works on its own copy, so changes can be dropped on cancel.

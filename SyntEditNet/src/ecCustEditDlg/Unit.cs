@@ -15,11 +15,11 @@ namespace ecCustEditDlg
 		internal static void ValidateEditRange(TEdit Edit, int aMin, int aMax)
 		{
 			// StrToInt throws on empty or non-numeric text before any range check runs.
-			int i = Borland.Vcl.SysUtils.Unit.StrToInt((Edit.Text));
-			if ((aMin != -1) && (i < aMin))
-				throw ExceptionHelper.CreateFmt(Borland.Delphi.System.Unit.GetMetaFromHandle(typeof(Exception).TypeHandle), "Invalide value \"%d\".\r\nMinimum value is \"%d\"", new Object[]{i, aMin});
-			if ((aMax != -1) && (i > aMax))
-				throw ExceptionHelper.CreateFmt(Borland.Delphi.System.Unit.GetMetaFromHandle(typeof(Exception).TypeHandle), "Invalide value \"%d\".\r\nMaximum value is \"%d\"", new Object[]{i, aMax});
+			int value = Borland.Vcl.SysUtils.Unit.StrToInt((Edit.Text));
+			if ((aMin != -1) && (value < aMin))
+				throw ExceptionHelper.CreateFmt(Borland.Delphi.System.Unit.GetMetaFromHandle(typeof(Exception).TypeHandle), "Invalide value \"%d\".\r\nMinimum value is \"%d\"", new Object[]{value, aMin});
+			if ((aMax != -1) && (value > aMax))
+				throw ExceptionHelper.CreateFmt(Borland.Delphi.System.Unit.GetMetaFromHandle(typeof(Exception).TypeHandle), "Invalide value \"%d\".\r\nMaximum value is \"%d\"", new Object[]{value, aMax});
 		}
 
 		/// <summary>
@@ -178,7 +178,7 @@ namespace ecCustEditDlg
 			}
 			finally
 			{
-				((Borland.Vcl.Controls.TControl)(dlg)).Free();
+				dlg.Free();
 			}
 			return result;
 		}

@@ -15,11 +15,11 @@ namespace ecKeyMapDlg
 		/// </summary>
 		public static bool EditKeyMapping(ecKeyMap.TSyntKeyMapping KeyMapping)
 		{
-			TKeyMapDlg Dlg = new TKeyMapDlg((System.ComponentModel.Component) null);
+			TKeyMapDlg Dlg = new TKeyMapDlg(null);
 			bool Result;
 			try
 			{
-				Dlg.FReadOnly = (object) KeyMapping == null;
+				Dlg.FReadOnly = KeyMapping == null;
 				// Assign copies the mapping into the dialog's own one, so edits never touch the
 				// caller's object until confirmed.
 				if (!Dlg.FReadOnly) Dlg.SyntKeyMapping1.Assign(KeyMapping);
