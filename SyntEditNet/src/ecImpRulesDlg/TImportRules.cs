@@ -26,8 +26,8 @@ namespace ecImpRulesDlg {
       if (LList.ItemIndex >= 0) {
         // Each list entry carries its analyzer as the attached object, set in FillAnalyzers.
         TSyntCollection coll = GetColl(LList.Items.get_Objects(LList.ItemIndex) as TSyntAnalyzer);
-        int _ = coll.Count - 1;
-        for (int i = 0; i <= _; i++)
+        int lastRule = coll.Count - 1;
+        for (int i = 0; i <= lastRule; i++)
           {
             TListItem item = RuleList.Items.Add();
             item.Caption = coll[i].DisplayName;
@@ -44,8 +44,8 @@ namespace ecImpRulesDlg {
       // Rules are copied only when the dialog closes with OK; any other close leaves the
       // collection untouched.
       if (ModalResult == TModalResult.mrOk && FCollection != null) {
-        int _ = RuleList.Items.Count - 1;
-        for (int i = 0; i <= _; i++)
+        int lastRow = RuleList.Items.Count - 1;
+        for (int i = 0; i <= lastRow; i++)
           if (RuleList.Items[i].Checked) {
             TSyntCollectionItem item = FCollection.Add() as TSyntCollectionItem;
             // Assign copies the ticked rule into a new item, so the source analyzer's rule is
@@ -55,16 +55,16 @@ namespace ecImpRulesDlg {
       }
     }
     public void FormShow(Object Sender) {
-      int _ = RuleList.Items.Count - 1;
-      for (int i = 0; i <= _; i++)
+      int lastRow = RuleList.Items.Count - 1;
+      for (int i = 0; i <= lastRow; i++)
         RuleList.Items[i].Checked = false;
       ecPropManager.Unit.LocalizeObject(this);
     }
     internal void FillAnalyzers() {
       LList.Items.Clear();
       if (FCollection != null && LexOwner != null) {
-        int _ = TComponentHelper.get_ComponentCount(LexOwner) - 1;
-        for (int i = 0; i <= _; i++) {
+        int lastComponent = TComponentHelper.get_ComponentCount(LexOwner) - 1;
+        for (int i = 0; i <= lastComponent; i++) {
           if (TComponentHelper.get_Components(LexOwner, i) is TSyntAnalyzer) {
             TSyntAnalyzer lex = TComponentHelper.get_Components(LexOwner, i) as TSyntAnalyzer;
             // Analyzers with no rules of the edited kind are left out, so every listed entry has
@@ -83,8 +83,8 @@ namespace ecImpRulesDlg {
     /// OK stays enabled only while at least one rule is ticked.
     /// </summary>
     internal void SetEnabling() {
-      int _ = RuleList.Items.Count - 1;
-      for (int i = 0; i <= _; i++)
+      int lastRow = RuleList.Items.Count - 1;
+      for (int i = 0; i <= lastRow; i++)
         if (RuleList.Items[i].Checked)
           {
             Button1.Enabled = true;

@@ -42,7 +42,7 @@ namespace ecsnColEdit
 		public void LBClick(object Sender)
 		{
 			Edit1.Text = GetCurrent() != null ? GetCurrent().DisplayName : "";
-			if((object)FOnChange != null)
+			if(FOnChange != null)
 				FOnChange(this);
 		}
 
@@ -57,7 +57,7 @@ namespace ecsnColEdit
 			{
 				Item.DisplayName = Edit1.Text;
 				LB.Items.set_Strings(LB.ItemIndex, Item.DisplayName);
-				if((object)FOnChangeName != null)
+				if(FOnChangeName != null)
 					FOnChangeName(this);
 			}
 		}
@@ -141,7 +141,7 @@ namespace ecsnColEdit
 		internal void ChangeOrder(int Index)
 		{
 			FillList(Index);
-			if((object)FOnChangeOrder != null)
+			if(FOnChangeOrder != null)
 				FOnChangeOrder(this);
 		}
 
