@@ -94,15 +94,15 @@ namespace ecSyntTree
 						Nodes.TryGetValue(P, out ParentNode);
 					if (!string.IsNullOrEmpty(R.Rule.GroupFmt))
 					{
-						string G = FormatName(An, R, R.Rule.GroupFmt);
+						string GroupName = FormatName(An, R, R.Rule.GroupFmt);
 						TTreeNode Group = ParentNode == null ? Items.GetFirstNode() : ParentNode.GetFirstChild();
-						while (Group != null && !(Group.Data == null && Group.Text == G)) Group = Group.GetNextSibling();
-						ParentNode = Group ?? Items.AddChild(ParentNode, G);
+						while (Group != null && !(Group.Data == null && Group.Text == GroupName)) Group = Group.GetNextSibling();
+						ParentNode = Group ?? Items.AddChild(ParentNode, GroupName);
 					}
 					TTreeNode Node = Items.AddChildObject(ParentNode, RangeName(An, R), R);
 					Nodes[R] = Node;
-					Borland.Vcl.Types.TPoint B = An.GetRangeBound(R);
-					TSyntNodeRange NR = new TSyntNodeRange(B.X, B.Y);
+					Borland.Vcl.Types.TPoint Bound = An.GetRangeBound(R);
+					TSyntNodeRange NR = new TSyntNodeRange(Bound.X, Bound.Y);
 					NR.FNode = Node;
 					NR.FStyleIdx = R.Rule.FTreeItemStyleObj == null ? -1 : R.Rule.FTreeItemStyleObj.Index;
 					FNodeRanges.Add(NR);
@@ -121,9 +121,9 @@ namespace ecSyntTree
 		{
 			if (!string.IsNullOrEmpty(R.Rule.NameFmt)) return FormatName(An, R, R.Rule.NameFmt);
 			string Text = FSyntMemo.Lines.Text;
-			int S = An.GetRangeBound(R).X, E = S;
-			while (E < Text.Length && Text[E] != '\r' && Text[E] != '\n') E++;
-			return Text.Substring(S, E - S).Trim();
+			int LineStart = An.GetRangeBound(R).X, LineEnd = LineStart;
+			while (LineEnd < Text.Length && Text[LineEnd] != '\r' && Text[LineEnd] != '\n') LineEnd++;
+			return Text.Substring(LineStart, LineEnd - LineStart).Trim();
 		}
 
 		internal string FormatName(TClientSyntAnalyzer An, TTextRange R, string Fmt)
