@@ -109,13 +109,13 @@ namespace ecAutoReplace
     internal bool ReplaceWordBefore(int APos)
     {
       string text = FSyntMemo.Lines.Text;
-      int e = APos;
-      int b = e;
-      while (b > 0 && evriLin.Unit.IsLetter(text[b - 1]))
-        b--;
-      if (b == e)
+      int wordEnd = APos;
+      int wordStart = wordEnd;
+      while (wordStart > 0 && evriLin.Unit.IsLetter(text[wordStart - 1]))
+        wordStart--;
+      if (wordStart == wordEnd)
         return false;
-      string word = text.Substring(b, e - b);
+      string word = text.Substring(wordStart, wordEnd - wordStart);
       int idx = FindWord(word);
       if (idx < 0)
         return false;
@@ -128,7 +128,7 @@ namespace ecAutoReplace
       FReplacing = true;
       try
       {
-        FSyntMemo.ReplaceText(b, e - b, rep);
+        FSyntMemo.ReplaceText(wordStart, wordEnd - wordStart, rep);
       }
       finally
       {
@@ -145,12 +145,12 @@ namespace ecAutoReplace
       if (FSyntMemo == null)
         return false;
       string text = FSyntMemo.Lines.Text;
-      int e = FSyntMemo.CaretStrPos;
-      if (e > text.Length)
-        e = text.Length;
-      while (e < text.Length && evriLin.Unit.IsLetter(text[e]))
-        e++;
-      return ReplaceWordBefore(e);
+      int wordEnd = FSyntMemo.CaretStrPos;
+      if (wordEnd > text.Length)
+        wordEnd = text.Length;
+      while (wordEnd < text.Length && evriLin.Unit.IsLetter(text[wordEnd]))
+        wordEnd++;
+      return ReplaceWordBefore(wordEnd);
     }
 
     /// <summary>
