@@ -40,9 +40,9 @@ namespace prileTor
       // A column block is its rows, each ending with a line break.
       if (FExportType == TExportType.etSelection && FSyntMemo.SelectMode == TSyntSelectionMode.msColumn)
         return FSyntMemo.SelText;
-      int b, e;
-      string text = GetExportBounds(out b, out e);
-      return e > b ? text.Substring(b, e - b) : "";
+      int exportStart, exportEnd;
+      string text = GetExportBounds(out exportStart, out exportEnd);
+      return exportEnd > exportStart ? text.Substring(exportStart, exportEnd - exportStart) : "";
     }
 
     /// <summary>
@@ -84,26 +84,26 @@ namespace prileTor
         Run(GetExportText(), canvas.Font, FBackState.FBack);
         return;
       }
-      int b, e, start = -1;
-      string text = GetExportBounds(out b, out e);
+      int pos, exportEnd, start = -1;
+      string text = GetExportBounds(out pos, out exportEnd);
       // Neighbouring pieces that look the same go as one.
       TFont font = new TFont();
       TColor back = FBackState.FBack;
-      while (b < e)
+      while (pos < exportEnd)
       {
-        int next = FSyntMemo.SetCanvasAtPos(canvas, b);
-        if (next <= b || next > e) next = e;
+        int next = FSyntMemo.SetCanvasAtPos(canvas, pos);
+        if (next <= pos || next > exportEnd) next = exportEnd;
         if (start == -1 || font.Name != canvas.Font.Name || font.Size != canvas.Font.Size || font.Color != canvas.Font.Color
             || font.Style != canvas.Font.Style || back != canvas.Brush.Color)
         {
-          if (start != -1) Run(text.Substring(start, b - start), font, back);
-          start = b;
+          if (start != -1) Run(text.Substring(start, pos - start), font, back);
+          start = pos;
           font.Assign(canvas.Font);
           back = canvas.Brush.Color;
         }
-        b = next;
+        pos = next;
       }
-      if (start != -1) Run(text.Substring(start, e - start), font, back);
+      if (start != -1) Run(text.Substring(start, exportEnd - start), font, back);
     }
 
     /// <summary>
@@ -191,8 +191,8 @@ namespace prileTor
       StringBuilder body = new StringBuilder();
       ForEachStyleRun((text, font, back) =>
       {
-        int fc = ColorIndex(colors, font.Color), bc = ColorIndex(colors, back);
-        body.Append("{\\cf").Append(fc).Append("\\highlight").Append(bc).Append("\\cb").Append(bc);
+        int foreIdx = ColorIndex(colors, font.Color), backIdx = ColorIndex(colors, back);
+        body.Append("{\\cf").Append(foreIdx).Append("\\highlight").Append(backIdx).Append("\\cb").Append(backIdx);
         if ((font.Style & TFontStyles.fsBold) != 0) body.Append("\\b");
         if ((font.Style & TFontStyles.fsItalic) != 0) body.Append("\\i");
         if ((font.Style & TFontStyles.fsUnderline) != 0) body.Append("\\ul");
