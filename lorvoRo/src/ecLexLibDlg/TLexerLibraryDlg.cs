@@ -217,7 +217,7 @@ namespace ecLexLibDlg
 				TStringList SL = new TStringList();
 				try
 				{
-					for(int n = 0, loopTo = LV.Items.Count - 1; n <= loopTo; n++)
+					for(int n = 0, lastRow = LV.Items.Count - 1; n <= lastRow; n++)
 					{
 						string s = System.String.Format("<td>{0}</td>", LV.Items[n].Caption);
 						// Five matches the number of SubItems.Add calls in FillItem; a new column
@@ -276,24 +276,24 @@ namespace ecLexLibDlg
 
 			// The selection is remembered by its analyzer object, not by index, because clearing
 			// and refilling the list reorders rows and drops the selection.
-			object TmpData;
+			object SelectedData;
 			if(LV.Selected != null)
 			{
-				TmpData = LV.Selected.Data;
+				SelectedData = LV.Selected.Data;
 			}
 			else
 			{
-				TmpData = null;
+				SelectedData = null;
 			}
 			LV.Items.BeginUpdate();
 			try
 			{
 				LV.Items.Clear();
-				for(int n = 0, loopTo = FLexLib.AnalyzerCount - 1; n <= loopTo; n++)
+				for(int n = 0, lastLexer = FLexLib.AnalyzerCount - 1; n <= lastLexer; n++)
 				{
 					li = LV.Items.Add();
 					FillItem(li, FLexLib[n]);
-					if(li.Data == TmpData)
+					if(li.Data == SelectedData)
 					{
 						li.Selected = true;
 					}
