@@ -22,7 +22,7 @@ namespace selnoRo
 			TStringList SL = new TStringList();
 			try
 			{
-				for(int i = 0, loopTo = FOwner.FItems.Count - 1; i <= loopTo; i++)
+				for(int i = 0, lastItem = FOwner.FItems.Count - 1; i <= lastItem; i++)
 				{
 					string s = FOwner.FItems[i];
 					SL.Clear();
@@ -48,7 +48,7 @@ namespace selnoRo
 					if(FOwner.ParamNumber < SL.Count)
 					{
 						int x = 2;
-						for(int j = 0, loopTo1 = SL.Count - 1; j <= loopTo1; j++)
+						for(int j = 0, lastPart = SL.Count - 1; j <= lastPart; j++)
 						{
 							if(j == FOwner.ParamNumber)
 							{
@@ -88,7 +88,7 @@ namespace selnoRo
 			result.cx = 0;
 			result.cy = 0;
 			Canvas.Font = Font;
-			for(int i = 0, loopTo = FOwner.FItems.Count - 1; i <= loopTo; i++)
+			for(int i = 0, lastItem = FOwner.FItems.Count - 1; i <= lastItem; i++)
 			{
 				string s = FOwner.FItems[i];
 				int width = 0;
@@ -146,8 +146,7 @@ namespace selnoRo
 		{
 			get
 			{
-				bool result = base.ParentFont;
-				return result;
+				return base.ParentFont;
 			}
 			set
 			{
