@@ -247,28 +247,28 @@ namespace ecsnStyleEdit
 		/// </summary>
 		internal void SetEnabling()
 		{
-			StyleEditState x = new StyleEditState();
-			x.IsActive = FStyle != null;
-			Label1.Enabled = x.IsActive;
-			ComboBox1.Enabled = x.IsActive && !(DisableStyle);
-			ComboBox1.Color = EnabledColor(this, ref x);
-			Label2.Enabled = x.IsActive;
-			ColorBox1.Enabled = x.IsActive;
-			ColorBox1.Color = EnabledColor(this, ref x);
-			x.IsActive = x.IsActive && (FStyle.FormatType != TFormatType.ftBackGround || FullEdit);
-			Label3.Enabled = x.IsActive;
-			ColorBox2.Enabled = x.IsActive;
-			ColorBox2.Color = EnabledColor(this, ref x);
-			x.IsActive = x.IsActive && (FStyle.FormatType != TFormatType.ftColor || FullEdit);
-			Label4.Enabled = x.IsActive;
-			ComboBox2.Enabled = x.IsActive;
-			ComboBox2.Color = EnabledColor(this, ref x);
-			CheckBox2.Enabled = x.IsActive;
-			CheckBox3.Enabled = x.IsActive;
-			CheckBox4.Enabled = x.IsActive;
-			CheckBox5.Enabled = x.IsActive;
-			x.IsActive = x.IsActive && (FStyle.FormatType == TFormatType.ftCustomFont || FullEdit);
-			Button3.Enabled = x.IsActive;
+			StyleEditState state = new StyleEditState();
+			state.IsActive = FStyle != null;
+			Label1.Enabled = state.IsActive;
+			ComboBox1.Enabled = state.IsActive && !(DisableStyle);
+			ComboBox1.Color = EnabledColor(this, ref state);
+			Label2.Enabled = state.IsActive;
+			ColorBox1.Enabled = state.IsActive;
+			ColorBox1.Color = EnabledColor(this, ref state);
+			state.IsActive = state.IsActive && (FStyle.FormatType != TFormatType.ftBackGround || FullEdit);
+			Label3.Enabled = state.IsActive;
+			ColorBox2.Enabled = state.IsActive;
+			ColorBox2.Color = EnabledColor(this, ref state);
+			state.IsActive = state.IsActive && (FStyle.FormatType != TFormatType.ftColor || FullEdit);
+			Label4.Enabled = state.IsActive;
+			ComboBox2.Enabled = state.IsActive;
+			ComboBox2.Color = EnabledColor(this, ref state);
+			CheckBox2.Enabled = state.IsActive;
+			CheckBox3.Enabled = state.IsActive;
+			CheckBox4.Enabled = state.IsActive;
+			CheckBox5.Enabled = state.IsActive;
+			state.IsActive = state.IsActive && (FStyle.FormatType == TFormatType.ftCustomFont || FullEdit);
+			Button3.Enabled = state.IsActive;
 		}
 		
 		public TSyntStyleFrame(Component AOwner) : base(AOwner)
@@ -283,8 +283,7 @@ namespace ecsnStyleEdit
 		{
 			get
 			{
-				TSyntaxFormat Result = FStyle;
-				return Result;
+				return FStyle;
 			}
 			set
 			{
@@ -293,7 +292,7 @@ namespace ecsnStyleEdit
 		}
 		static TSyntStyleFrame()
 		{
-			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(((RuntimeTypeHandle)(typeof(ecsnStyleEdit.Unit).TypeHandle)));
+			System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(ecsnStyleEdit.Unit).TypeHandle);
 		}
 		
 		/// <summary>
