@@ -21,8 +21,7 @@ public partial class TBookmark : TCustomGutterObject
     {
         get
         {
-            int Result = this.FBmIndex;
-            return Result;
+            return this.FBmIndex;
         }
         
     }
@@ -32,8 +31,7 @@ public partial class TBookmark : TCustomGutterObject
     {
         get
         {
-            int Result = this.FPosition;
-            return Result;
+            return this.FPosition;
         }
         
         [param: In]

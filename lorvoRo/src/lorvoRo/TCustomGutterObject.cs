@@ -26,8 +26,7 @@ public partial class TCustomGutterObject : Borland.Vcl.Classes.TCollectionItem
     {
         get
         {
-            int Result = this.FImageIndex;
-            return Result;
+            return this.FImageIndex;
         }
         
         [param: In]
@@ -43,8 +42,7 @@ public partial class TCustomGutterObject : Borland.Vcl.Classes.TCollectionItem
     {
         get
         {
-            Borland.Vcl.Controls.TImageList Result = this.FImageList;
-            return Result;
+            return this.FImageList;
         }
         
         [param: In]
@@ -63,8 +61,7 @@ public partial class TCustomGutterObject : Borland.Vcl.Classes.TCollectionItem
     {
         get
         {
-            string Result = this.FHint;
-            return Result;
+            return this.FHint;
         }
         
         [param: In]
@@ -83,8 +80,7 @@ public partial class TCustomGutterObject : Borland.Vcl.Classes.TCollectionItem
     {
         get
         {
-            int Result = this.FMargin;
-            return Result;
+            return this.FMargin;
         }
         
         [param: In]
@@ -103,8 +99,7 @@ public partial class TCustomGutterObject : Borland.Vcl.Classes.TCollectionItem
     {
         get
         {
-            int Result = this.FBand;
-            return Result;
+            return this.FBand;
         }
         
         [param: In]
@@ -123,8 +118,7 @@ public partial class TCustomGutterObject : Borland.Vcl.Classes.TCollectionItem
     {
         get
         {
-            Borland.Vcl.Menus.TPopupMenu Result = this.FPopupMenu;
-            return Result;
+            return this.FPopupMenu;
         }
         
         [param: In]
@@ -143,8 +137,7 @@ public partial class TCustomGutterObject : Borland.Vcl.Classes.TCollectionItem
     {
         get
         {
-            Borland.Vcl.Graphics.TColor Result = this.FForeColor;
-            return Result;
+            return this.FForeColor;
         }
         
         [param: In]
@@ -163,8 +156,7 @@ public partial class TCustomGutterObject : Borland.Vcl.Classes.TCollectionItem
     {
         get
         {
-            Borland.Vcl.Graphics.TColor Result = this.FBgColor;
-            return Result;
+            return this.FBgColor;
         }
         
         [param: In]
@@ -183,8 +175,7 @@ public partial class TCustomGutterObject : Borland.Vcl.Classes.TCollectionItem
     {
         get
         {
-            bool Result = this.FSelInvertColors;
-            return Result;
+            return this.FSelInvertColors;
         }
         
         [param: In]
@@ -232,7 +223,7 @@ public partial class TCustomGutterObject : Borland.Vcl.Classes.TCollectionItem
             // store in image list link and notify it on free ...
             if ((this.FImageList != null) && (this.Collection != null))
             {
-                this.FImageList.FreeNotification((System.ComponentModel.Component) ((TGutter) this.Collection.Owner).FOwner);
+                this.FImageList.FreeNotification(((TGutter) this.Collection.Owner).FOwner);
             }
             
             Changed(false);
@@ -268,8 +259,7 @@ public partial class TCustomGutterObject : Borland.Vcl.Classes.TCollectionItem
     {
         get
         {
-            int Result = this.FLine;
-            return Result;
+            return this.FLine;
         }
         
         [param: In]
@@ -308,8 +298,7 @@ public partial class TCustomGutterObject : Borland.Vcl.Classes.TCollectionItem
     [MethodImpl(MethodImplOptions.Synchronized)]
     protected internal TOnCheckLine get_OnCheckLine()
     {
-        TOnCheckLine Result = this.FOnCheckLine;
-        return Result;
+        return this.FOnCheckLine;
     }
     
     [MethodImpl(MethodImplOptions.Synchronized)]
@@ -357,8 +346,7 @@ public partial class TCustomGutterObject : Borland.Vcl.Classes.TCollectionItem
     [MethodImpl(MethodImplOptions.Synchronized)]
     protected internal TOnGutterObjectClick get_OnClick()
     {
-        TOnGutterObjectClick Result = this.FOnClick;
-        return Result;
+        return this.FOnClick;
     }
     
     [MethodImpl(MethodImplOptions.Synchronized)]
@@ -377,8 +365,8 @@ public partial class TCustomGutterObject : Borland.Vcl.Classes.TCollectionItem
         this.FMargin = -1;
         this.FImageList = null;
         this.FHint = "";
-        this.FForeColor = (Borland.Vcl.Graphics.TColor) 536870911;
-        this.FBgColor = (Borland.Vcl.Graphics.TColor) 536870911;
+        this.FForeColor = Borland.Vcl.Graphics.TColor.clNone;
+        this.FBgColor = Borland.Vcl.Graphics.TColor.clNone;
         this.FSelInvertColors = false;
     }
     
@@ -388,10 +376,10 @@ public partial class TCustomGutterObject : Borland.Vcl.Classes.TCollectionItem
         // of the gutter that owns this collection.
         if (this.Collection != null)
         {
-            System.ComponentModel.Component ow = ((TGutter) (this.Collection as Borland.Vcl.Classes.IPersistent).GetOwner()).Owner;
+            System.ComponentModel.Component gutterOwner = ((TGutter) (this.Collection as Borland.Vcl.Classes.IPersistent).GetOwner()).Owner;
             if (Value != null)
             {
-                Borland.Vcl.Classes.TComponentHelper.FreeNotification(ow, Value);
+                Borland.Vcl.Classes.TComponentHelper.FreeNotification(gutterOwner, Value);
             }
             
             this.FPopupMenu = Value;
@@ -426,15 +414,15 @@ public partial class TCustomGutterObject : Borland.Vcl.Classes.TCollectionItem
         // PopupMenu, bounds and handlers are not copied, and Changed is not raised.
         if (Source is TCustomGutterObject)
         {
-            TCustomGutterObject swed = (TCustomGutterObject) Source;
-            this.FLine = swed.FLine;
-            this.FImageIndex = swed.FImageIndex;
-            this.FMargin = swed.FMargin;
-            this.FImageList = swed.FImageList;
-            this.FHint = swed.FHint;
-            this.FForeColor = swed.FForeColor;
-            this.FBgColor = swed.FBgColor;
-            this.FSelInvertColors = swed.FSelInvertColors;
+            TCustomGutterObject gutterObject = (TCustomGutterObject) Source;
+            this.FLine = gutterObject.FLine;
+            this.FImageIndex = gutterObject.FImageIndex;
+            this.FMargin = gutterObject.FMargin;
+            this.FImageList = gutterObject.FImageList;
+            this.FHint = gutterObject.FHint;
+            this.FForeColor = gutterObject.FForeColor;
+            this.FBgColor = gutterObject.FBgColor;
+            this.FSelInvertColors = gutterObject.FSelInvertColors;
         }
         
     }

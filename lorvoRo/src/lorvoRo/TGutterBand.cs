@@ -25,8 +25,7 @@ public partial class TGutterBand : Borland.Vcl.Classes.TCollectionItem
     {
         get
         {
-            int Result = this.FWidth;
-            return Result;
+            return this.FWidth;
         }
         
         [param: In]
@@ -45,8 +44,7 @@ public partial class TGutterBand : Borland.Vcl.Classes.TCollectionItem
     {
         get
         {
-            Borland.Vcl.Graphics.TColor Result = this.FColor;
-            return Result;
+            return this.FColor;
         }
         
         [param: In]
@@ -65,8 +63,7 @@ public partial class TGutterBand : Borland.Vcl.Classes.TCollectionItem
     {
         get
         {
-            Borland.Vcl.Graphics.TColor Result = this.FLeftBound;
-            return Result;
+            return this.FLeftBound;
         }
         
         [param: In]
@@ -85,8 +82,7 @@ public partial class TGutterBand : Borland.Vcl.Classes.TCollectionItem
     {
         get
         {
-            Borland.Vcl.Graphics.TColor Result = this.FRightBound;
-            return Result;
+            return this.FRightBound;
         }
         
         [param: In]
@@ -101,9 +97,9 @@ public partial class TGutterBand : Borland.Vcl.Classes.TCollectionItem
     /// The colours start at 536870911, the value named in their DefaultValue attributes. Width
     /// starts at 0 and has no DefaultValue attribute.
     /// </summary>
-    internal Borland.Vcl.Graphics.TColor FRightBound = (Borland.Vcl.Graphics.TColor) 536870911;
-    internal Borland.Vcl.Graphics.TColor FColor = (Borland.Vcl.Graphics.TColor) 536870911;
-    internal Borland.Vcl.Graphics.TColor FLeftBound = (Borland.Vcl.Graphics.TColor) 536870911;
+    internal Borland.Vcl.Graphics.TColor FRightBound = Borland.Vcl.Graphics.TColor.clNone;
+    internal Borland.Vcl.Graphics.TColor FColor = Borland.Vcl.Graphics.TColor.clNone;
+    internal Borland.Vcl.Graphics.TColor FLeftBound = Borland.Vcl.Graphics.TColor.clNone;
     internal int FWidth;
     internal void SetColor([In] Borland.Vcl.Graphics.TColor Value)
     {
@@ -147,11 +143,11 @@ public partial class TGutterBand : Borland.Vcl.Classes.TCollectionItem
         // Other sources are ignored, and Changed is not raised.
         if (Source is TGutterBand)
         {
-            TGutterBand swrzd = (TGutterBand) Source;
-            this.FColor = swrzd.FColor;
-            this.FLeftBound = swrzd.FLeftBound;
-            this.FRightBound = swrzd.FRightBound;
-            this.FWidth = swrzd.FWidth;
+            TGutterBand band = (TGutterBand) Source;
+            this.FColor = band.FColor;
+            this.FLeftBound = band.FLeftBound;
+            this.FRightBound = band.FRightBound;
+            this.FWidth = band.FWidth;
         }
         
     }
