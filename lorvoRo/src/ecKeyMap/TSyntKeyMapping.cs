@@ -31,7 +31,7 @@ namespace ecKeyMap
 		{
 			Reader.ReadListBegin();
 			int fieldIndex = 0;
-			TecOverKey tecOverKey = null;
+			TecOverKey overKey = null;
 			while (!Reader.EndOfList())
 			{
 				// fieldIndex cycles 0, 1, 2, 0, ... For example, six values yield two overrides
@@ -39,18 +39,18 @@ namespace ecKeyMap
 				switch (fieldIndex)
 				{
 				case 0:
-					tecOverKey = new TecOverKey();
-					tecOverKey.Command = Reader.ReadInteger();
+					overKey = new TecOverKey();
+					overKey.Command = Reader.ReadInteger();
 					break;
 				case 1:
 					// Keys are stored as signed integers and cast back to uint, so values above
 					// int.MaxValue round-trip through their bit pattern.
-					tecOverKey.Key[0] = (uint)Reader.ReadInteger();
+					overKey.Key[0] = (uint)Reader.ReadInteger();
 					break;
 				case 2:
-					tecOverKey.Key[1] = (uint)Reader.ReadInteger();
-					this.FKeys.Add(tecOverKey);
-					tecOverKey = null;
+					overKey.Key[1] = (uint)Reader.ReadInteger();
+					this.FKeys.Add(overKey);
+					overKey = null;
 					break;
 				}
 				fieldIndex++;
@@ -61,8 +61,8 @@ namespace ecKeyMap
 			}
 			Reader.ReadListEnd();
 			// Releases a partially read override, which exists only when the list length is not a
-			// multiple of three. After a complete triple tecOverKey is null and nothing is freed.
-			tecOverKey?.Free();
+			// multiple of three. After a complete triple overKey is null and nothing is freed.
+			overKey?.Free();
 		}
 		/// <summary>
 		/// Writes each override as three consecutive integers in the order ReadData expects.
@@ -73,24 +73,22 @@ namespace ecKeyMap
 			Writer.WriteListBegin();
 			for (int i = 0; i < this.FKeys.Count; i++)
 			{
-				TecOverKey tecOverKey = (this.FKeys.get_Items(i) as TecOverKey);
-				Writer.WriteInteger(tecOverKey.Command);
-				Writer.WriteInteger((int)tecOverKey.Key[0]);
-				Writer.WriteInteger((int)tecOverKey.Key[1]);
+				TecOverKey overKey = (this.FKeys.get_Items(i) as TecOverKey);
+				Writer.WriteInteger(overKey.Command);
+				Writer.WriteInteger((int)overKey.Key[0]);
+				Writer.WriteInteger((int)overKey.Key[1]);
 			}
 			Writer.WriteListEnd();
 		}
 		
 		internal int GetCount()
 		{
-			int result = this.FKeys.Count;
-			return result;
+			return this.FKeys.Count;
 		}
 		
 		internal TecOverKey GetItem(int Index)
 		{
-			TecOverKey result = (this.FKeys.get_Items(Index) as TecOverKey);
-			return result;
+			return (this.FKeys.get_Items(Index) as TecOverKey);
 		}
 		
 		/// <summary>
@@ -125,13 +123,13 @@ namespace ecKeyMap
 					position = Borland.Delphi.System.Unit.Pos(")", Value);
 					if (position > 0)
 					{
-						TecOverKey tecOverKey = new TecOverKey();
+						TecOverKey overKey = new TecOverKey();
 						try
 						{
 							// The text between the brackets goes to the override's own AsString
 							// parser.
-							tecOverKey.AsString = Borland.Delphi.System.Unit.__n96faef23f3f411bd0cf79c45(Value, 1, position - 1);
-							this.Add(tecOverKey);
+							overKey.AsString = Borland.Delphi.System.Unit.__n96faef23f3f411bd0cf79c45(Value, 1, position - 1);
+							this.Add(overKey);
 						}
 						catch (Exception ex)
 						{
@@ -139,7 +137,7 @@ namespace ecKeyMap
 							// the thrown value itself.
 							object exceptObject = (ex is RuntimeWrappedException) ? ((RuntimeWrappedException)ex).WrappedException : ex;
 							Borland.Delphi.System.Unit.__n27183e02080b4dd4d85181a9 = exceptObject;
-							tecOverKey.Free();
+							overKey.Free();
 							Borland.Delphi.System.Unit.__n27183e02080b4dd4d85181a9 = null;
 						}
 						Borland.Delphi.System.Unit.__n69a0037439630d3c9fbaef53(ref Value, 1, position);
@@ -195,15 +193,15 @@ namespace ecKeyMap
 		{
 			if (Source is TSyntKeyMapping)
 			{
-				TSyntKeyMapping tSyntKeyMapping = (TSyntKeyMapping)(Source);
+				TSyntKeyMapping srcMapping = (TSyntKeyMapping)(Source);
 				this.FKeys.Clear();
-				for (int i = 0; i < tSyntKeyMapping.FKeys.Count; i++)
+				for (int i = 0; i < srcMapping.FKeys.Count; i++)
 				{
-					TecOverKey tecOverKey = new TecOverKey();
-					tecOverKey.Command = (tSyntKeyMapping.FKeys.get_Items(i) as TecOverKey).Command;
-					tecOverKey.Key[0] = (tSyntKeyMapping.FKeys.get_Items(i) as TecOverKey).Key[0];
-					tecOverKey.Key[1] = (tSyntKeyMapping.FKeys.get_Items(i) as TecOverKey).Key[1];
-					this.FKeys.Add(tecOverKey);
+					TecOverKey overKey = new TecOverKey();
+					overKey.Command = (srcMapping.FKeys.get_Items(i) as TecOverKey).Command;
+					overKey.Key[0] = (srcMapping.FKeys.get_Items(i) as TecOverKey).Key[0];
+					overKey.Key[1] = (srcMapping.FKeys.get_Items(i) as TecOverKey).Key[1];
+					this.FKeys.Add(overKey);
 				}
 			}
 		}
@@ -224,8 +222,7 @@ namespace ecKeyMap
 		
 		public bool Customize()
 		{
-			bool result = ecKeyMapDlg.Unit.EditKeyMapping(this);
-			return result;
+			return ecKeyMapDlg.Unit.EditKeyMapping(this);
 		}
 		
 		/// <summary>
@@ -259,29 +256,29 @@ namespace ecKeyMap
 		/// </summary>
 		public void SetEmpty(int Command, int KeyIdx)
 		{
-			TecOverKey tecOverKey;
+			TecOverKey overKey;
 			
-			TecCommand tecCommand = ecKeyMap.Unit.ecCommands.FindCommand(Command);
-			if (tecCommand != null)
+			TecCommand cmd = ecKeyMap.Unit.ecCommands.FindCommand(Command);
+			if (cmd != null)
 			{
-				tecOverKey = this.KeyInfo(Command);
-				if (tecOverKey != null)
+				overKey = this.KeyInfo(Command);
+				if (overKey != null)
 				{
-					tecOverKey.Key[KeyIdx] = 0u;
-					if (tecOverKey.Key[0] == tecCommand.Key[0] && tecOverKey.Key[1] == tecCommand.Key[1])
+					overKey.Key[KeyIdx] = 0u;
+					if (overKey.Key[0] == cmd.Key[0] && overKey.Key[1] == cmd.Key[1])
 					{
-						this.FKeys.Remove(tecOverKey);
+						this.FKeys.Remove(overKey);
 					}
 				}
-				else if (tecCommand.Key[KeyIdx] != 0u)
+				else if (cmd.Key[KeyIdx] != 0u)
 				{
-					tecOverKey = new TecOverKey();
-					tecOverKey.Command = Command;
-					tecOverKey.Key[KeyIdx] = 0u;
+					overKey = new TecOverKey();
+					overKey.Command = Command;
+					overKey.Key[KeyIdx] = 0u;
 					// The other slot copies the default, so only slot KeyIdx differs from the
 					// command's defaults.
-					tecOverKey.Key[1 - KeyIdx] = tecCommand.Key[1 - KeyIdx];
-					this.FKeys.Add(tecOverKey);
+					overKey.Key[1 - KeyIdx] = cmd.Key[1 - KeyIdx];
+					this.FKeys.Add(overKey);
 				}
 			}
 		}
@@ -293,31 +290,31 @@ namespace ecKeyMap
 		/// </summary>
 		public void SetKey(int Command, uint Key, int Index)
 		{
-			TecOverKey tecOverKey;
+			TecOverKey overKey;
 			
-			TecCommand tecCommand = ecKeyMap.Unit.ecCommands.FindCommand(Command);
-			if (tecCommand != null)
+			TecCommand cmd = ecKeyMap.Unit.ecCommands.FindCommand(Command);
+			if (cmd != null)
 			{
-				tecOverKey = this.KeyInfo(Command);
+				overKey = this.KeyInfo(Command);
 				if (Index != 0)
 				{
 					Index = 1;
 				}
-				if (tecOverKey != null)
+				if (overKey != null)
 				{
-					tecOverKey.Key[Index] = Key;
-					if (tecOverKey.Key[0] == tecCommand.Key[0] && tecOverKey.Key[1] == tecCommand.Key[1])
+					overKey.Key[Index] = Key;
+					if (overKey.Key[0] == cmd.Key[0] && overKey.Key[1] == cmd.Key[1])
 					{
-						this.FKeys.Remove(tecOverKey);
+						this.FKeys.Remove(overKey);
 					}
 				}
-				else if (tecCommand.Key[Index] != Key)
+				else if (cmd.Key[Index] != Key)
 				{
-					tecOverKey = new TecOverKey();
-					tecOverKey.Command = Command;
-					tecOverKey.Key[1 - Index] = tecCommand.Key[1 - Index];
-					tecOverKey.Key[Index] = Key;
-					this.FKeys.Add(tecOverKey);
+					overKey = new TecOverKey();
+					overKey.Command = Command;
+					overKey.Key[1 - Index] = cmd.Key[1 - Index];
+					overKey.Key[Index] = Key;
+					this.FKeys.Add(overKey);
 				}
 			}
 		}
@@ -335,14 +332,14 @@ namespace ecKeyMap
 			
 			for (int i = 0; i < this.FKeys.Count; i++)
 			{
-				TecOverKey tecOverKey = (this.FKeys.get_Items(i) as TecOverKey);
+				TecOverKey overKey = (this.FKeys.get_Items(i) as TecOverKey);
 				for (int keyIdx = 0; keyIdx < 2; keyIdx++)
 				{
-					if ((tecOverKey.Key[keyIdx] & 65535u) == (aKey & 65535u))
+					if ((overKey.Key[keyIdx] & 65535u) == (aKey & 65535u))
 					{
-						if (aKey >> 16 == tecOverKey.Key[keyIdx] >> 16)
+						if (aKey >> 16 == overKey.Key[keyIdx] >> 16)
 						{
-							command = tecOverKey.Command;
+							command = overKey.Command;
 						}
 						else if (aKey >> 16 == 0u)
 						{
@@ -358,16 +355,16 @@ namespace ecKeyMap
 			
 			for (int i = 0; i < ecKeyMap.Unit.ecCommands.Count; i++)
 			{
-				TecCommand tecCommand = ecKeyMap.Unit.ecCommands[i];
+				TecCommand cmd = ecKeyMap.Unit.ecCommands[i];
 				for (int keyIdx = 0; keyIdx < 2; keyIdx++)
 				{
 					// Commands with an override are skipped here, since their default keys no
 					// longer apply.
-					if ((tecCommand.Key[keyIdx] & 65535u) == (aKey & 65535u) && this.KeyInfo(tecCommand.Command) == null)
+					if ((cmd.Key[keyIdx] & 65535u) == (aKey & 65535u) && this.KeyInfo(cmd.Command) == null)
 					{
-						if (aKey >> 16 == tecCommand.Key[keyIdx] >> 16)
+						if (aKey >> 16 == cmd.Key[keyIdx] >> 16)
 						{
-							command = tecCommand.Command;
+							command = cmd.Command;
 						}
 						else if (aKey >> 16 == 0u)
 						{
@@ -392,25 +389,25 @@ namespace ecKeyMap
 		{
 			for (int i = 0; i < this.FKeys.Count; i++)
 			{
-				TecOverKey tecOverKey = (this.FKeys.get_Items(i) as TecOverKey);
-				if (tecOverKey.Command != SkipCmd)
+				TecOverKey overKey = (this.FKeys.get_Items(i) as TecOverKey);
+				if (overKey.Command != SkipCmd)
 				{
 					for (int keyIdx = 0; keyIdx < 2; keyIdx++)
 					{
-						if (tecOverKey.Key[keyIdx] == aKey)
+						if (overKey.Key[keyIdx] == aKey)
 						{
 							if (Borland.Vcl.Dialogs.Unit.MessageDlg(string.Concat(new string[]
 							{
 								"Key combination ",
 								ecKeyMap.Unit.ecKeyToString(aKey),
 								" is also used for command \"",
-								ecKeyMap.Unit.ecCommands.FindCommand(tecOverKey.Command).Description,
+								ecKeyMap.Unit.ecCommands.FindCommand(overKey.Command).Description,
 								"\". Do you want to reset it?"
-							}), TMsgDlgType.mtWarning, (TMsgDlgButtons)3, 0) == 6)
+							}), TMsgDlgType.mtWarning, TMsgDlgButtons.mbYes | TMsgDlgButtons.mbNo, 0) == Borland.Vcl.Controls.Unit.mrYes)
 							{
 								// Resetting goes through SetEmpty, which may add a new override
 								// for a default key or remove one that reverts to the defaults.
-								this.SetEmpty(tecOverKey.Command, keyIdx);
+								this.SetEmpty(overKey.Command, keyIdx);
 							}
 							return;
 						}
@@ -420,23 +417,23 @@ namespace ecKeyMap
 
 			for (int i = 0; i < ecKeyMap.Unit.ecCommands.Count; i++)
 			{
-				TecCommand tecCommand = ecKeyMap.Unit.ecCommands[i];
-				if (tecCommand.Command != SkipCmd && this.KeyInfo(tecCommand.Command) == null)
+				TecCommand cmd = ecKeyMap.Unit.ecCommands[i];
+				if (cmd.Command != SkipCmd && this.KeyInfo(cmd.Command) == null)
 				{
 					for (int keyIdx = 0; keyIdx < 2; keyIdx++)
 					{
-						if (tecCommand.Key[keyIdx] == aKey)
+						if (cmd.Key[keyIdx] == aKey)
 						{
 							if (Borland.Vcl.Dialogs.Unit.MessageDlg(string.Concat(new string[]
 							{
 								"Key combination ",
 								ecKeyMap.Unit.ecKeyToString(aKey),
 								" is also used for command \"",
-								tecCommand.Description,
+								cmd.Description,
 								"\". Do you want to reset it?"
-							}), TMsgDlgType.mtWarning, (TMsgDlgButtons)3, 0) == 6)
+							}), TMsgDlgType.mtWarning, TMsgDlgButtons.mbYes | TMsgDlgButtons.mbNo, 0) == Borland.Vcl.Controls.Unit.mrYes)
 							{
-								this.SetEmpty(tecCommand.Command, keyIdx);
+								this.SetEmpty(cmd.Command, keyIdx);
 							}
 							return;
 						}
@@ -452,8 +449,7 @@ namespace ecKeyMap
 		{
 			get
 			{
-				TecOverKey result = this.GetItem(Index);
-				return result;
+				return this.GetItem(Index);
 			}
 		}
         #endregion Items
@@ -464,16 +460,14 @@ namespace ecKeyMap
         {
             get
             {
-                int result = this.GetCount();
-                return result;
+                return this.GetCount();
             }
         }
         
         [System.Runtime.CompilerServices.SpecialName]
         public string get_AsString()
         {
-            string result = this.GetAsString();
-            return result;
+            return this.GetAsString();
         }
         
         [System.Runtime.CompilerServices.SpecialName]
@@ -488,8 +482,7 @@ namespace ecKeyMap
         /// </summary>
         public bool stored_AsString()
         {
-            bool result = false;
-            return result;
+            return false;
         }
         
         [return: TComponentName]
@@ -505,8 +498,7 @@ namespace ecKeyMap
         [return: TComponentName]
         public string get_Name()
         {
-            string result = this.GetName();
-            return result;
+            return this.GetName();
         }
         #endregion get_Name
 
@@ -554,8 +546,7 @@ namespace ecKeyMap
 			[return: Variant]
 		    get
 		    {
-		        object result = this.GetTag();
-		        return result;
+		        return this.GetTag();
 		    }
 			[param: Variant]
 		    set
@@ -1059,8 +1050,7 @@ namespace ecKeyMap
 			
 			public virtual object CreateOwned(Component AOwner)
 			{
-				object result = new TSyntKeyMapping(AOwner);
-				return result;
+				return new TSyntKeyMapping(AOwner);
 			}
 		
 			protected internal virtual void UpdateRegistry(bool Register, [In]string ClassID, [In]string ProgID)
