@@ -72,8 +72,7 @@ namespace ixteLio
 		}
 		public override Component GetParentComponent() 
         {
-            Component result = this.FParent;
-			return result;
+            return this.FParent;
         }
 		
 		/// <summary>
@@ -81,8 +80,7 @@ namespace ixteLio
 		/// </summary>
 		public override bool HasParent()
 		{
-			bool result = true;
-			return result;
+			return true;
 		}
 		
 		static TLibSyntAnalyzer()
@@ -110,14 +108,12 @@ namespace ixteLio
 			
 			public override object CreateInstance(Component AOwner)
 			{
-				object result = new TLibSyntAnalyzer(AOwner);
-				return result;
+				return new TLibSyntAnalyzer(AOwner);
 			}
 			
 			public override object CreateInstance()
 			{
-				object result = new TLibSyntAnalyzer();
-				return result;
+				return new TLibSyntAnalyzer();
 			}
 		}
 	}

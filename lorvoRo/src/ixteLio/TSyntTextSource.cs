@@ -129,8 +129,7 @@ namespace ixteLio
 
 		internal TSyntMemoStrings GetLines()
 		{
-			TSyntMemoStrings Result = FLines;
-			return Result;
+			return FLines;
 		}
 
 		/// <summary>
@@ -232,8 +231,7 @@ namespace ixteLio
 		{
 			get
 			{
-				TClientSyntAnalyzer Result = FSyntRanges;
-				return Result;
+				return FSyntRanges;
 			}
 		}
 
@@ -242,8 +240,7 @@ namespace ixteLio
 		{
 			get
 			{
-				evriLin.TSyntMemoStrings Result = GetLines();
-				return Result;
+				return GetLines();
 			}
 			
 			[param: In]
@@ -259,8 +256,7 @@ namespace ixteLio
 		{
 			get
 			{
-				TSyntAnalyzer Result = GetSyntRanges();
-				return Result;
+				return GetSyntRanges();
 			}
 			
 			[param: In]
@@ -281,8 +277,7 @@ namespace ixteLio
 [return: TComponentName()]
 		public string get_Name()
 		{
-			string result = GetName();
-			return result;
+			return GetName();
 		}
 
 		protected internal virtual void SetName([In] [TComponentName()] string NewName)
@@ -319,8 +314,7 @@ namespace ixteLio
 			[return: Borland.Vcl.Variants.Variant]
 			get
 			{
-				object Result = GetTag();
-				return Result;
+				return GetTag();
 			}
 			
 			[param: Borland.Vcl.Variants.Variant]
@@ -715,9 +709,7 @@ namespace ixteLio
 			
 			public virtual object CreateInstance(System.ComponentModel.Component AOwner)
 			{
-				object result;
-				result = new TSyntTextSource(AOwner);
-				return result;
+				return new TSyntTextSource(AOwner);
 			}
 
 			protected internal virtual void UpdateRegistry(bool Register, [In] string ClassID, [In] string ProgID)
