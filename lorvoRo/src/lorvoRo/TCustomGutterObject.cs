@@ -394,7 +394,7 @@ public partial class TCustomGutterObject : Borland.Vcl.Classes.TCollectionItem
     
     [Borland.Delphi.TIdentifierAttribute("CreateObj")]
     public TCustomGutterObject(int ALine, int AImageIndex, [In, DefaultParameterValue(TCustomGutterObject.GutterObjectMode.None)] TCustomGutterObject.GutterObjectMode b) : 
-            base(((Borland.Vcl.Classes.TCollection) (null)))
+            base(null)
     {
         // Init runs first so that the explicit line and image index override its defaults.
         Init();
