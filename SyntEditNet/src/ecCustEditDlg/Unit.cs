@@ -89,7 +89,7 @@ namespace ecCustEditDlg
 				{
 					// Validation runs before anything is assigned, so a bad value aborts with an
 					// exception and leaves the memo unchanged; Edit5 is not range-checked, so a
-					// non-numeric value there fails only at line 147, after earlier assignments
+					// non-numeric value there fails only where CollapseLevel is set, after earlier assignments
 					// have already taken effect.
 					ValidateEditRange(dlg.Edit1, 0, 1000);
 					// Undo limit has a minimum of zero and no maximum.
