@@ -19,6 +19,8 @@ namespace SyntEdit.Tests
       Assert.Equal("0.1", (B("-0.25") * B("-0.4")).ToString());
       Assert.Equal(3, TBcd.op_IntDivide(B("7"), B("2")));
       Assert.Equal("1,234.50", B("1234.5").Format("#,##0.00"));
+      Assert.Equal("12 kg", B("12").Format("0 kg"));
+      Assert.Equal("0", default(TBcd).ToString());
     }
 
     [Fact]
@@ -48,6 +50,8 @@ namespace SyntEdit.Tests
       Assert.Equal("0.6666666667", (B("2") / B("3")).ToString());
       Assert.Equal(42L, TBcd.ToInt64(B("42.9"), true));
       Assert.Equal(new Currency(2.7512m), (Currency)B("2.7512"));
+      Assert.Equal(new Currency(1.1235m), (Currency)B("1.123456789012"));
+      Assert.Equal("0.00000000000000000001", ((TBcd)1e-20).ToString());
       Assert.Equal("-3.25", ((TBcd)new Currency(-3.25m)).ToString());
       Assert.Equal(2.75, (double)B("2.75"));
       Assert.Equal("-98.76", TBcd.FromBytes(TBcd.ToBytes(B("-98.76"))).ToString());

@@ -70,6 +70,18 @@ namespace SyntEdit.Tests
     }
 
     [Fact]
+    public void AnOpenListStaysWhileTheMemoItselfIsNamed()
+    {
+      TAutoCompletePopup P = new TAutoCompletePopup(F) { SyntMemo = M };
+      P.Items.Text = "begin";
+      Do("type b", "key Ctrl+Space");
+      Borland.Vcl.Windows.Unit.SendMessage(M.Handle, 0xB104, 1, (int)M.Handle);
+      Assert.True(P.Visible);
+      Borland.Vcl.Windows.Unit.SendMessage(M.Handle, 0xB104, 1, 0);
+      Assert.False(P.Visible);
+    }
+
+    [Fact]
     public void AutoCompleteOpensByItselfAfterTheStartString()
     {
       TAutoCompletePopup P = new TAutoCompletePopup(F) { SyntMemo = M, StartString = ".", Delay = 200 };

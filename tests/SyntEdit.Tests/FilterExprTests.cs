@@ -129,5 +129,12 @@ namespace SyntEdit.Tests
       byte[] b = Parse("sum(Age)", TParserOptions.poExtSyntax | TParserOptions.poAggregate);
       Assert.Equal((NODEClass.nodeFUNC, "sum"), (Node(b, 0).Item1, Text(b, Arg(b, 0, 1))));
     }
+
+    [Fact]
+    public void OneTableWithAWhereClauseIsNoMultiTableQuery()
+    {
+      Assert.False(Borland.Vcl.DBCommon.Unit.IsMultiTableQuery("select * from T where x = 1"));
+      Assert.True(Borland.Vcl.DBCommon.Unit.IsMultiTableQuery("select * from T, U"));
+    }
   }
 }

@@ -47,6 +47,9 @@ namespace SyntEdit.Tests
       Assert.Equal("aa", MatchAt(Re("a{2}"), "aaaa", 1));
       Assert.Equal("x", MatchAt(Re("xy?"), "xz", 1));
       Assert.Equal("abab", MatchAt(Re("(ab)+"), "ababa", 1));
+      // an empty alternative or group matches the empty string
+      Assert.Equal("b", MatchAt(Re("(a|)b"), "b", 1));
+      Assert.Equal("xy", MatchAt(Re("x()y"), "xy", 1));
       // Without the g modifier repeats are lazy, and '?' makes them greedy again.
       Assert.Equal("a", MatchAt(Re("a+", "(?-g)"), "aaa", 1));
       Assert.Equal("aaa", MatchAt(Re("a+?", "(?-g)"), "aaa", 1));

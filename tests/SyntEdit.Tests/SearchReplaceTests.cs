@@ -79,6 +79,16 @@ namespace SyntEdit.Tests
       Assert.True(D.FindPrev());
       Assert.Equal(4, M.SelStart);
       Assert.Equal("two", D.History[0]);
+      // first and last search the whole text, wherever the caret is
+      M.CaretStrPos = 8;
+      Assert.True(D.FindFirst());
+      Assert.Equal(4, M.SelStart);
+      Assert.True(D.FindLast());
+      Assert.Equal(13, M.SelStart);
+      // an OnFind handler may turn a match down
+      D.OnFind += (object Sender, int Start, int End, ref bool Accept) => Accept = Start != 5;
+      Assert.True(D.FindFirst());
+      Assert.Equal(13, M.SelStart);
       // an empty text keeps the dialog open; Cancel searches nothing
       Assert.False(Execute(D, "set ComboBox1.Text ", "click Button1", "click Button2"));
       Assert.Contains("The search string can not be blanck.", Out.ToString());
@@ -127,7 +137,12 @@ namespace SyntEdit.Tests
     [Fact]
     public void IncrementalSearchFollowsTheTypedCharacters()
     {
+      // a match that ends with the text is found
+      M.Lines.Text = "abc xyz";
+      foreach (string l in new[] { "key Ctrl+E", "type xyz", "key Escape" }) App.HandleInputLine(l);
+      Assert.Equal((7, "xyz"), (M.CaretStrPos, M.IncSearchStr));
       M.Lines.Text = "abc abd abd";
+      M.CaretStrPos = 0;
       foreach (string l in new[] { "key Ctrl+E", "type ab", "type d" }) App.HandleInputLine(l);
       Assert.Equal((7, "abd"), (M.CaretStrPos, M.IncSearchStr));
       // a character that cannot extend the match is dropped; Back shortens the string

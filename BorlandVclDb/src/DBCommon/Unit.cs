@@ -627,8 +627,8 @@ namespace Borland.Vcl.DBCommon
 							}
 							else
 							{
-								TSQLToken Tok1 = Tok;
 								Tok = NextSQLToken(SQL, ref I, out Info, LastTok);
+								TSQLToken Tok1 = Tok;
 								if (Tok >= TSQLToken.stSelect && Tok <= TSQLToken.stForUpdate)
 								{
 									LastTok = Tok;

@@ -665,7 +665,7 @@ namespace Borland.Vcl.FMTBcd {
                                     && ((Ch != '.') 
                                     && (Ch != '0')))))) {
                             I = (I + 1);
-                            if (((I >= StrLength(HoldFormat)) 
+                            if (((I > StrLength(HoldFormat)) 
                                         || ((((Ch = HoldFormat[(I) - 1])) == '"') 
                                         || (Ch == '\'')))) {
                                 InLiteral = false;
@@ -1386,6 +1386,10 @@ namespace Borland.Vcl.FMTBcd {
         /// <summary>Function PutCurrencyDigit</summary>
         /// <returns>Currency</returns>
         private static Borland.Delphi.System.Currency PutCurrencyDigit(byte Value, int Digit) {
+            // Places below -10 have no DValue entry and add nothing; the caller rounds them.
+            if ((Digit < -10)) {
+                return ((Borland.Delphi.System.Currency)(0));
+            }
             return (Unit.DValue[(Digit + 10)] * ((Borland.Delphi.System.Currency)(((int)(Value)))));
         }
         
@@ -2496,7 +2500,12 @@ namespace Borland.Vcl.FMTBcd {
         /// <summary>Operator (implicit TBcd)</summary>
         static public implicit operator TBcd([InAttribute()] double AValue) {
             TBcd Result = default(TBcd);
-            Result = Parse(AValue.ToString());
+            // Parse reads no exponent, so a value whose text has one is written out in full.
+            string Text = AValue.ToString();
+            if ((Text.IndexOf('E') >= 0)) {
+                Text = AValue.ToString("0." + new string('#', 64));
+            }
+            Result = Parse(Text);
             Result.ec();
             return Result;
         }
@@ -2870,8 +2879,9 @@ namespace Borland.Vcl.FMTBcd {
             // TBcd is a struct that holds a reference to a byte array, so a plain copy shares one
             // buffer with the source. Cloning here gives the copy its own buffer, so later writes
             // such as sign flips or nibble shifts cannot reach the original. That is why almost
-            // every assignment in this type is followed by ec().
-            this.FFraction = ((byte[])(FFraction.Clone()));
+            // every assignment in this type is followed by ec(). A default(TBcd) gets an empty
+            // buffer of its own.
+            this.FFraction = ((FFraction == null) ? new byte[32] : ((byte[])(FFraction.Clone())));
         }
         
         /// <summary>Type static initialization for TBcd</summary>

@@ -92,13 +92,12 @@ namespace ecSyntDlg
             Notification(AComponent, Operation);
         }
         /// <summary>
-        /// Gives the OnFind handler the bounds of a found match. The value returned is the local
-        /// Result.
+        /// Gives the OnFind handler the bounds of a found match; the handler may reject it.
         /// </summary>
         protected internal bool CanAccept(int StrtPos, int EndPos)
         {
             bool Result = true;
-            if (FOnFind != null) FOnFind(this, StrtPos, EndPos, Result);
+            if (FOnFind != null) FOnFind(this, StrtPos, EndPos, ref Result);
             return Result;
         }
         /// <summary>

@@ -113,8 +113,8 @@ namespace ecSyntDlg
 		public bool FindNext() { return DoSearch(false, false, true); }
 		public bool FindPrev() { return DoSearch(false, true, true); }
 		public bool FindAll() { return DoSearch(true, false, false); }
-		public bool FindFirst() { return DoSearch(false, false, true); }
-		public bool FindLast() { return DoSearch(false, true, true); }
+		public bool FindFirst() { return DoSearch(false, false, false); }
+		public bool FindLast() { return DoSearch(false, true, false); }
 		[System.ComponentModel.Browsable(true)]
 		[System.ComponentModel.DefaultValue(true)]
 		public bool AutoFill {get {return FAutoFill;} set {FAutoFill = value;}}

@@ -36,6 +36,6 @@ public enum TSearchOptions : byte
 }
 
 //Events
-public delegate void TOnFindEvent(object Sender, int StartPos, int EndPos, bool Accept);
+public delegate void TOnFindEvent(object Sender, int StartPos, int EndPos, ref bool Accept);
 
 }

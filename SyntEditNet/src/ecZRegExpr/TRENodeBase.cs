@@ -45,7 +45,8 @@ namespace ecZRegExpr {
         public TreBranchNode(TreSubExpr AOwner) : base(AOwner) {
         }
         public override bool Match([In] string InputString, ref int aPos) {
-            if (FList.Count == 0) return false;
+            // An empty alternative matches the empty string where it stands.
+            if (FList.Count == 0) { Owner.FEnd = aPos; return true; }
             return Unit.MatchNode(FList[0] as TRENodeBase, InputString, ref aPos);
         }
         internal void AddNode(TRENodeBase Node) {

@@ -27,9 +27,6 @@ namespace ecZRegExpr {
                 Branch = new TreBranchNode(this);
                 FList.Add(Branch);
                 Branch.Compile(Expression, ref aPos, Modifiers);
-                // Empty alternatives are dropped from the list.
-                if (Branch.FList.Count == 0)
-                    FList.Remove(Branch);
             } while (!((aPos > (Expression?.Length ?? 0)) || (Expression[aPos - 1] == ')')));
         }
         public override bool Match([In] string InputString, ref int aPos)

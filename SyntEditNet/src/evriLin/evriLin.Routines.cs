@@ -368,9 +368,8 @@ namespace evriLin
                 }
                 else
                 {
-                    // Forward search stops at Length - SubStr.Length, so a match ending at the
-                    // very last character is not found.
-                    L = (P.Text?.Length ?? 0) - (P.SubStr?.Length ?? 0);
+                    // Forward search stops at the last start where SubStr still fits.
+                    L = (P.Text?.Length ?? 0) - (P.SubStr?.Length ?? 0) + 1;
                     for (I = FromPos; I <= L; I = I + 1)
                     {
                         if (MatchSubStringAt(ref P, I))

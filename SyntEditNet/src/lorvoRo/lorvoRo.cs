@@ -265,17 +265,17 @@ namespace lorvoRo
       FWithSeparators = new TList();
     }
     /// <summary>
-    /// The three index lists are freed before the base collection destroys its items. The Disposed_
-    /// flag makes a repeated call do nothing.
+    /// The base collection destroys its items, which leave the three index lists, before the lists
+    /// are freed. The Disposed_ flag makes a repeated call do nothing.
     /// </summary>
     public override void Destroy()
     {
       if (!Disposed_)
       {
+        base.Destroy();
         FFormatted.Free();
         FCollapsible.Free();
         FWithSeparators.Free();
-        base.Destroy();
         Disposed_ = true;
       }
     }

@@ -119,11 +119,11 @@ using Borland.Delphi;
               }
             }
             break;
-          // For message 0xB104 the popup stays open only if LParam names the parent or the popup
-          // itself; any other value closes it.
+          // For message 0xB104 the popup stays open only if LParam is the handle of the parent or
+          // of the popup itself; any other value closes it.
           case 0xB104:
             {
-              if (!(object.Equals(Message.LParam, FParent) || object.Equals(Message.LParam, FPopup)))
+              if (!(Message.LParam == (int)FParent.Handle || Message.LParam == (int)FPopup.Handle))
                 CloseUp(false);
             }
             break;

@@ -40,8 +40,7 @@ namespace ecSyntDlg {
   }
   
   /// <summary>
-  /// StartPos and EndPos bound the found text; Accept is passed by value, so a handler's change to
-  /// it is not returned.
+  /// StartPos and EndPos bound the found text; a handler sets Accept to false to reject it.
   /// </summary>
-  public delegate void TOnFindEvent(object Sender, int StartPos, int EndPos, bool Accept);
+  public delegate void TOnFindEvent(object Sender, int StartPos, int EndPos, ref bool Accept);
 }

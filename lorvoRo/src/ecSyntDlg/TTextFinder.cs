@@ -91,7 +91,7 @@ namespace ecSyntDlg
 			
 			Result = true;
 			if (FOnFind != null)
-				FOnFind(this, StrtPos, EndPos, Result);
+				FOnFind(this, StrtPos, EndPos, ref Result);
 			return Result;
 		}
 		

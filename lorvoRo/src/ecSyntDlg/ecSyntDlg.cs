@@ -23,5 +23,5 @@ public enum TSearchOptions : byte
     ftEntireScope = 0x10, ftRegularExpr = 0x20, ftPromtOnReplace = 0x40, ftReplaceTemplate = 0x80
 }
 
-public delegate void TOnFindEvent(Object Sender, int StartPos, int EndPos, bool Accept);
+public delegate void TOnFindEvent(Object Sender, int StartPos, int EndPos, ref bool Accept);
 }

@@ -612,11 +612,6 @@ namespace ecZRegExpr
 				TreBranchNode Branch = new TreBranchNode(this);
 				FList.Add(Branch);
 				Branch.Compile(Expression, ref aPos, Modifiers);
-				// Empty branches are dropped.
-				if (Branch.FList.Count == 0)
-				{
-					FList.Remove(Branch);
-				}
 
 			} while ((aPos <= (Expression != null ? Expression.Length : 0)) && (Expression[aPos - 1] != ')'));
 

@@ -90,10 +90,10 @@ namespace lorvoRo
 		{
 			if (!Disposed_)
 			{
+				base.Destroy();
 				FFormatted.Free();
 				FCollapsible.Free();
 				FWithSeparators.Free();
-				base.Destroy();
 				Disposed_ = true;
 			}
 		}

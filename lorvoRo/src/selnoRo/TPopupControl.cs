@@ -111,9 +111,9 @@ namespace selnoRo
 					case 0xb104:
 					{
 						// For this custom message, LParam is compared against the host and popup
-						// objects. If it names either of them, the popup stays open. Any other
+						// handles. If it names either of them, the popup stays open. Any other
 						// sender closes it.
-						if (!Object.Equals(Message.LParam, FParent) && !Object.Equals(Message.LParam, FPopup))
+						if (Message.LParam != (int)FParent.Handle && Message.LParam != (int)FPopup.Handle)
 							CloseUp(false);
 					break;}
 				}
